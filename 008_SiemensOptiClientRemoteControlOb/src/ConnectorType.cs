@@ -1,0 +1,14 @@
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace Siemens.OptiClient.RemoteControlObjects;
+
+[System.Serializable()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+public enum ConnectorType
+{
+    GLOBAL_SYSTEM_DEFAULT,
+    GLOBAL_REGISTERED,
+    PRIVATE_REGISTERED,
+}

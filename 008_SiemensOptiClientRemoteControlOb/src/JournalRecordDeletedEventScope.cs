@@ -1,0 +1,15 @@
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace Siemens.OptiClient.RemoteControlObjects;
+
+[System.Serializable()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+public enum JournalRecordDeletedEventScope
+{
+    SCOPE_UNKNOWN,
+    SCOPE_LIST_OF_RECORDS,
+    SCOPE_BY_FILTER,
+    SCOPE_ALL_RECORDS,
+}

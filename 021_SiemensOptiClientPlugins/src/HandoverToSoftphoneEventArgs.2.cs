@@ -1,0 +1,4 @@
+namespace Siemens.OptiClient.Plugins
+{
+    public delegate void HandoverToSoftphoneEventHandler(object sender, HandoverToSoftphoneEventArgs e);
+}

@@ -1,0 +1,7 @@
+namespace Siemens.OptiClient.Plugins
+{
+	public interface IView
+	{
+		void Initialize( string secondaryId );
+	}
+}

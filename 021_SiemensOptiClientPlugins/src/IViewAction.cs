@@ -1,0 +1,11 @@
+using System;
+
+namespace Siemens.OptiClient.Plugins
+{
+	public interface IViewAction : IAction
+	{
+		bool IsViewShown();
+		event EventHandler ViewClosed;
+		event EventHandler ViewShown;
+	}
+}

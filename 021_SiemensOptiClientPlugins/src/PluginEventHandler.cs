@@ -1,0 +1,4 @@
+namespace Siemens.OptiClient.Plugins
+{
+	public delegate void PluginEventHandler( object sender, PluginEventArgs e );
+}

@@ -1,0 +1,10 @@
+using Siemens.OptiClient.Plugins.Providers.Services;
+
+namespace Siemens.OptiClient.Plugins.Providers.Services
+{
+	public enum OptionControlContext
+	{
+		Initial,
+		Runtime
+	}	
+}

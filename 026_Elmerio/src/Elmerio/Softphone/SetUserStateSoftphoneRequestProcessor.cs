@@ -1,0 +1,30 @@
+using Siemens.OptiClient.RemoteControlObjects;
+using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
+using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
+using Siemens.OptiClient.SIPFunctional;
+using System;
+using Siemens.OptiClient.Communication;
+using Siemens.OptiClient.RemoteControlAdapter.Utils.StateMachine;
+using Siemens.Runtime;
+using Siemens.Communication;
+using Siemens.OptiClient.Communication.SipServiceProvider;
+using Siemens.Diagnostics;
+
+namespace Elmerio.Softphone
+{
+	/// <summary>
+	/// This class processes the request - SetUserStateSoftphoneRequest. This request is used to set a UserState for the user.
+	/// </summary>
+	[CLSCompliant(false)]
+	public class SetUserStateSoftphoneRequestProcessor : SoftphoneRequestProcessor
+	{
+		/// <summary>
+		/// Typed to SetUserStateSoftphoneRequest despite the field name. Nothing in this class
+		/// reads or writes it.
+		/// </summary>
+		private SetUserStateSoftphoneRequest continueInitializeRequest;
+		public SetUserStateSoftphoneRequestProcessor()
+		{
+		}
+	}
+}

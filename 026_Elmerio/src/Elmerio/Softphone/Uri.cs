@@ -1,0 +1,31 @@
+namespace Elmerio.Softphone
+{
+	/// <summary>
+	/// Character based class for remote control
+	/// </summary>
+	public class Uri
+	{
+        /// <summary>
+        /// Conversion method for Uri
+        /// </summary>
+        /// <param name="uri">Uri object</param>
+        /// <returns>Interface class</returns>
+        internal static Siemens.OptiClient.RemoteControlObjects.Uri CreateObject(Siemens.Communication.Uri uri)
+        {
+            // uri must not be null. A call's DestinationUri and RemoteUri both arrive here through
+            // Call.GetUri without a check.
+            return new Siemens.OptiClient.RemoteControlObjects.Uri()
+            {
+                Address = uri.Address,
+                Domain = uri.Address,
+                Format = uri.Address,
+                FullUri = uri.Address,
+                Local = uri.Address,
+                Name = uri.Address,
+                Password = uri.Address,
+                QualifiedAddress = uri.Address,
+                User = uri.Address,
+            };
+        }
+    }
+}

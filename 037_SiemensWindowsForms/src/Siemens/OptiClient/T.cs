@@ -1,0 +1,21 @@
+using Elmerio.Diagnostics;
+namespace Siemens.OptiClient
+{
+    class T
+    {
+        private T()
+        {
+        }
+        /// <summary>
+        /// Writes the message to the trace under the default category MAINB.
+        /// </summary>
+        public static void W(string sMsg)
+        {
+            W(sMsg, "MAINB");
+        }
+        public static void W(string sMsg, string sCat)
+        {
+            Elmerio.Diagnostics.Trace.WriteLine(sMsg, sCat);
+        }
+    }
+}

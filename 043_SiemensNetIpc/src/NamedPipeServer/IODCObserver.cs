@@ -1,0 +1,11 @@
+namespace Siemens.Net.Ipc.NamedPipeServer
+{
+
+    public interface IODCObserver
+    {
+        /// <summary>
+        /// Callback invoked when the client process terminates.
+        /// </summary>
+        void OnOpenScapeClientTerminated();
+    }
+}

@@ -1,0 +1,17 @@
+#pragma warning disable 1591
+
+namespace Siemens.OptiClient.ScreenSaver.My {
+    
+    
+    /// <summary>
+    /// Represents the application itself.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "10.0.0.0")]
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+    internal class MyApplication : global::Microsoft.VisualBasic.ApplicationServices.ApplicationBase {
+        
+        public MyApplication() {
+        }
+    }
+}
+#pragma warning restore 1591

@@ -1,0 +1,139 @@
+using System;
+using System.Linq;
+
+namespace Siemens.OptiClient.Runtime
+{
+    /// <summary>
+    /// Application contains all global constants of the OptiClient, which are needed
+    /// in different sub packages.
+    /// </summary>
+    public class Application
+    {
+        /// <summary>
+        /// Sends the message text to the debugger for display.
+        /// </summary>
+        /// <param name="sMessage">The message to be displayed</param>
+        [System.Runtime.InteropServices.DllImport("kernel32.dll")]
+        private static extern void OutputDebugString(string sMessage);
+
+        /// <summary>
+        /// Gets the product id of the product.
+        /// </summary>
+        /// <returns>The product id, e.g. CY1 for cyPHONE or H1F for HiPath 1120.</returns>
+        public static string GetOptiClientProductId()
+        {
+            // The product id is cached after the first non-empty result. An empty result is not
+            // cached, so the registry and the executable name are checked again on every call
+            // until one of them gives an id.
+            if (m_sProductId == null || m_sProductId == "")
+            {
+                // read sProductId from registry
+                string sProductId = "";
+                try
+                {
+                    // Registry.Read goes through Path.RegistryPath, so the static constructor of
+                    // Path runs here first. That resolves and checks all folders before the id is
+                    // known.
+                    sProductId = Registry.Read("ProductId", "");
+                }
+                catch
+                {
+                    System.Diagnostics.Trace.WriteLine("Failure to read the key sProductId from registry.", "SCRPVW");
+                    // Ignore errors
+                }
+                // The executable name is only a fallback for when the registry has no ProductId
+                // entry or the read failed.
+                if (sProductId == null || sProductId == "")
+                {
+                    // determine sProductId from exe name
+                    String[] asSubStringList = System.Windows.Forms.Application.ExecutablePath.Split('\\');
+                    // Only the file name is compared, lower-cased, by prefix. For example "FT
+                    // Softphone 8130.exe" gives "FT1". A name that matches no prefix leaves the id
+                    // empty.
+                    string sExeName = asSubStringList[asSubStringList.Length - 1];
+                    if (sExeName.ToLower().StartsWith("ft softphone"))
+                    {
+                        sProductId = "FT1";
+                    }
+                    else if (sExeName.ToLower().StartsWith("selrolia octoclient"))
+                    {
+                        sProductId = "DT1";
+                    }
+                    else if (sExeName.ToLower().StartsWith("comfort open"))
+                    {
+                        sProductId = "COH";
+                    }
+                }
+                // m_sProductId never ends up null, so the switch statements in the name getters
+                // can rely on a string.
+                m_sProductId = sProductId == null ? "" : sProductId;
+            }
+            // This runs on every call, including cached ones, so each name lookup also writes a
+            // debugger message.
+            OutputDebugString("GetOptiClientProductId: " + m_sProductId + "\n");
+            return m_sProductId;
+        }
+
+        /// <summary>
+        /// Returns the full name of the application for use in messages and 
+        /// dialog boxes.
+        /// </summary>
+        /// <returns>Full name of the application.</returns>
+        public static string GetApplicationName()
+        {
+            // Ids ending in "C" share names with their "1" or "H" counterparts. Any unknown or
+            // empty id falls to the default name.
+            switch (GetOptiClientProductId())
+            {
+                case "CY1":
+                    return "cyPHONE";
+                case "DT1":
+                case "DTC":
+                    return "OctoClient 130";
+                case "FT1":
+                case "FTC":
+                    return "BeltaTix Softphone 8130";
+                case "COC":
+                case "COH":
+                    return "Comfort Open P 300 PC";
+                default:
+                    return "OpenScape Desktop Client";
+            }
+        }
+
+        /// <summary>
+        /// Returns the short name of the application for use in messages, title bars
+        /// and dilaog boxes.
+        /// </summary>
+        /// <returns>Short name of the application.</returns>
+        public static string GetApplicationShortName()
+        {
+            // This is the same mapping as GetApplicationName except for FT1/FTC, where the short
+            // name drops the leading word. Keep the two switches in step when adding an id.
+            switch (GetOptiClientProductId())
+            {
+                case "CY1":
+                    return "cyPHONE";
+                case "DT1":
+                case "DTC":
+                    return "OctoClient 130";
+                case "FT1":
+                case "FTC":
+                    return "Softphone 8130";
+                case "COC":
+                case "COH":
+                    return "Comfort Open P 300 PC";
+                default:
+                    return "OpenScape Desktop Client";
+            }
+        }
+
+        #region Attributes
+
+        /// <summary>
+        /// The product id.
+        /// </summary>
+        private static string m_sProductId = "";
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+using Siemens.OptiClient.RemoteControlObjects;
+
+namespace Siemens.Communication.VirtualSipServiceProvider.LineManager
+{
+    /// <summary>
+    /// Adds only the IKeyset marker; all state comes from VirtualLine.
+    /// </summary>
+    internal class VirtualKeysetLine : VirtualLine, IKeyset
+    {
+        public VirtualKeysetLine(string id, Line remoteLine) :
+               base(id, remoteLine)
+        {
+        }
+    }
+}

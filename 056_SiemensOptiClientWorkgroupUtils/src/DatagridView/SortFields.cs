@@ -1,0 +1,13 @@
+namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
+{
+    /// <summary>Editable conference - fields to be used for sorting</summary>
+    public enum SortFields
+    {
+        /// <summary>
+        /// SortName is the zero value and therefore the default sort field.
+        /// </summary>
+        SortName,
+        FullName
+    } // end of enum SortFields
+
+} // end of namespace Siemens.OptiClient.WorkgroupUtils.DatagridView

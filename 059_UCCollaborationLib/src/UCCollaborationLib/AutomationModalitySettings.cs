@@ -1,0 +1,33 @@
+namespace UCCollaborationLib
+{
+    [global::System.Runtime.InteropServices.TypeIdentifierAttribute("b671c7cc-5a79-4a56-b39c-ca761c0e9280", "UCCollaborationLib.AutomationModalitySettings")]
+    public enum AutomationModalitySettings
+    {
+        /// <summary>
+        /// The values are sequential keys for conversation context settings. Max, at 21, marks the
+        /// end of the range and is not a real setting.
+        /// </summary>
+        uiaConversationContextSubject = 1,
+        uiaConversationContextPreviousConversation = 2,
+        uiaConversationContextOutlookEntryId = 3,
+        uiaConversationContextFilePathToTransfer = 4,
+        uiaConversationContextFileIsShared = 5,
+        uiaConversationContextFirstInstantMessage = 6,
+        uiaConversationContextSendFirstInstantMessageImmediately = 7,
+        uiaConversationContextFileHistoryLink = 8,
+        uiaConversationContextStartConferenceByCallingMeAt = 9,
+        uiaConversationContextSharedProcess = 10,
+        uiaConversationContextSharedWindow = 11,
+        uiaConversationContextSharedDesktop = 12,
+        uiaConversationContextSharedMonitor = 13,
+        uiaConversationContextDataObjectForFileTransfer = 14,
+        uiaConversationContextApplicationId = 15,
+        uiaConversationContextApplicationData = 16,
+        uiaConversationContextHyperLink = 17,
+        uiaConversationContextParentWindow = 18,
+        uiaConversationContextMeetNow = 19,
+        uiaConversationContextRemoteEndpointUri = 20,
+        uiaConversationContextMax = 21,
+    }
+
+}

@@ -1,0 +1,25 @@
+namespace Siemens.OptiClient.Common.ComponentInfo
+{
+    /// <summary>
+    /// Chooses whether component items are compared by state or by name.
+    /// </summary>
+    public enum ComponentItemCompareModes
+    {
+        State,
+        Name
+    }
+
+    #region Enums
+
+    /// <summary>
+    /// Values are single bits, so they can be combined as flags.
+    /// </summary>
+    public enum ComponentStates
+    {
+        Ok = 0x0001,
+        Warning = 0x0002,
+        Error = 0x0004
+    }
+
+    #endregion Enums
+}

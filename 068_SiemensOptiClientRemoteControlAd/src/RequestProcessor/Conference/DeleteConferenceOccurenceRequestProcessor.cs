@@ -1,0 +1,81 @@
+using net.openscape.clientapi.ServletConnector.json;
+using net.openscape.clientapi.ServletConnector.proto;
+using siemens.openscape.ipc.conference;
+using Siemens.OptiClient.RemoteControlObjects;
+using Siemens.OptiClient.RemoteControlAdapter.Utils;
+using Siemens.OptiClient.Serialization;
+using Siemens.OptiClient.Serialization.Impl;
+using Siemens.Symphonia.Services.CallControl;
+using siemens.tcs_ipc.schemas.conference;
+using System;
+using Elmerio.Symphonia.Services.SIPAdapter;
+using Elmerio.OptiClient.DeviceService.DeviceControl;
+using Elmerio.Symphonia.Common.Lib.Utils;
+using Elmerio.Symphonia.Common.Lib.Service;
+using Elmerio.Symphonia.Common.Port.Interface;
+using Elmerio.Symphonia.Services.DeviceService;
+using Siemens.OptiClient.RemoteControlAdapter.AdapterClient;
+using Elmerio.OptiClient.DeviceService;
+using System.Linq.Expressions;
+using Siemens.OptiClient.Lib.Core;
+using Siemens.Diagnostics.Logging;
+using Elmerio.OptiClient.DirectoryService;
+using Elmerio.Symphonia.Services.BaseInterface;
+using Elmerio.Symphonia.Services.ContactProviderPort;
+using Elmerio.Symphonia.Services.DirectoryService;
+
+namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
+{
+  /// <summary>
+  /// Delete Conference Occurece Servlet Request Processor
+  /// </summary>
+  internal class DeleteConferenceOccurenceRequestProcessor : ConferenceServletRequestProcessor
+    {
+        /// <summary>
+        /// Registers one shared instance for DeleteOccurenceRequest with the factory.
+        /// </summary>
+        internal static void register()
+        {
+            RequestProcessorFactory.registerProcessor
+                (typeof(DeleteOccurenceRequest), new DeleteConferenceOccurenceRequestProcessor());
+        }
+
+        public override void ProcessRequest(Request requestToProcess)
+        {
+            DeleteOccurenceRequest request = requestToProcess as DeleteOccurenceRequest;
+
+            if (request != null)
+            {
+                DeleteOccurenceReply reply = new DeleteOccurenceReply();
+                // The lookup is outside the try, so a throw from it escapes without a reply.
+                ICallControl callControlService = GetCallControlIService();
+                try
+                {
+                    reply.correlationId = request.correlationId;
+                    // Defaulting to false means a missing service or a caught exception both
+                    // report that nothing was deleted.
+                    reply.result = false;
+                    log.Debug("Delete the conference occurence via Servelet mode");
+
+                  if (callControlService != null)
+                  {
+                    // Both the conference id and the recurrence id are passed, so only that one
+                    // occurrence is removed, not the whole series.
+                    reply.result = callControlService.DeleteConferenceOccurance(request.conferenceId, request.recurrenceId);
+                  }
+
+              }
+                catch (System.Exception ex)
+                {
+                    log.Error("Caught an unexpected exception while trying to show the CallControl view", ex);
+                }
+                finally
+                {
+                    // The reply is always sent, with result false unless the deletion reported
+                    // success.
+                    responseMessage.Item = reply;
+                }
+            }
+        }
+    }
+}

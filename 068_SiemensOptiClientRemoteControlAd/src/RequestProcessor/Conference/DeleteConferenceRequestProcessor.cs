@@ -1,0 +1,80 @@
+using net.openscape.clientapi.ServletConnector.json;
+using net.openscape.clientapi.ServletConnector.proto;
+using siemens.openscape.ipc.conference;
+using Siemens.OptiClient.RemoteControlObjects;
+using Siemens.OptiClient.RemoteControlAdapter.Utils;
+using Siemens.OptiClient.Serialization;
+using Siemens.OptiClient.Serialization.Impl;
+using Siemens.Symphonia.Services.CallControl;
+using siemens.tcs_ipc.schemas.conference;
+using System;
+using Elmerio.Symphonia.Services.SIPAdapter;
+using Elmerio.OptiClient.DeviceService.DeviceControl;
+using Elmerio.Symphonia.Common.Lib.Utils;
+using Elmerio.Symphonia.Common.Lib.Service;
+using Elmerio.Symphonia.Common.Port.Interface;
+using Elmerio.Symphonia.Services.DeviceService;
+using Siemens.OptiClient.RemoteControlAdapter.AdapterClient;
+using Elmerio.OptiClient.DeviceService;
+using System.Linq.Expressions;
+using Siemens.OptiClient.Lib.Core;
+using Siemens.Diagnostics.Logging;
+using Elmerio.OptiClient.DirectoryService;
+using Elmerio.Symphonia.Services.BaseInterface;
+using Elmerio.Symphonia.Services.ContactProviderPort;
+using Elmerio.Symphonia.Services.DirectoryService;
+
+namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
+{
+  /// <summary>
+  /// Delete Conference Servlet Request Processor
+  /// </summary>
+  internal class DeleteConferenceRequestProcessor : ConferenceServletRequestProcessor
+    {
+        /// <summary>
+        /// Registers one shared instance for DeleteConferenceServletRequest with the factory.
+        /// </summary>
+        internal static void register()
+        {
+            RequestProcessorFactory.registerProcessor
+                (typeof(DeleteConferenceServletRequest), new DeleteConferenceRequestProcessor());
+        }
+
+        public override void ProcessRequest(Request requestToProcess)
+        {
+          DeleteConferenceServletRequest request = requestToProcess as DeleteConferenceServletRequest;
+
+            if (request != null)
+            {
+                DeleteConferenceServletReply reply = new DeleteConferenceServletReply();
+                // The lookup is outside the try, so a throw from it escapes without a reply.
+                ICallControl callControlService = GetCallControlIService();
+                try
+                {
+                    reply.correlationId = request.correlationId;
+                    // result starts as false, so a missing service or an exception reads as "not
+                    // deleted".
+                    reply.result = false;
+                    log.Debug("Delete the conference via Servelet mode");
+
+                  if (callControlService != null)
+                  {
+                    // This removes the whole conference by id, unlike the occurrence handler,
+                    // which also takes a recurrence id.
+                    reply.result = callControlService.DeleteConference(request.conferenceId);
+                  }
+
+              }
+                catch (System.Exception ex)
+                {
+                    log.Error("Caught an unexpected exception while trying to show the CallControl view", ex);
+                }
+                finally
+                {
+                    // The reply is always sent once the request type matches.
+                    responseMessage.Item = reply;
+                }
+            }
+        }
+    }
+}

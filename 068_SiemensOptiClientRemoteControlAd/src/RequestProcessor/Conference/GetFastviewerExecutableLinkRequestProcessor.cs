@@ -1,0 +1,78 @@
+using net.openscape.clientapi.ServletConnector.json;
+using net.openscape.clientapi.ServletConnector.proto;
+using siemens.openscape.ipc.conference;
+using Siemens.OptiClient.RemoteControlObjects;
+using Siemens.OptiClient.RemoteControlAdapter.Utils;
+using Siemens.OptiClient.Serialization;
+using Siemens.OptiClient.Serialization.Impl;
+using Siemens.Symphonia.Services.CallControl;
+using siemens.tcs_ipc.schemas.conference;
+using System;
+using Elmerio.Symphonia.Services.SIPAdapter;
+using Elmerio.OptiClient.DeviceService.DeviceControl;
+using Elmerio.Symphonia.Common.Lib.Utils;
+using Elmerio.Symphonia.Common.Lib.Service;
+using Elmerio.Symphonia.Common.Port.Interface;
+using Elmerio.Symphonia.Services.DeviceService;
+using Siemens.OptiClient.RemoteControlAdapter.AdapterClient;
+using Elmerio.OptiClient.DeviceService;
+using System.Linq.Expressions;
+using Siemens.OptiClient.Lib.Core;
+using Siemens.Diagnostics.Logging;
+using Elmerio.OptiClient.DirectoryService;
+using Elmerio.Symphonia.Services.BaseInterface;
+using Elmerio.Symphonia.Services.ContactProviderPort;
+using Elmerio.Symphonia.Services.DirectoryService;
+
+namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
+{
+  /// <summary>
+  /// Get Fast Viewer Executable Link Request Processor
+  /// </summary>
+  internal class GetFastviewerExecutableLinkRequestProcessor : ConferenceServletRequestProcessor
+    {
+        /// <summary>
+        /// Registers one shared instance for GetFastviewerExecutableLinkRequest with the factory.
+        /// </summary>
+        internal static void register()
+        {
+            RequestProcessorFactory.registerProcessor
+                (typeof(GetFastviewerExecutableLinkRequest), new GetFastviewerExecutableLinkRequestProcessor());
+        }
+
+        public override void ProcessRequest(Request requestToProcess)
+        {
+            GetFastviewerExecutableLinkRequest request = requestToProcess as GetFastviewerExecutableLinkRequest;
+
+            if (request != null)
+            {
+                GetFastviewerExecutableLinkReply reply = new GetFastviewerExecutableLinkReply();
+                // The lookup is outside the try, so a throw from it leaves the request without a
+                // reply.
+                ICallControl callControlService = GetCallControlIService();
+                try
+                {
+                    reply.correlationId = request.correlationId;
+                    log.Debug("Get fast viewer executable weblink");
+
+                  if (callControlService != null)
+                  {
+                    // webLink stays unset when the service is missing or the call throws, so
+                    // callers should handle an empty link.
+                    reply.webLink = callControlService.GetFastviewerExecutableLink(request.conferenceId);
+                  }
+
+              }
+                catch (System.Exception ex)
+                {
+                    log.Error("Caught an unexpected exception while trying to show the CallControl view", ex);
+                }
+                finally
+                {
+                    // The reply is always sent once the request has the right type.
+                    responseMessage.Item = reply;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Scheduling
+{
+	/// <summary>
+	/// Interface for Runnables to support TaskScheduler
+	/// </summary>
+	public interface Runnable
+	{
+		/// <summary> Runnable method for scheduler
+		/// </summary>
+		void run();
+	}
+}

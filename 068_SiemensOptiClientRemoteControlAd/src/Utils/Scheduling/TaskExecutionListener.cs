@@ -1,0 +1,15 @@
+using System;
+
+namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Scheduling
+{
+
+    public interface TaskExecutionListener
+    {
+        /// <summary>
+        /// A run ends in one of three callbacks: result, exception, or attempt count when stopped.
+        /// </summary>
+        void onExecutionSucceeded(object result);
+        void onExecutionFailed(Exception e);
+        void onExecutionStopped(int attempts);
+    }
+}
