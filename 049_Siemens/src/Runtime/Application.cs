@@ -208,9 +208,9 @@ namespace Siemens.Runtime
                 try
                 {
                     ret = new FileInfo(Assembly.GetEntryAssembly().Location).Directory.FullName;
-                    if (ret.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                    if (ret.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                         return ret;
-                    return ret = ret + Path.DirectorySeparatorChar;
+                    return ret = ret + System.IO.Path.DirectorySeparatorChar;
                 }
                 catch { }
                 return "";

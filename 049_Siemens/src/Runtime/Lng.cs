@@ -45,7 +45,7 @@ namespace Siemens.Runtime
                         asm = Assembly.GetExecutingAssembly();
                     // Tests whether the "D" language file of the entry assembly can be opened for
                     // append; this check always uses "D", not the current LngId.
-                    string sFilenameLng = Path.Combine(m_sPath1, asm.FullName.Split(',')[0] + ".D.lng");
+                    string sFilenameLng = System.IO.Path.Combine(m_sPath1, asm.FullName.Split(',')[0] + ".D.lng");
 
                     if (Trace.Active)
                         Trace.WriteLine("Test the Language-file-append-access for " + sFilenameLng, "SRLNG");
@@ -84,7 +84,7 @@ namespace Siemens.Runtime
                     Assembly asm = Assembly.GetEntryAssembly();
                     if (asm == null)
                         asm = Assembly.GetExecutingAssembly();
-                    string sFilenameLng = Path.Combine(Siemens.Runtime.Application.AppPath, asm.FullName.Split(',')[0] + "." + m_sLngId + ".lng");
+                    string sFilenameLng = System.IO.Path.Combine(Siemens.Runtime.Application.AppPath, asm.FullName.Split(',')[0] + "." + m_sLngId + ".lng");
 
                     // Collecting new texts is only switched on when the chosen language equals the
                     // FillLng registry value; a failed append test leaves m_bCanWrite as it was.
@@ -183,7 +183,7 @@ namespace Siemens.Runtime
             {
                 Siemens.Runtime.Lng1.SqlDb.Add(sName, sTopic, sKey, sText, iWidth);
             }
-            string sFilenameLng = Path.Combine(m_sPath1, sName + "." + m_sLngId + ".lng");
+            string sFilenameLng = System.IO.Path.Combine(m_sPath1, sName + "." + m_sLngId + ".lng");
             // "?@" is a marker for "key missing"; a stored "?" means the text was collected but
             // not yet translated, and in both cases the source text is returned.
             string sValue = Ini.ReadItem(sTopic, sText, "?@", sFilenameLng);

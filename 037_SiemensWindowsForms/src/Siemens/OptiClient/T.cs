@@ -1,4 +1,4 @@
-using Elmerio.Diagnostics;
+using Siemens.Diagnostics;
 namespace Siemens.OptiClient
 {
     class T
@@ -15,7 +15,7 @@ namespace Siemens.OptiClient
         }
         public static void W(string sMsg, string sCat)
         {
-            Elmerio.Diagnostics.Trace.WriteLine(sMsg, sCat);
+            Siemens.Diagnostics.Trace.WriteLine(sMsg, sCat);
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Microsoft.Win32;
 using Siemens.Runtime;
+using String = System.String;
 
 namespace Siemens.OptiClient.Forms
 {

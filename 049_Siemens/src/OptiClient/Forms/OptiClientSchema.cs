@@ -9,6 +9,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.IO;
 using Siemens.Runtime;
+using String = System.String;
+using Path = System.IO.Path;
 using Siemens.Drawing;
 using Diagnostics = Siemens.Diagnostics;
 
@@ -2042,7 +2044,15 @@ namespace Siemens.OptiClient.Forms
         /// </summary>
         TempPressedLast = 7,
         DisabledLast = 8,
-        MouseOverLast = 9
+        MouseOverLast = 9,
+        // Names Button uses for the same slots; Selected is the slot the schema fills with the
+        // selected (default or checked menu) colours.
+        Active = ActiveFirst,
+        PermPressed = PermPressedFirst,
+        TempPressed = TempPressedFirst,
+        Disabled = DisabledFirst,
+        MouseOver = MouseOverFirst,
+        Selected = ActiveLast
     }
     /// <summary>
     /// Button backgrounds
@@ -2059,6 +2069,9 @@ namespace Siemens.OptiClient.Forms
         MainbarButton,
         Normal,
         CommandBarButton,
-        MenuItemButton
+        MenuItemButton,
+        // Names Button and MenuItem use for the same backgrounds.
+        MainBar = MainbarButton,
+        MenuItem = MenuItemButton
     };
 }

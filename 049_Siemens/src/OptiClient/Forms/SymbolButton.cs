@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using Siemens.Windows.Forms.WindowManager;
+using static Siemens.Windows.Forms.WindowManager;
 
 namespace Siemens.OptiClient.Forms
 {

@@ -573,6 +573,17 @@ namespace Siemens.OptiClient.Runtime
         }
 
         /// <summary>
+        /// Gets the registry path of the installed add-ins bundle.
+        /// </summary>
+        internal static string RegistryPathAddIns
+        {
+            get
+            {
+                return @"Software\Elmerio\OpenScapeFusionBundle";
+            }
+        }
+
+        /// <summary>
         /// Gets the computer nameused for ommunication.
         /// </summary>
         public static string MachineName

@@ -46,6 +46,11 @@ namespace Siemens.Diagnostics.Logging
 
         private static Boolean consoleOutput = false;
 
+        /// <summary>
+        /// The registry key of the running program, set by the Trace at its start.
+        /// </summary>
+        public static String RegistryPath { get; set; }
+
         private static Boolean m_useContext = true;
         /// <summary>
         /// The default level is DEBUG until a caller changes it.
