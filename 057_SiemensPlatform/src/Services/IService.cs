@@ -14,6 +14,7 @@ namespace Siemens.Platform.Services
 		Initialized,
 		Starting,
 		Started,
+		Running = Started,
 		Stopping,
 		Stopped
 	}
