@@ -54,14 +54,18 @@ namespace Siemens.Windows.Forms
 	}
 
 	/// <summary>
-	/// How a label shortens a text that does not fit.
+	/// How a label shortens a text that does not fit. Component leaves the text to the control
+	/// itself, Labelex cuts it with dots as the LabelEx does, Both keeps both ends.
 	/// </summary>
 	public enum CompressTypes
 	{
 		None,
 		Cut,
 		CutDots,
-		Compress
+		Compress,
+		Component = None,
+		Labelex = CutDots,
+		Both = Compress
 	}
 
 	/// <summary>
