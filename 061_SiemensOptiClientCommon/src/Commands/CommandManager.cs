@@ -25,7 +25,7 @@ namespace Siemens.OptiClient.Common.Commands
         //Dictonary with all Manager-instances
         //stores unique identifiers for managers
         //and a reference
-        private static Dictionary<string, CommandManager> m_dictonaryManagers = new Dictionary<string, CommandManager>();
+        private static System.Collections.Generic.Dictionary<string, CommandManager> m_dictonaryManagers = new System.Collections.Generic.Dictionary<string, CommandManager>();
 
         /// <summary>
         /// Starts true, unlike m_bEnabled, so a new manager counts as visible.

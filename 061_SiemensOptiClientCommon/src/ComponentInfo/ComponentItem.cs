@@ -1,5 +1,4 @@
 using System;
-using Siemens.OptiClient.Runtime.SystemInformation;
 
 namespace Siemens.OptiClient.Common.ComponentInfo
 {

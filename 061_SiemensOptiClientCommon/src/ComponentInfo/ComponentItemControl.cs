@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Siemens.OptiClient.Runtime.SystemInformation;
 using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.Forms;
+using ContextMenu = System.Windows.Forms.ContextMenu;
 
 namespace Siemens.OptiClient.Common.ComponentInfo
 {

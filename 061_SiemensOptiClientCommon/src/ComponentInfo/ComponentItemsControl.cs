@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Siemens.OptiClient.Runtime.SystemInformation;
 using Siemens.OptiClient.Forms;
+using ContextMenu = System.Windows.Forms.ContextMenu;
 
 namespace Siemens.OptiClient.Common.ComponentInfo
 {

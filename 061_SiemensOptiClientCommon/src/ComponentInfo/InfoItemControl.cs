@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Siemens.OptiClient.Core.Runtime.Services;
 using DI= System.Diagnostics;
 using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.Forms;

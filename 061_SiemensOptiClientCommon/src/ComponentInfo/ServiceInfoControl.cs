@@ -3,11 +3,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Siemens.OptiClient.Core.Runtime.Services;
 using SW = Siemens.Windows.Forms;
 using DI = System.Diagnostics;
 using Siemens.Platform.Services;
 using Siemens.OptiClient.Forms;
+using ContextMenu = System.Windows.Forms.ContextMenu;
 
 namespace Siemens.OptiClient.Common.ComponentInfo {
     /// <summary>
