@@ -195,7 +195,7 @@ namespace Siemens.OptiClient.Runtime
             }
             // A configured FolderPathSuffix is not checked or expanded. It is combined under a
             // special folder later.
-            m_sFolderPathSuffix = sFolderPathSuffix;
+            m_sFolderPathSuffix = sFolderPathSuffix.Replace('\\', System.IO.Path.DirectorySeparatorChar);
             return true;
         }
 
