@@ -100,6 +100,27 @@ namespace Siemens.OptiClient.Forms
 			return ShowBox(null, sText, eButtons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, null, false);
 		}
 
+		/// <summary>
+		/// Shows the styled box without waiting for it to close and returns its form, or null if
+		/// the box could not be shown.
+		/// </summary>
+		public static Form ShowModalless(IWin32Window owner, string sText, MessageBoxButtons eButtons, MessageBoxIcon eIcon, MessageBoxDefaultButton eDefaultButton, MessageBoxOptions eOptions, string sCaption)
+		{
+			MessageBoxForm messageBoxForm = new MessageBoxForm();
+			messageBoxForm.StartPosition = FormStartPosition.CenterScreen;
+			messageBoxForm.Buttons = eButtons;
+			messageBoxForm.MessageBoxIcon = eIcon;
+			messageBoxForm.DefaultButton = eDefaultButton;
+			messageBoxForm.Options = eOptions;
+			messageBoxForm.Caption = string.IsNullOrEmpty(sCaption) ? Forms.MessageBox.GetApplicationName() : sCaption;
+			messageBoxForm.Text = sText;
+			if (owner == null)
+				messageBoxForm.Show();
+			else
+				messageBoxForm.Show(owner);
+			return messageBoxForm;
+		}
+
 		public static DialogResult Show(string sText)
 		{
 			return ShowBox(null, sText, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, null, false);

@@ -128,12 +128,44 @@ namespace Siemens.OptiClient.Runtime
             }
         }
 
+        /// <summary>
+        /// The context of the client's UI thread; the client sets it at start. Until then posted
+        /// calls run on the thread pool.
+        /// </summary>
+        public static System.Threading.SynchronizationContext SyncContext
+        {
+            get { return m_syncContext; }
+            set { m_syncContext = value; }
+        }
+
+        /// <summary>
+        /// True while the client shuts down; the client sets it. Each change raises
+        /// <see cref="ShutingDownStateChanged"/>.
+        /// </summary>
+        public static bool ShutingDown
+        {
+            get { return m_bShutingDown; }
+            set
+            {
+                if (m_bShutingDown == value)
+                    return;
+                m_bShutingDown = value;
+                EventHandler handler = ShutingDownStateChanged;
+                if (handler != null)
+                    handler(null, EventArgs.Empty);
+            }
+        }
+
+        public static event EventHandler ShutingDownStateChanged;
+
         #region Attributes
 
         /// <summary>
         /// The product id.
         /// </summary>
         private static string m_sProductId = "";
+        private static System.Threading.SynchronizationContext m_syncContext = new System.Threading.SynchronizationContext();
+        private static volatile bool m_bShutingDown;
         #endregion
     }
 }
