@@ -5,6 +5,7 @@ using System.Text;
 using Siemens.Collections.Generic;
 using Siemens.Diagnostics;
 using Siemens.Runtime;
+using String = System.String;
 
 
 namespace Siemens.OptiClient.Common.Commands

@@ -155,7 +155,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                 }
                 catch (System.Threading.ThreadAbortException threadabortexception)
                 {
-                    if (Trace.Active)
+                    if (Trace.IsActive)
                     {
                         Trace.WriteLine("OnComponentItemCountChanged ThreadAbortException: " + threadabortexception.Message);
                     }
@@ -177,7 +177,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                 }
                 catch (System.Threading.ThreadAbortException threadabortexception)
                 {
-                    if (Trace.Active)
+                    if (Trace.IsActive)
                     {
                         Trace.WriteLine("OnComponentItemStateChanged ThreadAbortException: " + threadabortexception.Message);
                     }
@@ -199,7 +199,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                 }
                 catch (System.Threading.ThreadAbortException threadabortexception)
                 {
-                    if (Trace.Active)
+                    if (Trace.IsActive)
                     {
                         Trace.WriteLine("OnInfoItemCountChanged ThreadAbortException: " + threadabortexception.Message);
                     }
@@ -221,7 +221,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                 }
                 catch (System.Threading.ThreadAbortException threadabortexception)
                 {
-                    if (Trace.Active)
+                    if (Trace.IsActive)
                     {
                         Trace.WriteLine("OnInfoItemChanged ThreadAbortException: " + threadabortexception.Message);
                     }
@@ -311,7 +311,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                 {
                     if (componentitem != null && !m_hashtableComponentItems.ContainsKey(sTypeName) && !m_hashtableComponentItems.ContainsValue(componentitem))
                     {
-                        if (Trace.Active)
+                        if (Trace.IsActive)
                         {
                             Trace.WriteLine("ComponentInfoManager.RegisterComponent: " + sTypeName);
                         }
@@ -346,7 +346,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                     ComponentItem componentitem = m_hashtableComponentItems[sTypeName];
                     if (componentitem != null)
                     {
-                        if (Trace.Active)
+                        if (Trace.IsActive)
                         {
                             Trace.WriteLine("UnregisterComponent: " + sTypeName);
                         }
