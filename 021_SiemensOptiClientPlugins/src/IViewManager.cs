@@ -129,6 +129,6 @@ namespace Siemens.OptiClient.Plugins
         void SendOutOfOfficeMessage(string email, bool OOOStatus, string OOOMessage);
         void SendOutOfOfficeMessageToWC(string OutOfOffice);
         void SendOfficeIntegrationLoginStatusToWC(bool loginStatus, string account);
-        void SendMyContactsFound(List<string> contactsFound, string searchValue);
+        void SendMyContactsFound(System.Collections.Generic.List<string> contactsFound, string searchValue);
 	}
 }

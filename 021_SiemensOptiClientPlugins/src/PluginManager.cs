@@ -139,7 +139,7 @@ namespace Siemens.OptiClient.Plugins
             // error is reported and the later base types for that file are skipped, but earlier
             // hits stay. GetFiles is outside the try, so an error listing a directory propagates
             // to the caller.
-            List<PluginType> defplugins = new List<PluginType>();
+            System.Collections.Generic.List<PluginType> defplugins = new System.Collections.Generic.List<PluginType>();
             foreach (DirectoryInfo dirinfo in PluginManager.PluginLoadDirectories)
             {
                 if (Trace.IsActive)
@@ -186,7 +186,7 @@ namespace Siemens.OptiClient.Plugins
         {
             // Same scan, but for one base type over the search directories, which begin with the
             // application folder. Types are not flagged as default-loaded.
-            List<PluginType> plugins = new List<PluginType>();
+            System.Collections.Generic.List<PluginType> plugins = new System.Collections.Generic.List<PluginType>();
             foreach (DirectoryInfo dirinfo in PluginManager.PluginSearchDirectories)
             {
                 if (Trace.Active)
@@ -217,7 +217,7 @@ namespace Siemens.OptiClient.Plugins
         {
             get
             {
-                List<DirectoryInfo> result = new List<DirectoryInfo>();
+                System.Collections.Generic.List<DirectoryInfo> result = new System.Collections.Generic.List<DirectoryInfo>();
 
                 // The application folder always comes first, followed by the registry entries in
                 // the order GetValueNames returns them.
@@ -254,7 +254,7 @@ namespace Siemens.OptiClient.Plugins
         {
             get
             {
-                List<DirectoryInfo> result = new List<DirectoryInfo>();
+                System.Collections.Generic.List<DirectoryInfo> result = new System.Collections.Generic.List<DirectoryInfo>();
 
                 // Unlike the search list, this holds only registry entries. With none configured
                 // it is empty and GetDefaultLoadingPlugins finds nothing.
@@ -420,7 +420,7 @@ namespace Siemens.OptiClient.Plugins
         {
             get
             {
-                List<Plugin> plugins = new List<Plugin>();
+                System.Collections.Generic.List<Plugin> plugins = new System.Collections.Generic.List<Plugin>();
 
                 // The managers are locked one after another (adapters, providers, controls), never
                 // together, so the array may combine states from different moments.

@@ -341,7 +341,7 @@ namespace Siemens.OptiClient.Plugins
       }
       
       // get the class that stands for the plugin
-      List<Type> foundTypes = null;
+      System.Collections.Generic.List<Type> foundTypes = null;
       
       // load available plugins (e.g. all classes, which inherit 
       //                         from Siemens.OptiClient.Plugins.Plugin
@@ -350,7 +350,7 @@ namespace Siemens.OptiClient.Plugins
       {
         try
         {
-          foundTypes = new List<Type>();
+          foundTypes = new System.Collections.Generic.List<Type>();
           // IsSubclassOf excludes typeToSearch itself, and abstract classes are skipped, so only
           // creatable classes are kept.
           foreach (Type type in assembly.GetTypes())
@@ -390,7 +390,7 @@ namespace Siemens.OptiClient.Plugins
       if (null != foundTypes)
       {
         // create plugins from types
-        List<PluginType> foundPlugins = new List<PluginType>();
+        System.Collections.Generic.List<PluginType> foundPlugins = new System.Collections.Generic.List<PluginType>();
         foreach (Type type in foundTypes)
         {
           // A type that throws or yields null is skipped; the remaining types are still returned.
@@ -508,7 +508,7 @@ namespace Siemens.OptiClient.Plugins
     {
       
       Assembly loadedAssembly = null;
-      List<string> loadedAssemblies = new List<string>();
+      System.Collections.Generic.List<string> loadedAssemblies = new System.Collections.Generic.List<string>();
       
       // Snapshot of the assemblies already loaded reflection-only. These are not loaded again,
       // which also ends the recursion on circular references.

@@ -19,6 +19,19 @@ namespace Siemens.OptiClient.Plugins
       Siemens.Diagnostics.Trace.WriteLine(sMessage, "PLGIN");
     }
 
+    public static void WriteLine(string sMessage, string sCategory)
+    {
+      Siemens.Diagnostics.Trace.WriteLine(sMessage, sCategory);
+    }
+
+    public static bool Active
+    {
+      get
+      {
+        return Siemens.Diagnostics.Trace.Active;
+      }
+    }
+
     public static bool IsActive
     {
       get

@@ -46,7 +46,7 @@ namespace Siemens.OptiClient.Plugins.Adapters
         /// </summary>
         public Adapter CreateAdapter(Parameter param, PluginType type)
         {
-            Plugin plugin = CreatePlugin(type, param);
+            Plugin plugin = CreatePlugin(type, param, new object[0]);
             return plugin as Adapter;
         }
 

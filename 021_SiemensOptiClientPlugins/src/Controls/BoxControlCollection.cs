@@ -22,7 +22,7 @@ namespace Siemens.OptiClient.Plugins.Controls
 		/// <summary>
 		/// Add a new item to this collection.
 		/// </summary>
-		public void Add(Siemens.OptiClient.Plugins.Controls.BoxControl boxControl, Siemens.OptiClient.Plugins.PluginControlReason pluginControlReason, AttachMode attachMode)
+		public void Add(Siemens.OptiClient.Plugins.Controls.BoxControl boxControl, Siemens.OptiClient.Plugins.Controls.PluginControlReason pluginControlReason, AttachMode attachMode)
 		{
             // The attach mode argument is accepted but not passed on; only the control and the
             // reason reach the base collection.

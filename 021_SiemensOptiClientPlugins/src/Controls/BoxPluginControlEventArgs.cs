@@ -2,11 +2,6 @@ using System;
 
 namespace Siemens.OptiClient.Plugins.Controls
 {
-    /// <summary>
-    /// Type of the event that is raised when a instance of the <see cref="BoxControl"/> class is created or removed.
-    /// </summary>
-    public delegate void BoxControlEventHandler(object sender, Siemens.OptiClient.Plugins.Controls.BoxPluginControlEventArgs e);
-
 	/// <summary>
 	/// Event arguments raised when a <see cref="Siemens.OptiClient.Plugins.PluginControl"/> is added to or removed from a <see cref="Siemens.OptiClient.Plugins.Controls.PluginControlCollection"/>.
 	/// </summary>

@@ -5,7 +5,8 @@ namespace Siemens.OptiClient.Plugins.Controls
 		Unknown			= 0,
 		Free			= 1,
 		Bar				= 2,
-		CenterScreen	= 3
+		CenterScreen	= 3,
+		PermanentRight	= 4
 	}
 
 	public enum BarAlignment
@@ -26,7 +27,9 @@ namespace Siemens.OptiClient.Plugins.Controls
 		FixedWindow		= 1,
 		FixedDialog		= 2,
 		SizableWindow	= 3,
-		SizableDialog	= 4
+		SizableDialog	= 4,
+		Single			= 5,
+		ThreeD			= 6
 	}
 
 	/// <summary>
@@ -37,7 +40,9 @@ namespace Siemens.OptiClient.Plugins.Controls
 	{
 		ApplicationStartup	= 0,
 		ApplicationShutdown	= 1,
-		ApplicationRuntime	= 2
+		ApplicationRuntime	= 2,
+		UserRequest			= ApplicationRuntime,
+		Normal				= ApplicationRuntime
 	}
 
 	public enum SaveSettingsType

@@ -47,7 +47,7 @@ namespace Siemens.OptiClient.Plugins.Controls
 		public ControlsPlugin CreateControlsPlugin(Parameter param, PluginType type)
 		{
 			// Das wurde erforderliche PlugIn erzeugen
-			ControlsPlugin controlsplugin = CreatePlugin(type, param) as ControlsPlugin; // liefert immer eine INSTANZ vom Typ ControlsPlugin
+			ControlsPlugin controlsplugin = CreatePlugin(type, param, new object[0]) as ControlsPlugin; // liefert immer eine INSTANZ vom Typ ControlsPlugin
 
 			// das Abonnieren nachträglich dem Aufrufenden melden
 			if (Added != null)

@@ -7,7 +7,7 @@ namespace Siemens.OptiClient.Plugins.Controls
 	/// LocalOnly, PreventLocal and Normal choose whether key input is handled locally, kept from
 	/// local handling, or handled in both ways.
 	/// </summary>
-	public enum KeyInputBehavior{LocalOnly, PreventLocal, Normal}
+	public enum KeyInputBehavior{LocalOnly, PreventLocal, Normal, Passive, KeyDown, Tab, PassAll, None = Passive}
 
 	public enum InputType{KeyUp, KeyDown, KeyPress}
 

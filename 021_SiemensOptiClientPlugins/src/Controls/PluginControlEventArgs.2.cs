@@ -2,25 +2,16 @@ using System;
 
 namespace Siemens.OptiClient.Plugins.Controls
 {
-	public class PluginControlEventArgs : EventArgs
+	public partial class PluginControlEventArgs
 	{
-		private PluginControl m_plugincontrol;
-		private PluginControlReason m_pluginControlReason;
-
-		public PluginControlEventArgs( PluginControl plugincontrol, PluginControlReason pluginControlReason )
-		{
-			m_plugincontrol = plugincontrol;
-			m_pluginControlReason = pluginControlReason;
-		}
-
 		public PluginControl PluginControl
 		{
-			get{ return m_plugincontrol; }
+			get{ return pluginControl; }
 		}
 
 		public PluginControlReason PluginControlReason
 		{
-			get{ return m_pluginControlReason; }
+			get{ return pluginControlReason; }
 		}
 	}
 

@@ -5,7 +5,7 @@ namespace Siemens.OptiClient.Plugins.Controls
 	/// <summary>
 	/// Enthält die zu übergebenden Daten des PluginControl-Events
 	/// </summary>
-	public class PluginControlEventArgs : EventArgs
+	public partial class PluginControlEventArgs : EventArgs
 	{
 		/// <summary>
 		/// The reason defaults to ApplicationRuntime.

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Siemens.Diagnostics;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.Windows.Serialization;
 using Siemens.Runtime;
 
 namespace Siemens.OptiClient.Plugins.Controls

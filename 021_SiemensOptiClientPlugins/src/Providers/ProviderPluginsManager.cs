@@ -61,7 +61,7 @@ namespace Siemens.OptiClient.Plugins.Providers
 		public Provider CreateProvider(Parameter param, PluginType type)
 		{
 			// Provider erzeugen
-			Provider provider = CreatePlugin(type, param) as Provider; // liefert immer eine INSTANZ vom Typ Provider
+			Provider provider = CreatePlugin(type, param, new object[0]) as Provider; // liefert immer eine INSTANZ vom Typ Provider
 			// The manager's current Lin is copied into the provider when it is created. Setting
 			// Lin later does not reach providers that already exist. If CreatePlugin returns
 			// something that is not a Provider, the as-cast yields null and this line throws.

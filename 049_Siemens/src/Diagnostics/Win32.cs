@@ -384,6 +384,14 @@ public class Win32
         } // WriteLine
 
         /// <summary>
+        /// Sends the message under the DEBUG category.
+        /// </summary>
+        public static void WriteLine(string sText)
+        {
+            WriteLine(sText, null, false);
+        }
+
+        /// <summary>
         /// Null text is dropped; a null or empty category becomes DEBUG.
         /// </summary>
         internal static void WriteLine(string sText, string sCategory, bool bNewLineAllowed)

@@ -150,7 +150,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo {
         /// </summary>
         private void OnChanged() {
             if (Siemens.Diagnostics.Trace.Active) {
-                Trace.WriteLine("InfoItem.Changed - " + this.ToString());
+                Siemens.Diagnostics.Trace.WriteLine("InfoItem.Changed - " + this.ToString());
             }
 							
             if ( this.Changed != null ) {
@@ -160,7 +160,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo {
                     Changed.Invoke(this, new EventArgs());
                 } catch( System.Threading.ThreadAbortException) {
                     if (Siemens.Diagnostics.Trace.Active) {
-                        Trace.WriteLine("InfoItem.Changed - ThreadAbortException");
+                        Siemens.Diagnostics.Trace.WriteLine("InfoItem.Changed - ThreadAbortException");
                     }
                 } catch( System.Exception ex ) {
                     Siemens.Diagnostics.Failure.DoException( ex );
@@ -173,7 +173,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo {
         /// </summary>
         private void OnStateChanged() {
             if (Siemens.Diagnostics.Trace.Active) {
-                Trace.WriteLine("InfoItem.StateChanged - " + this.ToString());
+                Siemens.Diagnostics.Trace.WriteLine("InfoItem.StateChanged - " + this.ToString());
             }
 			
             if ( this.StateChanged != null ) {
