@@ -127,7 +127,7 @@ namespace Siemens.OptiClient.Plugins
         this.m_description = (PluginDescriptionAttribute)attributes[0];
       }
 
-      // Attributes derived from Dependency, such as Indication and Exclusion, are included. A type
+      // Attributes derived from Dependency (Indication, Exclusion, Requirement) are included. A type
       // without any gives an empty array, and the loop does nothing.
       Dependency[] dependencyAttributes = type.GetCustomAttributes(typeof(Dependency), false) as Dependency[];
       foreach(Dependency pluginDependencyAttribute in dependencyAttributes)
@@ -142,6 +142,10 @@ namespace Siemens.OptiClient.Plugins
         {
           this.m_stringcollectionExclusions.Add(pluginDependencyAttribute.Id);
           continue;
+        }
+        if (pluginDependencyAttribute is Requirement && !this.m_stringcollectionRequirements.Contains(pluginDependencyAttribute.Id))
+        {
+          this.m_stringcollectionRequirements.Add(pluginDependencyAttribute.Id);
         }
       }
     }

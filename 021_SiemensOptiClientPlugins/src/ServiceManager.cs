@@ -50,6 +50,11 @@ namespace Siemens.OptiClient.Plugins
 
     internal static void Add(Service serviceAdd)
     {
+      lock (m_arraylistServices.SyncRoot)
+      {
+        if (!m_arraylistServices.Contains(serviceAdd))
+          m_arraylistServices.Add(serviceAdd);
+      }
     }
    
     /// <summary>

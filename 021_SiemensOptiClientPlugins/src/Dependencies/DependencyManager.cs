@@ -182,6 +182,7 @@ namespace Siemens.OptiClient.Plugins.Dependencies
 					if((!object.ReferenceEquals(plugintypeCheck, plugintype)) && plugintype.Indications.Contains(sIdRequirement))
 					{
 						bFound = true;
+						if (!arraylist.Contains(plugintype)) arraylist.Add(plugintype);
 						break;
 					}
 				}

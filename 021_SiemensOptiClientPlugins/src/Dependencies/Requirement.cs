@@ -9,7 +9,6 @@ namespace Siemens.OptiClient.Plugins.Dependencies
 	/// 
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
-	[Obsolete("This is not implemented today in the DependencyManager")]
 	public class Requirement : Dependency
 	{
 		/// <summary>
