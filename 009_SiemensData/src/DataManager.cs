@@ -178,7 +178,7 @@ namespace Siemens.Data
         private void Add(string sId, DataTable datatableAdd)
         {
             // Add check..
-            if(s_dictionaryManagers.ContainsKey(sId))
+            if(ContainsKey(sId))
             {
                 Failure.DoDevelopmentRequest("DataTable already existing!");
                 return;

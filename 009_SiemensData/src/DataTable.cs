@@ -58,7 +58,8 @@ namespace Siemens.Data
         /// <param name="dataTable">Instance of a <see cref="System.Data.DataTable"></see> to decend from.</param>
         public DataTable(System.Data.DataTable dataTable) : base(dataTable.TableName)
         {
-            // Loose constraints from main table
+            // Loose constraints from main table; clearing them drops its primary key too
+            DataColumn[] adatacolumnKey = dataTable.PrimaryKey;
             Constraint[] aconstraint = new Constraint[dataTable.Constraints.Count];
             dataTable.Constraints.CopyTo(aconstraint, 0);
             dataTable.Constraints.Clear();
@@ -76,6 +77,7 @@ namespace Siemens.Data
             {
                 Constraints.Add(constraint);
             }
+            PrimaryKey = adatacolumnKey;
 
             // Now initialize
             Initialize();

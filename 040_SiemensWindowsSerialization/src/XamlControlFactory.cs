@@ -250,7 +250,7 @@ namespace Siemens.Windows.Serialization
 					else
 					{
 						// .. given from attribute of the control type
-						AttributeCollection attributeCollection = TypeDescriptor.GetProperties(control)[property.Name].Attributes;
+						AttributeCollection attributeCollection = TypeDescriptor.GetProperties(control)[property.Name]?.Attributes;
 						if (attributeCollection != null)
 						{
 							DefaultValueAttribute defaultValueAttribute = 

@@ -79,7 +79,7 @@ namespace Siemens.Windows.Serialization
 		{
 			try
 			{
-                string xamlFileName = Path.GetDirectoryName(assembly.Location) + "\\" + Path.GetFileNameWithoutExtension(assembly.Location) + ".xaml";
+                string xamlFileName = Path.Combine(Path.GetDirectoryName(assembly.Location), Path.GetFileNameWithoutExtension(assembly.Location) + ".xaml");
 				return Deserialze(xamlFileName);
 			}
 			catch ( Exception e )
