@@ -66,42 +66,35 @@ namespace Siemens.EldaNia {
     /// <summary>
     ///_IUSBPhoneEvents_OnPhoneHookEventHandler</summary>
     [ComVisibleAttribute(false)]
-    [TypeLibTypeAttribute(TypeLibTypeFlags.FHidden)]
     public delegate void _IUSBPhoneEvents_OnPhoneHookEventHandler([InAttribute()] PHONE_HOOK enHookEvent);
     
     /// <summary>
     ///_IUSBPhoneEvents_OnPhoneDTMFEventHandler</summary>
     [ComVisibleAttribute(false)]
-    [TypeLibTypeAttribute(TypeLibTypeFlags.FHidden)]
     public delegate void _IUSBPhoneEvents_OnPhoneDTMFEventHandler([InAttribute()] PHONE_DTMF enDtmfBtnEvent, [InAttribute()] PHONE_BTN_STATE enBtnState);
     
     /// <summary>
     ///_IUSBPhoneEvents_OnPhoneFuncEventHandler</summary>
     [ComVisibleAttribute(false)]
-    [TypeLibTypeAttribute(TypeLibTypeFlags.FHidden)]
     public delegate void _IUSBPhoneEvents_OnPhoneFuncEventHandler([InAttribute()] PHONE_FUNC enFuncEvent, [InAttribute()] PHONE_BTN_STATE enBtnState);
     
     /// <summary>
     ///_IUSBPhoneEvents_OnUnknownEventEventHandler</summary>
     [ComVisibleAttribute(false)]
-    [TypeLibTypeAttribute(TypeLibTypeFlags.FHidden)]
     public delegate void _IUSBPhoneEvents_OnUnknownEventEventHandler([InAttribute()] int nUnknownData);
     
     /// <summary>
     ///_IUSBPhoneEvents_OnErrorEventHandler</summary>
     [ComVisibleAttribute(false)]
-    [TypeLibTypeAttribute(TypeLibTypeFlags.FHidden)]
     public delegate void _IUSBPhoneEvents_OnErrorEventHandler([InAttribute()] PHONE_ERROR enSeverity, [InAttribute()] int hrErrorCode);
     
     /// <summary>
     ///_IUSBPhoneEvents_OnPhoneSpeakerEventHandler</summary>
     [ComVisibleAttribute(false)]
-    [TypeLibTypeAttribute(TypeLibTypeFlags.FHidden)]
     public delegate void _IUSBPhoneEvents_OnPhoneSpeakerEventHandler([InAttribute()] PHONE_SPKR enSpeakerEvent);
     
     /// <summary>
     ///_IUSBPhoneEvents_OnPhoneLineEventHandler</summary>
     [ComVisibleAttribute(false)]
-    [TypeLibTypeAttribute(TypeLibTypeFlags.FHidden)]
     public delegate void _IUSBPhoneEvents_OnPhoneLineEventHandler([InAttribute()] PHONE_LINE enPhoneLineEvent);
 }

@@ -40,6 +40,14 @@ namespace Siemens.EldaNia
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void Send([In][MarshalAs(UnmanagedType.Interface)] CLIPMessageAttr pCLIPMessageAttr);
+
+		public virtual extern event _IUSBPhoneEvents_OnPhoneHookEventHandler OnPhoneHook;
+		public virtual extern event _IUSBPhoneEvents_OnPhoneDTMFEventHandler OnPhoneDTMF;
+		public virtual extern event _IUSBPhoneEvents_OnPhoneFuncEventHandler OnPhoneFunc;
+		public virtual extern event _IUSBPhoneEvents_OnUnknownEventEventHandler OnUnknownEvent;
+		public virtual extern event _IUSBPhoneEvents_OnErrorEventHandler OnError;
+		public virtual extern event _IUSBPhoneEvents_OnPhoneSpeakerEventHandler OnPhoneSpeaker;
+		public virtual extern event _IUSBPhoneEvents_OnPhoneLineEventHandler OnPhoneLine;
 	}
 	#endregion
 }

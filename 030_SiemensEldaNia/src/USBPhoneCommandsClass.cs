@@ -28,6 +28,14 @@ namespace Siemens.EldaNia
 		[DispId(3)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void SetState([In] PHONE_STATE enPhoneState, [In] PHONE_STATE_ATTR enPhoneStateAttr);
+
+		public virtual extern event _IUSBPhoneEvents_OnPhoneHookEventHandler OnPhoneHook;
+		public virtual extern event _IUSBPhoneEvents_OnPhoneDTMFEventHandler OnPhoneDTMF;
+		public virtual extern event _IUSBPhoneEvents_OnPhoneFuncEventHandler OnPhoneFunc;
+		public virtual extern event _IUSBPhoneEvents_OnUnknownEventEventHandler OnUnknownEvent;
+		public virtual extern event _IUSBPhoneEvents_OnErrorEventHandler OnError;
+		public virtual extern event _IUSBPhoneEvents_OnPhoneSpeakerEventHandler OnPhoneSpeaker;
+		public virtual extern event _IUSBPhoneEvents_OnPhoneLineEventHandler OnPhoneLine;
 	}
 	#endregion
 }

@@ -125,11 +125,11 @@ namespace Siemens.EldaNia
 		}
 
 		/// <summary>
-		/// Calls Finalize directly, then tells the GC not to call it again on this object.
+		/// Releases the connection point, then tells the GC not to finalize this object.
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
+			Release();
 			GC.SuppressFinalize(this);
 		}
 	}
