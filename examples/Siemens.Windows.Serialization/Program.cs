@@ -4,17 +4,17 @@ using System.Windows.Forms;
 using Siemens.Windows.Serialization;
 
 /// <summary>
-/// Builds the controls described in Example.xaml (beside the exe, or the file given) and prints the tree.
+/// Builds the controls described in the XAML file given, or else in the one named after the exe
+/// beside it, and prints the tree.
 /// </summary>
 static class Program
 {
 	static int Main(string[] args)
 	{
-		string sFile = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Example.xaml");
-		Control control = XamlSerializer.Deserialze(sFile);
+		Control control = args.Length > 0 ? XamlSerializer.Deserialze(Path.GetFullPath(args[0])) : XamlSerializer.Deserialze();
 		if(control == null)
 		{
-			Console.WriteLine("No control built from " + sFile);
+			Console.WriteLine("No control built");
 			return 1;
 		}
 		Print(control, "");
