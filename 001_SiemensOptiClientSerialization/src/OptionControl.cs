@@ -89,15 +89,6 @@ namespace Siemens.OptiClient.Serialization {
       get { return m_settingsPosition; }
     }
 
-    /// <summary>
-    /// Text and help topic are shown by the dialog, so the page's text is visible to it.
-    /// </summary>
-    [Browsable(true)]
-    public override string Text {
-      get { return base.Text; }
-      set { base.Text = value; }
-    }
-
     #endregion
 
     #region Methods
