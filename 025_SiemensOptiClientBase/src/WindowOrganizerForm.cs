@@ -1,4 +1,3 @@
-using Siemens.OptiClient.CallManagement;
 using Siemens.Runtime;
 using System;
 using System.Diagnostics;

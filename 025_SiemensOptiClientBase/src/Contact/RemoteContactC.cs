@@ -1,4 +1,4 @@
-namespace Siemens.OptiClient.Base.Contact
+namespace Siemens.OptiClient.Base.Contacts
 {
     /// <summary>
     /// Pairs a number with a contact id. Both values are fixed at construction, and the class does

@@ -1,6 +1,5 @@
 using System;
 
-using Elmerio.Data;
 
 namespace Siemens.OptiClient.Base.Interoperation
 {

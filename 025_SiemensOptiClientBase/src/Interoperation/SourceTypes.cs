@@ -10,6 +10,14 @@ namespace Siemens.OptiClient.Base.Interoperation
         Contact     = 2,
         CommAddr    = 3,
         Connection  = 4,
-        Command     = 5
+        Command     = 5,
+        ContactList = 6,
+        Line        = 7,
+        Device      = 8,
+        BarDevice   = 9,
+        Button      = 10,
+        Action      = 11,
+        PhoneDialButton = 12,
+        PropertyGrid = 13
     }
 }
