@@ -6,6 +6,8 @@ namespace Siemens.Net.Ipc
     public enum ConnectionState
     {
         DISCONNECTED,
-        CONNECTED
+        CONNECTED,
+        CLOSED = DISCONNECTED,
+        OPENED = CONNECTED
     }
 }

@@ -48,7 +48,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
 					{
 						ServerNamedPipe tmpPipe = (ServerNamedPipe)Pipes[key];
 
-						bool más5Segundos = tmpPipe != null && (DateTime.Now.Subtract(tmpPipe.LastAction).Milliseconds
+						bool más5Segundos = tmpPipe != null && (DateTime.Now.Subtract(tmpPipe.LastAction).TotalMilliseconds
 							> PIPE_MAX_STUFFED_TIME);
 
 						if(tmpPipe != null && más5Segundos && tmpPipe.PipeConnection.GetState() != InterProcessConnectionState.WaitingForClient)

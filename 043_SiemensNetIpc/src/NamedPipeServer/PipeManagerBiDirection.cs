@@ -49,7 +49,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
 					{
 						ServerNamedPipeBiDirection tmpPipe = (ServerNamedPipeBiDirection)Pipes[key];
 
-						bool moreThan5Seconds = tmpPipe != null && (DateTime.Now.Subtract(tmpPipe.LastAction).Milliseconds
+						bool moreThan5Seconds = tmpPipe != null && (DateTime.Now.Subtract(tmpPipe.LastAction).TotalMilliseconds
 							> PIPE_MAX_STUFFED_TIME);
 
 						if(tmpPipe != null && moreThan5Seconds && tmpPipe.PipeConnection.GetState() != InterProcessConnectionState.WaitingForClient)

@@ -143,10 +143,7 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                         if (serverPipe != null)
                             iPipeState = serverPipe.PipeConnection.GetState();
 
-                        // Milliseconds is only the 0..999 component of the TimeSpan, so this
-                        // comparison never exceeds 5000. serverPipe is also dereferenced here
-                        // before its null check.
-                        bool time5000MillisecondsElapsed = System.DateTime.Now.Subtract(serverPipe.LastAction).Milliseconds > 5000;
+                        bool time5000MillisecondsElapsed = serverPipe != null && System.DateTime.Now.Subtract(serverPipe.LastAction).TotalMilliseconds > 5000;
 
                         if ((serverPipe != null) && time5000MillisecondsElapsed &&
                             (iPipeState != InterProcessConnectionState.WaitingForClient))
