@@ -10,4 +10,8 @@ public enum Gender
 {
     Male,
     Female,
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    male = Male,
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    female = Female,
 }

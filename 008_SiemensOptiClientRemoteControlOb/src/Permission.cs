@@ -12,4 +12,12 @@ public enum Permission
     BLOCKED,
     PENDING,
     NONE,
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    Always = ALLOWED,
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    Never = BLOCKED,
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    AskForPermission = PENDING,
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    UNDEFINED = NONE,
 }

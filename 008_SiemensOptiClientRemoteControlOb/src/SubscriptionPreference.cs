@@ -11,4 +11,7 @@ public enum SubscriptionPreference
     USER_PREFERENCE_BLOCK,
     USER_PREFERENCE_ALLOW,
     USER_PREFERENCE_PROMPT,
+    FilterBlocked,
+    TrackChanges,
+    Undefined,
 }

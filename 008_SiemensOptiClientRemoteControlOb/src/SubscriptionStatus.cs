@@ -12,4 +12,11 @@ public enum SubscriptionStatus
     SUBSCRIPTION_STATUS_BLOCKED,
     SUBSCRIPTION_STATUS_PENDING,
     SUBSCRIPTION_STATUS_ALL,
+    Undefined,
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    Active = SUBSCRIPTION_STATUS_ACTIVE,
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    Blocked = SUBSCRIPTION_STATUS_BLOCKED,
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    Pending = SUBSCRIPTION_STATUS_PENDING,
 }
