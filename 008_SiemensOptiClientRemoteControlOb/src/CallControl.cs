@@ -5,120 +5,84 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetNumberOfUnhearedVoiceMailsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(MakeCallFromGivenDeviceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(MakeCallByNumberRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowVoiceMailConfigurationWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowVoiceMailAccessWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowEMailConfigurationWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowDirectorySearchWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowDirectorySearchWindow2Request))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowCallControlWindowRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowExtendedViewWindowRequest))]
-    public class CallControlRequest : Request {
-    }
+    public class CallControlRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetNumberOfUnhearedVoiceMailsRequest : CallControlRequest {
-    }
+    public class GetNumberOfUnhearedVoiceMailsRequest : CallControlRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class MakeCallFromGivenDeviceRequest : CallControlRequest {
-    }
+    public class MakeCallFromGivenDeviceRequest : CallControlRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class MakeCallByNumberRequest : CallControlRequest {
-    }
+    public class MakeCallByNumberRequest : CallControlRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowVoiceMailConfigurationWindowRequest : CallControlRequest {
-    }
+    public class ShowVoiceMailConfigurationWindowRequest : CallControlRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowVoiceMailAccessWindowRequest : CallControlRequest {
-    }
+    public class ShowVoiceMailAccessWindowRequest : CallControlRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowEMailConfigurationWindowRequest : CallControlRequest {
-    }
+    public class ShowEMailConfigurationWindowRequest : CallControlRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowDirectorySearchWindowRequest : CallControlRequest {
-    }
+    public class ShowDirectorySearchWindowRequest : CallControlRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowDirectorySearchWindow2Request : CallControlRequest {
-    }
+    public class ShowDirectorySearchWindow2Request : CallControlRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowCallControlWindowRequest : CallControlRequest {
-    }
+    public class ShowCallControlWindowRequest : CallControlRequest { }
 
     /// <summary>
     /// Base of the replies to the requests about call control and its windows.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetNumberOfUnhearedVoiceMailsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(MakeCallFromGivenDeviceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(MakeCallByNumberReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowVoiceMailConfigurationWindowReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowVoiceMailAccessWindowReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowEMailConfigurationWindowReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowDirectorySearchWindowReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowCallControlWindowReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowExtendedViewWindowReply))]
-    public class CallControlReply : Reply {
-    }
+    public class CallControlReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetNumberOfUnhearedVoiceMailsReply : CallControlReply {
-    }
+    public class GetNumberOfUnhearedVoiceMailsReply : CallControlReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class MakeCallFromGivenDeviceReply : CallControlReply {
-    }
+    public class MakeCallFromGivenDeviceReply : CallControlReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class MakeCallByNumberReply : CallControlReply {
-    }
+    public class MakeCallByNumberReply : CallControlReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowVoiceMailConfigurationWindowReply : CallControlReply {
-    }
+    public class ShowVoiceMailConfigurationWindowReply : CallControlReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowVoiceMailAccessWindowReply : CallControlReply {
-    }
+    public class ShowVoiceMailAccessWindowReply : CallControlReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowEMailConfigurationWindowReply : CallControlReply {
-    }
+    public class ShowEMailConfigurationWindowReply : CallControlReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowDirectorySearchWindowReply : CallControlReply {
-    }
+    public class ShowDirectorySearchWindowReply : CallControlReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowCallControlWindowReply : CallControlReply {
-    }
+    public class ShowCallControlWindowReply : CallControlReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]

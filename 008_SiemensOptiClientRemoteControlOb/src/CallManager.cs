@@ -5,24 +5,19 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AcceptCallRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ClearCallsRequest))]
-    public class CallRequest : Request {
-    }
+    public class CallRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AcceptCallRequest : CallRequest {
-    }
+    public class AcceptCallRequest : CallRequest { }
 
     /// <summary>
     /// Base of the requests about the commands of a call.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvokeCallCommandRequest))]
-    public class CallCommandRequest : Request {
-    }
+    public class CallCommandRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -37,31 +32,24 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AcceptCallReply))]
-    public class CallReply : Reply {
-    }
+    public class CallReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AcceptCallReply : CallReply {
-    }
+    public class AcceptCallReply : CallReply { }
 
     /// <summary>
     /// Base of the replies to the requests about the commands of a call.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvokeCallCommandReply))]
-    public class CallCommandReply : Reply {
-    }
+    public class CallCommandReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class InvokeCallCommandReply : CallCommandReply {
-    }
+    public class InvokeCallCommandReply : CallCommandReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ClearCallsRequest : CallRequest {
-    }
+    public class ClearCallsRequest : CallRequest { }
 }

@@ -5,23 +5,6 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowScheduleConferenceWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowCreateAdHocConferenceWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetWebConnectorUserPropertiesRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetWebConnectorUserPropertiesRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetConferencesRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetConferenceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StopConferenceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StartConference2Request))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StartConferenceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SaveConferenceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteConferenceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CreateConferenceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetConfiguredWebConferenceProviderInstancesRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAvailableWebConferenceProviderTypesRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StartAdHocConference2Request))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StartAdHocConferenceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowConferenceWindowRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(AddWebConferenceRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(CreateConferenceServletRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteConferenceServletRequest))]
@@ -35,116 +18,81 @@ namespace Siemens.OptiClient.RemoteControlObjects
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(JoinConferenceRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SnapshotConferenceRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(UpdateConferenceRequest))]
-    public class ConferenceRequest : Request {
-    }
+    public class ConferenceRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowScheduleConferenceWindowRequest : ConferenceRequest {
-    }
+    public class ShowScheduleConferenceWindowRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowCreateAdHocConferenceWindowRequest : ConferenceRequest {
-    }
+    public class ShowCreateAdHocConferenceWindowRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetWebConnectorUserPropertiesRequest : ConferenceRequest {
-    }
+    public class SetWebConnectorUserPropertiesRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetWebConnectorUserPropertiesRequest : ConferenceRequest {
-    }
+    public class GetWebConnectorUserPropertiesRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetConferencesRequest : ConferenceRequest {
-    }
+    public class GetConferencesRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetConferenceRequest : ConferenceRequest {
-    }
+    public class GetConferenceRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StopConferenceRequest : ConferenceRequest {
-    }
+    public class StopConferenceRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StartConference2Request : ConferenceRequest {
-    }
+    public class StartConference2Request : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StartConferenceRequest : ConferenceRequest {
-    }
+    public class StartConferenceRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SaveConferenceRequest : ConferenceRequest {
-    }
+    public class SaveConferenceRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteConferenceRequest : ConferenceRequest {
-    }
+    public class DeleteConferenceRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CreateConferenceRequest : ConferenceRequest {
-    }
+    public class CreateConferenceRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetConfiguredWebConferenceProviderInstancesRequest : ConferenceRequest {
-    }
+    public class GetConfiguredWebConferenceProviderInstancesRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAvailableWebConferenceProviderTypesRequest : ConferenceRequest {
-    }
+    public class GetAvailableWebConferenceProviderTypesRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StartAdHocConference2Request : ConferenceRequest {
-    }
+    public class StartAdHocConference2Request : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StartAdHocConferenceRequest : ConferenceRequest {
-    }
+    public class StartAdHocConferenceRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowConferenceWindowRequest : ConferenceRequest {
-    }
+    public class ShowConferenceWindowRequest : ConferenceRequest { }
 
     /// <summary>
     /// Base of the replies to the requests about conferences.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowScheduleConferenceWindowReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowCreateAdHocConferenceWindowReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetWebConnectorUserPropertiesReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetWebConnectorUserPropertiesReplyt))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetConferencesReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetConferenceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StopConferenceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StartConference2Reply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StartConferenceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SaveConferenceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteConferenceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CreateConferenceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetConfiguredWebConferenceProviderInstancesReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAvailableWebConferenceProviderTypesReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StartAdHocConference2Reply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StartAdHocConferenceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowConferenceWindowReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(AddWebConferenceReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(CreateConferenceServletReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteConferenceServletReply))]
@@ -158,93 +106,75 @@ namespace Siemens.OptiClient.RemoteControlObjects
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(JoinConferenceReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SnapshotConferenceReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(UpdateConferenceReply))]
-    public class ConferenceReply : Reply {
-    }
+    public class ConferenceReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowScheduleConferenceWindowReply : ConferenceReply {
-    }
+    public class ShowScheduleConferenceWindowReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowCreateAdHocConferenceWindowReply : ConferenceReply {
-    }
+    public class ShowCreateAdHocConferenceWindowReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetWebConnectorUserPropertiesReply : ConferenceReply {
-    }
+    public class SetWebConnectorUserPropertiesReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetWebConnectorUserPropertiesReplyt : ConferenceReply {
-    }
+    public class GetWebConnectorUserPropertiesReplyt : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetConferencesReply : ConferenceReply {
-    }
+    public class GetConferencesReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetConferenceReply : ConferenceReply {
-    }
+    public class GetConferenceReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StopConferenceReply : ConferenceReply {
-    }
+    public class StopConferenceReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StartConference2Reply : ConferenceReply {
-    }
+    public class StartConference2Reply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StartConferenceReply : ConferenceReply {
-    }
+    public class StartConferenceReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SaveConferenceReply : ConferenceReply {
-    }
+    public class SaveConferenceReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteConferenceReply : ConferenceReply {
-    }
+    public class DeleteConferenceReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CreateConferenceReply : ConferenceReply {
-    }
+    public class CreateConferenceReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetConfiguredWebConferenceProviderInstancesReply : ConferenceReply {
-    }
+    public class GetConfiguredWebConferenceProviderInstancesReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAvailableWebConferenceProviderTypesReply : ConferenceReply {
-    }
+    public class GetAvailableWebConferenceProviderTypesReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StartAdHocConference2Reply : ConferenceReply {
-    }
+    public class StartAdHocConference2Reply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StartAdHocConferenceReply : ConferenceReply {
-    }
+    public class StartAdHocConferenceReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowConferenceWindowReply : ConferenceReply {
-    }
+    public class ShowConferenceWindowReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -298,13 +228,11 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAllConferencesRequest : ConferenceRequest {
-    }
+    public class GetAllConferencesRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAllConferencesReply : ConferenceReply {
-    }
+    public class GetAllConferencesReply : ConferenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -320,8 +248,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetEntranceGracePeriodRequest : ConferenceRequest {
-    }
+    public class GetEntranceGracePeriodRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -356,8 +283,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetModConfDialOutRequest : ConferenceRequest {
-    }
+    public class GetModConfDialOutRequest : ConferenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]

@@ -40,16 +40,13 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeviceIndication : DeviceFeature {
-    }
+    public class DeviceIndication : DeviceFeature { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeviceState : DeviceFeature {
-    }
+    public class DeviceState : DeviceFeature { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ActionGroupPickup : DeviceAction {
-    }
+    public class ActionGroupPickup : DeviceAction { }
 }

@@ -5,12 +5,6 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceForwardModeChangedRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceForwardDestinationChangedRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceFeatureCheckedChangedRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(RemoveDeviceForwardRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AddDeviceForwardRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvokeDeviceFeatureRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(AddDeviceFeatureRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(RemoveDeviceFeatureRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ClearDeviceFeaturesRequest))]
@@ -46,8 +40,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RemoveDeviceForwardRequest : DeviceFeatureRequest {
-    }
+    public class RemoveDeviceForwardRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -66,97 +59,73 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceForwardModeChangedReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceForwardDestinationChangedReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeviceFeatureCheckedChangedReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(RemoveDeviceForwardReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AddDeviceForwardReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvokeDeviceFeatureReply))]
-    public class DeviceFeatureReply : Reply {
-    }
+    public class DeviceFeatureReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeviceForwardModeChangedReply : DeviceFeatureReply {
-    }
+    public class DeviceForwardModeChangedReply : DeviceFeatureReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeviceForwardDestinationChangedReply : DeviceFeatureReply {
-    }
+    public class DeviceForwardDestinationChangedReply : DeviceFeatureReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeviceFeatureCheckedChangedReply : DeviceFeatureReply {
-    }
+    public class DeviceFeatureCheckedChangedReply : DeviceFeatureReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RemoveDeviceForwardReply : DeviceFeatureReply {
-    }
+    public class RemoveDeviceForwardReply : DeviceFeatureReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AddDeviceForwardReply : DeviceFeatureReply {
-    }
+    public class AddDeviceForwardReply : DeviceFeatureReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class InvokeDeviceFeatureReply : DeviceFeatureReply {
-    }
+    public class InvokeDeviceFeatureReply : DeviceFeatureReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AddDeviceFeatureRequest : DeviceFeatureRequest {
-    }
+    public class AddDeviceFeatureRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RemoveDeviceFeatureRequest : DeviceFeatureRequest {
-    }
+    public class RemoveDeviceFeatureRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ClearDeviceFeaturesRequest : DeviceFeatureRequest {
-    }
+    public class ClearDeviceFeaturesRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeatureCheckedRequest : DeviceFeatureRequest {
-    }
+    public class GetDeviceFeatureCheckedRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetDeviceFeatureCheckedRequest : DeviceFeatureRequest {
-    }
+    public class SetDeviceFeatureCheckedRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeatureDescriptionRequest : DeviceFeatureRequest {
-    }
+    public class GetDeviceFeatureDescriptionRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetDeviceFeatureDescriptionRequest : DeviceFeatureRequest {
-    }
+    public class SetDeviceFeatureDescriptionRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeatureEnabledRequest : DeviceFeatureRequest {
-    }
+    public class GetDeviceFeatureEnabledRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetDeviceFeatureEnabledRequest : DeviceFeatureRequest {
-    }
+    public class SetDeviceFeatureEnabledRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeatureTextRequest : DeviceFeatureRequest {
-    }
+    public class GetDeviceFeatureTextRequest : DeviceFeatureRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetDeviceFeatureTextRequest : DeviceFeatureRequest {
-    }
+    public class SetDeviceFeatureTextRequest : DeviceFeatureRequest { }
 }

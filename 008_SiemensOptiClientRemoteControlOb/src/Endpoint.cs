@@ -5,254 +5,172 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioChannelsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioChannelVolumeRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetAudioChannelVolumeRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetDeviceFeatureRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceFeatures2Request))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceFeaturesRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceFeatureRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceCapabilities2Request))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceCapabilitiesRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceCapabilityRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetCallFeatureRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallFeatures2Request))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallFeaturesRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallFeatureRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallCapabilities2Request))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallCapabilityStatusRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CallPickupGroupRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DirectCallPickupRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ReleaseCallRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AnswerCallRequest))]
-    public class EndpointRequest : Request {
-    }
+    public class EndpointRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAudioChannelsRequest : EndpointRequest {
-    }
+    public class GetAudioChannelsRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAudioChannelVolumeRequest : EndpointRequest {
-    }
+    public class GetAudioChannelVolumeRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetAudioChannelVolumeRequest : EndpointRequest {
-    }
+    public class SetAudioChannelVolumeRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetDeviceFeatureRequest : EndpointRequest {
-    }
+    public class SetDeviceFeatureRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeatures2Request : EndpointRequest {
-    }
+    public class GetDeviceFeatures2Request : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeaturesRequest : EndpointRequest {
-    }
+    public class GetDeviceFeaturesRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeatureRequest : EndpointRequest {
-    }
+    public class GetDeviceFeatureRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceCapabilities2Request : EndpointRequest {
-    }
+    public class GetDeviceCapabilities2Request : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceCapabilitiesRequest : EndpointRequest {
-    }
+    public class GetDeviceCapabilitiesRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceCapabilityRequest : EndpointRequest {
-    }
+    public class GetDeviceCapabilityRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetCallFeatureRequest : EndpointRequest {
-    }
+    public class SetCallFeatureRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallFeatures2Request : EndpointRequest {
-    }
+    public class GetCallFeatures2Request : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallFeaturesRequest : EndpointRequest {
-    }
+    public class GetCallFeaturesRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallFeatureRequest : EndpointRequest {
-    }
+    public class GetCallFeatureRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallCapabilities2Request : EndpointRequest {
-    }
+    public class GetCallCapabilities2Request : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallCapabilityStatusRequest : EndpointRequest {
-    }
+    public class GetCallCapabilityStatusRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CallPickupGroupRequest : EndpointRequest {
-    }
+    public class CallPickupGroupRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DirectCallPickupRequest : EndpointRequest {
-    }
+    public class DirectCallPickupRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ReleaseCallRequest : EndpointRequest {
-    }
+    public class ReleaseCallRequest : EndpointRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AnswerCallRequest : EndpointRequest {
-    }
+    public class AnswerCallRequest : EndpointRequest { }
 
     /// <summary>
     /// Base of the replies to the requests about the user's device and its calls.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioChannelsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioChannelVolumeReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetAudioChannelVolumeReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetDeviceFeatureReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceFeatures2Reply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceFeaturesReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceFeatureReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceCapabilities2Reply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceCapabilitiesReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeviceCapabilityReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetCallFeatureReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallFeatures2Reply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallFeaturesReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallFeatureReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallCapabilities2Reply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallCapabilityStatusReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CallPickupGroupReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DirectCallPickupReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ReleaseCallReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AnswerCallReply))]
-    public class EndpointReply : Reply {
-    }
+    public class EndpointReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAudioChannelsReply : EndpointReply {
-    }
+    public class GetAudioChannelsReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAudioChannelVolumeReply : EndpointReply {
-    }
+    public class GetAudioChannelVolumeReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetAudioChannelVolumeReply : EndpointReply {
-    }
+    public class SetAudioChannelVolumeReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetDeviceFeatureReply : EndpointReply {
-    }
+    public class SetDeviceFeatureReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeatures2Reply : EndpointReply {
-    }
+    public class GetDeviceFeatures2Reply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeaturesReply : EndpointReply {
-    }
+    public class GetDeviceFeaturesReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceFeatureReply : EndpointReply {
-    }
+    public class GetDeviceFeatureReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceCapabilities2Reply : EndpointReply {
-    }
+    public class GetDeviceCapabilities2Reply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceCapabilitiesReply : EndpointReply {
-    }
+    public class GetDeviceCapabilitiesReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeviceCapabilityReply : EndpointReply {
-    }
+    public class GetDeviceCapabilityReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetCallFeatureReply : EndpointReply {
-    }
+    public class SetCallFeatureReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallFeatures2Reply : EndpointReply {
-    }
+    public class GetCallFeatures2Reply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallFeaturesReply : EndpointReply {
-    }
+    public class GetCallFeaturesReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallFeatureReply : EndpointReply {
-    }
+    public class GetCallFeatureReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallCapabilities2Reply : EndpointReply {
-    }
+    public class GetCallCapabilities2Reply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallCapabilityStatusReply : EndpointReply {
-    }
+    public class GetCallCapabilityStatusReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CallPickupGroupReply : EndpointReply {
-    }
+    public class CallPickupGroupReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DirectCallPickupReply : EndpointReply {
-    }
+    public class DirectCallPickupReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ReleaseCallReply : EndpointReply {
-    }
+    public class ReleaseCallReply : EndpointReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AnswerCallReply : EndpointReply {
-    }
+    public class AnswerCallReply : EndpointReply { }
 }

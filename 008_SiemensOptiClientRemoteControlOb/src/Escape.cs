@@ -5,43 +5,32 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(APIEscapeRequest))]
-    public class EscapeRequest : Request {
-    }
+    public class EscapeRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class APIEscapeRequest : EscapeRequest {
-    }
+    public class APIEscapeRequest : EscapeRequest { }
 
     /// <summary>
     /// Base of the requests about connection events.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(BComEscapeRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteConnectionEventFilterRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetConnectionEventFilterRequest))]
-    public class BComRequest : Request {
-    }
+    public class BComRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class BComEscapeRequest : BComRequest {
-    }
+    public class BComEscapeRequest : BComRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteConnectionEventFilterRequest : BComRequest {
-    }
+    public class DeleteConnectionEventFilterRequest : BComRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetConnectionEventFilterRequest : BComRequest {
-    }
+    public class SetConnectionEventFilterRequest : BComRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class BComEscapeReply : BComReply {
-    }
+    public class BComEscapeReply : BComReply { }
 }

@@ -12,8 +12,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SipServiceEvent))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(RecoveryManagerEvent))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ConfigurationEvent))]
-    public class Event {
-    }
+    public class Event { }
 
     /// <summary>
     /// Base of the events about one call.
@@ -95,8 +94,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SoundCommandEnabledChangedEvent))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SoundcardAddedEvent))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(VoiceRecordingStartedEvent))]
-    public class SoundServiceEvent : Event {
-    }
+    public class SoundServiceEvent : Event { }
 
     /// <summary>
     /// Base of the events of the softphone's SIP service.
@@ -107,16 +105,14 @@ namespace Siemens.OptiClient.RemoteControlObjects
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SipServiceProviderStateChangedEvent))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SipServiceProviderStateTextChangedEvent))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(SipServiceProviderUserStateChangedEvent))]
-    public class SipServiceEvent : Event {
-    }
+    public class SipServiceEvent : Event { }
 
     /// <summary>
     /// Base of the events about the recovery of the connection.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RecoveryManagerEvent : Event {
-    }
+    public class RecoveryManagerEvent : Event { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -195,8 +191,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CallRemovedEvent : CallEvent {
-    }
+    public class CallRemovedEvent : CallEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -249,8 +244,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class LineRemovedEvent : LineEvent {
-    }
+    public class LineRemovedEvent : LineEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -314,8 +308,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeviceFeatureRemovedEvent : DeviceFeatureEvent {
-    }
+    public class DeviceFeatureRemovedEvent : DeviceFeatureEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -355,18 +348,15 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AudioSchemaActivatedEvent : SoundServiceEvent {
-    }
+    public class AudioSchemaActivatedEvent : SoundServiceEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AudioSchemaItemAddedEvent : SoundServiceEvent {
-    }
+    public class AudioSchemaItemAddedEvent : SoundServiceEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ChannelVolumeChangedEvent : SoundServiceEvent {
-    }
+    public class ChannelVolumeChangedEvent : SoundServiceEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -376,23 +366,19 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SoundCommandAvailableChangedEvent : SoundServiceEvent {
-    }
+    public class SoundCommandAvailableChangedEvent : SoundServiceEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SoundCommandCheckedChangedEvent : SoundServiceEvent {
-    }
+    public class SoundCommandCheckedChangedEvent : SoundServiceEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SoundCommandEnabledChangedEvent : SoundServiceEvent {
-    }
+    public class SoundCommandEnabledChangedEvent : SoundServiceEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SoundcardAddedEvent : SoundServiceEvent {
-    }
+    public class SoundcardAddedEvent : SoundServiceEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -410,18 +396,15 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SipServiceProviderStateChangedEvent : SipServiceEvent {
-    }
+    public class SipServiceProviderStateChangedEvent : SipServiceEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SipServiceProviderStateTextChangedEvent : SipServiceEvent {
-    }
+    public class SipServiceProviderStateTextChangedEvent : SipServiceEvent { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SipServiceProviderUserStateChangedEvent : SipServiceEvent {
-    }
+    public class SipServiceProviderUserStateChangedEvent : SipServiceEvent { }
 
     /// <summary>
     /// Tells a client that a plug-in configuration changed or that a PUT of it was handled.

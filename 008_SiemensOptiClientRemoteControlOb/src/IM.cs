@@ -5,18 +5,13 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowIMWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CreateIMSessionRequest))]
-    public class IMRequest : Request {
-    }
+    public class IMRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowIMWindowRequest : IMRequest {
-    }
+    public class ShowIMWindowRequest : IMRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CreateIMSessionRequest : IMRequest {
-    }
+    public class CreateIMSessionRequest : IMRequest { }
 }

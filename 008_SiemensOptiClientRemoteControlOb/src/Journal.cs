@@ -5,86 +5,60 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetNumberOfUnreadMissedCallsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteJournalRecordsByFilterRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteJournalRecordsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetJournalRecordsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetJournalingRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowJournalWindowRequest))]
-    public class JournalRequest : Request {
-    }
+    public class JournalRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetNumberOfUnreadMissedCallsRequest : JournalRequest {
-    }
+    public class GetNumberOfUnreadMissedCallsRequest : JournalRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteJournalRecordsByFilterRequest : JournalRequest {
-    }
+    public class DeleteJournalRecordsByFilterRequest : JournalRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteJournalRecordsRequest : JournalRequest {
-    }
+    public class DeleteJournalRecordsRequest : JournalRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetJournalRecordsRequest : JournalRequest {
-    }
+    public class GetJournalRecordsRequest : JournalRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetJournalingRequest : JournalRequest {
-    }
+    public class SetJournalingRequest : JournalRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowJournalWindowRequest : JournalRequest {
-    }
+    public class ShowJournalWindowRequest : JournalRequest { }
 
     /// <summary>
     /// Base of the replies to the requests about the call journal.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetNumberOfUnreadMissedCallsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteJournalRecordsByFilterReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteJournalRecordsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetJournalRecordsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetJournalingReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowJournalWindowReply))]
-    public class JournalReply : Reply {
-    }
+    public class JournalReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetNumberOfUnreadMissedCallsReply : JournalReply {
-    }
+    public class GetNumberOfUnreadMissedCallsReply : JournalReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteJournalRecordsByFilterReply : JournalReply {
-    }
+    public class DeleteJournalRecordsByFilterReply : JournalReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteJournalRecordsReply : JournalReply {
-    }
+    public class DeleteJournalRecordsReply : JournalReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetJournalRecordsReply : JournalReply {
-    }
+    public class GetJournalRecordsReply : JournalReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetJournalingReply : JournalReply {
-    }
+    public class SetJournalingReply : JournalReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowJournalWindowReply : JournalReply {
-    }
+    public class ShowJournalWindowReply : JournalReply { }
 }

@@ -5,50 +5,37 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetHlmConfigurationRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetLicenseProfile2Request))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetLicenseProfileRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetLicenseRequest))]
-    public class LicenseRequest : Request {
-    }
+    public class LicenseRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetHlmConfigurationRequest : LicenseRequest {
-    }
+    public class GetHlmConfigurationRequest : LicenseRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetLicenseProfile2Request : LicenseRequest {
-    }
+    public class GetLicenseProfile2Request : LicenseRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetLicenseProfileRequest : LicenseRequest {
-    }
+    public class GetLicenseProfileRequest : LicenseRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetLicenseRequest : LicenseRequest {
-    }
+    public class GetLicenseRequest : LicenseRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetHlmConfigurationReply : LicenseReply {
-    }
+    public class GetHlmConfigurationReply : LicenseReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetLicenseProfile2Reply : LicenseReply {
-    }
+    public class GetLicenseProfile2Reply : LicenseReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetLicenseProfileReply : LicenseReply {
-    }
+    public class GetLicenseProfileReply : LicenseReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetLicenseReply : LicenseReply {
-    }
+    public class GetLicenseReply : LicenseReply { }
 }

@@ -5,110 +5,76 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetLimitedModeServiceStatusRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetWebServiceStatusRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetClientsConnectedRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowMessageWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetSWUpdateInfoRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetIndicatorRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetComponentInfoRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StopOdcRequest))]
-    public class LifecycleRequest : Request {
-    }
+    public class LifecycleRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetLimitedModeServiceStatusRequest : LifecycleRequest {
-    }
+    public class GetLimitedModeServiceStatusRequest : LifecycleRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetWebServiceStatusRequest : LifecycleRequest {
-    }
+    public class GetWebServiceStatusRequest : LifecycleRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetClientsConnectedRequest : LifecycleRequest {
-    }
+    public class GetClientsConnectedRequest : LifecycleRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowMessageWindowRequest : LifecycleRequest {
-    }
+    public class ShowMessageWindowRequest : LifecycleRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetSWUpdateInfoRequest : LifecycleRequest {
-    }
+    public class GetSWUpdateInfoRequest : LifecycleRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetIndicatorRequest : LifecycleRequest {
-    }
+    public class GetIndicatorRequest : LifecycleRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetComponentInfoRequest : LifecycleRequest {
-    }
+    public class GetComponentInfoRequest : LifecycleRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StopOdcRequest : LifecycleRequest {
-    }
+    public class StopOdcRequest : LifecycleRequest { }
 
     /// <summary>
     /// Base of the replies to the requests about the client's state and windows.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetLimitedModeServiceStatusReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetWebServiceStatusReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetClientsConnectedReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowMessageWindowReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetSWUpdateInfoReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetIndicatorReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetComponentInfoReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StopOdcReply))]
-    public class LifecycleReply : Reply {
-    }
+    public class LifecycleReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetLimitedModeServiceStatusReply : LifecycleReply {
-    }
+    public class GetLimitedModeServiceStatusReply : LifecycleReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetWebServiceStatusReply : LifecycleReply {
-    }
+    public class GetWebServiceStatusReply : LifecycleReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetClientsConnectedReply : LifecycleReply {
-    }
+    public class GetClientsConnectedReply : LifecycleReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowMessageWindowReply : LifecycleReply {
-    }
+    public class ShowMessageWindowReply : LifecycleReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetSWUpdateInfoReply : LifecycleReply {
-    }
+    public class GetSWUpdateInfoReply : LifecycleReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetIndicatorReply : LifecycleReply {
-    }
+    public class GetIndicatorReply : LifecycleReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetComponentInfoReply : LifecycleReply {
-    }
+    public class GetComponentInfoReply : LifecycleReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class StopOdcReply : LifecycleReply {
-    }
+    public class StopOdcReply : LifecycleReply { }
 }

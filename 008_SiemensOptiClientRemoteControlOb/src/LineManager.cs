@@ -5,8 +5,6 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(MakeCallRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvokeLineRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(AddLineRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(RemoveLineRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ClearLinesRequest))]
@@ -27,61 +25,48 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class InvokeLineRequest : LineRequest {
-    }
+    public class InvokeLineRequest : LineRequest { }
 
     /// <summary>
     /// Base of the replies to the requests about lines.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(MakeCallReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvokeLineReply))]
-    public class LineReply : Reply {
-    }
+    public class LineReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class MakeCallReply : LineReply {
-    }
+    public class MakeCallReply : LineReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class InvokeLineReply : LineReply {
-    }
+    public class InvokeLineReply : LineReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AddLineRequest : LineRequest {
-    }
+    public class AddLineRequest : LineRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RemoveLineRequest : LineRequest {
-    }
+    public class RemoveLineRequest : LineRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ClearLinesRequest : LineRequest {
-    }
+    public class ClearLinesRequest : LineRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RegisterLineRequest : LineRequest {
-    }
+    public class RegisterLineRequest : LineRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class UnregisterLineRequest : LineRequest {
-    }
+    public class UnregisterLineRequest : LineRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CanMakeCallRequest : LineRequest {
-    }
+    public class CanMakeCallRequest : LineRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetFocusedCallRequest : LineRequest {
-    }
+    public class GetFocusedCallRequest : LineRequest { }
 }

@@ -5,356 +5,240 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeletePresenceForUserEventFilterRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ModifyPresenceForUserEventFilterRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetPresenceForUserEventFilterRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetUserPreferenceMaxCallsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetUserPreferenceMaxCallsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetUserPreferenceReciprocateRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetUserPreferenceReciprocateRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetUserPreferenceSubscriptionRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetUserPreferenceSubscriptionRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetACLForUserRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetACLForSingleSubscriberRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteACLRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetACLRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetTransmittedSubscriptionsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetReceivedSubscriptionsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(RejectSubscriberRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(BlockSubscriberRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AcceptSubscriberRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(UnsubscribeForSingleUserRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SubscribeForMultipleUserRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SubscribeForSingleUserRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetPresenceInfoForUserRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetPresenceInfo2Request))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetPresenceInfoRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetTimeZoneRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetNoteRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetLocationRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetPresenceStateRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeploymentModeRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowPresenceLocationWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowStatusTextWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowPresenceConfigurationWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowAccessControlListWindowRequest))]
-    public class PresenceRequest : Request {
-    }
+    public class PresenceRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeletePresenceForUserEventFilterRequest : PresenceRequest {
-    }
+    public class DeletePresenceForUserEventFilterRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ModifyPresenceForUserEventFilterRequest : PresenceRequest {
-    }
+    public class ModifyPresenceForUserEventFilterRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetPresenceForUserEventFilterRequest : PresenceRequest {
-    }
+    public class SetPresenceForUserEventFilterRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetUserPreferenceMaxCallsRequest : PresenceRequest {
-    }
+    public class GetUserPreferenceMaxCallsRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetUserPreferenceMaxCallsRequest : PresenceRequest {
-    }
+    public class SetUserPreferenceMaxCallsRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetUserPreferenceReciprocateRequest : PresenceRequest {
-    }
+    public class GetUserPreferenceReciprocateRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetUserPreferenceReciprocateRequest : PresenceRequest {
-    }
+    public class SetUserPreferenceReciprocateRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetUserPreferenceSubscriptionRequest : PresenceRequest {
-    }
+    public class GetUserPreferenceSubscriptionRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetUserPreferenceSubscriptionRequest : PresenceRequest {
-    }
+    public class SetUserPreferenceSubscriptionRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetACLForUserRequest : PresenceRequest {
-    }
+    public class GetACLForUserRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetACLForSingleSubscriberRequest : PresenceRequest {
-    }
+    public class GetACLForSingleSubscriberRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteACLRequest : PresenceRequest {
-    }
+    public class DeleteACLRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetACLRequest : PresenceRequest {
-    }
+    public class SetACLRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetTransmittedSubscriptionsRequest : PresenceRequest {
-    }
+    public class GetTransmittedSubscriptionsRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetReceivedSubscriptionsRequest : PresenceRequest {
-    }
+    public class GetReceivedSubscriptionsRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RejectSubscriberRequest : PresenceRequest {
-    }
+    public class RejectSubscriberRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class BlockSubscriberRequest : PresenceRequest {
-    }
+    public class BlockSubscriberRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AcceptSubscriberRequest : PresenceRequest {
-    }
+    public class AcceptSubscriberRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class UnsubscribeForSingleUserRequest : PresenceRequest {
-    }
+    public class UnsubscribeForSingleUserRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SubscribeForMultipleUserRequest : PresenceRequest {
-    }
+    public class SubscribeForMultipleUserRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SubscribeForSingleUserRequest : PresenceRequest {
-    }
+    public class SubscribeForSingleUserRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetPresenceInfoForUserRequest : PresenceRequest {
-    }
+    public class GetPresenceInfoForUserRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetPresenceInfo2Request : PresenceRequest {
-    }
+    public class GetPresenceInfo2Request : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetPresenceInfoRequest : PresenceRequest {
-    }
+    public class GetPresenceInfoRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetTimeZoneRequest : PresenceRequest {
-    }
+    public class SetTimeZoneRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetNoteRequest : PresenceRequest {
-    }
+    public class SetNoteRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetLocationRequest : PresenceRequest {
-    }
+    public class SetLocationRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetPresenceStateRequest : PresenceRequest {
-    }
+    public class SetPresenceStateRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeploymentModeRequest : PresenceRequest {
-    }
+    public class GetDeploymentModeRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowPresenceLocationWindowRequest : PresenceRequest {
-    }
+    public class ShowPresenceLocationWindowRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowStatusTextWindowRequest : PresenceRequest {
-    }
+    public class ShowStatusTextWindowRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowPresenceConfigurationWindowRequest : PresenceRequest {
-    }
+    public class ShowPresenceConfigurationWindowRequest : PresenceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowAccessControlListWindowRequest : PresenceRequest {
-    }
+    public class ShowAccessControlListWindowRequest : PresenceRequest { }
 
     /// <summary>
     /// Base of the replies to the requests about presence.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeletePresenceForUserEventFilterReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ModifyPresenceForUserEventFilterReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetPresenceForUserEventFilterReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetUserPreferenceMaxCallsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetUserPreferenceMaxCallsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetUserPreferenceReciprocateReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetUserPreferenceReciprocateReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetUserPreferenceSubscriptionReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetUserPreferenceSubscriptionReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetACLForUserReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetACLForSingleSubscriberReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteACLReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetACLReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetTransmittedSubscriptionsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetReceivedSubscriptionsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(RejectSubscriberReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(BlockSubscriberReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AcceptSubscriberReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(UnsubscribeForSingleUserReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SubscribeForMultipleUserReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SubscribeForSingleUserReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetPresenceInfo2Reply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetPresenceInfoReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetDeploymentModeReply))]
-    public class PresenceReply : Reply {
-    }
+    public class PresenceReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeletePresenceForUserEventFilterReply : PresenceReply {
-    }
+    public class DeletePresenceForUserEventFilterReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ModifyPresenceForUserEventFilterReply : PresenceReply {
-    }
+    public class ModifyPresenceForUserEventFilterReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetPresenceForUserEventFilterReply : PresenceReply {
-    }
+    public class SetPresenceForUserEventFilterReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetUserPreferenceMaxCallsReply : PresenceReply {
-    }
+    public class GetUserPreferenceMaxCallsReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetUserPreferenceMaxCallsReply : PresenceReply {
-    }
+    public class SetUserPreferenceMaxCallsReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetUserPreferenceReciprocateReply : PresenceReply {
-    }
+    public class GetUserPreferenceReciprocateReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetUserPreferenceReciprocateReply : PresenceReply {
-    }
+    public class SetUserPreferenceReciprocateReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetUserPreferenceSubscriptionReply : PresenceReply {
-    }
+    public class GetUserPreferenceSubscriptionReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetUserPreferenceSubscriptionReply : PresenceReply {
-    }
+    public class SetUserPreferenceSubscriptionReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetACLForUserReply : PresenceReply {
-    }
+    public class GetACLForUserReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetACLForSingleSubscriberReply : PresenceReply {
-    }
+    public class GetACLForSingleSubscriberReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteACLReply : PresenceReply {
-    }
+    public class DeleteACLReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetACLReply : PresenceReply {
-    }
+    public class SetACLReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetTransmittedSubscriptionsReply : PresenceReply {
-    }
+    public class GetTransmittedSubscriptionsReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetReceivedSubscriptionsReply : PresenceReply {
-    }
+    public class GetReceivedSubscriptionsReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RejectSubscriberReply : PresenceReply {
-    }
+    public class RejectSubscriberReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class BlockSubscriberReply : PresenceReply {
-    }
+    public class BlockSubscriberReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AcceptSubscriberReply : PresenceReply {
-    }
+    public class AcceptSubscriberReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class UnsubscribeForSingleUserReply : PresenceReply {
-    }
+    public class UnsubscribeForSingleUserReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SubscribeForMultipleUserReply : PresenceReply {
-    }
+    public class SubscribeForMultipleUserReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SubscribeForSingleUserReply : PresenceReply {
-    }
+    public class SubscribeForSingleUserReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetPresenceInfo2Reply : PresenceReply {
-    }
+    public class GetPresenceInfo2Reply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetPresenceInfoReply : PresenceReply {
-    }
+    public class GetPresenceInfoReply : PresenceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetDeploymentModeReply : PresenceReply {
-    }
+    public class GetDeploymentModeReply : PresenceReply { }
 }

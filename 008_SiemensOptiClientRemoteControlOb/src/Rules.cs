@@ -5,62 +5,44 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetActiveRuleSetRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAllRuleSetsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetActiveRuleSetRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowRulesConfigurationWindowRequest))]
-    public class RulesRequest : Request {
-    }
+    public class RulesRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetActiveRuleSetRequest : RulesRequest {
-    }
+    public class SetActiveRuleSetRequest : RulesRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAllRuleSetsRequest : RulesRequest {
-    }
+    public class GetAllRuleSetsRequest : RulesRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetActiveRuleSetRequest : RulesRequest {
-    }
+    public class GetActiveRuleSetRequest : RulesRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowRulesConfigurationWindowRequest : RulesRequest {
-    }
+    public class ShowRulesConfigurationWindowRequest : RulesRequest { }
 
     /// <summary>
     /// Base of the replies to the requests about the forwarding rules.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetActiveRuleSetReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAllRuleSetsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetActiveRuleSetReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowRulesConfigurationWindowReply))]
-    public class RulesReply : Reply {
-    }
+    public class RulesReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetActiveRuleSetReply : RulesReply {
-    }
+    public class SetActiveRuleSetReply : RulesReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAllRuleSetsReply : RulesReply {
-    }
+    public class GetAllRuleSetsReply : RulesReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetActiveRuleSetReply : RulesReply {
-    }
+    public class GetActiveRuleSetReply : RulesReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowRulesConfigurationWindowReply : RulesReply {
-    }
+    public class ShowRulesConfigurationWindowReply : RulesReply { }
 }

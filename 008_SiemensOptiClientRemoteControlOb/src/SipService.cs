@@ -5,12 +5,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(UnRegisterSipServiceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(RegisterSipServiceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(UnInitializeSipServiceRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InitializeSipServiceRequest))]
-    public class SipServiceRequest : Request {
-    }
+    public class SipServiceRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -20,13 +15,11 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RegisterSipServiceRequest : SipServiceRequest {
-    }
+    public class RegisterSipServiceRequest : SipServiceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class UnInitializeSipServiceRequest : SipServiceRequest {
-    }
+    public class UnInitializeSipServiceRequest : SipServiceRequest { }
 
     /// <summary>
     /// The settings the softphone is initialized with.
@@ -70,44 +63,31 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AutoAcceptNextCallSipServiceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SendMessageSipServiceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(UnRegisterSipServiceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(RegisterSipServiceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(UnInitializeSipServiceReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InitializeSipServiceReply))]
-    public class SipServiceReply : Reply {
-    }
+    public class SipServiceReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class AutoAcceptNextCallSipServiceReply : SipServiceReply {
-    }
+    public class AutoAcceptNextCallSipServiceReply : SipServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SendMessageSipServiceReply : SipServiceReply {
-    }
+    public class SendMessageSipServiceReply : SipServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class UnRegisterSipServiceReply : SipServiceReply {
-    }
+    public class UnRegisterSipServiceReply : SipServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class RegisterSipServiceReply : SipServiceReply {
-    }
+    public class RegisterSipServiceReply : SipServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class UnInitializeSipServiceReply : SipServiceReply {
-    }
+    public class UnInitializeSipServiceReply : SipServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class InitializeSipServiceReply : SipServiceReply {
-    }
+    public class InitializeSipServiceReply : SipServiceReply { }
 
     /// <summary>
     /// One line (primary, secondary or station) of the SIP settings.

@@ -19,8 +19,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class Audio_Controller {
-    }
+    public class Audio_Controller { }
 
     /// <summary>
     /// A named choice of the sound cards for voice and ringing.

@@ -5,40 +5,27 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioControllersRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioWaveGetNumDevsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioDeviceCollectionRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioSchemasRequest))]
-    public class AudioDeviceRequest : Request {
-    }
+    public class AudioDeviceRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAudioControllersRequest : AudioDeviceRequest {
-    }
+    public class GetAudioControllersRequest : AudioDeviceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAudioWaveGetNumDevsRequest : AudioDeviceRequest {
-    }
+    public class GetAudioWaveGetNumDevsRequest : AudioDeviceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAudioDeviceCollectionRequest : AudioDeviceRequest {
-    }
+    public class GetAudioDeviceCollectionRequest : AudioDeviceRequest { }
 
     /// <summary>
     /// Base of the requests about the sound service.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteVoiceRecordingRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(PlayVoiceRecordingRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetChannelVolumeRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetAudioSchemaListConfigurationChangedRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvokeSoundCommandRequest))]
-    public class SoundServiceRequest : Request {
-    }
+    public class SoundServiceRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -76,12 +63,8 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioControllersReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioWaveGetNumDevsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioDeviceCollectionReply))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetAudioSchemasReply))]
-    public class AudioDeviceReply : Reply {
-    }
+    public class AudioDeviceReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -108,43 +91,31 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteVoiceRecordingReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(PlayVoiceRecordingReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetChannelVolumeReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetAudioSchemaListConfigurationChangedReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvokeSoundCommandReply))]
-    public class SoundServiceReply : Reply {
-    }
+    public class SoundServiceReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteVoiceRecordingReply : SoundServiceReply {
-    }
+    public class DeleteVoiceRecordingReply : SoundServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class PlayVoiceRecordingReply : SoundServiceReply {
-    }
+    public class PlayVoiceRecordingReply : SoundServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetChannelVolumeReply : SoundServiceReply {
-    }
+    public class SetChannelVolumeReply : SoundServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetAudioSchemaListConfigurationChangedReply : SoundServiceReply {
-    }
+    public class SetAudioSchemaListConfigurationChangedReply : SoundServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class InvokeSoundCommandReply : SoundServiceReply {
-    }
+    public class InvokeSoundCommandReply : SoundServiceReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAudioSchemasRequest : AudioDeviceRequest {
-    }
+    public class GetAudioSchemasRequest : AudioDeviceRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]

@@ -5,74 +5,52 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowNamedDeviceListsWindowRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetPreferredTargetRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetPreferredTargetRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetTargetsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowTargetConfigWindowRequest))]
-    public class TargetRequest : Request {
-    }
+    public class TargetRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowNamedDeviceListsWindowRequest : TargetRequest {
-    }
+    public class ShowNamedDeviceListsWindowRequest : TargetRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetPreferredTargetRequest : TargetRequest {
-    }
+    public class GetPreferredTargetRequest : TargetRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetPreferredTargetRequest : TargetRequest {
-    }
+    public class SetPreferredTargetRequest : TargetRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetTargetsRequest : TargetRequest {
-    }
+    public class GetTargetsRequest : TargetRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowTargetConfigWindowRequest : TargetRequest {
-    }
+    public class ShowTargetConfigWindowRequest : TargetRequest { }
 
     /// <summary>
     /// Base of the replies to the requests about the user's devices and preferred targets.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowNamedDeviceListsWindowReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetPreferredTargetReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(SetPreferredTargetReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetTargetsReply))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ShowTargetConfigWindowReply))]
-    public class TargetReply : Reply {
-    }
+    public class TargetReply : Reply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowNamedDeviceListsWindowReply : TargetReply {
-    }
+    public class ShowNamedDeviceListsWindowReply : TargetReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetPreferredTargetReply : TargetReply {
-    }
+    public class GetPreferredTargetReply : TargetReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SetPreferredTargetReply : TargetReply {
-    }
+    public class SetPreferredTargetReply : TargetReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetTargetsReply : TargetReply {
-    }
+    public class GetTargetsReply : TargetReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class ShowTargetConfigWindowReply : TargetReply {
-    }
+    public class ShowTargetConfigWindowReply : TargetReply { }
 }

@@ -5,49 +5,36 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetObservationsRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DeleteObservationRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AbstractCreateObservationRequest))]
-    public class TmwRequest : Request {
-    }
+    public class TmwRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetObservationsRequest : TmwRequest {
-    }
+    public class GetObservationsRequest : TmwRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class DeleteObservationRequest : TmwRequest {
-    }
+    public class DeleteObservationRequest : TmwRequest { }
 
     /// <summary>
     /// Base of the requests that create an observation.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CreateMediaPresenceBasedObservationRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CreateUserPresenceBasedObservationRequest))]
-    public class AbstractCreateObservationRequest : TmwRequest {
-    }
+    public class AbstractCreateObservationRequest : TmwRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CreateMediaPresenceBasedObservationRequest : AbstractCreateObservationRequest {
-    }
+    public class CreateMediaPresenceBasedObservationRequest : AbstractCreateObservationRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CreateUserPresenceBasedObservationRequest : AbstractCreateObservationRequest {
-    }
+    public class CreateUserPresenceBasedObservationRequest : AbstractCreateObservationRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetObservationsReply : TmwReply {
-    }
+    public class GetObservationsReply : TmwReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class CreateObservationReply : TmwReply {
-    }
+    public class CreateObservationReply : TmwReply { }
 }

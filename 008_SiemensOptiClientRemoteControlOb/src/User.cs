@@ -14,58 +14,45 @@ namespace Siemens.OptiClient.RemoteControlObjects
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetOwnUserIdRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(FindUserByExternalIdRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(FindUserByExternalSystemRequest))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(FindUserByONSRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetCallOutAllowedRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetConferenceInviteHTMLModeRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetIsUCV11Request))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetMakeCallFromSoftphoneRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetSurveyEnableRequest))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GetWebRtcEnableScreenSharingRequest))]
-    public class UserRequest : Request {
-    }
+    public class UserRequest : Request { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetOwnUserIdRequest : UserRequest {
-    }
+    public class GetOwnUserIdRequest : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class FindUserByExternalIdRequest : UserRequest {
-    }
+    public class FindUserByExternalIdRequest : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class FindUserByExternalSystemRequest : UserRequest {
-    }
+    public class FindUserByExternalSystemRequest : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class FindUserByONSRequest : UserRequest {
-    }
+    public class FindUserByONSRequest : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class FindUserByExternalIdReply : UserReply {
-    }
+    public class FindUserByExternalIdReply : UserReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class FindUserByExternalSystemReply : UserReply {
-    }
+    public class FindUserByExternalSystemReply : UserReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class FindUserByONSReply : UserReply {
-    }
+    public class FindUserByONSReply : UserReply { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetCallOutAllowedRequest : UserRequest {
-    }
+    public class GetCallOutAllowedRequest : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -75,8 +62,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetConferenceInviteHTMLModeRequest : UserRequest {
-    }
+    public class GetConferenceInviteHTMLModeRequest : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -86,8 +72,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetIsUCV11Request : UserRequest {
-    }
+    public class GetIsUCV11Request : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -97,8 +82,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetMakeCallFromSoftphoneRequest : UserRequest {
-    }
+    public class GetMakeCallFromSoftphoneRequest : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -108,8 +92,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetSurveyEnableRequest : UserRequest {
-    }
+    public class GetSurveyEnableRequest : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
@@ -119,8 +102,7 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetWebRtcEnableScreenSharingRequest : UserRequest {
-    }
+    public class GetWebRtcEnableScreenSharingRequest : UserRequest { }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
