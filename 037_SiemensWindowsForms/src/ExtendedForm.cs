@@ -8,7 +8,7 @@ namespace Siemens.Windows.Forms
 	/// <summary>
 	/// Form that shows the ToolTipText of its controls and opens its help topic on F1.
 	/// </summary>
-	public class ExtendedForm : System.Windows.Forms.Form
+	public class ExtendedForm : Form
 	{
 		private ToolTip m_tooltip = new ToolTip();
 

@@ -30,17 +30,17 @@ namespace Siemens.Windows.Forms
 		/// <summary>
 		/// The client's main window; owner of dialogs that have no other.
 		/// </summary>
-		public static Form MainForm { get; set; }
+		public static System.Windows.Forms.Form MainForm { get; set; }
 
 		/// <summary>
 		/// A window that stands in front of the main window while it is shown.
 		/// </summary>
-		public static Form MasterForm { get; set; }
+		public static System.Windows.Forms.Form MasterForm { get; set; }
 
 		/// <summary>
 		/// Shows the form, restores it when minimized and activates it.
 		/// </summary>
-		public static void BringFormToFront(Form form)
+		public static void BringFormToFront(System.Windows.Forms.Form form)
 		{
 			if (form == null || form.IsDisposed)
 				return;

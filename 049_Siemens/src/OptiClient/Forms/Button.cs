@@ -102,6 +102,8 @@ namespace Siemens.OptiClient.Forms
 
         private bool m_bShowDropDownArrow = true;
 
+        private Color m_DropDownArrowColor = Color.Empty;
+
         /// <summary>
         /// Size of the Area assigned to draw the arrow button
         /// given to pick the context menu.
@@ -181,6 +183,16 @@ namespace Siemens.OptiClient.Forms
         {
             get { return m_bShowDropDownArrow; }
             set { m_bShowDropDownArrow = value; Refresh(); }
+        }
+
+        /// <summary>
+        /// The colour of the drop-down arrow; Empty draws it white on the main bar and in
+        /// ForeColor elsewhere.
+        /// </summary>
+        public Color DropDownArrowColor
+        {
+            get { return m_DropDownArrowColor; }
+            set { m_DropDownArrowColor = value; Invalidate(); }
         }
         #region DragSize
 
@@ -1905,7 +1917,7 @@ namespace Siemens.OptiClient.Forms
 
                 if (BackgroundType == ButtonBackgroundTypes.MainBar)
                 {
-                    using (SolidBrush Brush = new SolidBrush(Color.White))
+                    using (SolidBrush Brush = new SolidBrush(m_DropDownArrowColor.IsEmpty ? Color.White : m_DropDownArrowColor))
                     {
                         // The arrow is an 8-pixel-wide, 4-pixel-high triangle 4 pixels inside the
                         // 16-pixel right area, with its top edge at mid-height. MainBar draws it
@@ -1922,7 +1934,7 @@ namespace Siemens.OptiClient.Forms
                 }
                 else
                 {
-                    using (SolidBrush Brush = new SolidBrush(m_ForeColor))
+                    using (SolidBrush Brush = new SolidBrush(m_DropDownArrowColor.IsEmpty ? m_ForeColor : m_DropDownArrowColor))
                     {
                         p1 = new Point(this.ClientRectangle.X + this.ClientRectangle.Width
                             - cArrowRightArea + 4, this.ClientRectangle.Y + this.ClientRectangle.Height / 2);

@@ -149,7 +149,7 @@ namespace Siemens.OptiClient.Forms
 		}
 
 		/// <summary>
-		/// The corner radius of the Rounded background.
+		/// The size of the corner arcs of the Rounded background (twice the radius).
 		/// </summary>
 		[DefaultValue(8)]
 		public int RoundedValue
@@ -322,7 +322,7 @@ namespace Siemens.OptiClient.Forms
 				case ControlListBackgroundTypes.Rounded:
 					if (Parent != null)
 						InvokePaintBackground(Parent, e);
-					int d = Math.Max(1, Math.Min(m_iRoundedValue * 2, Math.Min(Width, Height) - 1));
+					int d = Math.Max(1, Math.Min(m_iRoundedValue, Math.Min(Width, Height) - 1));
 					using (GraphicsPath path = new GraphicsPath())
 					using (SolidBrush brush = new SolidBrush(BackColor))
 					{

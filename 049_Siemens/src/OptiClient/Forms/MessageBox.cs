@@ -100,6 +100,23 @@ namespace Siemens.OptiClient.Forms
 			return ShowBox(null, sText, eButtons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, null, false);
 		}
 
+		public static DialogResult Show(string sText, MessageBoxButtons eButtons, bool bTopMost)
+		{
+			return ShowBox(null, sText, eButtons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, null, bTopMost);
+		}
+
+		/// <summary>
+		/// Shows the box without waiting for it and returns its form, always in the style of the
+		/// application.
+		/// </summary>
+		public static System.Windows.Forms.Form ShowModalless(IWin32Window owner, string sText, MessageBoxButtons eButtons, MessageBoxIcon eIcon,
+									MessageBoxDefaultButton eDefaultButton, MessageBoxOptions eOptions, string sCaption)
+		{
+			MessageBoxForm messageBoxForm = CreateBox(sText, eButtons, eIcon, eDefaultButton, eOptions, sCaption, false);
+			messageBoxForm.Show(owner);
+			return messageBoxForm;
+		}
+
 		public static DialogResult Show(string sText)
 		{
 			return ShowBox(null, sText, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly, null, false);
@@ -131,6 +148,23 @@ namespace Siemens.OptiClient.Forms
 			if (Siemens.Windows.Forms.WindowManager.WindowStyle == Siemens.Windows.Forms.WindowManager.WindowStyles.Windows)
 				return System.Windows.Forms.MessageBox.Show(owner, sText, ((sCaption == null) ? Siemens.OptiClient.Forms.MessageBox.GetApplicationName() : sCaption), eButtons, eIcon, eDefaultButton, eOptions);
 
+			MessageBoxForm messageBoxForm = CreateBox(sText, eButtons, eIcon, eDefaultButton, eOptions, sCaption, bTopMost);
+			DialogResult dlgResult;
+			// ShowDialog blocks until the box closes. By the time it returns, the Closed handler
+			// has already decremented the open count.
+			if (owner == null)
+				dlgResult = messageBoxForm.ShowDialog();
+			else
+				dlgResult = messageBoxForm.ShowDialog(owner);
+
+			messageBoxForm = null;
+
+			return dlgResult;
+		}
+
+		private static MessageBoxForm CreateBox(string sText, MessageBoxButtons eButtons, MessageBoxIcon eIcon,
+									MessageBoxDefaultButton eDefaultButton, MessageBoxOptions eOptions, string sCaption, bool bTopMost)
+		{
 			MessageBoxForm messageBoxForm = new MessageBoxForm();
 
 				// Only the first open box is centered. Any box opened while another is still open
@@ -166,17 +200,7 @@ namespace Siemens.OptiClient.Forms
 				messageBoxForm.Caption = sCaption;
 
 			messageBoxForm.Text = sText;
-			DialogResult dlgResult;
-			// ShowDialog blocks until the box closes. By the time it returns, the Closed handler
-			// has already decremented the open count.
-			if (owner == null)
-				dlgResult = messageBoxForm.ShowDialog();
-			else
-				dlgResult = messageBoxForm.ShowDialog(owner);
-
-			messageBoxForm = null;
-
-			return dlgResult;
+			return messageBoxForm;
 		}
 
 		private static void messageBoxForm_VisibleChanged(object sender, EventArgs e)

@@ -280,6 +280,14 @@ namespace Siemens.OptiClient.Forms
             get { return m_bExtendedDesign; }
         }
 
+		/// <summary> 
+		/// Whether the scheme uses the refreshed client design; the same as UseExtendedDesign.
+		/// </summary> 
+        public static bool ClientRefreshSchema
+        {
+            get { return m_bExtendedDesign; }
+        }
+
         #endregion
 
         #region Tab Control
@@ -1470,6 +1478,16 @@ namespace Siemens.OptiClient.Forms
             return ImageUtilities.LoadImage(sImageFolder, sImageName);
         }
 
+        /// <summary>
+        /// Loads the logo of the given name from the images folder (see LoadImage); without such
+        /// a file, the logo of the scheme.
+        /// </summary>
+        public static Image LoadLogoImage(string sImageName)
+        {
+            Image img = LoadImage(sImageName);
+            return img != null ? img : LogoImage;
+        }
+
 		/// <summary> 
 		/// Convenience function to load bitmaps from the ColorScheme library.
 		/// </summary> 
@@ -2072,6 +2090,31 @@ namespace Siemens.OptiClient.Forms
         MenuItemButton,
         // Names Button and MenuItem use for the same backgrounds.
         MainBar = MainbarButton,
-        MenuItem = MenuItemButton
+        MenuItem = MenuItemButton,
+        // Buttons that show their image on a bar.
+        Picture = MainbarButton,
+        Image = MainbarButton,
+        ObjectPicture = MainbarButton,
+        TransparentPicture = MainbarButton,
+        Transparent_Image = MainbarButton,
+        HighlightOnMouseOver = MainbarButton,
+        Rounded = MainbarButton,
+        // Buttons of dialogs and option pages.
+        Button = Normal,
+        Standard = Normal,
+        Default = Normal,
+        System = Normal,
+        Win = Normal,
+        WinFlat = Normal,
+        Flat = Normal,
+        Gradient = Normal,
+        Modern = Normal,
+        Office2003 = Normal,
+        ColorBackground = Normal,
+        DropDownArrow = Normal,
+        // Buttons of popup menus.
+        Color = MenuItemButton,
+        NoBorder = MenuItemButton,
+        Shape = MenuItemButton
     };
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 
 namespace Siemens.OptiClient.Runtime
 {
@@ -128,12 +129,115 @@ namespace Siemens.OptiClient.Runtime
             }
         }
 
+        /// <summary>
+        /// The product id, see GetOptiClientProductId.
+        /// </summary>
+        public static string ProductID
+        {
+            get { return GetOptiClientProductId(); }
+        }
+
+        /// <summary>
+        /// The edition the client runs as; set by the client at start.
+        /// </summary>
+        public static EditionType CurrentEdition { get; set; }
+
+        /// <summary>
+        /// The name of the edition, as in messages and the user agent.
+        /// </summary>
+        public static string CurrentEditionText
+        {
+            get { return GetApplicationName(); }
+        }
+
+        /// <summary>
+        /// The version of the client program.
+        /// </summary>
+        public static Version AddInsProductVersion
+        {
+            get
+            {
+                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetEntryAssembly();
+                return assembly == null ? null : assembly.GetName().Version;
+            }
+        }
+
+        /// <summary>
+        /// Whether the client runs in a virtual desktop (VDI); set by the client at start.
+        /// </summary>
+        public static bool IsVDISupported { get; set; }
+
+        /// <summary>
+        /// Whether the client runs as the personal edition; set by the client at start.
+        /// </summary>
+        public static bool IsPE { get; set; }
+
+        /// <summary>
+        /// How far the client has loaded its server data; set by the client.
+        /// </summary>
+        public static OpenScapeLoadedStates OpenScapeLoadedState { get; set; }
+
+        public enum OpenScapeLoadedStates
+        {
+            NotLoaded,
+            Loaded
+        }
+
+        /// <summary>
+        /// Raised when ShutingDown changes.
+        /// </summary>
+        public static event EventHandler ShutingDownStateChanged;
+
+        /// <summary>
+        /// True while the client shuts down; set by the client when it begins to close.
+        /// </summary>
+        public static bool ShutingDown
+        {
+            get { return m_bShutingDown; }
+            set
+            {
+                if (m_bShutingDown == value)
+                    return;
+                m_bShutingDown = value;
+                if (ShutingDownStateChanged != null)
+                    ShutingDownStateChanged(null, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// The context of the user interface thread, through which other threads post to it. The
+        /// client sets it on that thread at start; until then the first caller's context is taken.
+        /// </summary>
+        public static SynchronizationContext SyncContext
+        {
+            get
+            {
+                if (m_syncContext == null)
+                    m_syncContext = SynchronizationContext.Current ?? new System.Windows.Forms.WindowsFormsSynchronizationContext();
+                return m_syncContext;
+            }
+            set { m_syncContext = value; }
+        }
+
         #region Attributes
 
         /// <summary>
         /// The product id.
         /// </summary>
         private static string m_sProductId = "";
+
+        private static bool m_bShutingDown;
+
+        private static SynchronizationContext m_syncContext;
         #endregion
+    }
+
+    /// <summary>
+    /// The editions of the client.
+    /// </summary>
+    public enum EditionType
+    {
+        Standard,
+        Voicemail
     }
 }
