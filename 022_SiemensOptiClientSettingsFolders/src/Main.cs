@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using Siemens.OptiClient.Config;
 
 namespace Siemens.OptiClient.SettingsFoldersTool
 {
@@ -54,7 +55,7 @@ namespace Siemens.OptiClient.SettingsFoldersTool
 					// changing the file's contents.
 					StreamWriter streamWriter = new StreamWriter(text, true);
 					streamWriter.Close();
-					System.Windows.Forms.Application.Run(new PathForm(Path.GetFileName(text2)));
+					System.Windows.Forms.Application.Run(new PathForm(Path.ChangeExtension(text, null)));
 				}
 				catch (Exception)
 				{
