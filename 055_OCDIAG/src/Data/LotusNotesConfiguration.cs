@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Win32;
 using Siemens.Diagnostics.Logging;
-using OCDIAG.Provider.Notes;
 using OCDIAG.Utils;
 using System.IO;
 

@@ -187,7 +187,7 @@ namespace OCDIAG.Data
 					XmlSerializer Ser = new XmlSerializer(typeof(ConfigurationImpl));
 					// FileMode.Create truncates an existing file. The folder under APPDATA must
 					// already exist; readConfiguration creates it.
-					FileStream Writer = new FileStream(Environment.ExpandEnvironmentVariables("%APPDATA%") + "\\Siemens\\config.xml", FileMode.Create);
+					FileStream Writer = new FileStream(Path.Combine(Environment.ExpandEnvironmentVariables("%APPDATA%"), "Siemens", "config.xml"), FileMode.Create);
 					Ser.Serialize(Writer, config);
 					Writer.Close();
 				}
@@ -220,7 +220,7 @@ namespace OCDIAG.Data
 			try
 			{
 				// Created here so that a later writeConfiguration has a target folder.
-				string dir = Path.Combine(Environment.ExpandEnvironmentVariables("%APPDATA%"), "Siemens\\");
+				string dir = Path.Combine(Environment.ExpandEnvironmentVariables("%APPDATA%"), "Siemens") + Path.DirectorySeparatorChar;
 				if(!Directory.Exists(dir))
 					Directory.CreateDirectory(dir);
 				FileStream Reader;

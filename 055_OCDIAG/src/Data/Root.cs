@@ -101,13 +101,13 @@ namespace OCDIAG.Data
                 break;
 
             }
-            // Appends a trailing backslash so callers can concatenate a relative path; "C:\Temp"
+            // Appends a trailing separator so callers can concatenate a relative path; "C:\Temp"
             // becomes "C:\Temp\". A null folderPath, such as an unset TMP variable, throws here.
-            // Unknown members reach the default branch and return a lone "\".
+            // Unknown members reach the default branch and return a lone separator.
             if (!folder.Equals(Folder.IGNORE))
             {
-                if(!folderPath.EndsWith("\\"))
-                    folderPath += "\\";
+                if(!folderPath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
+                    folderPath += System.IO.Path.DirectorySeparatorChar;
             }
             return folderPath;
         }

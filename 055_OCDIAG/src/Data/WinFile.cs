@@ -38,14 +38,15 @@ namespace OCDIAG.Data
 
         /// <summary>
         /// Returns the root folder path joined directly with the name, with no separator added, or
-        /// an empty string if the path lookup throws.
+        /// an empty string if the path lookup throws. Backslashes in the name become the
+        /// platform's separator.
         /// </summary>
         public String getFile()
         {
             String result = "";
             try
             {
-                result = OCDIAG.Data.Root.getPath(_root) + _file;
+                result = OCDIAG.Data.Root.getPath(_root) + _file.Replace('\\', System.IO.Path.DirectorySeparatorChar);
             }
             catch (Exception)
             {

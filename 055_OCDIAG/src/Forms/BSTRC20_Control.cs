@@ -6,7 +6,7 @@ using Siemens.Diagnostics.Logging;
 
 using OCDIAG.Data;
 using OCDIAG.Utils;
-using OCDIAG.Data.Defaults;
+using static OCDIAG.Data.Defaults;
 
 namespace OCDIAG.Forms
 {
@@ -62,7 +62,7 @@ namespace OCDIAG.Forms
         {
             get { return _title; }
             set {
-            _title = "Trace settings";
+            _title = value;
             groupBox_BSTRC20.Text = _title;
             }
         }
@@ -444,7 +444,7 @@ namespace OCDIAG.Forms
                 if (filePath == null)
                 {
                     _configuration.setTracePath(path);
-                    if (!path.EndsWith("\\")) path += "\\"; _configuration.setMSITraceFile(path);
+                    if (!path.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())) path += System.IO.Path.DirectorySeparatorChar; _configuration.setMSITraceFile(path);
                     _configuration.setEvroVikTraceFile(path);
                     _configuration.setSciTraceFile(path);
                     adjustTraceSettings();
@@ -520,9 +520,9 @@ namespace OCDIAG.Forms
                 SetFilePaths setMSITraceFilePath = new SetFilePaths(config.Common);
                 String msi_traceFile = setMSITraceFilePath.getTracePath(_application);
                 String msi_filepath = msi_traceFile;
-                // The trace file setting gets a trailing backslash, so a folder "logs" is stored
+                // The trace file setting gets a trailing separator, so a folder "logs" is stored
                 // as "logs\".
-                if (!msi_filepath.EndsWith("\\")) msi_filepath += "\\";
+                if (!msi_filepath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())) msi_filepath += System.IO.Path.DirectorySeparatorChar;
                 _configuration.setMSITraceFile(msi_filepath);
                 checkBox_MSITrace.Text = "MSI Trace is ON";
                 if (checkBox_WriteToFile.Checked)
@@ -658,8 +658,8 @@ namespace OCDIAG.Forms
                 SetFilePaths setSciTraceFilePath = new SetFilePaths(config.Common);
                 String sci_traceFile = setSciTraceFilePath.getTracePath(_application);
                 String sci_filepath = sci_traceFile;
-                // This adds the same trailing backslash as for the MSI trace file.
-                if (!sci_filepath.EndsWith("\\")) sci_filepath += "\\";
+                // This adds the same trailing separator as for the MSI trace file.
+                if (!sci_filepath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())) sci_filepath += System.IO.Path.DirectorySeparatorChar;
                 _configuration.setSciTraceFile(sci_filepath);
                 if (checkBox_WriteToFile.Checked)
                 {
@@ -688,7 +688,7 @@ namespace OCDIAG.Forms
                 SetFilePaths setOlaTraceFilePath = new SetFilePaths(config.Common);
                 String ola_traceFile = setOlaTraceFilePath.getTracePath(_application);
                 String ola_filepath = ola_traceFile;
-                if (!ola_filepath.EndsWith("\\")) ola_filepath += "\\";
+                if (!ola_filepath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())) ola_filepath += System.IO.Path.DirectorySeparatorChar;
                 _configuration.setEvroVikTraceFile(ola_filepath);
                 if (checkBox_WriteToFile.Checked)
                 {

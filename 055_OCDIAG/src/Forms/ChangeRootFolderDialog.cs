@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Siemens.Diagnostics.Logging;
 using System.IO;
-using OCDIAG.Messages;
 using OCDIAG.Utils;
 using OCDIAG.Data;
 

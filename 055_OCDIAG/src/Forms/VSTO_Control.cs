@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using OCDIAG.Data;
-using OCDIAG.Data.Defaults;
+using static OCDIAG.Data.Defaults;
 using OCDIAG.Utils;
 using Siemens.Diagnostics.Logging;
 

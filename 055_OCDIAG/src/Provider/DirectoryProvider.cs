@@ -17,13 +17,13 @@ namespace OCDIAG.Provider
 
        /// <summary>
        /// With no inner archive directory given, one is derived from the directory path:
-       /// "C:\Temp\My Logs" becomes "C_Temp_MyLogs" after backslashes turn into underscores, colons
+       /// "C:\Temp\My Logs" becomes "C_Temp_MyLogs" after separators turn into underscores, colons
        /// and spaces are dropped, and doubled underscores are collapsed once.
        /// </summary>
        public DirectoryProvider(WinFile wFile, string innerDir, String label,Boolean deleteAfter,String targetCollection,ProviderPara[] para) : base(wFile, innerDir, label, deleteAfter, targetCollection, para) { 
 			if (String.IsNullOrEmpty(innerDir)) {
 				String file = winFile.getFile();
-				String path2 = file.Replace("\\", "_"); 
+				String path2 = file.Replace(Path.DirectorySeparatorChar.ToString(), "_"); 
 				String path3 = path2.Replace(":","");
 				String path4 = path3.Replace(" ", "");
 				String path5 = path4.Replace("__","_");
@@ -73,9 +73,9 @@ namespace OCDIAG.Provider
                             logger.Info("Add files form: " + dir);
                             lfilesInDir = Directory.GetFiles(dir);
                        
-                            // The inner path keeps the leading backslash: "C:\Temp\Logs" gives
+                            // The inner path keeps the leading separator: "C:\Temp\Logs" gives
                             // "\Logs".
-                            int indexLast = dir.LastIndexOf("\\");
+                            int indexLast = dir.LastIndexOf(Path.DirectorySeparatorChar);
                             int length = dir.Length - indexLast;
                             String zipInnerPath = dir.Substring(indexLast, dir.Length - indexLast);
 
@@ -98,11 +98,11 @@ namespace OCDIAG.Provider
                                 lfilesInDir = Directory.GetFiles(dir2);
                                 // Second-level files go under the first-level folder name followed
                                 // by their own, e.g. "\Logs\Old".
-                                int indexLast2 = dir.LastIndexOf("\\");
+                                int indexLast2 = dir.LastIndexOf(Path.DirectorySeparatorChar);
                                 int length2 = dir.Length - indexLast2;
                                 String zipInnerPath2 = dir.Substring(indexLast2, dir.Length - indexLast2);
 
-                                int indexLast3 = dir2.LastIndexOf("\\");
+                                int indexLast3 = dir2.LastIndexOf(Path.DirectorySeparatorChar);
                                 int length3 = dir2.Length - indexLast3;
                                 String zipInnerPath3 = dir2.Substring(indexLast3, dir2.Length - indexLast3);
 

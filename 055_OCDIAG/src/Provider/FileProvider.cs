@@ -37,6 +37,8 @@ namespace OCDIAG.Provider
             {
                 if (null != path)
                 {
+                    // Mono accepts wildcards in a path, so they are sent to the wildcard branch here.
+                    if (Path.GetFileName(path).IndexOfAny(new char[] { '*', '?' }) >= 0) throw new ArgumentException(path);
                     DirectoryInfo directory = new DirectoryInfo(path);
 
                     if (directory.Exists)
@@ -75,10 +77,10 @@ namespace OCDIAG.Provider
                 //hier landet man, wenn in Dateiname Sternchen ist!
                 try
                 {
-                    // The split is at the last backslash, so only the final segment may hold a
+                    // The split is at the last separator, so only the final segment may hold a
                     // wildcard, for example "C:\logs\*.txt" gives directory "C:\logs" and pattern
-                    // "*.txt". A path with no backslash, or one only at index 0, is not expanded.
-                    int pos = path.LastIndexOf("\\");
+                    // "*.txt". A path with no separator, or one only at index 0, is not expanded.
+                    int pos = path.LastIndexOf(Path.DirectorySeparatorChar);
                     if (pos > 0)
                     {
                         string dirpath = path.Remove(pos);

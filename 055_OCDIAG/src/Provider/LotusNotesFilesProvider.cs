@@ -1,6 +1,5 @@
 using Siemens.Diagnostics.Logging;
 using OCDIAG.Data;
-using OCDIAG.UserInterface;
 using OCDIAG.Utils;
 using System;
 using System.Collections.Generic;
@@ -67,7 +66,7 @@ namespace OCDIAG.Provider
 		    // UCS SDK logs
 		    //
 		    try {
-                String path = LotusNotesRegistry.getInstance().get("Path");
+                String path = LotusNotesRegistry.getInstance().get(LotusNotesRegistry.PARAM_PROGDIR);
 
 		        // Takes the rolled files too, e.g. ucs-sdk.log.1, through the trailing wildcard.
 		        IList<string> lfiles = Directory.GetFiles(path,"ucs-sdk.log*");

@@ -1,6 +1,5 @@
 using Siemens.Diagnostics.Logging;
 using OCDIAG.Data;
-using OCDIAG.UserInterface;
 using OCDIAG.Utils;
 using System;
 using System.IO;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OCDIAG.Data;
-using OCDIAG.UserInterface;
 using OCDIAG.Utils;
 
 namespace OCDIAG.Provider

@@ -36,7 +36,7 @@ namespace OCDIAG.Provider
             string path = null;
             try
             {
-                path = Environment.ExpandEnvironmentVariables("%APPDATA%") + "\\Lotus\\Sametime\\logs";
+                path = Path.Combine(Environment.ExpandEnvironmentVariables("%APPDATA%"), "Lotus", "Sametime", "logs");
 
                 IList<string> logDir = Directory.GetFiles(path);
                 foreach (string fileName in logDir)

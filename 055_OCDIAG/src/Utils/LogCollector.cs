@@ -191,7 +191,7 @@ namespace OCDIAG.Utils
             try
             {
                 // make sure the siemens folder in the all users profile exists
-                string dir = System.Environment.ExpandEnvironmentVariables("%ALLUSERSPROFILE%") + "\\siemens";
+                string dir = Path.Combine(System.Environment.ExpandEnvironmentVariables("%ALLUSERSPROFILE%"), "siemens");
                 if (!Directory.Exists(dir))
                 {
                     Directory.CreateDirectory(dir);
@@ -437,9 +437,8 @@ namespace OCDIAG.Utils
             // save selected path in the registry
             if (result != null)
             {
-                // Only the folder is remembered, e.g. C:\Data\x.zip stores C:\Data. The dialog
-                // returns a full path, so a backslash is present.
-                string dir = result.Substring(0, result.LastIndexOf(@"\"));
+                // Only the folder is remembered, e.g. C:\Data\x.zip stores C:\Data.
+                string dir = Path.GetDirectoryName(result);
                 handle.Write(@"Software\Siemens\UCSolutions\", "SavePath", dir, true);
             }
 

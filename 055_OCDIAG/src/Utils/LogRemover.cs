@@ -30,7 +30,7 @@ namespace OCDIAG.Utils
 
         /// <summary>
         /// Clears the top-level files of the memory dump folder after a Yes/No confirmation.
-        /// Answering No still reaches the status update below and shows the success message.
+        /// Answering No leaves the status line as it is.
         /// </summary>
         public void deleteDumpData(MainForm mainForm)
         {
@@ -49,6 +49,8 @@ namespace OCDIAG.Utils
                     string[] files = System.IO.Directory.GetFiles(dumpDirectory);
                     deleteFiles(files, null);
                 }
+                else
+                    return;
 
             }
             catch (Exception ex)
@@ -235,7 +237,7 @@ namespace OCDIAG.Utils
                 try
                 {
                     // delete all in %temp/elmerio
-                    path = Path.Combine(Environment.GetEnvironmentVariable("temp"), "elmerio");
+                    path = Path.Combine(Environment.GetEnvironmentVariable("TEMP"), "Elmerio");
 
                     log.Debug("try delete files on " + path);
                    

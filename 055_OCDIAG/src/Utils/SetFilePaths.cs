@@ -1,6 +1,7 @@
 using System;
+using System.IO;
 using OCDIAG.Data;
-using OCDIAG.Data.Defaults;
+using static OCDIAG.Data.Defaults;
 
 
 namespace OCDIAG.Utils
@@ -63,12 +64,12 @@ namespace OCDIAG.Utils
                 odcTrcRoot = registryHandlerODC.Read(subKey, "PathFile");
 
                 // correct the path
-                if (odcTrcRoot.EndsWith(@"odc\"))
+                if (odcTrcRoot.EndsWith("odc" + Path.DirectorySeparatorChar))
                 {
-                    // A trailing odc\ is cut so the result is the parent root, e.g. C:\Trace\odc\
+                    // A trailing odc folder is cut so the result is the parent root, e.g. C:\Trace\odc\
                     // becomes C:\Trace\. A value that is only odc\ (position 0) is kept unchanged.
                     int position = 0;
-                    position = odcTrcRoot.LastIndexOf(@"odc\");
+                    position = odcTrcRoot.LastIndexOf("odc" + Path.DirectorySeparatorChar);
                     if (position != 0)
                     {
                         odcTrcRoot = odcTrcRoot.Substring(0, position);
@@ -77,13 +78,13 @@ namespace OCDIAG.Utils
 
                 // An empty registry value gets the same fallback as a missing one.
                 if (odcTrcRoot == null || odcTrcRoot == "")
-                    odcTrcRoot = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                    odcTrcRoot = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
 
             }
 
             catch
             {
-                odcTrcRoot = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                odcTrcRoot = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
             }
 
             return odcTrcRoot;
@@ -117,10 +118,10 @@ namespace OCDIAG.Utils
                 msiFolder = registryHandlerMSI.Read(msiSubKey, "MSITraceFile");
 
                 // correct the path
-                if (msiFolder.EndsWith(@"odc\"))
+                if (msiFolder.EndsWith("odc" + Path.DirectorySeparatorChar))
                 {
                     int position = 0;
-                    position = msiFolder.LastIndexOf(@"odc\");
+                    position = msiFolder.LastIndexOf("odc" + Path.DirectorySeparatorChar);
                     if (position != 0)
                     {
                         msiFolder = msiFolder.Substring(0, position);
@@ -128,13 +129,13 @@ namespace OCDIAG.Utils
                 }
 
                 if (msiFolder == null || msiFolder == "")
-                    msiFolder = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                    msiFolder = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
 
             }
 
             catch
             {
-                msiFolder = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                msiFolder = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
             }
 
             return msiFolder;
@@ -165,10 +166,10 @@ namespace OCDIAG.Utils
                 evroVikFolder = registryHandlerEvroVik.Read(evrovikSubKey, "PathFile");
 
                 // correct the path
-                if (evroVikFolder.EndsWith(@"odc\"))
+                if (evroVikFolder.EndsWith("odc" + Path.DirectorySeparatorChar))
                 {
                     int position = 0;
-                    position = evroVikFolder.LastIndexOf(@"odc\");
+                    position = evroVikFolder.LastIndexOf("odc" + Path.DirectorySeparatorChar);
                     if (position != 0)
                     {
                         evroVikFolder = evroVikFolder.Substring(0, position);
@@ -176,13 +177,13 @@ namespace OCDIAG.Utils
                 }
 
                 if (evroVikFolder == null || evroVikFolder == "")
-                    evroVikFolder = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                    evroVikFolder = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
 
             }
 
             catch
             {
-                evroVikFolder = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                evroVikFolder = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
             }
 
             return evroVikFolder;
@@ -213,10 +214,10 @@ namespace OCDIAG.Utils
                 sciFolder = registryHandlerSci.Read(sciSubKey, "SciTrace");
 
                 // correct the path
-                if (sciFolder.EndsWith(@"odc\"))
+                if (sciFolder.EndsWith("odc" + Path.DirectorySeparatorChar))
                 {
                     int position = 0;
-                    position = sciFolder.LastIndexOf(@"odc\");
+                    position = sciFolder.LastIndexOf("odc" + Path.DirectorySeparatorChar);
                     if (position != 0)
                     {
                         sciFolder = sciFolder.Substring(0, position);
@@ -224,13 +225,13 @@ namespace OCDIAG.Utils
                 }
 
                 if (sciFolder == null || sciFolder == "")
-                    sciFolder = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                    sciFolder = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
 
             }
 
             catch
             {
-                sciFolder = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                sciFolder = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
             }
 
             return sciFolder;
@@ -253,7 +254,7 @@ namespace OCDIAG.Utils
             }
             catch
             {
-                trcRoot = trcMSI = trcEvroVik = trcSci = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                trcRoot = trcMSI = trcEvroVik = trcSci = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
             }
 
             // The default root starts equal to the read root. setFilePaths builds every per-part
@@ -271,7 +272,7 @@ namespace OCDIAG.Utils
             try
             {
                 if(configDefault)
-                    trcRoot = trcMSI = trcSci = trcEvroVik = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                    trcRoot = trcMSI = trcSci = trcEvroVik = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
                 else
                 {
                     // get trace folder from registry
@@ -282,14 +283,14 @@ namespace OCDIAG.Utils
 
                     if (trcRoot == null)
                     {
-                        trcRoot = trcMSI = trcSci = trcEvroVik=Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                        trcRoot = trcMSI = trcSci = trcEvroVik=Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
                     }
 
                 }
             }
             catch
             {
-                trcRoot = trcMSI = trcSci = trcEvroVik = Environment.ExpandEnvironmentVariables("%TEMP%") + @"\Fabrikam";
+                trcRoot = trcMSI = trcSci = trcEvroVik = Path.Combine(Environment.ExpandEnvironmentVariables("%TEMP%"), "Elmerio");
             }
 
             defaultTrcRoot = trcRoot;
@@ -297,7 +298,7 @@ namespace OCDIAG.Utils
         }
 
         /// <summary>
-        /// A trailing backslash is added first so subfolder names can be appended directly. For
+        /// A trailing separator is added first so subfolder names can be appended directly. For
         /// example, C:\Trace becomes C:\Trace\, and the ODC path becomes C:\Trace\odc\.
         /// </summary>
         private void setFilePaths()
@@ -305,27 +306,27 @@ namespace OCDIAG.Utils
 
 
 			// trc orders
-			if (!defaultTrcRoot.EndsWith("\\"))
+			if (!defaultTrcRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			{
-				defaultTrcRoot += "\\";
+				defaultTrcRoot += Path.DirectorySeparatorChar;
 			}
 
-			defaultOlkTrcPath = defaultTrcRoot + "outlook.fusion\\";
-            defaultOlkJTrcPath = defaultTrcRoot + "fusionPlugin\\";
-			defaultOdcTrcPath = defaultTrcRoot + "odc\\";
-			defaultNotesTrcPath = defaultTrcRoot + "notes\\";
-            defaultExecutorTrcPath = defaultTrcRoot + "executor\\";
-            defaultMocTrcPath = defaultTrcRoot + "moc\\";
-            defaultProxyTrcPath = defaultTrcRoot + "proxy\\";
-            defaultLyncTrcPath = defaultTrcRoot + "Lync\\";
+			defaultOlkTrcPath = defaultTrcRoot + "outlook.fusion" + Path.DirectorySeparatorChar;
+            defaultOlkJTrcPath = defaultTrcRoot + "fusionPlugin" + Path.DirectorySeparatorChar;
+			defaultOdcTrcPath = defaultTrcRoot + "odc" + Path.DirectorySeparatorChar;
+			defaultNotesTrcPath = defaultTrcRoot + "notes" + Path.DirectorySeparatorChar;
+            defaultExecutorTrcPath = defaultTrcRoot + "executor" + Path.DirectorySeparatorChar;
+            defaultMocTrcPath = defaultTrcRoot + "moc" + Path.DirectorySeparatorChar;
+            defaultProxyTrcPath = defaultTrcRoot + "proxy" + Path.DirectorySeparatorChar;
+            defaultLyncTrcPath = defaultTrcRoot + "Lync" + Path.DirectorySeparatorChar;
             // The folder name depends on MainForm's log-type check at the time of this call. If
             // that answer changes later, the paths must be rebuilt by calling setFilePaths again.
-            defaultExtensionsTrcPath = OCDIAG.Forms.MainForm.isOldLogTypeOLKExtensions() ? defaultTrcRoot + "extensions\\" : defaultTrcRoot + "outlook.calendar\\";
+            defaultExtensionsTrcPath = OCDIAG.Forms.MainForm.isOldLogTypeOLKExtensions() ? defaultTrcRoot + "extensions" + Path.DirectorySeparatorChar : defaultTrcRoot + "outlook.calendar" + Path.DirectorySeparatorChar;
 
 			// other trace logs
-			if (!trcRoot.EndsWith("\\"))
+			if (!trcRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			{
-				trcRoot += "\\";
+				trcRoot += Path.DirectorySeparatorChar;
 			}
 			// From here on, the MSI, Sci and EvroVik roots always equal trcRoot. Their separate
 			// registry values do not survive construction.
@@ -345,14 +346,14 @@ namespace OCDIAG.Utils
 
         /// <summary>
         /// Moves the current and default root together and rebuilds all per-part paths. A root
-        /// without a trailing backslash gets one. A null root throws at EndsWith.
+        /// without a trailing separator gets one. A null root throws at EndsWith.
         /// </summary>
         public void setCurrentTraceRoot(string root)
         {
             trcRoot = root;
-            if (!trcRoot.EndsWith("\\"))
+            if (!trcRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			{
-				trcRoot += "\\";
+				trcRoot += Path.DirectorySeparatorChar;
 			}
             trcMSI = trcSci = trcEvroVik = defaultTrcRoot = trcRoot;
             setFilePaths();
@@ -380,7 +381,7 @@ namespace OCDIAG.Utils
 		public string getTracePath(Defaults.APLICATION app)
 		{
             // Matched in order. Any application value not listed falls through to the default
-            // root, which has a trailing backslash.
+            // root, which has a trailing separator.
             if (app.Equals(Defaults.APLICATION.ODC))
             {
                 return defaultOdcTrcPath;
