@@ -49,6 +49,9 @@ namespace Siemens.OptiClient.ILookup
                 return m_URI; 
             }
         }
+
+        private CommAddr[] m_aCommAddrs;
+        private Siemens.Runtime.Uri m_URI;
     }
 
     #endregion
@@ -68,6 +71,22 @@ namespace Siemens.OptiClient.ILookup
     /// </summary>
     public interface ILookup
     {
+        /// <summary>
+        /// The contacts with an address of the format and international id, e.g. ("tel",
+        /// "+498972212345").
+        /// </summary>
+        Siemens.OptiClient.Base.Contacts.Contact[] Lookup(string sFormat, string sInternationalId);
+
+        /// <summary>
+        /// The addresses equal to the URI.
+        /// </summary>
+        CommAddr[] GetCommAddrsForUri(Siemens.Runtime.Uri uri, bool bOnlyFirstDirectory);
+
+        /// <summary>
+        /// Looks the URI up in the background and raises LookupCommAddrsCompleted.
+        /// </summary>
+        void AsyncGetCommAddrsForUri(Siemens.Runtime.Uri uri, bool bOnlyFirstDirectory);
+
         #region ILookup Asynchronous
         /// <summary>
         /// Lookup completed event

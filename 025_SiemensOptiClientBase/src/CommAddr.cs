@@ -35,7 +35,7 @@ namespace Siemens.OptiClient.Base
         }
 
         public event EventHandler<CommAddrEventArgs> UserValueChanged;
-        public event EventHandler<CommAddrEventArgs> StatusChanged;
+        public event CommAddrEventHandler StatusChanged;
 
         private static readonly string s_sLngTopic = "CommAddr";
         private static int s_iCntLast = 0;

@@ -41,5 +41,23 @@ namespace Siemens.OptiClient.Base
         /// E.g. the media/call server is already gone or something else bad happened
         /// </summary>
         Alerting = 9,
+        /// <summary>
+        /// The states that call services report beside those above.
+        /// </summary>
+        Held = 10,
+        Free = 11,
+        Dialing = 12,
+        Initiating = 13,
+        Announcing = 14,
+        Ringback = 15,
+        InProgress = 16,
+        TerminalConnected = 17,
+        Releasing = 18,
+        Cleared = 19,
+        /// <summary>
+        /// Names other parts use for the values above.
+        /// </summary>
+        Offered = Offering,
+        Terminated = Disconnected,
     }
 }

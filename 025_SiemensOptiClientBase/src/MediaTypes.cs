@@ -19,6 +19,23 @@ namespace Siemens.OptiClient.Base
         Chat    = 8,
         Www     = 16,
         Conference = 32,
+        SmartWebCollaboration = 64,
+        DesktopSharing = 128,
+        Presence = 256,
+        InternalInterface = 512,
+        /// <summary>
+        /// Names other parts use for the values above.
+        /// </summary>
+        Invalid = None,
+        Phone   = Audio,
+        Call    = Audio,
+        Voice   = Audio,
+        Telephony = Audio,
+        VoIP    = Audio,
+        Mail    = MailTo,
+        Text    = Chat,
+        InstantMessaging = Chat,
+        WebBrowser = Www,
         
         /// <summary>
         /// Use this for contact filtering

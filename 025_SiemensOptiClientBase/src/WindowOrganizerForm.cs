@@ -226,7 +226,7 @@ namespace Siemens.OptiClient.Base
         private static void ShowForm()
         {
             _windowsOrganizeForm = new WindowOrganizerForm();
-            Application.Run(_windowsOrganizeForm);
+            System.Windows.Forms.Application.Run(_windowsOrganizeForm);
         }
 
         /// <summary>

@@ -7,6 +7,8 @@ namespace Siemens.OptiClient.Base.Contacts
         /// </summary>
         Closed  = -1,
         NotPresent = 0,
-        Opened  = 1
+        Opened  = 1,
+        Down    = Closed,
+        Up      = Opened
     }
 }

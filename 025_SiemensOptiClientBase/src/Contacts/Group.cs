@@ -1,5 +1,3 @@
-using System;
-
 namespace Siemens.OptiClient.Base.Contacts
 {
     /// <summary>
@@ -8,14 +6,14 @@ namespace Siemens.OptiClient.Base.Contacts
     /// </summary>
     public class Group
     {
-        public event EventHandler NameChanged;
-        public event EventHandler CollapseChanged;
+        public event GroupEventHandler NameChanged;
+        public event GroupEventHandler CollapseChanged;
 
         private static int s_iCntLast = 0;
 
         private readonly int m_iCnt;
         private string m_sName;
-        private bool m_bCollapseMain;
+        private CollapseArrow m_eCollapseMain = CollapseArrow.Opened;
 
         public Group(string sName)
         {
@@ -41,27 +39,27 @@ namespace Siemens.OptiClient.Base.Contacts
                 m_sName = value;
                 if (NameChanged != null)
                 {
-                    NameChanged(this, EventArgs.Empty);
+                    NameChanged(this, new GroupEventArgs(this));
                 }
             }
         }
 
         /// <summary>
-        /// True while the group is shown collapsed in the main contact list.
+        /// Whether the group is shown opened or collapsed in the main contact list.
         /// </summary>
-        public bool CollapseMain
+        public CollapseArrow CollapseMain
         {
-            get { return m_bCollapseMain; }
+            get { return m_eCollapseMain; }
             set
             {
-                if (m_bCollapseMain == value)
+                if (m_eCollapseMain == value)
                 {
                     return;
                 }
-                m_bCollapseMain = value;
+                m_eCollapseMain = value;
                 if (CollapseChanged != null)
                 {
-                    CollapseChanged(this, EventArgs.Empty);
+                    CollapseChanged(this, new GroupEventArgs(this));
                 }
             }
         }
