@@ -8,8 +8,8 @@ using System.Collections;
 namespace Siemens.OptiClient
 {
     /// <summary>
-    /// Static, read-only view of layered XML configuration files. Only the Master, Default and
-    /// Machine files are ever loaded; the other layers stay empty and add nothing to lookups.
+    /// Static view of layered XML configuration files. Only the Master, Default and
+    /// Machine files are ever loaded; the other layers hold only what the setters put there.
     /// </summary>
     public sealed class Config
     {
@@ -66,20 +66,27 @@ namespace Siemens.OptiClient
             return GetItem(XPath, DefaultString);
         }
         /// <summary>
-        /// These setters and GetBoolean always return false and do nothing else. GetBoolean ignores
-        /// its default value.
+        /// The setters write into the layer the three flags name and save that layer's file; a
+        /// layer that was never loaded has no file, so its value only lasts for this run.
         /// </summary>
         public static bool SetString(string XPath, string StringValue,  bool CurrentLocation, bool CurrentUser, bool CurrentMachine)
         {
-            return false;
+            ConfDataset ds = CurrentLocation
+                ? (CurrentUser ? (CurrentMachine ? m_dsLocUserMach : m_dsLocUser) : (CurrentMachine ? m_dsLocMach : m_dsLoc))
+                : (CurrentUser ? (CurrentMachine ? m_dsUserMach : m_dsUser) : (CurrentMachine ? m_dsMach : m_dsDefault));
+            return ds.SetItem(XPath, StringValue) && ds.Save();
         }
+        /// <summary>
+        /// A stored value that is no boolean counts as missing.
+        /// </summary>
         public static bool GetBoolean(string XPath, bool DefaultBoolean)
         {
-            return false;
+            bool bValue;
+            return bool.TryParse(GetItem(XPath, DefaultBoolean.ToString()), out bValue) ? bValue : DefaultBoolean;
         }
         public static bool SetBoolean(string XPath, bool BooleanValue,  bool CurrentLocation, bool CurrentUser, bool CurrentMachine)
         {
-            return false;
+            return SetString(XPath, BooleanValue.ToString(), CurrentLocation, CurrentUser, CurrentMachine);
         }
 
 

@@ -1234,7 +1234,7 @@ namespace Siemens.OptiClient.Forms
 				// rmClrSchm is null here, so the style string comes from the XML key named in the
 				// second branch. Only the exact value "gradient", in any letter case, selects the
 				// gradient command bar.
-				sCommandBarStyle = ((rmClrSchm != null) ? rmClrSchm.GetString("CommandBarStyle") : (xmlClrSchm != null) ? xmlClrSchm.GetString("SymbolForeColor") : rmBlueOcean.GetString("SymbolForeColor"));
+				sCommandBarStyle = ((rmClrSchm != null) ? rmClrSchm.GetString("CommandBarStyle") : (xmlClrSchm != null) ? xmlClrSchm.GetString("CommandBarStyle") : rmBlueOcean.GetString("CommandBarStyle"));
 				// Images are not reloaded on this path, so any background images from the previous
 				// scheme still decide whether the main and title bars use an image or lines.
 				DrawBackgroundImages(sCommandBarStyle);

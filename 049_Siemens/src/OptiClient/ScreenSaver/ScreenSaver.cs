@@ -13,6 +13,7 @@ namespace Siemens.OptiClient.ScreenSaver
     using System.Net.Sockets;
     using Siemens.Diagnostics;
     using System.Diagnostics;
+    using Trace = Siemens.Diagnostics.Trace;
     using Siemens.OptiClient.Params;
     #endregion
 
@@ -1494,7 +1495,7 @@ namespace Siemens.OptiClient.ScreenSaver
                             string str = String.Format(l_sMsgboxCallQuestion, m_sCallNumber);
                             if (Siemens.OptiClient.Forms.MessageBox.ShowTopMost(str, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                             {
-                                EmergencyCall("");
+                                EmergencyCall(m_sCallNumber);
                                 buttonExit_Click(sender, new System.EventArgs());
                             } // if (ShowTopMost(str, ...) == DialogResult.Yes)
                             tmrPnlPositionRestart.Start();

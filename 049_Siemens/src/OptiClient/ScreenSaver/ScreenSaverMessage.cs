@@ -1,5 +1,4 @@
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.UserControls;
 
 namespace Siemens.OptiClient.ScreenSaver
 {

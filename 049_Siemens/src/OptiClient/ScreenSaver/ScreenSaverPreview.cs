@@ -3,7 +3,6 @@ using System;
 using Microsoft.Win32;
 using System.Threading;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.UserControls;
 
 namespace Siemens.OptiClient.ScreenSaver
 {
