@@ -1,0 +1,100 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ScreenSaver.Tests
+{
+	public class ScreenSaverTests
+	{
+		[Fact]
+		public void ScreenSaverShakesHandsAndDialsTheEmergencyNumberOnEnter()
+		{
+			// The screen saver connects to the client's screen-saver manager on this machine.
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 4001);
+			listener.Start();
+			Siemens.OptiClient.ScreenSaver.ScreenSaver saver = null;
+			Thread ui = new Thread(() =>
+			{
+				saver = new Siemens.OptiClient.ScreenSaver.ScreenSaver();
+				System.Windows.Forms.Application.Run(saver);
+			});
+			ui.IsBackground = true;
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			try
+			{
+				Task<TcpClient> accept = listener.AcceptTcpClientAsync();
+				Assert.True(accept.Wait(20000));
+				using (TcpClient peer = accept.Result)
+				{
+					peer.ReceiveTimeout = 20000;
+					NetworkStream stream = peer.GetStream();
+					Assert.Equal("OCSS:CONNACK", ReadFrame(stream));
+					Send(stream, "OCPI;EMERGENCYNUMBER;112");
+					Send(stream, "OCPI;CONNOK");
+					for (int i = 0; i < 400 && !saver.m_bConnected; i++)
+						Thread.Sleep(50);
+					Assert.True(saver.m_bConnected);
+
+					// Enter asks whether to dial the number; the answer is Yes.
+					saver.BeginInvoke((MethodInvoker)delegate
+					{
+						System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+						answer.Interval = 200;
+						answer.Tick += delegate
+						{
+							foreach (Form form in System.Windows.Forms.Application.OpenForms)
+							{
+								if (form.Modal)
+								{
+									answer.Stop();
+									form.DialogResult = DialogResult.Yes;
+									break;
+								}
+							}
+						};
+						answer.Start();
+						typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(saver, new object[] { new KeyEventArgs(Keys.Return) });
+					});
+					Assert.Equal("OCSS:CALLBYPASSNUMBER:112", ReadFrame(stream));
+					Assert.Equal("OCSS:CONNFIN", ReadFrame(stream));
+				}
+				Assert.True(ui.Join(20000));
+			}
+			finally
+			{
+				listener.Stop();
+			}
+		}
+
+		private static void Send(NetworkStream stream, string sMessage)
+		{
+			byte[] data = Encoding.ASCII.GetBytes("\x0B" + sMessage + "\x0A");
+			stream.Write(data, 0, data.Length);
+		}
+
+		/// <summary>
+		/// Reads the next frame other than a heartbeat.
+		/// </summary>
+		private static string ReadFrame(NetworkStream stream)
+		{
+			StringBuilder sb = new StringBuilder();
+			while (true)
+			{
+				int b = stream.ReadByte();
+				Assert.NotEqual(-1, b);
+				if (b == 0x0B)
+					sb.Length = 0;
+				else if (b != 0x0A)
+					sb.Append((char)b);
+				else if (sb.ToString() != "OCSS:HEARTBEAT")
+					return sb.ToString();
+			}
+		}
+	}
+}
