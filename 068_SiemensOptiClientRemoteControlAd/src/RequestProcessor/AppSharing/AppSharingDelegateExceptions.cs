@@ -1,5 +1,4 @@
 using Siemens.OptiClient.RemoteControlObjects;
-using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Common;
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.AppSharing;
 using Siemens.OptiClient.RemoteControlAdapter.Utils;
 using Siemens.Diagnostics;

@@ -8,10 +8,12 @@ using Siemens.Platform;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
+using Exception = System.Exception;
 
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.ExtendedView
 {
+    using PluginModel = Siemens.Platform.PluginModel;
     /// <summary>
     /// Processes the request for showing the Extended View window of the desktop client
     /// </summary>

@@ -1,6 +1,3 @@
-using Elmerio.OptiClient;
-using Elmerio.Diagnostics;
-using occaInterface;
 
 using Siemens.OptiClient.RemoteControlObjects;
 

@@ -9,7 +9,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Scheduling
         /// A run ends in one of three callbacks: result, exception, or attempt count when stopped.
         /// </summary>
         void onExecutionSucceeded(object result);
-        void onExecutionFailed(Exception e);
+        void onExecutionFailed(System.Exception e);
         void onExecutionStopped(int attempts);
     }
 }

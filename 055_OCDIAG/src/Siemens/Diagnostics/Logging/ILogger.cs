@@ -30,5 +30,16 @@ namespace Siemens.Diagnostics.Logging
         /// Logs on DEBUG that the calling method is left.
         /// </summary>
         void DebugLeaveMethod();
+
+        /// <summary>
+        /// Adds the context (e.g. the client and request being served) to every message the
+        /// current thread logs until it is cleared.
+        /// </summary>
+        void setAdditionalContext(String sContext);
+
+        /// <summary>
+        /// Removes the context of the current thread.
+        /// </summary>
+        void clearAdditionalContext();
     }
 }

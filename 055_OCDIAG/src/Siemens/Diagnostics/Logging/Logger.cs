@@ -22,6 +22,12 @@ namespace Siemens.Diagnostics.Logging
             FATAL
         }
 
+        /// <summary>
+        /// The context of the current thread, shared by all loggers.
+        /// </summary>
+        [ThreadStatic]
+        private static String s_sContext;
+
         private readonly ILog m_log;
         private readonly String m_sCategory;
 
@@ -76,6 +82,16 @@ namespace Siemens.Diagnostics.Logging
             Write(LogLevel.DEBUG, "Leave " + CallerName(), null);
         }
 
+        public void setAdditionalContext(String sContext)
+        {
+            s_sContext = sContext;
+        }
+
+        public void clearAdditionalContext()
+        {
+            s_sContext = null;
+        }
+
         private static Boolean IsEnabled(LogLevel level)
         {
             return level >= LoggerConfiguration.useLevel;
@@ -96,6 +112,8 @@ namespace Siemens.Diagnostics.Logging
                 return;
             if (m_sCategory != null)
                 sMessage = "[" + m_sCategory + "] " + sMessage;
+            if (!String.IsNullOrEmpty(s_sContext))
+                sMessage = "{" + s_sContext + "} " + sMessage;
             if (LoggerConfiguration.UseContext && level == LogLevel.DEBUG)
                 sMessage = sMessage + " (in " + CallerName() + ")";
 

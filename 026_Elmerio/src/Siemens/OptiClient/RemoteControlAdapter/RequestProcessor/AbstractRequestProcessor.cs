@@ -3,6 +3,7 @@ using Siemens.Diagnostics.Logging;
 using Siemens.Net.Ipc;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
+using Exception = System.Exception;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor
 {

@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Security.Policy;
+using Exception = System.Exception;
+using Uri = System.Uri;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor
 {

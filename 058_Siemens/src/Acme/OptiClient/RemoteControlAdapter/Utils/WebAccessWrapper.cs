@@ -1,13 +1,13 @@
 using System;
 using System.Threading;
-using Acme.Diagnostics.Logging;
-using Acme.Platform;
-using Acme.OptiClient.Plugins;
-using Acme.OptiClient.Base;
-using Acme.Runtime;
-using Acme.OptiClient.RemoteControlAdapter.Utils.Web;
+using Siemens.Diagnostics.Logging;
+using Siemens.Platform;
+using Siemens.OptiClient.Plugins;
+using Siemens.OptiClient.Base;
+using Siemens.Runtime;
+using Siemens.OptiClient.RemoteControlAdapter.Utils.Web;
 
-namespace Acme.OptiClient.RemoteControlAdapter.Utils
+namespace Siemens.OptiClient.RemoteControlAdapter.Utils
 {
     /// <summary>
     /// This class is used to open web control as popup standalone window due to some applications are difficult to communicate with web control.
@@ -197,7 +197,7 @@ namespace Acme.OptiClient.RemoteControlAdapter.Utils
                         // If a browser view with this id is already shown it is brought forward
                         // rather than a second one being opened, so the id should be unique per
                         // app.
-                        if (!viewManager.IsViewShown("Acme.OptiClient.WebbrowserControls.WebbrowserBoxControl", id))
+                        if (!viewManager.IsViewShown("Siemens.OptiClient.WebbrowserControls.WebbrowserBoxControl", id))
                         {
                             if (!ConnectionServiceManager.InitConnection(MediaTypes.WebBrowser, sdkUri))
                             {
@@ -207,7 +207,7 @@ namespace Acme.OptiClient.RemoteControlAdapter.Utils
                         }
                         else
                         {
-                            viewManager.ShowView("Acme.OptiClient.WebbrowserControls.WebbrowserBoxControl", id);
+                            viewManager.ShowView("Siemens.OptiClient.WebbrowserControls.WebbrowserBoxControl", id);
                         }
                     }
                 }

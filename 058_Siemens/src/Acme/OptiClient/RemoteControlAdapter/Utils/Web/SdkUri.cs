@@ -1,10 +1,10 @@
 using System.Drawing;
-namespace Acme.OptiClient.RemoteControlAdapter.Utils.Web
+namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Web
 {
     /// <summary>
     /// This class is used for creating URI which use to open web browser through connection service manager.
     /// </summary>
-    class SdkUri : Acme.Runtime.Uri
+    class SdkUri : Siemens.Runtime.Uri
     {
         /// <summary>
         /// Create a instance of class <code>SdkUri</code>.
