@@ -10,7 +10,7 @@ using Siemens.Diagnostics;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.EventBridge
 {
-    class ODCPluginIntegrationEventsToRemoteControlEvents : AbstractODCEventToRemoteControlEventBridge
+    class ODCPluginIntegrationEventsToRemoteControlEvents : AbstractEventToRemoteControlEventBridge
     {
         public ODCPluginIntegrationEventsToRemoteControlEvents()
             : base()
