@@ -20,7 +20,6 @@ namespace Siemens.OptiClient.RemoteControlAdapter
     /// reads each IpcMsg request and answers it through the processor registered for its type, or
     /// with an ErrorReply.
     /// </summary>
-    [CLSCompliant(false)]
     public class RemoteControlService : AbstractRemoteControlService
     {
         private static ILogger log = LoggerFactory.GetCurrentClassLogger("UCSDK");
