@@ -11,10 +11,18 @@ namespace Siemens.OptiClient.Webbrowser
     {
         public WebbrowserBoxControl()
         {
-            ResourceManager manager = new ResourceManager(typeof(WebbrowserDescription));
-            System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap) manager.GetObject("Image");
-            bitmap.MakeTransparent(System.Drawing.Color.Magenta);
-            base.Icon = bitmap;
+            // Without the resources or their image the pane keeps no icon.
+            try
+            {
+                ResourceManager manager = new ResourceManager(typeof(WebbrowserDescription));
+                System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap) manager.GetObject("Image");
+                bitmap.MakeTransparent(System.Drawing.Color.Magenta);
+                base.Icon = bitmap;
+            }
+            catch (System.Exception ex)
+            {
+                Trace.WriteLine("No pane icon: " + ex.Message);
+            }
         }
 
         /// <summary>
@@ -23,10 +31,18 @@ namespace Siemens.OptiClient.Webbrowser
         /// </summary>
         public WebbrowserBoxControl(BrowserParameters param, Link link, bool bShowNavigationbar, bool bShowMenuBar, bool bNavigate) : base(param, link, bShowNavigationbar, bShowMenuBar, bNavigate)
         {
-            ResourceManager manager = new ResourceManager(typeof(WebbrowserDescription));
-            System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap) manager.GetObject("Image");
-            bitmap.MakeTransparent(System.Drawing.Color.Magenta);
-            base.Icon = bitmap;
+            // Without the resources or their image the pane keeps no icon.
+            try
+            {
+                ResourceManager manager = new ResourceManager(typeof(WebbrowserDescription));
+                System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap) manager.GetObject("Image");
+                bitmap.MakeTransparent(System.Drawing.Color.Magenta);
+                base.Icon = bitmap;
+            }
+            catch (System.Exception ex)
+            {
+                Trace.WriteLine("No pane icon: " + ex.Message);
+            }
         }
     }
 }

@@ -151,8 +151,12 @@ namespace Siemens.OptiClient.Sendmail
 			try
 			{
 				// Process.Start on a mailto URI lets the shell open the user's default mail
-				// program rather than sending mail from this plugin.
-				System.Diagnostics.Process.Start(uriDestination.FullUri);
+				// program rather than sending mail from this plugin. Mono's shell does not hand a
+				// URI on, so on Linux the desktop's handler xdg-open gets it.
+				if (Environment.OSVersion.Platform == PlatformID.Unix)
+					System.Diagnostics.Process.Start("xdg-open", "\"" + uriDestination.FullUri + "\"");
+				else
+					System.Diagnostics.Process.Start(uriDestination.FullUri);
 				Trace.WriteLine("Sending email to " + uriDestination.Address, "SMAIL");
 				return true;
 			}

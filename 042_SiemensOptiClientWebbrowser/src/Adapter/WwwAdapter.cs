@@ -34,7 +34,7 @@ namespace Siemens.OptiClient.Webbrowser.Adapter
         public override void Start()
         {
             // Gets WebbrowserControls.Instance at start; this is null unless the browser plugin
-            // started first.
+            // started first, and the service then finds the plugin when it is used.
             this.m_serviceWwwConnectionService = new WwwConnectionService(this, WebbrowserControls.Instance);
             base.Start();
         }
