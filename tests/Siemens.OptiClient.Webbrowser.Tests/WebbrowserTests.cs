@@ -149,6 +149,7 @@ namespace Siemens.OptiClient.Webbrowser.Tests
             BrowserPane pane = Panes(plugin).Single();
             Assert.Equal(Intranet, pane.ExtendedId);
             Assert.Equal("Intranet", pane.Text);
+            Assert.Equal(AttachMode.PermanentRight, pane.StartupAttachMode);
             Assert.IsType<Siemens.OptiClient.Webbrowser.WebbrowserBoxControl>(pane);
             Assert.NotNull(pane.Icon);
 
@@ -164,6 +165,7 @@ namespace Siemens.OptiClient.Webbrowser.Tests
             restarted.Start();
             BrowserPane reopened = Panes(restarted).Single();
             Assert.Equal(Intranet, reopened.ExtendedId);
+            Assert.Equal(AttachMode.PermanentRight, reopened.StartupAttachMode);
             Assert.Equal("Intranet", reopened.Text);
             Assert.Empty(reread.OpenedBrowser);
             restarted.Stopp();
@@ -237,7 +239,7 @@ namespace Siemens.OptiClient.Webbrowser.Tests
                 + "<body><h1>Welcome</h1><p>Tom &amp; Jerry<br>second line</p><script>var hidden = 1;</script></body></html>");
             using (BrowserPane pane = new BrowserPane(ReadParameters(), new Link("Page", new System.Uri(sFile).AbsoluteUri), true, false, true))
             {
-                TextBox text = pane.Controls.OfType<TextBox>().Single();
+                TextBox text = pane.Controls.OfType<TextBox>().Single(t => t.Multiline);
                 DateTime end = DateTime.Now.AddSeconds(20);
                 while (!text.Text.Contains("Welcome") && DateTime.Now < end)
                 {

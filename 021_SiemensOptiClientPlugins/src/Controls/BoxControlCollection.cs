@@ -24,8 +24,8 @@ namespace Siemens.OptiClient.Plugins.Controls
 		/// </summary>
 		public void Add(Siemens.OptiClient.Plugins.Controls.BoxControl boxControl, Siemens.OptiClient.Plugins.Controls.PluginControlReason pluginControlReason, AttachMode attachMode)
 		{
-            // The attach mode argument is accepted but not passed on; only the control and the
-            // reason reach the base collection.
+            // The attach mode becomes the control's start mode before the control is announced.
+            boxControl.StartupAttachMode = attachMode;
             this.Add(boxControl, pluginControlReason);
 		}
 

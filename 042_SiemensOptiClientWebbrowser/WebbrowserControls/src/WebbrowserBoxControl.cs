@@ -25,7 +25,7 @@ namespace Siemens.OptiClient.WebbrowserControls
         private TextBox m_textboxPage;
         private WebClient m_webclient;
         private ToolStrip toolstripNavigation;
-        private ToolStripTextBox textboxAddress;
+        private TextBox textboxAddress;
         private MenuStrip menustrip;
         private ToolStripItem[] m_itemsBack;
         private ToolStripItem[] m_itemsForward;
@@ -41,6 +41,7 @@ namespace Siemens.OptiClient.WebbrowserControls
             this.m_link = link;
             base.Text = link.Text;
             this.toolstripNavigation.Visible = bShowNavigationbar;
+            this.textboxAddress.Visible = bShowNavigationbar;
             this.menustrip.Visible = bShowMenuBar;
             base.Removed += new PluginControlRemoveDelegate(this.WebbrowserBoxControl_Removed);
             Siemens.OptiClient.Runtime.Application.ShutingDownStateChanged += new EventHandler(this.Application_ShutingDownStateChanged);
@@ -124,7 +125,8 @@ namespace Siemens.OptiClient.WebbrowserControls
             }
             page.Dock = DockStyle.Fill;
 
-            this.textboxAddress = new ToolStripTextBox();
+            this.textboxAddress = new TextBox();
+            this.textboxAddress.Dock = DockStyle.Top;
             this.textboxAddress.KeyDown += new KeyEventHandler(this.textboxAddress_KeyDown);
             this.toolstripNavigation = new ToolStrip();
             this.toolstripNavigation.Dock = DockStyle.Top;
@@ -144,15 +146,19 @@ namespace Siemens.OptiClient.WebbrowserControls
                 itemsRefresh[i].Text = Lng.GetString("WebbrowserBoxControl", "Refresh", "Reload");
                 itemsRefresh[i].Click += new EventHandler(this.refresh_Click);
             }
-            this.toolstripNavigation.Items.AddRange(new ToolStripItem[] { this.m_itemsBack[0], this.m_itemsForward[0], itemsRefresh[0], this.textboxAddress });
+            this.toolstripNavigation.Items.AddRange(new ToolStripItem[] { this.m_itemsBack[0], this.m_itemsForward[0], itemsRefresh[0] });
             menuitemNavigation.DropDownItems.AddRange(new ToolStripItem[] { this.m_itemsBack[1], this.m_itemsForward[1], itemsRefresh[1] });
             this.browser_CanGoChanged(this, EventArgs.Empty);
 
-            // Docking goes from the last control added to the first: menu bar, navigation bar, page.
+            // Docking goes from the last control added to the first: menu bar, navigation bar with
+            // the address below it, page.
             base.Controls.Add(page);
+            base.Controls.Add(this.textboxAddress);
             base.Controls.Add(this.toolstripNavigation);
             base.Controls.Add(this.menustrip);
             base.Name = "WebbrowserBoxControl";
+            // The address and the page take their keys themselves; none go to the global input.
+            base.KeyInputBehavior = KeyInputBehavior.Passive;
         }
 
         /// <summary>
