@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 
 namespace Siemens.OptiClient.Runtime
 {
@@ -129,6 +130,60 @@ namespace Siemens.OptiClient.Runtime
         }
 
         /// <summary>
+        /// The product id, see GetOptiClientProductId.
+        /// </summary>
+        public static string ProductID
+        {
+            get { return GetOptiClientProductId(); }
+        }
+
+        /// <summary>
+        /// The edition the client runs as; set by the client at start.
+        /// </summary>
+        public static EditionType CurrentEdition { get; set; }
+
+        /// <summary>
+        /// The name of the edition, as in messages and the user agent.
+        /// </summary>
+        public static string CurrentEditionText
+        {
+            get { return GetApplicationName(); }
+        }
+
+        /// <summary>
+        /// The version of the client program.
+        /// </summary>
+        public static Version AddInsProductVersion
+        {
+            get
+            {
+                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetEntryAssembly();
+                return assembly == null ? null : assembly.GetName().Version;
+            }
+        }
+
+        /// <summary>
+        /// Whether the client runs in a virtual desktop (VDI); set by the client at start.
+        /// </summary>
+        public static bool IsVDISupported { get; set; }
+
+        /// <summary>
+        /// Whether the client runs as the personal edition; set by the client at start.
+        /// </summary>
+        public static bool IsPE { get; set; }
+
+        /// <summary>
+        /// How far the client has loaded its server data; set by the client.
+        /// </summary>
+        public static OpenScapeLoadedStates OpenScapeLoadedState { get; set; }
+
+        public enum OpenScapeLoadedStates
+        {
+            NotLoaded,
+            Loaded
+        }
+
+        /// <summary>
         /// The context of the client's UI thread; the client sets it at start. Until then posted
         /// calls run on the thread pool.
         /// </summary>
@@ -167,5 +222,14 @@ namespace Siemens.OptiClient.Runtime
         private static System.Threading.SynchronizationContext m_syncContext = new System.Threading.SynchronizationContext();
         private static volatile bool m_bShutingDown;
         #endregion
+    }
+
+    /// <summary>
+    /// The editions of the client.
+    /// </summary>
+    public enum EditionType
+    {
+        Standard,
+        Voicemail
     }
 }
