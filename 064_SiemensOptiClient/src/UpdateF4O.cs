@@ -78,7 +78,7 @@ namespace Siemens.OptiClient
                     localVersion.ToString()                    
             });
 
-                        if (OptiClient.Forms.MessageBox.Show(text, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
+                        if (Forms.MessageBox.Show(text, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
             
             {                
                 string remoteFile = Path.Combine(remotePath, @"fusion4office.exe");

@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+using Siemens.OptiClient.Plugins;
+using Siemens.OptiClient.Plugins.Controls;
+
+namespace Siemens.OptiClient
+{
+	/// <summary>
+	/// The client's view manager: a view is a box control of the main window, named by its type
+	/// (or form id) and its extended id. The client has no extended view, no external call control
+	/// and no conference of its own, so the members about those do nothing and answer no.
+	/// </summary>
+	public class ViewManager : IViewManager
+	{
+		private MainForm m_mainForm;
+
+		public ViewManager(MainForm mainForm)
+		{
+			m_mainForm = mainForm;
+		}
+
+		#region Events
+		public event ViewEventHandler ViewClosed;
+		public event ViewEventHandler ViewShown;
+		public event EventHandler ViewNotification;
+		public event EventHandler CloseNotification;
+		public event HandoverToSoftphoneEventHandler ShowHandoverToaster;
+		public event EventHandler ConferenceListAdded;
+		public event EventHandler ConferenceUpdated;
+		public event SetSettingsPaneStateEventHandler SetSettingsPaneState;
+		public event EventHandler ExtendedView_Activated;
+		public event EventHandler ActionToolBar_TaskBarIconPressed;
+		public event EventHandler ActionToolBar_TaskBarIconPressedWithNotification;
+		public event EventHandler ExtendedView_Hide;
+		public event EventHandler ExtendedView_Pin;
+		public event EventHandler ExtendedView_Unpin;
+		public event EventHandler HotKey_SearchOrDial;
+		public event NumberToDialEventHandler HotKey_ShowMakeOutgoingCall;
+		public event EventHandler HotKey_OpenFusionBar;
+		public event EventHandler HotKey_RepeatAnnouncement;
+		public event OutOfOfficeMessageEventHandler SendOutOfOfficeMessageEvent;
+		public event OutOfOfficeMessageToWCEventHandler SendOutOfOfficeMessageToWCEvent;
+		public event OfficeIntegrationLoginStatusToWCEventHandler SendOfficeIntegrationLoginStatusToWCEvent;
+		public event SendMyContactsFoundEventHandler SendMyContactsFoundEvent;
+		#endregion
+
+		#region Views
+		public void ShowView(string viewId)
+		{
+			ShowView(viewId, null, false, false, false);
+		}
+
+		public void ShowView(string viewId, bool bForceExpand)
+		{
+			ShowView(viewId, null, bForceExpand, false, false);
+		}
+
+		public void ShowView(string viewId, string secondaryId)
+		{
+			ShowView(viewId, secondaryId, false, false, false);
+		}
+
+		public void ShowView(string viewId, string secondaryId, bool bForceExpand)
+		{
+			ShowView(viewId, secondaryId, bForceExpand, false, false);
+		}
+
+		public void ShowView(string viewId, string secondaryId, bool bForceExpand, bool bSingleWindow)
+		{
+			ShowView(viewId, secondaryId, bForceExpand, bSingleWindow, false);
+		}
+
+		/// <summary>
+		/// Brings the view to the front; a view not shown yet is created when its type is a box
+		/// control that is an <see cref="IView"/>. The window layout flags are not used.
+		/// </summary>
+		public void ShowView(string viewId, string secondaryId, bool bForceExpand, bool bSingleWindow, bool bMinimized)
+		{
+			BoxControl box = m_mainForm.FindBox(viewId, secondaryId);
+			if (box == null)
+			{
+				Type type = FindViewType(viewId);
+				if (type == null)
+				{
+					if (Siemens.Diagnostics.Trace.Active)
+						Siemens.Diagnostics.Trace.WriteLine("ShowView: no view '" + viewId + "'", "CLNTV");
+					return;
+				}
+				box = (BoxControl)Activator.CreateInstance(type);
+				box.ExtendedId = secondaryId == null ? "" : secondaryId;
+				((IView)box).Initialize(secondaryId);
+				m_mainForm.AddView(box);
+			}
+			m_mainForm.ShowBox(box);
+			if (ViewShown != null)
+				ViewShown(this, new ViewEventArgs(viewId, secondaryId));
+		}
+
+		public void CloseView(string viewId)
+		{
+			CloseView(viewId, null);
+		}
+
+		public void CloseView(string viewId, string secondaryViewId)
+		{
+			BoxControl box = m_mainForm.FindBox(viewId, secondaryViewId);
+			if (box == null)
+				return;
+			m_mainForm.CloseBox(box);
+			if (ViewClosed != null)
+				ViewClosed(this, new ViewEventArgs(viewId, secondaryViewId));
+		}
+
+		public bool IsViewShown(string viewId)
+		{
+			return IsViewShown(viewId, null);
+		}
+
+		public bool IsViewShown(string viewId, string secondaryViewId)
+		{
+			return m_mainForm.FindBox(viewId, secondaryViewId) != null;
+		}
+
+		/// <summary>
+		/// The public box control type of that name that is a view, from the loaded assemblies.
+		/// </summary>
+		private static Type FindViewType(string viewId)
+		{
+			foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type type = assembly.ReflectionOnly ? null : assembly.GetType(viewId, false);
+				if (type != null && typeof(BoxControl).IsAssignableFrom(type) && typeof(IView).IsAssignableFrom(type) && !type.IsAbstract)
+					return type;
+			}
+			return null;
+		}
+		#endregion
+
+		#region Notifications
+		public void OnNotificationShown()
+		{
+			if (ViewNotification != null)
+				ViewNotification(this, EventArgs.Empty);
+		}
+
+		public void OnCloseNotification()
+		{
+			if (CloseNotification != null)
+				CloseNotification(this, EventArgs.Empty);
+		}
+
+		public void OnShowHandoverToaster(string callID)
+		{
+			if (ShowHandoverToaster != null)
+				ShowHandoverToaster(this, new HandoverToSoftphoneEventArgs(callID));
+		}
+		#endregion
+
+		#region Not in this client
+		public void CreateChat(string[] imAddress) { }
+		public void HideChatBoard() { }
+		public void SetChatBoardDockUndock(bool dock) { }
+		public bool IsChatBoardVisible() { return false; }
+		public void HideWindow_Hide() { }
+		public void ShowSearchOrDial() { }
+		public void ShowConferenceSettings(string fullURL) { }
+		public void ShowConferenceSettings(string[] participants) { }
+		public void ShowMakeOutgoingCall(string numberToDial) { }
+		public void ShowFusionToolBar() { }
+		public void PickupTeamCall() { }
+		public void RepeatAnnouncement() { }
+		public void CreateExternalCallControl() { }
+		public void CreateExternalCallControl(string tab) { }
+		public void CreateExternalCallControl(string tab, Rectangle rec) { }
+		public void CreateExternalCallControlWithToolBar() { }
+		public void ConvertToRichConference() { }
+		public void FormGroupChatSettings(string[] imAddress) { }
+		public void ShowContactList() { }
+		public void ShowSearchOrDialOutlook(Point location) { }
+		public void InvokeScriptOnExternalAppCallControl(string method, object[] args) { }
+		public object InvokeScriptOnExternalAppCallControl(string method, object[] args, string returnType, bool showLog) { return null; }
+		public void HideExtendedView() { }
+		public void SetExtendedViewDockUndock(bool dock) { }
+		public bool IsExtendedViewMinimized() { return false; }
+		public bool IsExtendedViewShown() { return false; }
+		public void ShowVideoView_UserRequest() { }
+		public bool IsThereVideoConference() { return false; }
+		public bool IsModerator() { return false; }
+		public bool IsModerated() { return false; }
+		public bool RequestOOOStatus(string email) { return false; }
+		public bool GetExchangeConnectionStatus(string email) { return false; }
+		public void OfficeIntegrationProcessLogin(bool processLogin) { }
+		public void OfficeIntegrationLoginStatus() { }
+		public void RequestMyContacts(string searchValue) { }
+		public void SendOutOfOfficeMessage(string email, bool OOOStatus, string OOOMessage) { }
+		public void SendOutOfOfficeMessageToWC(string OutOfOffice) { }
+		public void SendOfficeIntegrationLoginStatusToWC(bool loginStatus, string account) { }
+		public void SendMyContactsFound(List<string> contactsFound, string searchValue) { }
+		#endregion
+	}
+}
