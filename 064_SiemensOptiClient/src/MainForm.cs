@@ -66,6 +66,16 @@ namespace Siemens.OptiClient
 			// The handle makes InvokeRequired work for plug-ins that add controls from other threads.
 			CreateHandle();
 		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				PluginManager.ControlsPlugins.Added -= new ControlsPluginEventHandler(ControlsPlugins_Added);
+				PluginManager.ControlsPlugins.Removed -= new ControlsPluginEventHandler(ControlsPlugins_Removed);
+			}
+			base.Dispose(disposing);
+		}
 		#endregion
 
 		#region Plug-ins

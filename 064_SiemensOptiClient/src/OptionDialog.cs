@@ -47,11 +47,16 @@ namespace Siemens.OptiClient
 			m_buttonApply.Click += delegate { ApplyChanges(); };
 			m_buttonCancel.Text = Lng.GetString("OptionDialog", "buttonCancel.Text", "Cancel");
 			m_buttonCancel.DialogResult = DialogResult.Cancel;
+			// A modeless dialog closes only when asked to.
+			m_buttonCancel.Click += delegate { Close(); };
 			m_buttonOk.Text = Lng.GetString("OptionDialog", "buttonOk.Text", "OK");
 			m_buttonOk.Click += delegate
 			{
 				if (ApplyChanges())
+				{
 					DialogResult = DialogResult.OK;
+					Close();
+				}
 			};
 			buttons.Controls.AddRange(new Control[] { m_buttonApply, m_buttonCancel, m_buttonOk });
 			Controls.Add(m_panel);
