@@ -341,15 +341,17 @@ namespace Siemens.OptiClient
 			foreach (Control control in m_bar.Controls)
 				bars.Add((BarControl)control);
 			bars.Sort(delegate(BarControl a, BarControl b) { return a.MainBarOrder.CompareTo(b.MainBarOrder); });
+			// A docked control takes the bar's height, so the height is taken before docking.
 			int iHeight = 0;
+			foreach (BarControl bar in bars)
+				iHeight = Math.Max(iHeight, bar.Height);
+			m_bar.Height = iHeight;
 			for (int i = 0; i < bars.Count; i++)
 			{
 				bars[i].Dock = bars[i].Alignment == BarControlAlignment.Right ? DockStyle.Right : DockStyle.Left;
 				// The control docked first (the last one) sits outermost.
 				m_bar.Controls.SetChildIndex(bars[i], bars.Count - 1 - i);
-				iHeight = Math.Max(iHeight, bars[i].Height);
 			}
-			m_bar.Height = iHeight;
 		}
 
 		protected override void OnActivated(EventArgs e)
