@@ -1,4 +1,3 @@
-using Siemens.OptiClient.CallManagement;
 using Siemens.Runtime;
 using System;
 using System.Diagnostics;
@@ -227,7 +226,7 @@ namespace Siemens.OptiClient.Base
         private static void ShowForm()
         {
             _windowsOrganizeForm = new WindowOrganizerForm();
-            Application.Run(_windowsOrganizeForm);
+            System.Windows.Forms.Application.Run(_windowsOrganizeForm);
         }
 
         /// <summary>

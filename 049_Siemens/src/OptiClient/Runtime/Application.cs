@@ -184,18 +184,12 @@ namespace Siemens.OptiClient.Runtime
         }
 
         /// <summary>
-        /// The context of the client's UI thread; the client sets it at start. Until then posted
-        /// calls run on the thread pool.
+        /// Raised when ShutingDown changes.
         /// </summary>
-        public static System.Threading.SynchronizationContext SyncContext
-        {
-            get { return m_syncContext; }
-            set { m_syncContext = value; }
-        }
+        public static event EventHandler ShutingDownStateChanged;
 
         /// <summary>
-        /// True while the client shuts down; the client sets it. Each change raises
-        /// <see cref="ShutingDownStateChanged"/>.
+        /// True while the client shuts down; set by the client when it begins to close.
         /// </summary>
         public static bool ShutingDown
         {
@@ -205,13 +199,25 @@ namespace Siemens.OptiClient.Runtime
                 if (m_bShutingDown == value)
                     return;
                 m_bShutingDown = value;
-                EventHandler handler = ShutingDownStateChanged;
-                if (handler != null)
-                    handler(null, EventArgs.Empty);
+                if (ShutingDownStateChanged != null)
+                    ShutingDownStateChanged(null, EventArgs.Empty);
             }
         }
 
-        public static event EventHandler ShutingDownStateChanged;
+        /// <summary>
+        /// The context of the user interface thread, through which other threads post to it. The
+        /// client sets it on that thread at start; until then the first caller's context is taken.
+        /// </summary>
+        public static SynchronizationContext SyncContext
+        {
+            get
+            {
+                if (m_syncContext == null)
+                    m_syncContext = SynchronizationContext.Current ?? new System.Windows.Forms.WindowsFormsSynchronizationContext();
+                return m_syncContext;
+            }
+            set { m_syncContext = value; }
+        }
 
         #region Attributes
 
@@ -219,8 +225,10 @@ namespace Siemens.OptiClient.Runtime
         /// The product id.
         /// </summary>
         private static string m_sProductId = "";
-        private static System.Threading.SynchronizationContext m_syncContext = new System.Threading.SynchronizationContext();
-        private static volatile bool m_bShutingDown;
+
+        private static bool m_bShutingDown;
+
+        private static SynchronizationContext m_syncContext;
         #endregion
     }
 
