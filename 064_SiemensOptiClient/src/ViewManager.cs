@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
+using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Controls;
 
@@ -158,6 +159,20 @@ namespace Siemens.OptiClient
 		}
 		#endregion
 
+		#region Exchange
+		/// <summary>
+		/// Whether the Exchange account with that e-mail (the configured one) is connected, as the
+		/// connection status holds it; the status is set again so that its ConnectionChanged tells
+		/// the settings page.
+		/// </summary>
+		public bool GetExchangeConnectionStatus(string email)
+		{
+			bool bConnected = ExchangeConnection.ConnectionStatus;
+			ExchangeConnection.ConnectionStatus = bConnected;
+			return bConnected && email == OptiClient.Params.ExchangeConfig.Email;
+		}
+		#endregion
+
 		#region Not in this client
 		public void CreateChat(string[] imAddress) { }
 		public void HideChatBoard() { }
@@ -190,7 +205,6 @@ namespace Siemens.OptiClient
 		public bool IsModerator() { return false; }
 		public bool IsModerated() { return false; }
 		public bool RequestOOOStatus(string email) { return false; }
-		public bool GetExchangeConnectionStatus(string email) { return false; }
 		public void OfficeIntegrationProcessLogin(bool processLogin) { }
 		public void OfficeIntegrationLoginStatus() { }
 		public void RequestMyContacts(string searchValue) { }

@@ -11,6 +11,9 @@ using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.Base;
 
 using Siemens.OptiClient.Plugins;
+using Label = Siemens.OptiClient.Forms.Label;
+using Button = Siemens.OptiClient.Forms.Button;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Siemens.OptiClient.Options
 {

@@ -1,3 +1,4 @@
+using Siemens.OptiClient.Options;
 using Siemens.OptiClient.Serialization;
 
 namespace Siemens.OptiClient.Param
@@ -38,5 +39,9 @@ namespace Siemens.OptiClient.Param
 			set { m_eSwitch = value; }
 		}
 
+		public override OptionControl[] CreateOptionControls()
+		{
+			return new OptionControl[] { new ExchangeConnectionOptionControl(m_exchange) };
+		}
 	}
 }
