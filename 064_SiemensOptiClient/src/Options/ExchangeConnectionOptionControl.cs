@@ -631,7 +631,7 @@ namespace Siemens.OptiClient.Options
 		}
 
 		private bool settingsChanged()
-        {	if(this.checkboxAutoDiscover.Checked != this.m_ParamExchange.UseAutoDiscover || this.comboboxAuthentication.SelectedIndex != this.m_ParamExchange.AuthenticationMethod
+        {	if(this.checkboxAutoDiscover.Checked != this.m_ParamExchange.UseAutoDiscover || this.comboboxAuthentication.SelectedIndex + 1 != this.m_ParamExchange.AuthenticationMethod
 				|| textboxEmail.Modified || textboxPassword.Modified || textboxDomain.Modified || textboxExchangeServer.Modified || textboxOAuthClientAppId.Modified || 
 				textboxOAuthRedirURI.Modified || textboxOAuthServerName.Modified || textboxOAuthAuthAuthority.Modified)
 				return true;
