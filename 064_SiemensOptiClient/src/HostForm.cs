@@ -48,8 +48,10 @@ namespace Siemens.OptiClient
 		/// </summary>
 		public void CloseHost()
 		{
-			if (!m_bClosing)
-				Close();
+			if (m_bClosing)
+				return;
+			m_bClosing = true;
+			Close();
 		}
 
 		protected override void OnActivated(EventArgs e)
@@ -69,6 +71,7 @@ namespace Siemens.OptiClient
 			base.OnFormClosing(e);
 			if (e.Cancel)
 				return;
+			bool bByUser = !m_bClosing && e.CloseReason == CloseReason.UserClosing;
 			m_bClosing = true;
 			m_control.BringWindowToFrontRequest -= new EventHandler(Control_BringWindowToFrontRequest);
 			FreeControl free = m_control as FreeControl;
@@ -82,7 +85,7 @@ namespace Siemens.OptiClient
 			}
 			// The control stays with its plug-in; only the user's closing removes it there.
 			Controls.Remove(m_control);
-			if (e.CloseReason == CloseReason.UserClosing)
+			if (bByUser)
 				m_collection.Remove(m_control, PluginControlReason.ApplicationRuntime);
 		}
 

@@ -45,7 +45,10 @@ namespace Siemens.OptiClient.Tests
 
             using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(sProgram, "Siemens.OptiClient.exe") + "\"") { UseShellExecute = false }))
             {
-                Assert.True(process.WaitForExit(120000), "the program did not end");
+                bool bEnded = process.WaitForExit(120000);
+                if (!bEnded)
+                    process.Kill();
+                Assert.True(bEnded, "the program did not end");
             }
 
             TestPluginParameters written = new TestPluginParameters { Name = typeof(TestControlsPlugin).FullName };
@@ -103,7 +106,7 @@ namespace Siemens.OptiClient.Tests
         }
 
         [Fact]
-        public void MainWindowShowsThePluginsControlsAndTheViewManagerClosesABoxControl()
+        public void MainWindowShowsThePluginsControlsAndTheirRemovalFollowsViewAndWindowClosing()
         {
             XmlFileSerializer serializer = new XmlFileSerializer(Path.Combine(m_sFolder, "settings.xml"));
             using (MainForm mainForm = new MainForm())
@@ -115,7 +118,8 @@ namespace Siemens.OptiClient.Tests
                     Assert.Same(mainForm, plugin.Box.FindForm());
                     Assert.Equal(DockStyle.Left, plugin.Box.Dock);
                     Assert.Same(mainForm, ((Control)plugin.BarControls.Cast<object>().Single()).FindForm());
-                    Assert.Same(mainForm, ((FreeControl)plugin.FreeControls.Cast<object>().Single()).FindForm().Owner);
+                    FreeControl free = (FreeControl)plugin.FreeControls.Cast<object>().Single();
+                    Assert.Same(mainForm, free.FindForm().Owner);
                     Assert.Contains(mainForm.MainMenuStrip.Items.Cast<ToolStripItem>(), item => item.Text == "Test menu");
 
                     ViewManager viewManager = new ViewManager(mainForm);
@@ -125,6 +129,11 @@ namespace Siemens.OptiClient.Tests
                     Assert.False(plugin.BoxControls.Contains(plugin.Box));
                     Assert.Null(plugin.Box.Parent);
                     Assert.False(viewManager.IsViewShown(typeof(TestBoxControl).FullName));
+
+                    // Closing a free control's window takes the control from its plug-in.
+                    free.FindForm().Close();
+                    Assert.False(plugin.FreeControls.Contains(free));
+                    Assert.Null(free.Parent);
                 }
                 finally
                 {
