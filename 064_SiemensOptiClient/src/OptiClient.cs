@@ -62,10 +62,13 @@ namespace Siemens.OptiClient
 			ClientPlugins plugins = new ClientPlugins();
 			plugins.Load(serializer);
 			plugins.Start();
+			RemoteControlAdapter.RemoteControlService remoteControl = new RemoteControlAdapter.RemoteControlService(null);
+			remoteControl.Start();
 			// The plug-ins stop while their controls are still in the window.
 			mainForm.FormClosing += delegate
 			{
 				Runtime.Application.ShutingDown = true;
+				remoteControl.Stop();
 				plugins.Dispose();
 				SaveConfiguration();
 			};
