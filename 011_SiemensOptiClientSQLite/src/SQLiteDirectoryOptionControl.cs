@@ -156,7 +156,7 @@ namespace Siemens.OptiClient.SQLite
             // For example, a DataPath of C:\Data and file "outlook" give C:\Data\outlook.db3.
             string pathdir = Path.DataPath;
 			string path = "";
-			path = pathdir + "\\" + file + ".db3";
+			path = System.IO.Path.Combine(pathdir, file + ".db3");
 
 			return path;
 		}

@@ -247,15 +247,9 @@ namespace Siemens.OptiClient.SQLite
                             DataTable dt = oDbCon.getDataTable(select);
                             if (dt.Rows.Count > 0)
                             {
-                                // Only the uid of the last matching row is kept; earlier matches
-                                // are overwritten.
-                                foreach (DataRow drow in dt.Rows)
-                                {
-                                    select = (string)drow["uid"];
-                                }
                                 // If neither the normalized nor the plain number matches, no
                                 // condition is added for this criterion.
-                                sSelect += sOper + "uid in ('" + EscapeSqlLiteral(select) + "')";
+                                sSelect += sOper + "uid in (" + GetUidList(dt) + ")";
                             }
                             else
                             {
@@ -264,11 +258,7 @@ namespace Siemens.OptiClient.SQLite
                                 dt = oDbCon.getDataTable(select);
                                 if (dt.Rows.Count > 0)
                                 {
-                                    foreach (DataRow drow in dt.Rows)
-                                    {
-                                        select = (string)drow["uid"];
-                                    }
-                                    sSelect += sOper + "uid in ('" + EscapeSqlLiteral(select) + "')";
+                                    sSelect += sOper + "uid in (" + GetUidList(dt) + ")";
                                 }
                             }
                         }
@@ -278,11 +268,7 @@ namespace Siemens.OptiClient.SQLite
                             DataTable dt = oDbCon.getDataTable(select);
                             if (dt.Rows.Count > 0)
                             {
-                                foreach (DataRow drow in dt.Rows)
-                                {
-                                    select = (string)drow["uid"];
-                                }
-                                sSelect += sOper + "uid in ('" + EscapeSqlLiteral(select) + "')";
+                                sSelect += sOper + "uid in (" + GetUidList(dt) + ")";
                             }
                             else
                             {
@@ -380,9 +366,7 @@ namespace Siemens.OptiClient.SQLite
                     if (!searchCriteria[Criterions.FirstName].Equals("*"))
                     {
                         isstartet = true;
-                        // Unlike Search, rot47 is applied here whether or not the database is
-                        // hashed.
-                        sFirstname = EscapeWildcard(oDbCon.rot47(sFirstname), '_', '\\');
+                        sFirstname = EscapeWildcard(_serviceParameters.IsHashed ? oDbCon.rot47(sFirstname) : sFirstname, '_', '\\');
                         sFirstname = EscapeSqlLiteral(sFirstname);
             
                         sSelect = sSelect + " where " + sOper + "firstname like '%" + sFirstname + "%' escape '\\'";
@@ -401,7 +385,7 @@ namespace Siemens.OptiClient.SQLite
                     if (!searchCriteria[Criterions.LastName].Equals("*"))
                     {
 
-                        sLastname = EscapeWildcard(oDbCon.rot47(sLastname), '_', '\\');
+                        sLastname = EscapeWildcard(_serviceParameters.IsHashed ? oDbCon.rot47(sLastname) : sLastname, '_', '\\');
                         sLastname = EscapeSqlLiteral(sLastname);
                         if((isstartet)){
             	            sSelect = sSelect + sOper +"lastname like '%" + sLastname + "%' escape '\\'";
@@ -717,6 +701,19 @@ namespace Siemens.OptiClient.SQLite
                 }
             }
             return retString;
+        }
+
+        /// <summary>
+        /// The uids of the rows as a quoted SQL list, e.g. "'a','b'".
+        /// </summary>
+        private string GetUidList(DataTable dt)
+        {
+            List<string> uids = new List<string>();
+            foreach (DataRow drow in dt.Rows)
+            {
+                uids.Add("'" + EscapeSqlLiteral((string)drow["uid"]) + "'");
+            }
+            return string.Join(",", uids.ToArray());
         }
 
         private string EscapeSqlLiteral(string value)

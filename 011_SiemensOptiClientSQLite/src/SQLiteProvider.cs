@@ -7,7 +7,6 @@ using System.Data.SQLite;
 using System.Threading;
 using Siemens.Diagnostics;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.Forms.Extensions.Options;
 using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.SQLite.Properties;
 using Registry = Microsoft.Win32.Registry;
@@ -51,17 +50,13 @@ namespace Siemens.OptiClient.SQLite
                 return;
             }
 
-            // Polls every 15 seconds; the loop ends once either settings rows exist or an icon is
-            // set, and the icon field starts non-null, so this loop only runs if the icon becomes
-            // null.
-            while (!serviceParameter.TableHasData("settings") && serviceParameter.Icon == null)
+            // Polls every 15 seconds until settings rows exist and an icon is set.
+            while (!serviceParameter.TableHasData("settings") || serviceParameter.Icon == null)
             {
                 Thread.Sleep(15000);
                 serviceParameter.LoadDataFromDB();
             }
 
-            // Both conditions are rechecked because the loop above can exit on either one alone;
-            // the change is only raised when both hold.
             if (serviceParameter.TableHasData("settings") && serviceParameter.Icon != null)
             {
                 foreach (SQLiteDirectoryService sql in _services)

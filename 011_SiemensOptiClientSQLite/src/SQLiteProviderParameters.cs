@@ -111,11 +111,11 @@ namespace Siemens.OptiClient.SQLite
                         {
                             // Untyped columns; UID and SHORTUID are unique, so a contact id can
                             // appear only once.
-                            string sql = "CREATE TABLE contacts (FIRSTNAME, LASTNAME, FULLNAME, UID UNIQUE, SHORTUID UNIQUE, ADDRESS, CITY, CNT, COMPANY, COUNTRY, DEPARTMENT, HOMEPAGE, ROOMNUMBER, STATE, ZIPCODE,XML, CONTACT)";
+                            string sql = "CREATE TABLE contacts (FIRSTNAME, LASTNAME, FULLNAME, UID UNIQUE, SHORTUID UNIQUE, ADDRESS, CITY, CNT, COMPANY, COUNTRY, DEPARTMENT, HOMEPAGE, ROOMNUMBER, STATE, ZIPCODE,XML, CONTACT, TITLE, LOCATION, MAIL)";
                             m_dbConnection.Open();
                             command.CommandText = sql;
                             command.ExecuteNonQuery();
-                            sql = "CREATE TABLE numbers (NUMBER UNIQUE,UID, SHORTUID)";
+                            sql = "CREATE TABLE numbers (NUMBER UNIQUE,UID, SHORTUID, NUMBERNORMALIZED)";
                             command.CommandText = sql;
                             command.ExecuteNonQuery();
                             // Key is unique, so each setting name holds one value.
