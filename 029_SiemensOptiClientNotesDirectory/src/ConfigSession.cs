@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Collections;
-using Cycos.LotusNotes.Directory;
+using Dalvoro.LotusNotes.Directory;
 
 namespace Siemens.OptiClient.NotesDirectory
 {

@@ -7,6 +7,7 @@ using System.IO;
 using System.Collections.Specialized;
 using Siemens.Runtime;
 using Siemens.OptiClient.Forms;
+using Path = System.IO.Path;
 using Button = Siemens.OptiClient.Forms.Button;
 using Label = Siemens.OptiClient.Forms.Label;
 

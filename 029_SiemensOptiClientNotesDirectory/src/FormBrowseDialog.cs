@@ -6,9 +6,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 
-using Cycos.LotusNotes.Directory;
+using Dalvoro.LotusNotes.Directory;
 using Siemens.Runtime;
 using Siemens.OptiClient.Forms;
+using Path = System.IO.Path;
 using Button = Siemens.OptiClient.Forms.Button;
 using Label = Siemens.OptiClient.Forms.Label;
 

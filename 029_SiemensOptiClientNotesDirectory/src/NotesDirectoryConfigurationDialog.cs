@@ -12,12 +12,13 @@ using Siemens.OptiClient.Forms;
 using Siemens.Runtime;
 using Siemens.OptiClient.Forms.Grid;
 
-using Cycos.LotusNotes.Directory;
+using Dalvoro.LotusNotes.Directory;
 
 using MessageBox = Siemens.OptiClient.Forms.MessageBox;
 using TabControl = Siemens.OptiClient.Forms.TabControl;
 using TabPage = Siemens.OptiClient.Forms.TabPage;
 using Button = Siemens.OptiClient.Forms.Button;
+using String = System.String;
 
 namespace Siemens.OptiClient.NotesDirectory
 {

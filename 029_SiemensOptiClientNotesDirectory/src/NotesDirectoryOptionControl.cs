@@ -26,7 +26,7 @@ namespace Siemens.OptiClient.NotesDirectory
                 Lng.GetString("NotesDirectoryOptionControl", "ConfirmationMessageRemove.Text", "Do you really want to remove the selected Notes database from your configuration?");
 
         private static readonly string confirmMesMore =
-                Lng.GetString("NotesDirectoryOptionControl", "ConfirmationMessageRemove.Text", "Do you really want to remove the selected Notes databases from your configuration?");
+                Lng.GetString("NotesDirectoryOptionControl", "ConfirmationMessageRemoveMore.Text", "Do you really want to remove the selected Notes databases from your configuration?");
 
 		
 		private OptiClient.Forms.Listbox listbox_add;

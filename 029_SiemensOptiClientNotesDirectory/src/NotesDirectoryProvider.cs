@@ -10,6 +10,7 @@ using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.Plugins.Services;
+using ComponentInfo = Siemens.OptiClient.Common.ComponentInfo;
 
 namespace Siemens.OptiClient.NotesDirectory
 {
@@ -20,60 +21,57 @@ namespace Siemens.OptiClient.NotesDirectory
 	[NotesDirectoryDescription()]
 	public class NotesDirectoryProvider :  Provider
 	{
-        /// <summary>
-        /// Every text here uses the same resource key "exception.info", so lookups do not tell them
-        /// apart; the defaults differ.
-        /// </summary>
         private static string NotesExceptionInfoText =
             Lng.GetString("NotesDirectoryProvider", "exception.info", "Access to Lotus Notes failed.");
 
         private static string ConfigNameInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "Configuration name:");
+            Lng.GetString("NotesDirectoryProvider", "config.name", "Configuration name:");
 
         private static string ErrViewInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "Error with the access on the view:");
+            Lng.GetString("NotesDirectoryProvider", "error.view", "Error with the access on the view:");
 
         private static string ErrDbInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "Error with the access on the database:");
+            Lng.GetString("NotesDirectoryProvider", "error.db", "Error with the access on the database:");
 
         private static string NotesErrMsgInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "Notes error message:");
+            Lng.GetString("NotesDirectoryProvider", "notes.errmsg", "Notes error message:");
 
         private static string NotesErrCodeInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "Notes error code:");
+            Lng.GetString("NotesDirectoryProvider", "notes.errcode", "Notes error code:");
 
         private static string ViewHintInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "Please check that the configured view exists and can be accessed.");
+            Lng.GetString("NotesDirectoryProvider", "hint.view", "Please check that the configured view exists and can be accessed.");
 
         private static string DbHintInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "Please check that the configured database exists and can be accessed.");
+            Lng.GetString("NotesDirectoryProvider", "hint.db", "Please check that the configured database exists and can be accessed.");
 
         private static string ErrMsgInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "Error message:");
+            Lng.GetString("NotesDirectoryProvider", "error.msg", "Error message:");
 
         private static string OnSrvInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "on server:");
+            Lng.GetString("NotesDirectoryProvider", "on.server", "on server:");
 
         private static string LocalInfoText =
-            Lng.GetString("NotesDirectoryProvider", "exception.info", "local");
+            Lng.GetString("NotesDirectoryProvider", "local", "local");
 
 		private NotesDirectoryParameters parameters;
         /// <summary>
-        /// One service per configured database, built once from the parameters in the constructor;
+        /// One service per enabled database, built once from the parameters in the constructor;
         /// later edits do not change this list.
         /// </summary>
-        private List<NotesDirectoryService> _services = new List<NotesDirectoryService>();
+        private System.Collections.Generic.List<NotesDirectoryService> _services = new System.Collections.Generic.List<NotesDirectoryService>();
         /// <summary>
         /// Report texts already shown, used to report each distinct failure only once.
         /// </summary>
-        private List<string> _reportedExceptions = new List<string>();
+        private System.Collections.Generic.List<string> _reportedExceptions = new System.Collections.Generic.List<string>();
 
         public NotesDirectoryProvider(NotesDirectoryParameters param) : base(param)
 		{
 			parameters = param;
             foreach (paramNotesDirectory serviceParameters in param.NotesServices)
             {
-                _services.Add(new NotesDirectoryService(this, serviceParameters));
+                if (serviceParameters.serviceEnabled)
+                    _services.Add(new NotesDirectoryService(this, serviceParameters));
             }
 		}
 		

@@ -9,10 +9,9 @@ using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.Runtime;
-using Siemens.OptiClient.Serialization;
-using Elmerio.Windows.Forms;
 
 using Dalvoro.LotusNotes.Directory;
+using String = System.String;
 using Siemens.OptiClient.Plugins;
 
 namespace Siemens.OptiClient.NotesDirectory

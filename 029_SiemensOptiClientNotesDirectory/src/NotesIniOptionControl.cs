@@ -8,6 +8,7 @@ using Siemens.Runtime;
 using Siemens.Windows.Forms;
 using Siemens.OptiClient.Forms;
 using Siemens.Diagnostics;
+using Optionbox = Siemens.OptiClient.Forms.Optionbox;
 
 namespace Siemens.OptiClient.NotesDirectory
 {

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using Cycos.LotusNotes.Directory;
+using Dalvoro.LotusNotes.Directory;
 using Siemens.OptiClient.Forms;
 using Siemens.Runtime;
 using DragSize=System.Drawing.Size;

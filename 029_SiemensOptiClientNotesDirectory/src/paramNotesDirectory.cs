@@ -150,7 +150,7 @@ namespace Siemens.OptiClient.NotesDirectory
 		{
 			get 
 			{ 
-				List<string> list = new List<string>();
+				System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
 
 				if ( _attributeMapping != null )
 				{
@@ -197,7 +197,7 @@ namespace Siemens.OptiClient.NotesDirectory
 
 			string serviceId = String.Format( "LN-{0}", ConfigurationName );
 
-			return new DirectoryServiceInfo( ConfigurationName, serviceId, _notesImage, caps, true );
+			return new DirectoryServiceInfo( ConfigurationName, serviceId, _notesImage, caps, serviceEnabled );
 		}
 	}
 }

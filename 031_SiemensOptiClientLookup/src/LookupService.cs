@@ -11,6 +11,7 @@ using Siemens.OptiClient.Plugins.Services;
 using Siemens.PluginModel;
 using Siemens.Runtime;
 using Uri = Siemens.Runtime.Uri;
+using String = System.String;
 
 namespace Siemens.OptiClient.Lookup
 {

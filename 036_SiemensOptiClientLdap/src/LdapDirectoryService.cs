@@ -56,10 +56,9 @@ namespace Siemens.OptiClient.Ldap
                 foreach(string column in m_param.Columns.Keys)
                 {
                     // Maps each directory attribute name, lower-cased, back to its internal column
-                    // key, so result property names can be switched on. Assigning Param a second
-                    // time adds the same keys to this map again. Two columns mapped to the same
-                    // attribute would also collide here.
-                    m_InverseColumns.Add(m_param.Columns[column].ToLower(), column);
+                    // key, so result property names can be switched on. Of two columns mapped to
+                    // the same attribute (or to none) the later one is kept.
+                    m_InverseColumns[m_param.Columns[column].ToLower()] = column;
                 }
 
                 AddDirectory(Id, m_param.Text);

@@ -20,8 +20,8 @@ namespace Siemens.OptiClient.Ldap
 	public class LdapProvider : Provider
 	{
 		private LdapParameters m_param;
-		private List<LdapDirectoryService> m_listServices =
-		  new List<LdapDirectoryService>();
+		private System.Collections.Generic.List<LdapDirectoryService> m_listServices =
+		  new System.Collections.Generic.List<LdapDirectoryService>();
 		private ILicenseService m_licenseService = null;
 
 		public LdapProvider(LdapParameters param)

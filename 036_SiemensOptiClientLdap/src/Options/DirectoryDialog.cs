@@ -14,6 +14,7 @@ namespace Siemens.OptiClient.Ldap.Options {
   using Checkbox = Siemens.OptiClient.Forms.Checkbox;
   using Dialog = Siemens.OptiClient.Forms.Dialog;
   using MessageBox = Siemens.OptiClient.Forms.MessageBox;
+  using String = System.String;
   
 
   public class DirectoryDialog : Dialog {

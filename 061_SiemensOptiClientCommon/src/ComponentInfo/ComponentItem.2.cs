@@ -12,13 +12,15 @@ namespace Siemens.OptiClient.Common.ComponentInfo
     #region Enums
 
     /// <summary>
-    /// Values are single bits, so they can be combined as flags.
+    /// Values are single bits, so they can be combined as flags. Active is Ok and Down is Error.
     /// </summary>
     public enum ComponentStates
     {
         Ok = 0x0001,
+        Active = Ok,
         Warning = 0x0002,
-        Error = 0x0004
+        Error = 0x0004,
+        Down = Error
     }
 
     #endregion Enums
