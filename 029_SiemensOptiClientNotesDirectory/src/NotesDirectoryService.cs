@@ -242,11 +242,15 @@ namespace Siemens.OptiClient.NotesDirectory
             }
             else if (searchCriteria.Operation == Operation.Or)
             {
-                // search first name and last name separately
+                // search first name and last name separately; both go to the one name view, so
+                // a term given for both is searched once
                 searchString = searchCriteria[Criterions.FirstName];
                 result.AddRange(DoSearch(searchString, SearchStrategyType.View, SearchTermType.Name));
-                searchString = searchCriteria[Criterions.Name];
-                result.AddRange(DoSearch(searchString, SearchStrategyType.View, SearchTermType.Name));
+                if (searchCriteria[Criterions.Name] != searchString)
+                {
+                    searchString = searchCriteria[Criterions.Name];
+                    result.AddRange(DoSearch(searchString, SearchStrategyType.View, SearchTermType.Name));
+                }
                 SetExternalSource(result);
                 return result;
             }
