@@ -93,6 +93,18 @@ namespace Siemens.OptiClient.NotesDirectory
 			get {return comboboxFormName.Text;}
 		}
 
+		private void button_ok_Click(object sender, EventArgs e)
+		{
+			this.DialogResult = DialogResult.OK;
+			this.Close();
+		}
+
+		private void button_Cancel_Click(object sender, EventArgs e)
+		{
+			this.DialogResult = DialogResult.Cancel;
+			this.Close();
+		}
+
 		private void InitializeComponent()
 		{
 			this.label = new Label();
@@ -117,23 +129,23 @@ namespace Siemens.OptiClient.NotesDirectory
 			// 
 			// button_ok
 			// 
-			this.button_ok.DialogResult = DialogResult.OK;
 			this.button_ok.DragSize = new Size(4, 4);
 			this.button_ok.Location = new Point(129, 62);
 			this.button_ok.Name = "button_ok";
 			this.button_ok.Size = new Size(80, 24);
 			this.button_ok.TabIndex = 2;
 			this.button_ok.Text = "OK";
+			this.button_ok.Click += new EventHandler(this.button_ok_Click);
 			// 
 			// button_Cancel
 			// 
-			this.button_Cancel.DialogResult = DialogResult.Cancel;
 			this.button_Cancel.DragSize = new Size(4, 4);
 			this.button_Cancel.Location = new Point(215, 62);
 			this.button_Cancel.Name = "button_Cancel";
 			this.button_Cancel.Size = new Size(80, 24);
 			this.button_Cancel.TabIndex = 3;
 			this.button_Cancel.Text = "Cancel";
+			this.button_Cancel.Click += new EventHandler(this.button_Cancel_Click);
 			// 
 			// MappingFormNameGetDialog
 			// 
@@ -144,7 +156,7 @@ namespace Siemens.OptiClient.NotesDirectory
 			this.Controls.Add(this.comboboxFormName);
 			this.Controls.Add(this.label);
 			this.Name = "MappingFormNameGetDialog";
-			this.Size = new Size(300, 92);
+			this.Size = new Size(300, 125);
 			this.ResumeLayout(false);
 		}
 	}
