@@ -81,7 +81,8 @@ namespace Siemens.OptiClient.Ldap.Tests
             Assert.Contains("cn=John Doe", john.ExternalId, StringComparison.OrdinalIgnoreCase);
             CommAddr mail = john.CommAddrs.Single(a => a.Format == "mailto");
             Assert.Equal("john.doe@example.com", mail.InternationalValue);
-            Assert.Equal(new[] { "+49 89 7221 2345", "+49 170 1234567" }, john.CommAddrs.Where(a => a.Format == "tel").Select(a => a.UserValue).OrderByDescending(s => s.Length).ToArray());
+            Assert.Equal(new[] { "+491701234567", "+498972212345" }, john.CommAddrs.Where(a => a.Format == "tel").Select(a => a.InternationalValue).OrderBy(s => s).ToArray());
+            Assert.Equal("+49 89 7221 2345", john.CommAddrs.Single(a => a.InternationalValue == "+498972212345").UserValue);
             Assert.Equal(new[] { "Jane", "John" }, result.Contacts.Select(c => c.FirstName).OrderBy(s => s).ToArray());
         }
 
