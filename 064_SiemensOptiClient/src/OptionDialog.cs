@@ -95,6 +95,7 @@ namespace Siemens.OptiClient
 				}
 				TreeNode node = nodes.Add(page.SettingsPosition.Id, page.Text == "" ? page.SettingsPosition.Id : page.Text);
 				node.Tag = page;
+				page.Dock = DockStyle.Fill;
 				m_panel.Controls.Add(page);
 			}
 			m_tree.ExpandAll();
