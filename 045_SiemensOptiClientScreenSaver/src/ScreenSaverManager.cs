@@ -158,7 +158,8 @@ namespace Siemens.OptiClient.ScreenSaver
             }
             catch (Exception ex)
             {
-                Trace.WriteLine("Screen-saver connection lost: " + ex.Message, Category);
+                // Also the end of a connection closed on CONNFIN.
+                Trace.WriteLine("Screen-saver connection ends: " + ex.Message, Category);
             }
             lock (m_listSessions)
             {
