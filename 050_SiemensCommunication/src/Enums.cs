@@ -11,6 +11,8 @@ namespace Siemens.Communication
         None            = 0x00000000,
         Anonymous       = 0x00000001,
         Conference      = 0x00000002,
+        Hotline         = 0x00000004,
+        Hotkey          = 0x00000008,
     }
 
     /// <summary>
@@ -24,6 +26,14 @@ namespace Siemens.Communication
         CallWaiting     = 0x00000002,
         PickUp          = 0x00000004,
         Parked          = 0x00000008,
+        Unknown         = 0x00000010,
+        Other           = 0x00000020,
+        Contact         = 0x00000040,
+        Callback        = 0x00000080,
+        ContactAllocation = 0x00000100,
+        BackupSwitch    = 0x00000200,
+        RemoteSetup     = 0x00000400,
+        RecoverLinkup   = 0x00000800,
     }
 
     /// <summary>
@@ -57,6 +67,29 @@ namespace Siemens.Communication
         Offering        = 22,
         Alerting        = 23,
         Callback        = 25,
+
+        // The states of the newer interface: the SIP provider reports these, and the remote-control
+        // messages carry them by name, so none of them shares a value with the states above.
+        WaitDialtone    = 26,
+        WaitOutgoing    = 27,
+        WaitRingback    = 28,
+        WaitOutgoingAnswered = 29,
+        WaitOutgoingConference = 30,
+        WaitOutgoingDivert = 31,
+        WaitDestinationAnswered = 32,
+        WaitCallerAnswered = 33,
+        WaitDestHold    = 34,
+        WaitDestRelease = 35,
+        WaitRelease     = 36,
+        WaitTransfer    = 37,
+        WaitConference  = 38,
+        RemotelyOnHold  = 39,
+        ExclusivelyHeld = 40,
+        DestinationHeld = 41,
+        CallerHeld      = 42,
+        HotlineAlerting = 43,
+        Queued          = 44,
+        Disconnected    = 45,
     }
 
     public enum Direction
@@ -168,6 +201,7 @@ namespace Siemens.Communication
     /// <summary>
     /// The declared order follows a provider's lifecycle, from initializing through registering
     /// down to uninitialized; Failed and LoadingError are end states outside that sequence.
+    /// Aliases share a value, so ToString may give either name: convert by value, not by name.
     /// </summary>
     public enum ServiceProviderState
     {
@@ -182,5 +216,12 @@ namespace Siemens.Communication
         UnInitialized   = 8,
         Failed          = 9,
         LoadingError    = 10,
+
+        // Names of the newer interface for the same states: connected to the server once
+        // initialized, active once registered.
+        Connected       = Initialized,
+        Active          = Registered,
+        Disconnected    = UnRegistered,
+        Uninitialized   = UnInitialized,
     }
 }

@@ -9,5 +9,6 @@ namespace Siemens.Communication.Messaging
         Info,
         Warning,
         Error,
+        Moin,
     }
 }
