@@ -1,0 +1,135 @@
+using System;
+using Siemens.Communication;
+using Siemens.Communication.SipServiceProvider.Parameters;
+using Siemens.OptiClient.Plugins.Dependencies;
+using Siemens.OptiClient.Plugins.Providers;
+using Siemens.OptiClient.Serialization;
+using Siemens.OptiClient.SIPFunctional;
+using Siemens.OptiClient.SIPFunctional.Params;
+using IServiceProvider = Siemens.Communication.IServiceProvider;
+using CallBackType = Siemens.Communication.ActionCallBack.CallBackType;
+
+namespace Siemens.OptiClient.Communication.SipServiceProvider
+{
+  /// <summary>
+  /// The SIP phone as a provider plug-in: at start it sets its service provider up with the
+  /// plug-in's parameters, initializes and registers it; it counts as connected while the
+  /// provider is registered. A derived plug-in brings another provider (e.g. the VDI one).
+  /// </summary>
+  [SipServiceProviderDescription]
+  [Parameter(typeof(SIPFunctionalParameters))]
+  [Indication("SipServiceProvider")]
+  public class SipServiceProvider : Provider
+  {
+    private IServiceProvider m_serviceProvider;
+
+    public SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters)
+      : this(sipServiceProviderParameters, new Siemens.Communication.SipServiceProvider.ServiceProvider())
+    {
+    }
+
+    protected SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters, IServiceProvider serviceProvider)
+      : base(sipServiceProviderParameters)
+    {
+      m_serviceProvider = serviceProvider;
+      m_serviceProvider.StateChanged += new EventHandler(ServiceProvider_StateChanged);
+    }
+
+    /// <summary>
+    /// The telephony provider behind the plug-in.
+    /// </summary>
+    public IServiceProvider ServiceProvider
+    {
+      get { return m_serviceProvider; }
+    }
+
+    public override void Start()
+    {
+      base.Start();
+      SIPFunctionalParameters param = (SIPFunctionalParameters)Parameter;
+      param.Check();
+      m_serviceProvider.Parameters = ToServiceProviderParameters(param);
+      m_serviceProvider.Initialize();
+      m_serviceProvider.Register();
+    }
+
+    public override void Stopp()
+    {
+      m_serviceProvider.UnRegister();
+      m_serviceProvider.UnInitialize();
+      base.Stopp();
+    }
+
+    /// <summary>
+    /// The provider's parameters from the plug-in's: codecs and bandwidth, the switch's access
+    /// codes as the provider's actions and hunt group codes.
+    /// </summary>
+    public static SipServiceProviderParameters ToServiceProviderParameters(SIPFunctionalParameters param)
+    {
+      SipServiceProviderParameters result = new SipServiceProviderParameters();
+
+      CodecsAudio codecsAudio = param.Bandwidth.Audio.Codecs;
+      AudioParameters audio = new AudioParameters();
+      audio.PrimaryAudioCodec = CodecName(codecsAudio.First);
+      audio.SecondaryAudioCodec = CodecName(codecsAudio.Second);
+      audio.ThirdAudioCodec = CodecName(codecsAudio.Third);
+      audio.PacketLength = codecsAudio.PacketLength;
+      audio.JitterBufferSize = codecsAudio.JitterBuffer;
+      result.AddAttachedParameter(audio);
+
+      CodecsVideo codecsVideo = param.Bandwidth.Video.Codecs;
+      VideoParameters video = new VideoParameters();
+      video.PrimaryVideoCodec = CodecName(codecsVideo.First);
+      video.SecondaryVideoCodec = CodecName(codecsVideo.Second);
+      video.DownloadBandwith = param.Bandwidth.Download;
+      video.UploadBandwidth = param.Bandwidth.Upload;
+      result.AddAttachedParameter(video);
+
+      AccessCodes codes = param.AccessCodes;
+      if (codes.Pickup.Mode == Pickup.Modes.AccessCode && !string.IsNullOrEmpty(codes.Pickup.Pickupid))
+        result.Actions.Add(new Siemens.Communication.SipServiceProvider.GroupPickup(codes.Pickup.Pickupid));
+      AddCallBack(result, CallBackType.SetForBusy, codes.Callback.SetForBusyid);
+      AddCallBack(result, CallBackType.SetForNoAnswer, codes.Callback.SetForNoAnswerid);
+      AddCallBack(result, CallBackType.ClearCall, codes.Callback.Clearid);
+
+      HuntingGroup huntingGroup = result.ServerFeatures.HuntingGroup;
+      huntingGroup.AccessCodeStop = codes.Huntgroup.StopId;
+      huntingGroup.AccessCodeBusy = codes.Huntgroup.BusyId;
+      huntingGroup.AccessCodeLogin = codes.Huntgroup.LoginId;
+      huntingGroup.AccessCodeLogoff = codes.Huntgroup.LogoffId;
+      return result;
+    }
+
+    private static void AddCallBack(SipServiceProviderParameters result, CallBackType type, string accessCode)
+    {
+      if (!string.IsNullOrEmpty(accessCode))
+        result.Actions.Add(new Siemens.Communication.SipServiceProvider.ActionCallBack(type, accessCode));
+    }
+
+    private static string CodecName(Enum codec)
+    {
+      return Convert.ToInt32(codec) == 0 ? "" : codec.ToString();
+    }
+
+    private void ServiceProvider_StateChanged(object sender, EventArgs e)
+    {
+      switch (m_serviceProvider.State)
+      {
+        case ServiceProviderState.Initializing:
+        case ServiceProviderState.Registering:
+          State = States.Connecting;
+          break;
+        case ServiceProviderState.Registered:
+          State = States.Connected;
+          break;
+        case ServiceProviderState.UnRegistering:
+        case ServiceProviderState.UnInitializing:
+          State = States.Disconnecting;
+          break;
+        default:
+          State = States.Disconnected;
+          break;
+      }
+    }
+  }
+}

@@ -1,0 +1,62 @@
+using Siemens.OptiClient.Serialization;
+using Siemens.OptiClient.SIPFunctional.Options;
+using Siemens.OptiClient.SIPFunctional.Params;
+
+namespace Siemens.OptiClient.SIPFunctional
+{
+  /// <summary>
+  /// The settings of the SIP service provider plug-in, with their option pages.
+  /// </summary>
+  public class SIPFunctionalParameters : Parameter
+  {
+    private Bandwidth m_bandwidth = new Bandwidth();
+    private AccessCodes m_accessCodes = new AccessCodes();
+
+    public SIPFunctionalParameters()
+    {
+    }
+
+    [Serialize(StorageRelevancy.User)]
+    public Bandwidth Bandwidth
+    {
+      get { return m_bandwidth; }
+    }
+
+    [Serialize(StorageRelevancy.User)]
+    public AccessCodes AccessCodes
+    {
+      get { return m_accessCodes; }
+    }
+
+    public override OptionControl[] CreateOptionControls()
+    {
+      return new OptionControl[] { new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true) };
+    }
+
+    /// <summary>
+    /// Checks the settings before the provider is set up with them.
+    /// </summary>
+    public virtual void Check()
+    {
+      Check(false);
+    }
+
+    /// <summary>
+    /// Puts the codec priorities in order as the bandwidth page does: a codec named again at a
+    /// lower priority is dropped. bRemote tells that the phone runs on another machine (VDI),
+    /// whose devices are not checked here.
+    /// </summary>
+    public void Check(bool bRemote)
+    {
+      CodecsAudio audio = Bandwidth.Audio.Codecs;
+      if (audio.Second == audio.First)
+        audio.Second = CodecsAudio.CodecTypes.None;
+      if (audio.Third == audio.First || audio.Third == audio.Second)
+        audio.Third = CodecsAudio.CodecTypes.None;
+
+      CodecsVideo video = Bandwidth.Video.Codecs;
+      if (video.Second == video.First)
+        video.Second = CodecsVideo.CodecTypes.None;
+    }
+  }
+}

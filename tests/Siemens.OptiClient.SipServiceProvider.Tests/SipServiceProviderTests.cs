@@ -1,0 +1,76 @@
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Siemens.Communication;
+using Siemens.Communication.SipServiceProvider.Parameters;
+using Siemens.OptiClient.Plugins;
+using Siemens.OptiClient.SIPFunctional;
+using Siemens.OptiClient.SIPFunctional.Options;
+using Siemens.OptiClient.SIPFunctional.Params;
+using Siemens.Windows.Forms.Items;
+using Xunit;
+using SipServiceProvider = Siemens.OptiClient.Communication.SipServiceProvider.SipServiceProvider;
+
+namespace Siemens.OptiClient.SipServiceProviderTests
+{
+    public class SipServiceProviderTests
+    {
+        [Fact]
+        public void PluginParametersMapToCodecsBandwidthAndAccessCodeFeatures()
+        {
+            SIPFunctionalParameters param = new SIPFunctionalParameters();
+            param.Bandwidth.Audio.Codecs.First = CodecsAudio.CodecTypes.G722;
+            param.Bandwidth.Audio.Codecs.Second = CodecsAudio.CodecTypes.G711;
+            param.Bandwidth.Audio.Codecs.Third = CodecsAudio.CodecTypes.None;
+            param.Bandwidth.Audio.Codecs.JitterBuffer = 80;
+            param.Bandwidth.Download = 2048;
+            param.AccessCodes.Pickup.Pickupid = "*8";
+            param.AccessCodes.Callback.SetForBusyid = "*6";
+            param.AccessCodes.Huntgroup.LoginId = "*41";
+
+            SipServiceProviderParameters result = SipServiceProvider.ToServiceProviderParameters(param);
+
+            AudioParameters audio = result.GetAttachedParameter<AudioParameters>();
+            Assert.Equal(new[] { "G722", "G711", "" }, new[] { audio.PrimaryAudioCodec, audio.SecondaryAudioCodec, audio.ThirdAudioCodec });
+            Assert.Equal(80, audio.JitterBufferSize);
+            Assert.Equal("H264", result.GetAttachedParameter<VideoParameters>().PrimaryVideoCodec);
+            Assert.Equal(2048, result.GetAttachedParameter<VideoParameters>().DownloadBandwith);
+            Assert.Equal(new[] { "GroupPickup", "CallBack.SetForBusy" }, result.Actions.Select(a => a.Id));
+            Assert.Equal("*41", result.ServerFeatures.HuntingGroup.AccessCodeLogin);
+
+            param.AccessCodes.Pickup.Mode = Pickup.Modes.None;
+            Assert.DoesNotContain(SipServiceProvider.ToServiceProviderParameters(param).Actions, a => a is ActionGroupPickup);
+        }
+
+        [Fact]
+        public void PluginStartSetsUpAndRegistersItsProviderAndStopTakesItDown()
+        {
+            SipServiceProvider plugin = new SipServiceProvider(new SIPFunctionalParameters());
+            plugin.Start();
+            Assert.NotNull(plugin.ServiceProvider.Parameters as SipServiceProviderParameters);
+            Assert.Equal(ServiceProviderState.Failed, plugin.ServiceProvider.State);
+            Assert.Equal("No line is configured.", plugin.ServiceProvider.StateText);
+            Assert.Equal(Plugin.States.Disconnected, plugin.State);
+
+            plugin.Stopp();
+            Assert.Equal(ServiceProviderState.UnInitialized, plugin.ServiceProvider.State);
+        }
+
+        [Fact]
+        public void OptionPagesEditTheParameters()
+        {
+            SIPFunctionalParameters param = new SIPFunctionalParameters();
+            var pages = param.CreateOptionControls();
+            Assert.Equal(new[] { typeof(BandwidthOptionControl), typeof(AccessCodesOptionControl) }, pages.Select(p => p.GetType()));
+
+            pages[1].Controls.Find("textboxPickupPickupId", true)[0].Text = "*8";
+            pages[1].ApplyChanges();
+            Assert.Equal("*8", param.AccessCodes.Pickup.Pickupid);
+
+            ComboBox second = (ComboBox)pages[0].Controls.Find("comboboxAudioSecond", true)[0];
+            second.SelectedItem = second.Items.Cast<IntItem>().First(i => i.Value == (int)CodecsAudio.CodecTypes.G711);
+            pages[0].ApplyChanges();
+            Assert.Equal(CodecsAudio.CodecTypes.None, param.Bandwidth.Audio.Codecs.Second);
+        }
+    }
+}
