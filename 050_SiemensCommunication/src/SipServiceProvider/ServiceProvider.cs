@@ -18,7 +18,7 @@ namespace Siemens.Communication.SipServiceProvider
     /// lines; UnRegister and UnInitialize undo that. The SIP stack reports on its own thread, so
     /// the events of the provider, its calls and lines come from there.
     /// </summary>
-    public class ServiceProvider : ISimultaneousRingServiceProvider
+    public class ServiceProvider : ISimultaneousRingServiceProvider, IAudioServiceProvider
     {
         private const string TraceCategory = "SSIPP";
 
@@ -28,6 +28,7 @@ namespace Siemens.Communication.SipServiceProvider
         private Error _error;
         private Parameter _parameters = new SipServiceProviderParameters();
         private CallManager _callManager = new CallManager();
+        private AudioDeviceManager _audioDeviceManager = new AudioDeviceManager();
         private SipLineManager _lineManager;
         private SipDeviceFeatureManager _deviceFeatureManager;
         private SipEngine _engine;
@@ -86,6 +87,11 @@ namespace Siemens.Communication.SipServiceProvider
         public DeviceFeatureManager DeviceFeatureManager
         {
             get { return _deviceFeatureManager; }
+        }
+
+        public AudioDeviceManager AudioDeviceManager
+        {
+            get { return _audioDeviceManager; }
         }
 
         /// <summary>

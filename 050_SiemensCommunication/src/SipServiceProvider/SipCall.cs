@@ -95,8 +95,11 @@ namespace Siemens.Communication.SipServiceProvider
         private void Command_Invoked(object sender, CallCommandEventArgs e)
         {
             string id = e.Command.Id;
+            SipEngine engine = _provider.Engine;
+            if (engine == null)
+                return;
             e.Command.Handled = true;
-            _provider.Engine.Post(delegate
+            engine.Post(delegate
             {
                 if (CommandCollection[id] == null)
                     return;
