@@ -91,7 +91,13 @@ namespace Elmerio.MelvaLix
             Restart = 0x87,
             Suspend = 0x88,
             Shutdown = 0x89,
-            Failure = 0x8A
+            Failure = 0x8A,
+            // names of the HFA provider
+            InitiatedUndefined = UnknownState,
+            InProgressInitHandshake = Connected,
+            LoggedOnAsOptiAgent = LoggedIn,
+            LoggedOnAsOptiAgentWithDamage = H323Failed,
+            InActive = LoggedOff
         }
 
         public delegate void DatagramReceivedEventHandler(byte[] byteBuffer);
@@ -200,7 +206,10 @@ namespace Elmerio.MelvaLix
         public enum DssType
         {
             DSS_set560T16 = 1,
-            DSS_Spirit_with_EKL = 3
+            DSS_Spirit_with_EKL = 3,
+            // names of the HFA provider
+            HFA_EXTENSION_TYPE_OPTIPOINT_STANDARD = DSS_set560T16,
+            HFA_EXTENSION_TYPE_OPTIPOINT_SPECIAL = DSS_Spirit_with_EKL
         }
 
         public enum FailureReason
@@ -266,7 +275,11 @@ namespace Elmerio.MelvaLix
         {
             PREVIOUS = 15,
             NEXT = 16,
-            SELECT = 17
+            SELECT = 17,
+            // names of the HFA provider
+            Previous = PREVIOUS,
+            Next = NEXT,
+            Select = SELECT
         }
 
         public enum ModifierFlags
@@ -314,7 +327,16 @@ namespace Elmerio.MelvaLix
             OpenStage40 = 44,
             OpenStage60 = 45,
             OpenStage80 = 46,
-            AcWinIP = 255
+            AcWinIP = 255,
+            // names of the HFA provider
+            HFA_PHONE_TYPE_OPTISET_COMFORT = OptisetComfort,
+            HFA_PHONE_TYPE_OPTISET_ADVANCE = OptisetMemory,
+            HFA_PHONE_TYPE_OPTISET_ADVANCE_CHINA = OptisetAdvanceChina,
+            HFA_PHONE_TYPE_HLB_VOP_CLIENT = HLB_VOP_CLIENT,
+            HFA_PHONE_TYPE_OPTIPOINT_ECONOMIC = IPSpiritEconomy,
+            HFA_PHONE_TYPE_OPTIPOINT_ADVANCED = IPSpiritAdvanced,
+            HFA_PHONE_TYPE_OPTIPOINT = IPSpiritStandardWithEKL,
+            HFA_PHONE_TYPE_OPTIPOINT420 = IPSpiritAdvancedWithEKL
         }
 
         public enum SdOperationModes
@@ -401,7 +423,9 @@ namespace Elmerio.MelvaLix
             RejDueToIncompatibleSecurityProfile = 67,
             RejDueToIncompatibleVersion = 79,
             UnknownTcCause = 127,
-            CTI_Disconnected = 255
+            CTI_Disconnected = 255,
+            // name of the HFA provider
+            UNKNOWN = UnknownTcCause
         }
 
         public enum TimeFormats
@@ -414,7 +438,11 @@ namespace Elmerio.MelvaLix
         {
             CallDurationTimer = 0,
             TimeOfDay12 = 1,
-            TimeOfDay24 = 2
+            TimeOfDay24 = 2,
+            // names of the HFA provider
+            Duration = CallDurationTimer,
+            Time12 = TimeOfDay12,
+            Time24 = TimeOfDay24
         }
 
         public enum VpnMode
@@ -431,7 +459,13 @@ namespace Elmerio.MelvaLix
             CallDurationTimerWindowStopTimer = 1,
             CallDurationTimerWindowActTimer = 2,
             CallDurationTimerWindowKeepRunning = 2,
-            CallDurationTimerNoWindow = 3
+            CallDurationTimerNoWindow = 3,
+            // names of the HFA provider: the time window, the call duration window shown from
+            // zero, shown as it runs on, and the call duration counted without a window
+            TimeUsrCol = LocalTimeWindow,
+            DurationUsrRow = CallDurationTimerWindowT0,
+            DurationUsrCol = CallDurationTimerWindowKeepRunning,
+            DurationSeparate = CallDurationTimerNoWindow
         }
 
         #endregion
@@ -4012,10 +4046,7 @@ namespace Elmerio.MelvaLix
                     case Http.enumHttpComplete.complete:
                         m_sHTTPContent = pHttp.HTTPContent;
 
-                        // The trace message for an error is sent when IsResponseError() returns
-                        // false, and dispatch happens only when it returns true. Both branches
-                        // depend on that method's meaning.
-                        if (pHttp.IsResponseError() == false)
+                        if (pHttp.IsResponseError() == true)
                         { this.SendContentToCaller("HTTP Response Error\r\n" + pHttp.HTTPContent); }
                         else
                         {
