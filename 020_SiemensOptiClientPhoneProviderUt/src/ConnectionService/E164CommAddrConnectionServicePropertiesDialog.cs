@@ -5,7 +5,6 @@ using Siemens.OptiClient.Config;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.ElmerioHci;
 
 namespace Siemens.OptiClient.PhoneProviderUtils.ConnectionService
 {
@@ -21,7 +20,7 @@ namespace Siemens.OptiClient.PhoneProviderUtils.ConnectionService
 			base(sFormat, contact, Lng.GetString("PhoneProviderUtils", "labelE164.Text", "Rufnummer"))
 		{
 			m_paramDialup = paramDialup;
-			this.ValidValueRegExpr = Siemens.OptiClient.Base.RegExpr.GetCanonical(bRestrictedToE164);
+			this.ValidValueRegExpr = RegExpr.GetCanonical(bRestrictedToE164);
 			this.MsgInvalidValue = Lng.GetString("PhoneProviderUtils", "msgboxE164Invalid", "Bitte geben Sie eine gültige Rufnummer ein.");
 		}
 
@@ -55,10 +54,12 @@ namespace Siemens.OptiClient.PhoneProviderUtils.ConnectionService
                     // dialing rules are the fallback.
                     if (m_serviceAddressTranslator != null && m_serviceAddressTranslator.IsConnected)
                     {
-                        UriResultArgs urlResult = m_serviceAddressTranslator.ConvertToInternational(sNumber, Siemens.OptiClient.ElmerioHci.AddressTranslatorService.InputModes.Manual);
-                        // On success only the failure branch updates sNumber, so the third column
-                        // gets the number as entered, not a translated result.
-                        if (!urlResult.Successful)
+                        UriResultArgs urlResult = m_serviceAddressTranslator.ConvertToInternational(sNumber, AddressTranslatorService.InputModes.Manual);
+                        if (urlResult.Successful)
+                        {
+                            sNumber = urlResult.Uri.Address;
+                        }
+                        else
                         {
                             sNumber = E164Convert.ToInternational(sNumber, m_paramDialup);
                         }

@@ -8,6 +8,7 @@ using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.PhoneProviderUtils.Param;
 using Siemens.OptiClient.Serialization;
 using Siemens.Runtime;
+using Label = Siemens.OptiClient.Forms.Label;
 
 namespace Siemens.OptiClient.PhoneProviderUtils.Options {
     /// <summary>
@@ -22,13 +23,13 @@ namespace Siemens.OptiClient.PhoneProviderUtils.Options {
         private Label labelDevice;
         private Combobox comboboxDevice;
 
-        private Video m_paramVideo = null;
+        private Param.Video m_paramVideo = null;
         private bool bRuntime;
 
         /// <summary>
         /// paramVideo must not be null; the constructor reads its Camera.
         /// </summary>
-        public VideoOptionControl(Video paramVideo, bool bRuntime, int iHelpContextId) {
+        public VideoOptionControl(Param.Video paramVideo, bool bRuntime, int iHelpContextId) {
             InitializeComponent();
 
             HelpContextId = iHelpContextId;

@@ -1,7 +1,5 @@
 using Siemens.Diagnostics;
-using Siemens.Audio;
 using Siemens.Collections;
-using Siemens.Collections.Generic;
 using Siemens.OptiClient.Serialization;
 
 

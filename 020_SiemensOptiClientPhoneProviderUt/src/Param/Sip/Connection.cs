@@ -52,7 +52,7 @@ namespace Siemens.OptiClient.PhoneProviderUtils.Param.Sip
         sIp = m_sOwnIpAddr;
       }
       // The chosen address is written to the trace only when tracing is active.
-      if ( Trace.Active ) { T.W( "Sip.Connection + GetOwnIpAddr = '" + sIp + "'" ); }
+      if ( Trace.IsActive ) { T.W( "Sip.Connection + GetOwnIpAddr = '" + sIp + "'" ); }
       return sIp;
     }
 
