@@ -4,6 +4,7 @@ using Siemens.Collections.Generic;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.Runtime;
+using String = System.String;
 
 namespace Siemens.OptiClient.DeviceService.Forwards
 {

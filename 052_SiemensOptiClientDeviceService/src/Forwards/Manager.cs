@@ -6,6 +6,7 @@ using Siemens.Collections.Generic;
 using Siemens.Diagnostics;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.Windows.Forms;
 using Siemens.OptiClient.Base;
 

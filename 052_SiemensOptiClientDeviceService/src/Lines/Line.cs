@@ -41,7 +41,12 @@ namespace Siemens.OptiClient.DeviceService.Lines
             PreselectedOutgoing = 0x00000010,
 
             /// <summary>Designates this line to be preselected for incoming calls</summary>
-            PreselectedIncoming = 0x00000020
+            PreselectedIncoming = 0x00000020,
+
+            /// <summary>Names the device controls use for the values above</summary>
+            RingerOn = Ringer,
+            ForOutgoingConnection = PreselectedOutgoing,
+            ForIncomingConnection = PreselectedIncoming
         }
 
         /// <summary>States which describes the state of a defined Line</summary>
@@ -96,7 +101,19 @@ namespace Siemens.OptiClient.DeviceService.Lines
             RemoteHeld = 0x00002000,
 
             /// <summary>The other side is occupied</summary>
-            RemoteOccupied = 0x00004000
+            RemoteOccupied = 0x00004000,
+
+            /// <summary>Names the device controls use for the values above</summary>
+            Idle = None,
+            Busy = LocalBusy,
+            Offering = LocalPrompting,
+            Ringing = LocalRinging,
+            Action = LocalConnected,
+            Alerting = LocalAlerting,
+            Hold = LocalHeld,
+            Seizure = LocalOccupied,
+            Connecting = RemoteRinging,
+            CallHasHeld = RemoteHeld
         }
         #region Constuction
         /// <summary>Raised after the ManagedType changed</summary>

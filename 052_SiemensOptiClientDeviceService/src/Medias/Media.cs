@@ -3,6 +3,7 @@ using Siemens.Diagnostics;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.Runtime;
+using String = System.String;
 
 namespace Siemens.OptiClient.DeviceService.Medias
 {
