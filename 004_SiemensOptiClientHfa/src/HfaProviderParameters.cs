@@ -10,13 +10,64 @@ namespace Siemens.OptiClient.Hfa
 	public class HfaProviderParameters : HlmProviderParameters
 	{
 		/// <summary>Parameters for the HFA device.</summary>
-		private Device m_paramHfaDevice;
+		private Param.Device m_paramHfaDevice = new Param.Device();
 
 		/// <summary>Parameters for the HFA device.</summary>
-		public Device HfaDevice
+		[Serialize(StorageRelevancy.LocalFile)]
+		public Param.Device HfaDevice
 		{
 			get { return m_paramHfaDevice; }
 			set { m_paramHfaDevice = value; }
+		}
+
+		/// <summary>Connection of the phone to the system: address, number, password.</summary>
+		private Param.Connection m_paramConnection = new Param.Connection();
+
+		/// <summary>Connection of the phone to the system.</summary>
+		[Serialize(StorageRelevancy.UserMachine)]
+		public Param.Connection Connection
+		{
+			get { return m_paramConnection; }
+		}
+
+		/// <summary>Dialing rules and forwards of the system.</summary>
+		private Pbx m_paramPbx = new Pbx();
+
+		/// <summary>Dialing rules and forwards of the system.</summary>
+		[Serialize(StorageRelevancy.IndirectConfig)]
+		public Pbx Pbx
+		{
+			get { return m_paramPbx; }
+		}
+
+		/// <summary>Port ranges of the phone.</summary>
+		private Ports m_paramPorts = new Ports();
+
+		/// <summary>Port ranges of the phone.</summary>
+		[Serialize(StorageRelevancy.MachineGlobal)]
+		public Ports Ports
+		{
+			get { return m_paramPorts; }
+		}
+
+		/// <summary>Quality of service marks of the phone.</summary>
+		private Qos m_paramQos = new Qos();
+
+		/// <summary>Quality of service marks of the phone.</summary>
+		[Serialize(StorageRelevancy.MachineGlobal)]
+		public Qos Qos
+		{
+			get { return m_paramQos; }
+		}
+
+		/// <summary>VPN of the phone.</summary>
+		private Vpn m_paramVpn = new Vpn();
+
+		/// <summary>VPN of the phone.</summary>
+		[Serialize(StorageRelevancy.MachineGlobal)]
+		public Vpn Vpn
+		{
+			get { return m_paramVpn; }
 		}
 
 		/// <summary>Memory to save the user keypad parameters.</summary>

@@ -7,6 +7,8 @@ namespace Siemens.OptiClient.Hfa
 	using Siemens.OptiClient.PhoneProviderUtils;
 	using Elmerio.MelvaLix;
 	using Siemens.OptiClient.Common;
+	using ComponentInfo = Siemens.OptiClient.Common.ComponentInfo;
+	using String = System.String;
 	using Siemens.Runtime;
 	using Siemens.Diagnostics;
 

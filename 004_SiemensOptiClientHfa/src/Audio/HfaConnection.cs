@@ -243,14 +243,14 @@ namespace Siemens.OptiClient.Hfa.Audio
           // state are ignored.
           if (this.m_eTapiCallState == CallStates.BusyQueued)
             break;
-          this.ChangeRemoteEndPoint((Runtime.Uri) new HfaUri(sNumberInternational, sNumber, sText));
+          this.ChangeRemoteEndPoint((Siemens.Runtime.Uri) new HfaUri(sNumberInternational, sNumber, sText));
           break;
         case TapiOrigin.InternalIncoming:
         case TapiOrigin.ExternalIncoming:
         case TapiOrigin.Unknown:
         case TapiOrigin.Unavailable:
         case TapiOrigin.UndefinedIncoming:
-          this.ChangeRemoteEndPoint((Runtime.Uri) new HfaUri(sNumberInternational, sNumber, sText));
+          this.ChangeRemoteEndPoint((Siemens.Runtime.Uri) new HfaUri(sNumberInternational, sNumber, sText));
           break;
         // A conferenced call keeps its remote party; reports for it are ignored.
         case TapiOrigin.Conferenced:

@@ -9,6 +9,7 @@ namespace Siemens.OptiClient.Hfa.Audio
     using Siemens.OptiClient.Hfa.Connection;
     using Elmerio.OptiClient.HiPath.TapiWrapper;
     using Siemens.Runtime;
+    using T = Siemens.OptiClient.Hfa.T;
 
     public class StateConnection : AudioConnection, IDisposable
     {

@@ -1,6 +1,6 @@
 using System;
 using Siemens.OptiClient.Hfa.Phone;
-using Siemens.OptiClient.PhoneProviderUtils.Param.Pbx.Connection;
+using static Siemens.OptiClient.PhoneProviderUtils.Param.Pbx.Connection;
 using DevSvc = Siemens.OptiClient.DeviceService;
 
 namespace Siemens.OptiClient.Hfa.Device

@@ -12,7 +12,6 @@ using Siemens.OptiClient.DeviceService.Parking;
 using Siemens.OptiClient.DeviceService.Medias;
 using Siemens.OptiClient.DeviceService.Lines;
 using Siemens.OptiClient.DeviceService.Pickups;
-using Siemens.OptiClient.DeviceService.Devices;
 using System.Windows.Forms;
 
 using Elmerio.OptiClient.HiPath.TapiWrapper;
@@ -20,7 +19,6 @@ using Siemens.Runtime;
 using Siemens.Collections.Generic;
 using Siemens.Diagnostics;
 using Siemens.OptiClient.Common.Commands;
-using Siemens.OptiClient.PhoneService.Records;
 
 namespace Siemens.OptiClient.Hfa.Device
 {

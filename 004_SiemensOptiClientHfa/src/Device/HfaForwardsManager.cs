@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.Diagnostics;
 using Siemens.Windows.Forms;
 using Siemens.OptiClient;

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Threading;
 using Elmerio.MelvaLix;
-using Elmerio.MelvaLix.EvrovikClient;
+using static Elmerio.MelvaLix.EvrovikClient;
 using Siemens.Diagnostics;
 
 using Siemens.OptiClient.Base;

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Text;
 using Siemens.Diagnostics;
-using Elmerio.MelvaLix.EvrovikClient;
+using static Elmerio.MelvaLix.EvrovikClient;
 
 namespace Siemens.OptiClient.Hfa.Phone
 {

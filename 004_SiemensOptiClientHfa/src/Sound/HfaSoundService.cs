@@ -3,7 +3,6 @@ using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.SoundService;
 using Siemens.OptiClient.SoundService.Audio;
 using Siemens.OptiClient.PhoneProviderUtils;
-using Siemens.OptiClient.SoundService.Audio.MPA;
 
 namespace Siemens.OptiClient.Hfa.Sound
 {

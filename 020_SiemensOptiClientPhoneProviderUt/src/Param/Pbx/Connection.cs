@@ -36,7 +36,19 @@ namespace Siemens.OptiClient.PhoneProviderUtils.Param.Pbx
 			/// <summary>
 			/// 'Pbx HiPath 4000
 			/// </summary>
-			Hipath4000 = 4
+			Hipath4000 = 4,
+			/// <summary>
+			/// The phone of the provider, an optiPoint system phone
+			/// </summary>
+			Optipoint = 1,
+			/// <summary>
+			/// 'Pbx OpenScape Office
+			/// </summary>
+			OpenScape_Office = 5,
+			/// <summary>
+			/// 'Pbx HiPath 5000 with SIP, version 5
+			/// </summary>
+			HIPATH_5000_SIP_V5 = 6
 		};
 
 		/// <summary>

@@ -1,0 +1,14 @@
+using System;
+
+namespace Siemens.OptiClient.SoundService.Audio
+{
+    /// <summary>
+    /// What the phone provider does with the sound devices itself.
+    /// </summary>
+    [Flags]
+    public enum CapabilityFlags
+    {
+        /// <summary>The provider gives the ringing cycle of the ringer.</summary>
+        RingingCycleMask = 0x0001
+    }
+}
