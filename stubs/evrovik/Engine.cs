@@ -154,6 +154,11 @@ namespace Evrovik
                     client.Channel.Send(message, false);
                 }
             }
+            if (bPhone)
+            {
+                // the client raises each event on a pool thread; a short gap keeps them in order
+                Thread.Sleep(5);
+            }
         }
 
         private void Log(string sText)

@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Siemens.OptiClient.Audio;
+using Siemens.OptiClient.Base;
+using Siemens.OptiClient.Common.Commands;
+using Siemens.OptiClient.DeviceService.Forwards;
+using Siemens.OptiClient.Hfa.Audio;
+using Siemens.OptiClient.Hfa.Phone;
+using Siemens.OptiClient.Plugins.Services;
+using Xunit;
+
+namespace Siemens.OptiClient.Hfa.Tests
+{
+    /// <summary>
+    /// The evrovik stand-in on a free port and the HFA provider logged on to it as "4711".
+    /// </summary>
+    public class EngineFixture : IDisposable
+    {
+        public readonly Process Engine;
+        public readonly List<string> EngineLog = new List<string>();
+        public readonly HfaProvider Provider;
+
+        public EngineFixture()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int iPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            string sEngine = Path.Combine(Path.GetDirectoryName(typeof(HfaProvider).Assembly.Location), "evrovik.exe");
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + sEngine + "\" -p " + iPort);
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
+            Engine = Process.Start(info);
+            Engine.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e) { lock (EngineLog) { if (e.Data != null) EngineLog.Add(e.Data); } };
+            Engine.BeginOutputReadLine();
+            Engine.BeginErrorReadLine();
+            Wait(() => { lock (EngineLog) { return EngineLog.Count > 0; } }, "engine listening");
+
+            HfaProvider.s_iEvrovikPort = iPort;
+            Environment.SetEnvironmentVariable("EVROVIK_PORT", iPort.ToString());
+            HfaProviderParameters param = new HfaProviderParameters();
+            param.Connection.UserId = "4711";
+            param.Connection.IpAddr = "127.0.0.1";
+            Provider = new HfaProvider(param);
+            Provider.Start();
+        }
+
+        public T Service<T>() where T : Service
+        {
+            foreach (Service service in Provider.GetServices())
+            {
+                if (service is T)
+                    return (T)service;
+            }
+            return null;
+        }
+
+        public bool EngineSaw(string sText)
+        {
+            lock (EngineLog)
+                return EngineLog.Exists(s => s.Contains(sText));
+        }
+
+        public static void Wait(Func<bool> condition, string sWhat)
+        {
+            for (int i = 0; i < 300 && !condition(); i++)
+                Thread.Sleep(100);
+            Assert.True(condition(), "waited 30 s for " + sWhat);
+        }
+
+        public void Dispose()
+        {
+            Provider.Stopp();
+            Engine.Kill();
+            Engine.WaitForExit();
+        }
+    }
+
+    public class HfaProviderTests : IClassFixture<EngineFixture>
+    {
+        private readonly EngineFixture m_engine;
+
+        public HfaProviderTests(EngineFixture engine)
+        {
+            m_engine = engine;
+        }
+
+        [Fact]
+        public void LoggedOnPhoneShowsTheEnginesDisplayAndSendsItsKeys()
+        {
+            HfaPhoneService phone = m_engine.Service<HfaPhoneService>();
+            EngineFixture.Wait(() => phone.DisplayLine2.Contains("Number 4711"), "the display line from the engine");
+            Assert.True(m_engine.Provider.IsConnected);
+            Assert.StartsWith("Number 4711", phone.DisplayLines[1].Substring(1));
+
+            phone.InvokeMenu(Siemens.OptiClient.PhoneService.MenuFeatures.NextEntry);
+            EngineFixture.Wait(() => phone.DisplayLine2.Contains("Do not disturb on?"), "the menu the key opened");
+            Assert.True(m_engine.EngineSaw("menu key 16"));
+        }
+
+        [Fact]
+        public void CallDialledThroughTheConnectionServiceFollowsTheEnginesCallStates()
+        {
+            HfaConnectionService service = m_engine.Service<HfaConnectionService>();
+            EngineFixture.Wait(() => service.IsConnected, "TAPI in service");
+            List<AudioConnection> listStates = new List<AudioConnection>();
+            HfaConnection connection = null;
+            ConnectionEventHandler added = delegate(object sender, ConnectionEventArgs e) { connection = e.Connection as HfaConnection; };
+            ConnectionManager.ConnectionAdded += added;
+            try
+            {
+                Assert.True(service.InitConnection(MediaTypes.Audio, new Siemens.Runtime.Uri("1234")).Successful);
+                EngineFixture.Wait(() => connection != null, "the call's connection");
+                Assert.Equal("O", connection.Direction);
+                EngineFixture.Wait(() => connection.State == ConnectionState.Initiating, "the far end ringing");
+                EngineFixture.Wait(() => connection.AudioState == AudioConnection.AudioConnectionState.Conserved, "the far end answering");
+                Assert.Equal(ConnectionState.TerminalConnected, connection.State);
+                Assert.Equal("1234", connection.Remote.Uri.Address);
+                Assert.NotNull(connection.CommandManager["Hold"]);
+                Assert.Null(connection.CommandManager["Accept"]);
+                Assert.True(m_engine.EngineSaw("call to 1234"));
+
+                connection.CommandManager["Clear"].Invoke();
+                EngineFixture.Wait(() => connection.State == ConnectionState.Disconnected, "the call cleared");
+                Assert.DoesNotContain(connection, ConnectionManager.Connections);
+            }
+            finally
+            {
+                ConnectionManager.ConnectionAdded -= added;
+            }
+        }
+
+        [Fact]
+        public void DeviceServiceTogglesDoNotDisturbAndAddsAForwardThroughTapi()
+        {
+            Siemens.OptiClient.DeviceService.DeviceService device = m_engine.Service<Siemens.OptiClient.DeviceService.DeviceService>();
+            EngineFixture.Wait(() => device.IsConnected && device.StatesManager["DoNotDisturb"] != null, "the features from TAPI");
+            Command dnd = device.StatesManager["DoNotDisturb"];
+            bool bBefore = dnd.Checked;
+            dnd.Invoke();
+            EngineFixture.Wait(() => dnd.Checked != bBefore, "do-not-disturb switched");
+            dnd.Invoke();
+            EngineFixture.Wait(() => dnd.Checked == bBefore, "do-not-disturb switched back");
+
+            device.ForwardsManager.AddRequest("Unconditional", "5678", "");
+            Forward forward = (Forward)device.ForwardsManager["Unconditional:5678"];
+            Assert.False(forward.Checked);
+            forward.Invoke();
+            EngineFixture.Wait(() => forward.Checked, "the forward switched on");
+            Assert.True(m_engine.EngineSaw("forward 1 to 5678"));
+        }
+    }
+}
