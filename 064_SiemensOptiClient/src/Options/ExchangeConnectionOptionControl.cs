@@ -11,6 +11,9 @@ using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.Base;
 
 using Siemens.OptiClient.Plugins;
+using Label = Siemens.OptiClient.Forms.Label;
+using Button = Siemens.OptiClient.Forms.Button;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Siemens.OptiClient.Options
 {
@@ -628,7 +631,7 @@ namespace Siemens.OptiClient.Options
 		}
 
 		private bool settingsChanged()
-        {	if(this.checkboxAutoDiscover.Checked != this.m_ParamExchange.UseAutoDiscover || this.comboboxAuthentication.SelectedIndex != this.m_ParamExchange.AuthenticationMethod
+        {	if(this.checkboxAutoDiscover.Checked != this.m_ParamExchange.UseAutoDiscover || this.comboboxAuthentication.SelectedIndex + 1 != this.m_ParamExchange.AuthenticationMethod
 				|| textboxEmail.Modified || textboxPassword.Modified || textboxDomain.Modified || textboxExchangeServer.Modified || textboxOAuthClientAppId.Modified || 
 				textboxOAuthRedirURI.Modified || textboxOAuthServerName.Modified || textboxOAuthAuthAuthority.Modified)
 				return true;
