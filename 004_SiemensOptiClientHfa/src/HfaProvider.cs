@@ -299,9 +299,10 @@ namespace Siemens.OptiClient.Hfa
 			objEvrovik.UnmuteMicrophoneEvent += delegate { QueueReceivedEnque(new MuteMicrophoneInfo(false)); };
 			objEvrovik.MuteMicrophoneStateInfoEvent += delegate(int iInput, int iOutput) { QueueReceivedEnque(new MuteMicrophoneInfo(true, iInput, iOutput)); };
 			objEvrovik.UnmuteMicrophoneStateInfoEvent += delegate(int iInput, int iOutput) { QueueReceivedEnque(new MuteMicrophoneInfo(false, iInput, iOutput)); };
-			objEvrovik.RingerRequest += delegate(string sCallId, string sSound, string sDevice, string sMixer, int iVolume) { m_objMergedStateWrapper.DoRingerRequest(sCallId, m_servicePhone.DisplayLine1.Trim()); };
-			objEvrovik.SessionActive += delegate { m_objMergedStateWrapper.DoSessionActive(); };
-			objEvrovik.SessionClosed += delegate { m_objMergedStateWrapper.DoSessionClosed(); };
+			// without TAPI the state wrapper follows the calls at the phone
+			objEvrovik.RingerRequest += delegate(string sCallId, string sSound, string sDevice, string sMixer, int iVolume) { if (m_objMergedWrapper == m_objMergedStateWrapper) m_objMergedStateWrapper.DoRingerRequest(sCallId, m_servicePhone.DisplayLine1.Trim()); };
+			objEvrovik.SessionActive += delegate { if (m_objMergedWrapper == m_objMergedStateWrapper) m_objMergedStateWrapper.DoSessionActive(); };
+			objEvrovik.SessionClosed += delegate { if (m_objMergedWrapper == m_objMergedStateWrapper) m_objMergedStateWrapper.DoSessionClosed(); };
 			objEvrovik.OnDataReceived += delegate(DataEventArgs e) { if (Trace.Active) TW("Evrovik: " + e.Data); };
 			m_objEvrovik = objEvrovik;
 
