@@ -34,12 +34,7 @@ namespace Siemens.OptiClient.Hfa
 		/// <summary>Overriden method that returns a string that represents the current object.</summary>
 		public override string ToString()
 		{
-			// The concatenated string is never null, so ToString always returns only the name, or
-			// null when the name is null.
-			if ("CallNameInfo CallLeg: " + m_iCallLeg + " - Name = '" + m_sName == null)
-			            return("null'");
-             else
-            return(m_sName);
+			return "CallNameInfo CallLeg: " + m_iCallLeg + " - Name = '" + (m_sName == null ? "null" : m_sName) + "'";
 		}
 	}
 }

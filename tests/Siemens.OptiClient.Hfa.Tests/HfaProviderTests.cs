@@ -25,7 +25,11 @@ namespace Siemens.OptiClient.Hfa.Tests
         public readonly List<string> EngineLog = new List<string>();
         public readonly HfaProvider Provider;
 
-        public EngineFixture()
+        public EngineFixture() : this(true)
+        {
+        }
+
+        protected EngineFixture(bool bTapi)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -49,6 +53,8 @@ namespace Siemens.OptiClient.Hfa.Tests
             param.Connection.UserId = "4711";
             param.Connection.IpAddr = "127.0.0.1";
             Provider = new HfaProvider(param);
+            if (!bTapi)
+                Provider.m_objMergedWrapper = Provider.MergedStateWrapper;
             Provider.Start();
         }
 
@@ -78,8 +84,57 @@ namespace Siemens.OptiClient.Hfa.Tests
         public void Dispose()
         {
             Provider.Stopp();
+            // the provider's command managers leave the global list, so the next fixture's can join
+            Service<Siemens.OptiClient.DeviceService.DeviceService>().StatesManager.ClearGlobalList();
             Engine.Kill();
             Engine.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// The same, with the state wrapper in use, as when no TapiWrapper object can be made.
+    /// </summary>
+    public class StateWrapperFixture : EngineFixture
+    {
+        public StateWrapperFixture() : base(false)
+        {
+        }
+    }
+
+    public class StateWrapperTests : IClassFixture<StateWrapperFixture>
+    {
+        private readonly StateWrapperFixture m_engine;
+
+        public StateWrapperTests(StateWrapperFixture engine)
+        {
+            m_engine = engine;
+        }
+
+        [Fact]
+        public void WithoutTapiTheCallIsDialledAndFollowedAtThePhone()
+        {
+            StateConnectionService service = m_engine.Service<StateConnectionService>();
+            EngineFixture.Wait(() => service.IsConnected, "the phone logged on");
+            AudioConnection connection = null;
+            ConnectionEventHandler added = delegate(object sender, ConnectionEventArgs e) { connection = e.Connection as StateConnection; };
+            ConnectionManager.ConnectionAdded += added;
+            try
+            {
+                Assert.True(service.InitConnection(MediaTypes.Audio, new Siemens.Runtime.Uri("1234")).Successful);
+                EngineFixture.Wait(() => connection != null, "the call's connection");
+                Assert.Equal(ConnectionState.Dialing, connection.State);
+                EngineFixture.Wait(() => connection.State == ConnectionState.Connected, "the far end answering");
+                Assert.Equal("1234", connection.Remote.Uri.Local);
+                Assert.True(m_engine.EngineSaw("off hook") && m_engine.EngineSaw("call to 1234"));
+
+                connection.CommandManager["Clear"].Invoke();
+                EngineFixture.Wait(() => connection.State == ConnectionState.Disconnected, "the call cleared");
+                Assert.True(m_engine.EngineSaw("on hook"));
+            }
+            finally
+            {
+                ConnectionManager.ConnectionAdded -= added;
+            }
         }
     }
 

@@ -270,9 +270,7 @@ namespace Siemens.OptiClient.Hfa.Audio
         {
             if (Trace.Active)
             {
-                // This trace reads Remote.Uri before the null checks below, so with tracing on it
-                // assumes that Remote and its Uri exist.
-                T.W("Connection.DoCallTextChanged - Text = '" + sText + "' - Number = '" + sNumber + "' - NumberInternational = '" + sNumberInternational + "' - base.Remote.Uri.Adress = '" + base.Remote.Uri.Address + "' - base.Remote.Text        = '" + base.Remote.Text + "'");
+                T.W("Connection.DoCallTextChanged - Text = '" + sText + "' - Number = '" + sNumber + "' - NumberInternational = '" + sNumberInternational + "' - base.Remote.Uri.Adress = '" + (base.Remote == null ? "" : base.Remote.Uri.Address + "' - base.Remote.Text        = '" + base.Remote.Text) + "'");
             }
             // When the number is unchanged and the new text is empty, the name already shown is
             // kept, so an update with the number alone does not blank the caller's name.

@@ -50,6 +50,7 @@ namespace Siemens.OptiClient.Hfa.Phone
 			// Only the registry value 1 selects the Windows short time format; any other value, or
 			// a missing entry, keeps the fixed 12/24 hour formats.
 			m_bUseWindowsTimeFormat = Registry.ReadInt32("HiPathProvider.UseWindowsTimeFormat", 0) == 1;
+			provider.StateChanged += new EventHandler(Provider_StateChanged);
 		}
 
 		/// <summary>
