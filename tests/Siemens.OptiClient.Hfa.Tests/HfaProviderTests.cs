@@ -52,7 +52,15 @@ namespace Siemens.OptiClient.Hfa.Tests
             HfaProviderParameters param = new HfaProviderParameters();
             param.Connection.UserId = "4711";
             param.Connection.IpAddr = "127.0.0.1";
-            Provider = new HfaProvider(param);
+            try
+            {
+                Provider = new HfaProvider(param);
+            }
+            catch
+            {
+                Engine.Kill();
+                throw;
+            }
             if (!bTapi)
                 Provider.m_objMergedWrapper = Provider.MergedStateWrapper;
             Provider.Start();
