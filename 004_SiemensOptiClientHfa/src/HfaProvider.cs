@@ -242,8 +242,19 @@ namespace Siemens.OptiClient.Hfa
 			StartThread("HfaProvider-Connect", ConnectEvrovik);
 		}
 
+		/// <summary>
+		/// The queues end first, so nothing reaches the services while they disconnect.
+		/// </summary>
 		public override void Stopp()
 		{
+			m_bPumping = false;
+			m_eventReceived.Set();
+			m_eventSend.Set();
+			foreach (Thread thread in new Thread[] { m_threadReceived, m_threadSend })
+			{
+				if (thread != null && thread != Thread.CurrentThread)
+					thread.Join(5000);
+			}
 			m_objMergedTapiWrapper.Stopp();
 			m_objMergedStateWrapper.Stopp();
 			EvrovikClient objEvrovik = m_objEvrovik;
@@ -256,9 +267,6 @@ namespace Siemens.OptiClient.Hfa
 			m_serviceSound.SetIsConnected(false);
 			m_serviceDevice.Disconnect();
 			m_serviceStateConnection.SetIsConnected(false);
-			m_bPumping = false;
-			m_eventReceived.Set();
-			m_eventSend.Set();
 			IsConnected = false;
 			base.Stopp();
 		}
