@@ -39,7 +39,7 @@ namespace Siemens.OptiClient.Media
 
         internal void SetCheckedTo2(bool bChecked)
         {
-            Checked = true;
+            Checked = bChecked;
         }
 
         internal void SetTextTo2(string sText)

@@ -1,11 +1,7 @@
 using Siemens.Runtime;
-using Siemens.OptiClient.Base.Runtime;
-using Siemens.OptiClient.Base.Configuration;
 using Siemens.OptiClient.Plugins;
-using Siemens.OptiClient.Plugins.Handles;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.Plugins.Actions;
 
 namespace Siemens.OptiClient.JournalService
 {

@@ -1,6 +1,7 @@
 using Siemens.Collections.Generic;
 using System;
 using Siemens.Runtime;
+using String = System.String;
 
 namespace Siemens.OptiClient.MailboxService
 {
