@@ -4,6 +4,11 @@ using System.Threading;
 
 namespace Siemens.OptiClient.WorkgroupService
 {
+    /// <summary>
+    /// Categories used to tag trace output. WorkerThread uses its category only for tracing.
+    /// </summary>
+    internal enum TraceCategory { WRKGP, DEVLIST, CALL, USRDATA, LOOKUP, CALLHIST, OSPRV, OSCSR, OSCIF, OSPRE}; 
+
     // defines a generic worker thread.  handles task requests
     // by placing them on a queue.  Tasks are then handled in
     // the worker thread, one at a time.

@@ -904,8 +904,6 @@ namespace Siemens.OptiClient.WorkgroupService
                         m_listParticipants.Add(participant);
             }
 
-            // GetChanges never copies InitialConferenceParticipants into its result. Whether this
-            // flag can be set here depends on WorkgroupProperties.
             if (properties.InitialConferenceParticipantsSet == true)
             {
                 eventHasBeenSent = true;
@@ -1137,6 +1135,11 @@ namespace Siemens.OptiClient.WorkgroupService
                 properties.Participants = tempParticipants;
             }
 
+            if (changes.InitialConferenceParticipantsSet == true)
+            {
+                properties.InitialConferenceParticipants = changes.InitialConferenceParticipants;
+            }
+
             if (changes.IsActiveSet == true && isActive != changes.IsActive)
             {
                 properties.IsActive = changes.IsActive;
@@ -1191,7 +1194,7 @@ namespace Siemens.OptiClient.WorkgroupService
         protected void UpdateManager(Object sender)
         {
             // Passes this live instance, not a copy, to the manager.
-            WorkgroupManager.Update(sender, this);
+            WorkgroupService.WorkgroupManager.Update(sender, this);
         }
 
         #region ICloneable Members

@@ -31,10 +31,10 @@ namespace Siemens.OptiClient.WorkgroupService
 		{
 			add 
 			{  
+				WorkgroupEventHandler original, assumed;
 				do 
 				{
-					WorkgroupEventHandler original = this.WorkgroupAddedDel;  
-					WorkgroupEventHandler assumed;  
+					original = this.WorkgroupAddedDel;  
 					assumed = original;
 					WorkgroupEventHandler newDel = (WorkgroupEventHandler) Delegate.Combine(assumed, value);
 					original = System.Threading.Interlocked.CompareExchange (ref this.WorkgroupAddedDel, newDel, assumed);
@@ -45,10 +45,10 @@ namespace Siemens.OptiClient.WorkgroupService
 			// unchanged, and the swap still succeeds.
 			remove 
 			{  
+				WorkgroupEventHandler original, assumed;
 				do 
 				{
-					WorkgroupEventHandler original = this.WorkgroupAddedDel;  
-					WorkgroupEventHandler assumed;  
+					original = this.WorkgroupAddedDel;  
 					assumed = original;
 					WorkgroupEventHandler removeDel = (WorkgroupEventHandler) Delegate.Remove(assumed, value);
 					original = System.Threading.Interlocked.CompareExchange (ref this.WorkgroupAddedDel, removeDel, assumed);
@@ -61,10 +61,10 @@ namespace Siemens.OptiClient.WorkgroupService
 		{
 			add 
 			{  
+				WorkgroupEventHandler original, assumed;
 				do 
 				{
-					WorkgroupEventHandler original = this.WorkgroupRemovedDel;  
-					WorkgroupEventHandler assumed;  
+					original = this.WorkgroupRemovedDel;  
 					assumed = original;
 					WorkgroupEventHandler newDel = (WorkgroupEventHandler) Delegate.Combine(assumed, value);
 					original = System.Threading.Interlocked.CompareExchange (ref this.WorkgroupRemovedDel, newDel, assumed);
@@ -73,10 +73,10 @@ namespace Siemens.OptiClient.WorkgroupService
 			}
 			remove 
 			{  
+				WorkgroupEventHandler original, assumed;
 				do 
 				{
-					WorkgroupEventHandler original = this.WorkgroupRemovedDel;  
-					WorkgroupEventHandler assumed;  
+					original = this.WorkgroupRemovedDel;  
 					assumed = original;
 					WorkgroupEventHandler removeDel = (WorkgroupEventHandler) Delegate.Remove(assumed, value);
 					original = System.Threading.Interlocked.CompareExchange (ref this.WorkgroupRemovedDel, removeDel, assumed);
@@ -89,10 +89,10 @@ namespace Siemens.OptiClient.WorkgroupService
 		{
 			add 
 			{  
+				WorkgroupEventHandler original, assumed;
 				do 
 				{
-					WorkgroupEventHandler original = this.WorkgroupChangedDel;  
-					WorkgroupEventHandler assumed;  
+					original = this.WorkgroupChangedDel;  
 					assumed = original;
 					WorkgroupEventHandler newDel = (WorkgroupEventHandler) Delegate.Combine(assumed, value);
 					original = System.Threading.Interlocked.CompareExchange (ref this.WorkgroupChangedDel, newDel, assumed);
@@ -101,10 +101,10 @@ namespace Siemens.OptiClient.WorkgroupService
 			}
 			remove 
 			{  
+				WorkgroupEventHandler original, assumed;
 				do 
 				{
-					WorkgroupEventHandler original = this.WorkgroupChangedDel;  
-					WorkgroupEventHandler assumed;  
+					original = this.WorkgroupChangedDel;  
 					assumed = original;
 					WorkgroupEventHandler removeDel = (WorkgroupEventHandler) Delegate.Remove(assumed, value);
 					original = System.Threading.Interlocked.CompareExchange (ref this.WorkgroupChangedDel, removeDel, assumed);
@@ -255,10 +255,10 @@ namespace Siemens.OptiClient.WorkgroupService
 			{
 				add 
 				{  
+					WorkgroupEventHandler original, assumed;
 					do 
 					{
-						WorkgroupEventHandler original = WorkgroupManager.WorkgroupAddedDel;  
-						WorkgroupEventHandler assumed;  
+						original = WorkgroupManager.WorkgroupAddedDel;  
 						assumed = original;
 						WorkgroupEventHandler newDel = (WorkgroupEventHandler) Delegate.Combine(assumed, value);
 						original = System.Threading.Interlocked.CompareExchange (ref WorkgroupManager.WorkgroupAddedDel, newDel, assumed);
@@ -267,10 +267,10 @@ namespace Siemens.OptiClient.WorkgroupService
 				}
 				remove 
 				{  
+					WorkgroupEventHandler original, assumed;
 					do 
 					{
-						WorkgroupEventHandler original = WorkgroupManager.WorkgroupAddedDel;  
-						WorkgroupEventHandler assumed;  
+						original = WorkgroupManager.WorkgroupAddedDel;  
 						assumed = original;
 						WorkgroupEventHandler removeDel = (WorkgroupEventHandler) Delegate.Remove(assumed, value);
 						original = System.Threading.Interlocked.CompareExchange (ref WorkgroupManager.WorkgroupAddedDel, removeDel, assumed);
@@ -283,10 +283,10 @@ namespace Siemens.OptiClient.WorkgroupService
 			{
 				add 
 				{  
+					WorkgroupEventHandler original, assumed;
 					do 
 					{
-						WorkgroupEventHandler original = WorkgroupManager.WorkgroupRemovedDel;  
-						WorkgroupEventHandler assumed;  
+						original = WorkgroupManager.WorkgroupRemovedDel;  
 						assumed = original;
 						WorkgroupEventHandler newDel = (WorkgroupEventHandler) Delegate.Combine(assumed, value);
 						original = System.Threading.Interlocked.CompareExchange (ref WorkgroupManager.WorkgroupRemovedDel, newDel, assumed);
@@ -295,10 +295,10 @@ namespace Siemens.OptiClient.WorkgroupService
 				}
 				remove 
 				{  
+					WorkgroupEventHandler original, assumed;
 					do 
 					{
-						WorkgroupEventHandler original = WorkgroupManager.WorkgroupRemovedDel;  
-						WorkgroupEventHandler assumed;  
+						original = WorkgroupManager.WorkgroupRemovedDel;  
 						assumed = original;
 						WorkgroupEventHandler removeDel = (WorkgroupEventHandler) Delegate.Remove(assumed, value);
 						original = System.Threading.Interlocked.CompareExchange (ref WorkgroupManager.WorkgroupRemovedDel, removeDel, assumed);
@@ -311,10 +311,10 @@ namespace Siemens.OptiClient.WorkgroupService
 			{
 				add 
 				{  
+					WorkgroupEventHandler original, assumed;
 					do 
 					{
-						WorkgroupEventHandler original = WorkgroupManager.WorkgroupChangedDel;  
-						WorkgroupEventHandler assumed;  
+						original = WorkgroupManager.WorkgroupChangedDel;  
 						assumed = original;
 						WorkgroupEventHandler newDel = (WorkgroupEventHandler) Delegate.Combine(assumed, value);
 						original = System.Threading.Interlocked.CompareExchange (ref WorkgroupManager.WorkgroupChangedDel, newDel, assumed);
@@ -323,10 +323,10 @@ namespace Siemens.OptiClient.WorkgroupService
 				}
 				remove 
 				{  
+					WorkgroupEventHandler original, assumed;
 					do 
 					{
-						WorkgroupEventHandler original = WorkgroupManager.WorkgroupChangedDel;  
-						WorkgroupEventHandler assumed;  
+						original = WorkgroupManager.WorkgroupChangedDel;  
 						assumed = original;
 						WorkgroupEventHandler removeDel = (WorkgroupEventHandler) Delegate.Remove(assumed, value);
 						original = System.Threading.Interlocked.CompareExchange (ref WorkgroupManager.WorkgroupChangedDel, removeDel, assumed);
