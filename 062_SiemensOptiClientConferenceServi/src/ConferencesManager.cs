@@ -1,5 +1,4 @@
 using Siemens.Collections.Generic;
-using Siemens.OptiClient.Base.Calls;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.Runtime;
 

@@ -74,7 +74,7 @@ namespace Siemens.OptiClient.ConferenceService
                 {
                     // Unlike the Member constructor, the number is not reduced to E.164 here and
                     // is used exactly as given.
-                    Uri = new Runtime.Uri(m_sTel); 
+                    Uri = new Siemens.Runtime.Uri(m_sTel); 
                     Contact.AddCommAddr(new CommAddr(-1, -1, "Phone", m_sTel, m_sTel, "tel"));
                 }
                 OnTelChanged();

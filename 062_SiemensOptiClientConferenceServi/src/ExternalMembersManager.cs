@@ -1,7 +1,6 @@
 using System;
 using Siemens.Collections.Generic;
 using Siemens.OptiClient.Base;
-using Siemens.OptiClient.Base.Credentials;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.Runtime;
 
