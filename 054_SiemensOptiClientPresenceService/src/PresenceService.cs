@@ -8,6 +8,7 @@ namespace Siemens.OptiClient.PresenceService
     using Siemens.OptiClient.Base.Contacts;
     using Siemens.OptiClient.Plugins;
     using Siemens.Runtime;
+    using String = System.String;
 
     /// <summary>
     /// Summary description for PresenceService.
@@ -547,13 +548,10 @@ namespace Siemens.OptiClient.PresenceService
 
             #region Constructor
 
-            /// <summary>
-            /// Subscribed starts false whatever bSubscribed holds; the owner sets it after a
-            /// successful subscribe.
-            /// </summary>
             public IdStatus(string sId, bool bSubscribed)
             {
                 this.m_sId = sId;
+                this.m_bSubscribed = bSubscribed;
             }
             #endregion
 

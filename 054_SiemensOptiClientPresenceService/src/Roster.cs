@@ -4,6 +4,7 @@ namespace Siemens.OptiClient.PresenceService
 
     using Siemens.Collections.Generic;
     using Siemens.Runtime;
+    using String = System.String;
     using Siemens.OptiClient.Serialization;
 
     /// <summary>

@@ -7,6 +7,7 @@ namespace Siemens.OptiClient.PresenceService
     using Siemens.OptiClient.Base.Contacts;
     using Siemens.OptiClient.Plugins;
     using Siemens.Runtime;
+    using String = System.String;
 
     /// <summary>
     /// Summary description for RosterItem.

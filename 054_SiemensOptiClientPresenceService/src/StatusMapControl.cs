@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Base;
+using Label = Siemens.OptiClient.Forms.Label;
 
 namespace Siemens.OptiClient.PresenceService
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.Collections.Generic;
 using Siemens.Diagnostics;
 using Siemens.OptiClient;

@@ -12,24 +12,21 @@ using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.Windows.Forms;
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.Diagnostics;
 
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.PresenceService;
-using Siemens.OptiClient.PhoneControls;
 
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.WorkgroupService;
 
 using Siemens.OptiClient.ConferenceService;
 
-using Siemens.OptiClient.UserDataService;
 
 using Siemens.OptiClient.Serialization;
 
-using CommContractEventBroker = Siemens.OptiClient.EventBroker.CommunicationContractService;
-using ConfEventBroker = Siemens.OptiClient.EventBroker.ConferenceService;
 
 namespace Siemens.OptiClient.WorkgroupUtils
 {

@@ -14,13 +14,13 @@ using Siemens.OptiClient.ConferenceService;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.PresenceService;
-using Siemens.OptiClient.Resources;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.UserDataService.Settings;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.OptiClient.WorkgroupService;
 using Siemens.Runtime;
 using Siemens.OptiClient.Serialization;
+using Application = Siemens.OptiClient.Runtime.Application;
+using MessageBox = Siemens.OptiClient.Forms.MessageBox;
 
 namespace Siemens.OptiClient.WorkgroupUtils
 {
@@ -657,8 +657,8 @@ namespace Siemens.OptiClient.WorkgroupUtils
     private void buttonMemberSearch_Click(object sender, EventArgs e)
     {
       bool show = true;
-      // Nothing happens when no search handler is attached to d.
-      if (d != null)
+      // Nothing happens when no search handler is attached to DirectorySearchDialogOpen.
+      if (DirectorySearchDialogOpen != null)
       {
         string search = textboxAddMember.Text;
         if (search == l_sNameOrNumber)
@@ -666,7 +666,7 @@ namespace Siemens.OptiClient.WorkgroupUtils
 
         DirectorySearchEventArgs directorySearchEventArgs = new DirectorySearchEventArgs(DIRECTORY_SEARCH, search, false, false, false);
 
-        d(this, directorySearchEventArgs);
+        DirectorySearchDialogOpen(this, directorySearchEventArgs);
 
         // Only the first contact the search returned is used.
         if (directorySearchEventArgs != null && directorySearchEventArgs.Contacts != null && directorySearchEventArgs.Contacts.Length > 0)

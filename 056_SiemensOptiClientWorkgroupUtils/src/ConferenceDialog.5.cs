@@ -9,7 +9,6 @@ using Siemens.Runtime;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.Base.Interoperation;
-using Siemens.OptiClient.Base.Phones;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.ConferenceService;
 using Siemens.OptiClient.Forms;
@@ -21,8 +20,6 @@ namespace Siemens.OptiClient.WorkgroupUtils
 	public partial class ConferenceDialog : Siemens.OptiClient.Forms.Dialog
 	{
 		#region Controls of the Dialog
-
-		private Siemens.OptiClient.Forms.Checkbox				checkboxRecordName;
 
 		#endregion
 
@@ -424,17 +421,17 @@ namespace Siemens.OptiClient.WorkgroupUtils
 
 						foreach (DataRow row in m_datatableMembers.Rows)
 						{
-							ContactMember contactmember	= row[c_sMembersTableColumnIdMember] as ContactMember;
-							if (contactmember != null)
+							ContactMember contactmemberRow	= row[c_sMembersTableColumnIdMember] as ContactMember;
+							if (contactmemberRow != null)
 							{
-								contactmember.ChangeDialInRequest(m_bToogleDirectionToDialIn);
+								contactmemberRow.ChangeDialInRequest(m_bToogleDirectionToDialIn);
 							}
 							else
 							{
-								ExternalMember externalmember	= row[c_sMembersTableColumnIdMember] as ExternalMember;
-								if (externalmember != null)
+								ExternalMember externalmemberRow	= row[c_sMembersTableColumnIdMember] as ExternalMember;
+								if (externalmemberRow != null)
 								{
-									externalmember.ChangeDialInRequest(m_bToogleDirectionToDialIn);
+									externalmemberRow.ChangeDialInRequest(m_bToogleDirectionToDialIn);
 								}
 							}
 						}

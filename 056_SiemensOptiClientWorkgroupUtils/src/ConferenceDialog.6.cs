@@ -8,7 +8,6 @@ namespace Siemens.OptiClient.WorkgroupUtils
     using System.Threading;
     using System.Windows.Forms;
     using Siemens.Collections.Generic;
-    using Siemens.ComponentModel;
     using Siemens.Diagnostics;
     using Siemens.OptiClient;
     using Siemens.OptiClient.Base;
@@ -17,8 +16,7 @@ namespace Siemens.OptiClient.WorkgroupUtils
     using Siemens.OptiClient.Forms;
     using Siemens.OptiClient.Serialization;
     using Siemens.Runtime;
-    using Siemens.Runtime.Configuration;
-    using Siemens.Runtime.Interaction;
+    using String = System.String;
     using Siemens.Windows.Forms;
     using MessageBox = Siemens.OptiClient.Forms.MessageBox;
 
@@ -86,10 +84,8 @@ namespace Siemens.OptiClient.WorkgroupUtils
                     break;
 
                 case (c_sArtefactsTableColumnIdUrl):
-                    Keys keyState = Keys.ControlKey;
-
                     // Secondly we check if we want to open the URL.
-                    if ((GetAsyncKeyState(keyState) != 0) || (!m_bChangeAllowed))
+                    if (((Control.ModifierKeys & Keys.Control) == Keys.Control) || (!m_bChangeAllowed))
                     {
                         TW("datagridviewArtefacts_CellClicked - User pressed URL name and ctrl-key in the URLs data grid view.");
 

@@ -9,9 +9,7 @@ using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.ConferenceService;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.PhoneControls;
 using Siemens.OptiClient.TellMeWhenService;
-using Siemens.OptiClient.UserDataService;
 using Siemens.Runtime;
 using Siemens.Windows.Forms;
 using Uri = Siemens.Runtime.Uri;
@@ -203,7 +201,7 @@ namespace Siemens.OptiClient.WorkgroupUtils
 		private void SmartSearchResultForm_DirectorySearchClick(object sender, EventArgs e)
 		{
 			CloseSmartSearchResultForm();
-			if (d != null)
+			if (DirectorySearchDialogOpen != null)
 			{
 				// The directory search is seeded with the text last searched in the smart search.
 				DirectorySearchEventArgs bEvent = new DirectorySearchEventArgs("", _smartSearchResultForm.SearchText, bSelectAll: true, bSetFocus: true, bUseUnifiedOnlySearch: false);

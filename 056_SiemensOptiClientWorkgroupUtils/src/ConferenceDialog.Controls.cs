@@ -8,11 +8,9 @@ using Siemens.OptiClient.ConferenceService;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.EventBroker;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.PhoneControls;
 using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.TellMeWhenService;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.UserDataService;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.OptiClient.WorkgroupService;
 

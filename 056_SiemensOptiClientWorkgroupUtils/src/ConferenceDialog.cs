@@ -7,24 +7,14 @@ using System.Windows.Forms;
 using Siemens.Collections;
 using Siemens.Collections.Generic;
 using Siemens.OptiClient.Base;
-using Siemens.OptiClient.Base.Configuration;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.Base.Extensions;
 using Siemens.OptiClient.Base.Interoperation;
-using Siemens.OptiClient.Base.Interoperation.Dragging;
-using Siemens.OptiClient.Base.Providers;
-using Siemens.OptiClient.Base.Serialization;
-using Siemens.OptiClient.Base.Serialization.JsonRpc.Description;
 using Siemens.OptiClient.ConferenceService;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.EventBroker;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.PhoneControls;
 using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.UserDataService;
-using Siemens.OptiClient.WorkgroupUtils.Digest;
-using Siemens.OptiClient.WorkgroupUtils.Helpers;
 using Siemens.Runtime;
 using Siemens.Windows.Forms;
 
@@ -184,12 +174,12 @@ namespace Siemens.OptiClient.WorkgroupUtils {
       /// if it is configured completely, the bit 0x02 is set
       /// if it is the default, bit 0x01 is set.
       /// </summary>
-      private Dictionary<string, int> m_dConfiguredWebConferenceProviders;
+      private System.Collections.Generic.Dictionary<string, int> m_dConfiguredWebConferenceProviders;
       /// <summary>
       /// Holds every known web conference provider, unlike m_dConfiguredWebConferenceProviders,
       /// which is limited to configured ones with their bit flags.
       /// </summary>
-      private Dictionary<string, int> m_dAllWebConferenceProviders;
+      private System.Collections.Generic.Dictionary<string, int> m_dAllWebConferenceProviders;
 
       /// <summary>
       /// Unsaved-change state. It is cleared after construction and when the user's edits are
@@ -207,7 +197,7 @@ namespace Siemens.OptiClient.WorkgroupUtils {
       /// One subscribed address per contact, so a contact can be subscribed for presence at most
       /// once at a time.
       /// </summary>
-      private Dictionary<Contact, CommAddr> m_dictionaryPresenceSubscribedCommAddrs = new Dictionary<Contact, CommAddr>();
+      private System.Collections.Generic.Dictionary<Contact, CommAddr> m_dictionaryPresenceSubscribedCommAddrs = new System.Collections.Generic.Dictionary<Contact, CommAddr>();
 
       private bool m_bLicenseMeetMeConference;
       private bool m_bLicenseWebConference;
@@ -280,13 +270,6 @@ namespace Siemens.OptiClient.WorkgroupUtils {
 
       private SmartSearchResultForm _smartSearchResultForm;
       private ShowPopupWindow _showPopupWindow;
-
-      /// <summary>
-      /// GetAsyncKeyState reads the key state at the moment of the call. The high bit of the result
-      /// is set while the key is down.
-      /// </summary>
-      [DllImport("User32.dll")]
-      static extern short GetAsyncKeyState(Keys key);
 
       // flag to indicate, if the contact can be modified
       // only set to false, when the contact is providered and not settable

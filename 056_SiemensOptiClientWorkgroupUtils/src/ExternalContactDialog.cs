@@ -10,13 +10,12 @@ namespace Siemens.OptiClient.WorkgroupUtils
 	using Siemens.OptiClient;
 	using Siemens.OptiClient.Base;
 	using Siemens.OptiClient.Base.Contacts;
-	using Siemens.OptiClient.Directory;
 	using Siemens.OptiClient.Forms;
     using Siemens.OptiClient.Plugins;
-	using Siemens.OptiClient.Session;
 	using Siemens.OptiClient.Common;
     using Siemens.OptiClient.ConferenceService;
 	using Siemens.Runtime;
+	using String = System.String;
 
 	/// <summary>
 	/// Shared base of the add and change dialogs. OK closes with DialogResult.OK only after the

@@ -10,6 +10,7 @@ using Siemens.Collections.Generic;
 using Siemens.Runtime;
 using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.Base;
+using Application = Siemens.OptiClient.Runtime.Application;
 
 namespace Siemens.OptiClient.WorkgroupUtils
 {

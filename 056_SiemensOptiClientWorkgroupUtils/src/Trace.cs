@@ -2,7 +2,6 @@ namespace Siemens.OptiClient.WorkgroupUtils
 {
     using System.Text;
     using Siemens.Diagnostics;
-    using Siemens.Diagnostics.Channels;
 
     /// <summary>
     /// Prefixes each line with "[className] " and then appends args with no separator. For example,
@@ -10,6 +9,22 @@ namespace Siemens.OptiClient.WorkgroupUtils
     /// </summary>
     public class Trace
     {
+        /// <summary>
+        /// True while the diagnostic trace is on.
+        /// </summary>
+        public static bool Active
+        {
+            get { return Siemens.Diagnostics.Trace.Active; }
+        }
+
+        /// <summary>
+        /// Writes the text under the given category, as Siemens.Diagnostics.Trace does.
+        /// </summary>
+        public static void WriteLine(string sText, string sCategory)
+        {
+            Siemens.Diagnostics.Trace.WriteLine(sText, sCategory);
+        }
+
         public static void WriteLine(TraceCategory category, string className, params object[] args)
         {
             // Checking Active first skips building the string when tracing is off.

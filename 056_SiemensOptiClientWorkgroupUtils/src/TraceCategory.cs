@@ -26,7 +26,13 @@ namespace Siemens.OptiClient.WorkgroupUtils
         OSCIF,
         
         /// <summary> Preferences traces </summary>
-        OSPRE
+        OSPRE,
+
+        /// <summary>Conference dialog actions</summary>
+        Main,
+
+        /// <summary>Information traces</summary>
+        Info
     } // end of enum TraceCategory
 
 } // end of namespace Siemens.OptiClient.WorkgroupUtils

@@ -15,7 +15,8 @@ namespace Siemens.OptiClient.ConferenceService
             WithLineOut,
             Manual,
             HP8kAddressTranslation,
-            BestPractice
+            BestPractice,
+            AllNumbers
         }
 
         public AddressTranslatorService(Plugin plugin)

@@ -28,12 +28,26 @@ namespace Siemens.OptiClient.ConferenceService
         /// </summary>
         public const int WEB_CONFTYPE_NONE = -1;
 
+        /// <summary>
+        /// The web provider type values WebProviderType is compared with.
+        /// </summary>
+        public static class WebProviderTypes
+        {
+            /// <summary>
+            /// No web part, the same as WEB_CONFTYPE_NONE.
+            /// </summary>
+            public const int Unknown = WEB_CONFTYPE_NONE;
+        }
+
         #region public events
 
         public enum JoinOptions
         {
             AddOnAnswer,
-            AcceptReject
+            AcceptReject,
+            Automatic = AddOnAnswer,
+            AddMultipliedNoChoice = AddOnAnswer,
+            WaitForAcceptance = AcceptReject
         }
         
         public event EventHandler ActiveChanged;

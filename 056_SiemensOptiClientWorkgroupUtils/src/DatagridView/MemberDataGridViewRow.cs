@@ -4,7 +4,6 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
     using System.Windows.Forms;
 
     using Siemens.Collections.Generic;
-    using Siemens.Collections.ObjectModel;
     using Siemens.Runtime;
     using Siemens.Diagnostics;
 
@@ -13,7 +12,6 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
     using Siemens.OptiClient.Base;
     using Siemens.OptiClient.WorkgroupService;
     using Siemens.OptiClient.ConferenceService;
-    using Siemens.OptiClient.UserDataService;
     using System.Drawing;
     using Siemens.OptiClient.TellMeWhenService;
     using Siemens.OptiClient.Plugins;

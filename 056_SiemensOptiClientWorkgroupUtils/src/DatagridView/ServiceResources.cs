@@ -1,4 +1,4 @@
-namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
+namespace Siemens.OptiClient.WorkgroupUtils
 {
     using System;
 

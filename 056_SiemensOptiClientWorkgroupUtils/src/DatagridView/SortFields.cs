@@ -4,10 +4,11 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
     public enum SortFields
     {
         /// <summary>
-        /// SortName is the zero value and therefore the default sort field.
+        /// SortName is the zero value and the default sort field.
         /// </summary>
         SortName,
-        FullName
+        FullName,
+        Default = SortName
     } // end of enum SortFields
 
 } // end of namespace Siemens.OptiClient.WorkgroupUtils.DatagridView

@@ -12,6 +12,14 @@ namespace Siemens.OptiClient.Common.Commands
 {
 	public class Command
 	{
+		/// <summary>
+		/// Priorities a command can be given.
+		/// </summary>
+		public enum Features
+		{
+			Default
+		}
+
 		public delegate void InvokedEventHandler(object sender, InvokedEventArgs e);
 		public event InvokedEventHandler Invoked;
 		

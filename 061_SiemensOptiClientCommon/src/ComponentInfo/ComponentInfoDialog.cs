@@ -255,7 +255,8 @@ namespace Siemens.OptiClient.Common.ComponentInfo
         }
 
         /// <summary>
-        /// Returns whether the list already holds a ComponentItemControl for this exact item.
+        /// Returns whether the list already holds a ComponentItemControl for this exact item, and
+        /// removes that control when bDoRemove is set.
         /// </summary>
         private bool RemoveIfIsIn(ComponentItem componentitem, bool bDoRemove)
         {
@@ -264,6 +265,10 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                 ComponentItemControl componentitemControl = ctl as ComponentItemControl;
                 if (componentitemControl != null && componentitem == componentitemControl.ComponentItem)
                 {
+                    if (bDoRemove)
+                    {
+                        controllistComponentInfos.RemoveItem(ctl);
+                    }
                     return true;
                 }
             }

@@ -20,6 +20,12 @@ namespace Siemens.OptiClient.Forms
 		}
 
 		/// <summary>
+		/// The button that applies the changes without closing the dialog, beside AcceptButton
+		/// and CancelButton.
+		/// </summary>
+		public IButtonControl ApplyButton { get; set; }
+
+		/// <summary>
 		/// Closes the dialog with the given result.
 		/// </summary>
 		public void Close(DialogResult dialogResult)

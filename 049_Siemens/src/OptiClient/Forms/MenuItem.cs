@@ -111,6 +111,15 @@ namespace Siemens.OptiClient.Forms
 		
 		#region Dispose, Properties
 		/// <summary>
+		/// Detaches the item from the colour scheme, for an item that is dropped from its menu
+		/// without being disposed.
+		/// </summary>
+		public void Disconnect()
+		{
+			OptiClientSchema.Changed -= new OptiClientSchemaEventHandler(ColorScheme_Changed);
+		}
+
+		/// <summary>
 		/// Dispose
 		/// </summary>
 		/// <param name="disposing">Dispose</param>
