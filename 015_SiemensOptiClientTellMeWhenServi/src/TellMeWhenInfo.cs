@@ -9,8 +9,8 @@ namespace Siemens.OptiClient.TellMeWhenService
 	public class TellMeWhenInfo : ICloneable
 	{
 		/// <summary>
-		/// Not read anywhere in this class; NotificationExpiryDateTime is a DateTime, not this
-		/// long.
+		/// Expiry value of an alert that stays until it happens; the constructor turns it into
+		/// DateTime.MaxValue, any other value is taken as ticks.
 		/// </summary>
 		public const long EXPIRY_UNTIL_IT_HAPPENS = -99999;
 
@@ -44,8 +44,7 @@ namespace Siemens.OptiClient.TellMeWhenService
 		}
 
 		/// <summary>
-		/// expiryTimeValue is accepted but never stored, so NotificationExpiryDateTime stays
-		/// DateTime.MinValue; emailSubject and emailBody keep their single-space defaults.
+		/// emailSubject and emailBody keep their single-space defaults.
 		/// </summary>
 		public TellMeWhenInfo(string tellMeWhenIDvalue,string observingUserValue, string observedUserValue,TriggerType observedTriggerTypeValue, TriggerValue observedTriggerValueValue, long expiryTimeValue, TellMeWhenNotificationType notificatioTypeValue, Contact obserUserContactInfoVal, TimeSpan setTMWTimeSpanVal)
 		{
@@ -54,6 +53,7 @@ namespace Siemens.OptiClient.TellMeWhenService
 			this.observedUserID = observedUserValue;
 			this.observedTriggerType = observedTriggerTypeValue;
 			this.observedTriggerValue = observedTriggerValueValue;
+			this.notificationExpiryDateTime = expiryTimeValue == EXPIRY_UNTIL_IT_HAPPENS ? DateTime.MaxValue : new DateTime(expiryTimeValue);
 			this.notificationType = notificatioTypeValue;
 			this.observedUserContactInfo = obserUserContactInfoVal;
 			this.setTMWTimeSpan = setTMWTimeSpanVal;

@@ -1,0 +1,215 @@
+// Stand-in for the collaboration server behind the client's collaboration services, which cannot
+// be had here. This provider plug-in subclasses the abstract services of 015 (tell-me-when
+// alerts), 034 (workgroups), 039 (journal), 054 (own status, presence, roster, status map page),
+// 062 (conferences, number translation) and 065 (voicemail) and keeps their data in memory. Its
+// store is collaboration.xml beside the program (ServerStore.cs); the roster contacts join the
+// client's contact list. A change to that file while the client runs is a change on the server:
+// presence, own status and voicemail count follow it, and alerts fire. Licences stay refused.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Siemens.Diagnostics;
+using Siemens.OptiClient.Base;
+using Siemens.OptiClient.Base.Contacts;
+using Siemens.OptiClient.Plugins;
+using Siemens.OptiClient.Plugins.Providers;
+using Siemens.OptiClient.Plugins.Services;
+using Siemens.OptiClient.PresenceService;
+using Siemens.OptiClient.Serialization;
+using PresenceStatus = Siemens.OptiClient.Base.PresenceStatus;
+using Application = Siemens.OptiClient.Runtime.Application;
+
+namespace CollaborationServer
+{
+    /// <summary>
+    /// The stand-in's parameters: the status map of 054, shown as its option page.
+    /// </summary>
+    public class ServerParameters : PresenceStatusParams
+    {
+        internal ServerProvider Provider;
+
+        public override OptionControl[] CreateOptionControls()
+        {
+            return new OptionControl[] { new StatusMapOptions(Provider) };
+        }
+    }
+
+    [Parameter(typeof(ServerParameters))]
+    [PluginDescription("Collaboration server", "Stand-in for the collaboration server")]
+    public class ServerProvider : Provider
+    {
+        internal readonly ServerStatusService StatusService;
+        internal readonly ServerPresenceService PresenceService;
+        internal readonly ServerTellMeWhenService TellMeWhenService;
+        internal readonly ServerConferenceService ConferenceService;
+        internal readonly ServerAddressTranslator AddressTranslator;
+        internal readonly ServerWorkgroupService WorkgroupService;
+        internal readonly ServerJournalService JournalService;
+        internal readonly ServerVoicemailService VoicemailService;
+        internal Contact OwnContact;
+        internal string UserId = "";
+
+        private readonly ServerParameters m_param;
+        /// <summary>
+        /// The roster contacts by lower-cased id, with the status id the server holds.
+        /// </summary>
+        private readonly Dictionary<string, KeyValuePair<Contact, string>> m_dictionaryRoster = new Dictionary<string, KeyValuePair<Contact, string>>();
+        private FileSystemWatcher m_watcher;
+
+        public ServerProvider(ServerParameters param)
+            : base(param)
+        {
+            m_param = param;
+            m_param.Provider = this;
+            StatusService = new ServerStatusService(this);
+            PresenceService = new ServerPresenceService(this);
+            TellMeWhenService = new ServerTellMeWhenService(this);
+            ConferenceService = new ServerConferenceService(this);
+            AddressTranslator = new ServerAddressTranslator(this);
+            WorkgroupService = new ServerWorkgroupService(this);
+            JournalService = new ServerJournalService(this);
+            VoicemailService = new ServerVoicemailService(this);
+        }
+
+        public override IEnumerable<Service> GetServices()
+        {
+            yield return StatusService;
+            yield return PresenceService;
+            yield return TellMeWhenService;
+            yield return ConferenceService;
+            yield return AddressTranslator;
+            yield return WorkgroupService;
+            yield return JournalService;
+            yield return VoicemailService;
+        }
+
+        private static string StoreFile
+        {
+            get { return Path.Combine(Siemens.Runtime.Application.AppPath, "collaboration.xml"); }
+        }
+
+        public override void Start()
+        {
+            base.Start();
+            ServerStore store;
+            try
+            {
+                store = ServerStore.Load(StoreFile);
+            }
+            catch (Exception ex)
+            {
+                Failure.DoException(ex, "collaboration server store '" + StoreFile + "'");
+                return;
+            }
+            UserId = store.UserId;
+            OwnContact = NewContact(store.UserId, store.UserName, store.UserNumber);
+            StatusService.Load(store);
+            PresenceService.Load(store);
+            AddressTranslator.Load(store);
+            System.Collections.Generic.List<PresenceStatus> listServerStatus = new System.Collections.Generic.List<PresenceStatus>();
+            foreach (ServerStore.Entry entry in store.Statuses)
+            {
+                listServerStatus.Add(new PresenceStatus(entry.Id, entry.Text));
+                // The client offers the statuses its status service knows.
+                PresenceStatusManager.Add(new PresenceStatus(entry.Id, entry.Text));
+            }
+            m_param.ServerStatus = listServerStatus.ToArray();
+            PresenceService.Publish(store.UserId, store.OwnStatus, store.OwnText);
+            Apply(store);
+            PresenceService.Start();
+            IsConnected = true;
+
+            m_watcher = new FileSystemWatcher(Path.GetDirectoryName(StoreFile), Path.GetFileName(StoreFile));
+            m_watcher.Changed += delegate { Application.SyncContext.Post(delegate { Reload(); }, null); };
+            m_watcher.EnableRaisingEvents = true;
+        }
+
+        public override void Stopp()
+        {
+            if (m_watcher != null)
+            {
+                m_watcher.Dispose();
+                m_watcher = null;
+            }
+            PresenceService.Stop();
+            WorkgroupService.Stop();
+            foreach (KeyValuePair<Contact, string> entry in m_dictionaryRoster.Values)
+            {
+                ContactManager.Contacts.Remove(entry.Key);
+            }
+            m_dictionaryRoster.Clear();
+            IsConnected = false;
+            base.Stopp();
+        }
+
+        /// <summary>
+        /// Takes over what changed in the store: new roster contacts, presence, own status and
+        /// the voicemail count.
+        /// </summary>
+        private void Reload()
+        {
+            ServerStore store;
+            try
+            {
+                store = ServerStore.Load(StoreFile);
+            }
+            catch (Exception)
+            {
+                // A file being written is read again on its next change.
+                return;
+            }
+            Status statusOwn = PresenceService.FindStatus(store.OwnStatus);
+            if (statusOwn != null && (statusOwn.Id != StatusService.OwnStatus.Id || store.OwnText != StatusService.OwnAdditionalText))
+            {
+                StatusService.ChangeOwnStatus(statusOwn);
+                StatusService.ChangeOwnAdditionalText(store.OwnText);
+            }
+            Apply(store);
+        }
+
+        private void Apply(ServerStore store)
+        {
+            foreach (ServerStore.Entry entry in store.Contacts)
+            {
+                string sKey = entry.Id.ToLowerInvariant();
+                KeyValuePair<Contact, string> known;
+                if (!m_dictionaryRoster.TryGetValue(sKey, out known))
+                {
+                    Contact contact = NewContact(entry.Id, entry.Text, entry.Number);
+                    ((ServerRoster)PresenceService.Roster).AddItem(new ServerRosterItem(PresenceService, entry.Id, entry.Text, contact));
+                    PresenceService.Publish(entry.Id, entry.Status, "");
+                    m_dictionaryRoster[sKey] = new KeyValuePair<Contact, string>(contact, entry.Status);
+                    ContactManager.Contacts.Add(contact);
+                }
+                else if (known.Value != entry.Status)
+                {
+                    m_dictionaryRoster[sKey] = new KeyValuePair<Contact, string>(known.Key, entry.Status);
+                    PresenceService.Publish(entry.Id, entry.Status, "");
+                    Status status = PresenceService.FindStatus(entry.Status);
+                    if (status != null)
+                    {
+                        TellMeWhenService.PresenceChanged(known.Key, status);
+                    }
+                }
+            }
+            VoicemailService.SetCount(store.VoicemailCount);
+        }
+
+        /// <summary>
+        /// A user of the server: its presence id, phone number and mail address.
+        /// </summary>
+        private static Contact NewContact(string sId, string sName, string sNumber)
+        {
+            Contact contact = new Contact();
+            int iBlank = sName.LastIndexOf(' ');
+            contact.FirstName = iBlank > 0 ? sName.Substring(0, iBlank) : "";
+            contact.Name = iBlank > 0 ? sName.Substring(iBlank + 1) : sName;
+            contact.ExternalId = sId;
+            contact.CustomFields.Set("SymUserId", sId);
+            contact.AddCommAddr(new CommAddr(-1, -1, "Presence", sId, sId, "presence"));
+            contact.AddCommAddr(new CommAddr(-1, -1, "Phone", sNumber, sNumber, "tel") { Usage = CommAddr.PredefinedUsages.Business.ToString() });
+            contact.AddCommAddr(new CommAddr(-1, -1, "Email", sId, sId, "mailto") { Usage = CommAddr.PredefinedUsages.OLAlias.ToString() });
+            return contact;
+        }
+    }
+}

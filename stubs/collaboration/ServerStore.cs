@@ -1,0 +1,74 @@
+// Stand-in for the collaboration server (see ServerProvider.cs): the server's store, read from
+// collaboration.xml: the own user, the status catalogue, the roster with each contact's presence,
+// the own status, the voicemail count and the numbering plan numbers are converted with.
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using Siemens.OptiClient.PhoneProviderUtils.Param;
+
+namespace CollaborationServer
+{
+    /// <summary>
+    /// One read of the store file.
+    /// </summary>
+    internal class ServerStore
+    {
+        internal class Entry
+        {
+            public string Id;
+            public string Text;
+            public string Number;
+            public string Status;
+            public bool Available;
+        }
+
+        public string UserId = "";
+        public string UserName = "";
+        public string UserNumber = "";
+        public string OwnStatus = "";
+        public string OwnText = "";
+        public int VoicemailCount;
+        public Dialup Dialup = new Dialup();
+        public List<Entry> Statuses = new List<Entry>();
+        public List<Entry> Contacts = new List<Entry>();
+
+        public static ServerStore Load(string sFile)
+        {
+            XmlDocument document = new XmlDocument();
+            document.Load(sFile);
+            XmlElement root = document.DocumentElement;
+            ServerStore store = new ServerStore();
+            store.UserId = root.GetAttribute("user");
+            store.UserName = root.GetAttribute("name");
+            store.UserNumber = root.GetAttribute("number");
+            foreach (XmlElement element in root.SelectNodes("*"))
+            {
+                switch (element.Name)
+                {
+                    case "dialup":
+                        store.Dialup.CountryId = element.GetAttribute("country");
+                        store.Dialup.CityId = element.GetAttribute("city");
+                        store.Dialup.TrunkId = element.GetAttribute("trunk");
+                        store.Dialup.AccessOutside = element.GetAttribute("access");
+                        store.Dialup.PrefixInternational = element.GetAttribute("international");
+                        store.Dialup.PrefixLongDistance = element.GetAttribute("longdistance");
+                        break;
+                    case "status":
+                        store.Statuses.Add(new Entry { Id = element.GetAttribute("id"), Text = element.GetAttribute("text"), Available = element.GetAttribute("available") == "true" });
+                        break;
+                    case "own":
+                        store.OwnStatus = element.GetAttribute("status");
+                        store.OwnText = element.GetAttribute("text");
+                        break;
+                    case "contact":
+                        store.Contacts.Add(new Entry { Id = element.GetAttribute("id"), Text = element.GetAttribute("name"), Number = element.GetAttribute("number"), Status = element.GetAttribute("status") });
+                        break;
+                    case "voicemail":
+                        int.TryParse(element.GetAttribute("count"), out store.VoicemailCount);
+                        break;
+                }
+            }
+            return store;
+        }
+    }
+}
