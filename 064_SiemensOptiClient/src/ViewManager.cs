@@ -11,7 +11,7 @@ namespace Siemens.OptiClient
 	/// <summary>
 	/// The client's view manager: a view is a box control of the main window, named by its type
 	/// (or form id) and its extended id. The client has no extended view, no external call control
-	/// and no conference of its own, so the members about those do nothing and answer no.
+	/// and no web conference page, so the members about those do nothing and answer no.
 	/// </summary>
 	public class ViewManager : IViewManager
 	{
@@ -173,6 +173,31 @@ namespace Siemens.OptiClient
 		}
 		#endregion
 
+		#region Conferences
+		/// <summary>
+		/// Opens the conference dialog on a new conference of the conference service with these
+		/// participants: one that is an address of a contact joins as that contact, any other as
+		/// an external member with that number.
+		/// </summary>
+		public void ShowConferenceSettings(string[] participants)
+		{
+			ConferenceService.ConferenceService service = PluginManager.GetService(typeof(ConferenceService.ConferenceService)) as ConferenceService.ConferenceService;
+			if (service == null)
+				return;
+			ConferenceService.Conference conference = service.NewTemplate();
+			foreach (string participant in participants)
+			{
+				CommAddr commAddr = Array.Find(Base.Contacts.ContactManager.CommAddrs.Items, delegate(CommAddr c) { return string.Equals(c.Address, participant, StringComparison.OrdinalIgnoreCase); });
+				Siemens.Runtime.ResultArgs result = commAddr != null && commAddr.Contact != null
+					? conference.ContactMembersManager.AddContactMemberRequest(commAddr.Contact)
+					: (Siemens.Runtime.ResultArgs)conference.ExternalMembersManager.AddExternalMemberRequest(participant, participant, "");
+				if (!result.Successful)
+					Forms.MessageBox.Show(m_mainForm, participant + ": " + result.ProblemText, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+			}
+			new WorkgroupUtils.ConferenceDialog(conference).Show(m_mainForm);
+		}
+		#endregion
+
 		#region Not in this client
 		public void CreateChat(string[] imAddress) { }
 		public void HideChatBoard() { }
@@ -181,7 +206,6 @@ namespace Siemens.OptiClient
 		public void HideWindow_Hide() { }
 		public void ShowSearchOrDial() { }
 		public void ShowConferenceSettings(string fullURL) { }
-		public void ShowConferenceSettings(string[] participants) { }
 		public void ShowMakeOutgoingCall(string numberToDial) { }
 		public void ShowFusionToolBar() { }
 		public void PickupTeamCall() { }

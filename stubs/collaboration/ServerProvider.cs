@@ -102,7 +102,7 @@ namespace CollaborationServer
                 return;
             }
             UserId = store.UserId;
-            OwnContact = NewContact(store.UserId, store.UserName, store.UserNumber);
+            OwnContact = NewContact(store.UserId, store.UserName, store.UserNumber, false);
             StatusService.Load(store);
             PresenceService.Load(store);
             AddressTranslator.Load(store);
@@ -120,7 +120,10 @@ namespace CollaborationServer
             IsConnected = true;
 
             m_watcher = new FileSystemWatcher(Path.GetDirectoryName(StoreFile), Path.GetFileName(StoreFile));
+            // An editor that saves by replacing the file creates or renames it.
             m_watcher.Changed += delegate { Application.SyncContext.Post(delegate { Reload(); }, null); };
+            m_watcher.Created += delegate { Application.SyncContext.Post(delegate { Reload(); }, null); };
+            m_watcher.Renamed += delegate { Application.SyncContext.Post(delegate { Reload(); }, null); };
             m_watcher.EnableRaisingEvents = true;
         }
 
@@ -175,7 +178,7 @@ namespace CollaborationServer
                 KeyValuePair<Contact, string> known;
                 if (!m_dictionaryRoster.TryGetValue(sKey, out known))
                 {
-                    Contact contact = NewContact(entry.Id, entry.Text, entry.Number);
+                    Contact contact = NewContact(entry.Id, entry.Text, entry.Number, true);
                     ((ServerRoster)PresenceService.Roster).AddItem(new ServerRosterItem(PresenceService, entry.Id, entry.Text, contact));
                     PresenceService.Publish(entry.Id, entry.Status, "");
                     m_dictionaryRoster[sKey] = new KeyValuePair<Contact, string>(contact, entry.Status);
@@ -196,9 +199,10 @@ namespace CollaborationServer
         }
 
         /// <summary>
-        /// A user of the server: its presence id, phone number and mail address.
+        /// A user of the server: its phone number, mail address and, for a roster contact, its
+        /// presence id. The own user shows the own status instead.
         /// </summary>
-        private static Contact NewContact(string sId, string sName, string sNumber)
+        private static Contact NewContact(string sId, string sName, string sNumber, bool bPresence)
         {
             Contact contact = new Contact();
             int iBlank = sName.LastIndexOf(' ');
@@ -206,7 +210,10 @@ namespace CollaborationServer
             contact.Name = iBlank > 0 ? sName.Substring(iBlank + 1) : sName;
             contact.ExternalId = sId;
             contact.CustomFields.Set("SymUserId", sId);
-            contact.AddCommAddr(new CommAddr(-1, -1, "Presence", sId, sId, "presence"));
+            if (bPresence)
+            {
+                contact.AddCommAddr(new CommAddr(-1, -1, "Presence", sId, sId, "presence"));
+            }
             contact.AddCommAddr(new CommAddr(-1, -1, "Phone", sNumber, sNumber, "tel") { Usage = CommAddr.PredefinedUsages.Business.ToString() });
             contact.AddCommAddr(new CommAddr(-1, -1, "Email", sId, sId, "mailto") { Usage = CommAddr.PredefinedUsages.OLAlias.ToString() });
             return contact;

@@ -52,6 +52,22 @@ namespace Siemens.OptiClient.Forms
 			}
 		}
 
+		private static readonly Image s_imageNone = new Bitmap(1, 1);
+
+		/// <summary>
+		/// An empty value of a bound image cell (DBNull) shows as the style's NullValue, or as no
+		/// image, as .NET does; Mono would try to convert it to an image and fail while painting.
+		/// </summary>
+		protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+		{
+			if (e.Value == DBNull.Value && e.ColumnIndex >= 0 && Columns[e.ColumnIndex] is DataGridViewImageColumn)
+			{
+				e.Value = e.CellStyle.NullValue as Image ?? s_imageNone;
+				e.FormattingApplied = true;
+			}
+			base.OnCellFormatting(e);
+		}
+
 		protected override void PaintBackground(Graphics graphics, Rectangle clipBounds, Rectangle gridBounds)
 		{
 			if (!m_bGradientBackground || gridBounds.Width <= 0 || gridBounds.Height <= 0)
