@@ -4,22 +4,15 @@ using System.Collections;
 
 using Siemens.Communication;
 using Siemens.Collections;
-using Siemens.OptiClient.Calling;
-using Siemens.OptiClient.Addressbook;
 using Siemens.OptiClient.Plugins;
-using Siemens.OptiClient.Plugins.Presence;
 using Siemens.OptiClient.Common;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.Plugins.Controls;
 using System.Management;
 using System.Xml.Serialization;
-using Siemens.OptiClient.Conferencing;
 using System.Windows.Forms;
 
-using Siemens.OptiClient.Communication;
-using Siemens.OptiClient.Common.Preferences;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.UserInterface.AttentionControls;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections;
-using Siemens.OptiClient.Runtime.Diagnostics;
 
 namespace Siemens.OptiClient.PhoneControls
 {

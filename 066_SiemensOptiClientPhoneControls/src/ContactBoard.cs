@@ -10,6 +10,8 @@ using Siemens.OptiClient.PhoneControls.Properties;
 using Siemens.Runtime;
 using St = System.Timers;
 using Uri = Siemens.Runtime.Uri;
+using Panel = System.Windows.Forms.Panel;
+using Label = System.Windows.Forms.Label;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -11,23 +11,14 @@ using System.Linq;
 
 using Siemens.OptiClient.Audio;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.Runtime.Configuration;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.Communication;
 using Siemens.Windows.Forms;
-using Siemens.OptiClient.Base.Common;
 using Siemens.OptiClient.Base.Contacts;
 using static Siemens.Windows.Forms.Utils;
-using static Siemens.OptiClient.Base.Common.Enums;
-using static Siemens.OptiClient.Base.Common.Enums.ServiceProviders;
-using static Siemens.OptiClient.Base.Configuration.Configuration;
-using VS = Siemens.OptiClient.Communication.VoicemailService;
 using Siemens.OptiClient.Plugins;
-using SearchType = Siemens.OptiClient.Base.Common.Enums.SearchType;
-using static Siemens.OptiClient.Base.UserProfiles.UserProfiles;
 using Siemens.OptiClient.Base.UserProfiles;
-using Siemens.OptiClient.Runtime.Client;
-using Siemens.OptiClient.Base.Contacts.Handy;
+using UserControl = System.Windows.Forms.UserControl;
+using Label = System.Windows.Forms.Label;
 
 namespace Siemens.OptiClient.PhoneControls
 {

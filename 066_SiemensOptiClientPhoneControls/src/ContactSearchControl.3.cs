@@ -15,6 +15,7 @@ using System.Windows.Forms;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Base;
 using System.Drawing;
+using UserControl = System.Windows.Forms.UserControl;
 
 namespace Siemens.OptiClient.PhoneControls
 {

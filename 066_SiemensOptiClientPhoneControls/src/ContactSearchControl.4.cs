@@ -12,19 +12,9 @@ using Microsoft.Win32;
 using Siemens.OptiClient.Base;
 using System.Resources;
 using System.Reflection;
-using Siemens.OptiClient.Interface42.ContactBoard;
-using Elmerio.OptiClient.UserDevice.Standard;
 using Siemens.OptiClient.DeviceService;
-using Siemens.OptiClient.Shell;
-using Siemens.OptiClient.DeviceService.Events;
-using Siemens.OptiClient.Csta;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.Device;
-using SIP;
 using System.Diagnostics;
-using CommonButtonBar;
-using Siemens.OptiClient.Device.SmartDevice;
-using Siemens.OptiClient.Device.Device;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -7,10 +7,8 @@ using System.Linq;
 using System.Resources;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Elmerio.OptiClient.Audio;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.CallControlContext;
 using Siemens.OptiClient.ConferenceService;
 using Siemens.OptiClient.DeviceService;
 using Siemens.OptiClient.Common;
@@ -22,10 +20,9 @@ using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.Communication;
 using Siemens.Diagnostics;
-using Siemens.OPTIClient.UCPlatformModules;
 using Siemens.Platform;
-using Siemens.Utility;
 using Siemens.Windows.Forms;
+using UserControl = System.Windows.Forms.UserControl;
 
 namespace Siemens.OptiClient.PhoneControls
 {

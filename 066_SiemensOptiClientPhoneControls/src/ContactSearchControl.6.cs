@@ -9,7 +9,6 @@ namespace Siemens.OptiClient.PhoneControls
     using System.Timers;
     using System.Windows.Forms;
     using Siemens.OptiClient.Base;
-    using Elmerio.Events;
 
     public partial class ContactSearchControl : UserControl
     {

@@ -6,28 +6,22 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using Siemens.OptiClient.Audio;
 using Siemens.OptiClient.Base;
-using Siemens.OptiClient.CommonControls;
-using Siemens.OptiClient.Communication;
 using Siemens.OptiClient.ConferenceService;
-using Siemens.OptiClient.ContactMgmt;
-using Siemens.OptiClient.ContactMgmt.ActionBar;
-using Siemens.OptiClient.ContactMgmt.Search;
 using Siemens.OptiClient.DeviceService;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.OptiClientRuntime;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.EventBroker;
 using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.PhoneControls.NotificationWindow;
 using Siemens.OptiClient.Serialization;
 using Siemens.Platform;
 using Siemens.Runtime;
 using Siemens.Windows.Forms;
 using Control = System.Windows.Forms.Control;
-using TrayNotificationType = Siemens.OptiClient.CommonControls.TrayNotificationType;
+using UserControl = System.Windows.Forms.UserControl;
+using Label = System.Windows.Forms.Label;
 
 namespace Siemens.OptiClient.PhoneControls
 {
@@ -198,20 +192,11 @@ namespace Siemens.OptiClient.PhoneControls
         #endregion
         #region DELEGATE DECLARATIONS
 
-        /// <summary>
-        /// Opens the management.
-        /// </summary>
-        private delegate void safeOpenManagement();
 
         /// <summary>
         /// Closes the one line box.
         /// </summary>
         private delegate void closeSearchOrDialBoxDelegate();
-        /// <summary>
-        /// Sets max docking bar to display lines on one click event
-        /// </summary>
-        /// <param name="docklines">docklines</param>
-        private delegate void SetMaxDockLinesDelegate(int docklines);
 
         /// <summary>
         /// Show DashBoard Window if its minimized
@@ -235,10 +220,6 @@ namespace Siemens.OptiClient.PhoneControls
         /// </summary>
         private delegate void PopulateSearchResultDelegate();
 
-        /// <summary>
-        /// Re-position the controls that are needed after a layout change
-        /// </summary>
-        private delegate void RepositionControlsDelegate();
 
         /// <summary>
         /// Defines the text to be set on the specified tool tip.
@@ -255,10 +236,6 @@ namespace Siemens.OptiClient.PhoneControls
         /// </summary>
         private delegate void SearchCleanResultDelegate();
 
-        /// <summary>
-        /// Resize Panels from search results
-        /// </summary>
-        private delegate void ResizeSearchResultItemsDelegate();
 
         /// <summary>
         /// Control Backcolor to change
@@ -281,20 +258,8 @@ namespace Siemens.OptiClient.PhoneControls
         /// </summary>
         private delegate bool GetControlVisiblePropertyDelegate(Control control);
 
-        /// <summary>
-        /// Set the layout
-        /// </summary>
-        private delegate void SetLayoutDelegate(int layout);
 
-        /// <summary>
-        /// Hide Logo
-        /// </summary>
-        private delegate void HideLogoDelegate();
 
-        /// <summary>
-        /// Hide Search
-        /// </summary>
-        private delegate void HideSearchDelegate();
 
         /// <summary>
         /// Search Public Contacts
@@ -311,12 +276,6 @@ namespace Siemens.OptiClient.PhoneControls
         /// </summary>
         private delegate void SearchPrivateContactsDelegate(string textToSearch);
 
-        /// <summary>
-        /// Delegates like this one exist so that UI updates can be marshalled onto the control's
-        /// thread through Invoke when events arrive from service threads. Windows Forms controls
-        /// must only be touched on the thread that created them.
-        /// </summary>
-        private delegate void EnablePBGroupTeamSelectionDelegate();
 
         #endregion
     }

@@ -13,34 +13,20 @@ namespace Siemens.OptiClient.PhoneControls
     using System.Timers;
     using System.Windows.Forms;
     using Siemens.Diagnostics;
-    using Siemens.OptiClient.Base.Calls;
-    using Siemens.OptiClient.Base.Common;
     using Siemens.OptiClient.Base.Contacts;
-    using Siemens.OptiClient.Base.Presence;
-    using Siemens.OptiClient.Base.TellMeWhen;
     using Siemens.OptiClient.Base.UserProfiles;
-    using Siemens.OptiClient.Collections;
-    using Siemens.OptiClient.Common.Misc;
     using Siemens.OptiClient.ConferenceService;
     using Siemens.OptiClient.DirectoryService;
     using Siemens.OptiClient.Forms;
     using Siemens.OptiClient.Plugins;
     using Siemens.OptiClient.PresenceService;
-    using Siemens.OptiClient.PresenceService.PresenceIndicator;
-    using Siemens.OptiClient.PresenceService.TellMeWhen;
     using Siemens.OptiClient.TellMeWhenService;
-    using Siemens.Platform.PluginModel;
-    using Siemens.Presentation;
     using Siemens.OptiClient.DeviceService;
-    using Siemens.OptiClient.ApiService;
     using Siemens.OptiClient.UserDeviceService;
     using Siemens.OptiClient.Runtime;
     using Siemens.Windows.Forms;
     using System.Net.Mail;
     using Siemens.OptiClient.Audio;
-    using Siemens.OptiClient.Serialization;
-    using Siemens.OptiClient.PluginCommon;
-    using Column = Siemens.OptiClient.Collections.Column;
     using Timer = System.Timers.Timer;
     #endregion
 

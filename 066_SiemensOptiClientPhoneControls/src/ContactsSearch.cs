@@ -13,7 +13,6 @@ using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.Common;
 using Siemens.OptiClient.Base.UserProfiles;
-using Siemens.OptiClient.Base.Contacts.ContactDirectories;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -14,26 +14,11 @@ using System.Drawing;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.Runtime;
 using System.Runtime.InteropServices;
+using String = System.String;
 
 namespace Siemens.OptiClient.PhoneControls
 {
-    public delegate void SearchEventHandler(SearchEventArgs e);
-    public enum SearchAction { dial, transfer, conference, addcontact };
-    /// <summary>
-    /// Sent with AddClickEvent. Data is the text or address the action applies to.
-    /// </summary>
-    public class SearchEventArgs : EventArgs
-    {
-        public SearchAction Action;
-        public string Data;
-        public SearchEventArgs(SearchAction action, string data)
-        {
-            this.Action = action;
-            this.Data = data;
-        }
-    }
-
-    public class ContactsSearch2 : Siemens.Windows.Forms.ExtendedForm
+    public partial class ContactsSearch2 : Siemens.Windows.Forms.ExtendedForm
     {        
         // For LeftMouseClick()
         public const int MOUSEEVENTF_LEFTDOWN = 0x02;

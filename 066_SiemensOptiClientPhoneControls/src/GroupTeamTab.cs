@@ -4,12 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
 using Siemens.Runtime;
-using Siemens.Telephony;
 using Siemens.Windows.Forms;
-using Siemens.Telephony.TellMeWhen;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.Common.Directory;
-using Siemens.OptiClient.Signalling;
 
 namespace Siemens.OptiClient.PhoneControls
 {
@@ -306,7 +302,7 @@ namespace Siemens.OptiClient.PhoneControls
                     add2Board.BackgroundImage = global::Siemens.OptiClient.PhoneControls.Properties.Resources.add2Board;
                 // 70 px is held back for the icons, which span x=162 to 219 (3 × 19 px). A 220 px
                 // tab leaves 150 px for the name while hovered and 190 px otherwise.
-                groupTeamName.Text = Utils.CreateEllipsis(_name, groupTeamName, Utils.EllipsisFormat.Path, this.Width - 70);
+                groupTeamName.Text = Siemens.Windows.Forms.Utils.CreateEllipsis(_name, groupTeamName, Siemens.Windows.Forms.Utils.EllipsisFormat.Path, this.Width - 70);
             }
         }
 
@@ -320,7 +316,7 @@ namespace Siemens.OptiClient.PhoneControls
                     add2Board.BackgroundImage = null;
                 if (hamburger.BackgroundImage != null)
                     hamburger.BackgroundImage = null;
-                groupTeamName.Text = Utils.CreateEllipsis(_name, groupTeamName, Utils.EllipsisFormat.Path, this.Width - 30);
+                groupTeamName.Text = Siemens.Windows.Forms.Utils.CreateEllipsis(_name, groupTeamName, Siemens.Windows.Forms.Utils.EllipsisFormat.Path, this.Width - 30);
             }
 
             // While the options menu is open, its FormClosing handler restores the look instead.
@@ -330,7 +326,7 @@ namespace Siemens.OptiClient.PhoneControls
 
         private void GroupTeamTab_Resize(object sender, System.EventArgs e)
         {
-            groupTeamName.Text = Utils.CreateEllipsis(_name, groupTeamName, Utils.EllipsisFormat.Path, this.Width - 30);
+            groupTeamName.Text = Siemens.Windows.Forms.Utils.CreateEllipsis(_name, groupTeamName, Siemens.Windows.Forms.Utils.EllipsisFormat.Path, this.Width - 30);
         }
     }
 }

@@ -13,7 +13,6 @@ using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.Base.UserProfiles;
 using Siemens.OptiClient.Common;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.Communication;
 
 using Siemens.OptiClient.Plugins;
 using Timer = System.Timers.Timer;

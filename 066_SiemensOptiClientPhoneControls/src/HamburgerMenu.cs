@@ -5,11 +5,8 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
-using Siemens.OptiClient.Base.Avatars;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.Base.FeatureProperties;
 using Siemens.OptiClient.Base.LimitedModeService;
-using Siemens.OptiClient.Base.PresenceStates;
 using Siemens.OptiClient.Base.UserProfiles;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.Forms;

@@ -4,9 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using Siemens.OptiClient.Base.FeatureProperties;
 using Siemens.OptiClient.Base.LimitedModeService;
-using Siemens.OptiClient.Base.PresenceStates;
 using Siemens.OptiClient.Base.UserProfiles;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.Forms;

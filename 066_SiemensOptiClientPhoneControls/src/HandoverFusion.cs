@@ -12,7 +12,6 @@ namespace Siemens.OptiClient.PhoneControls
     using Siemens.OptiClient.DirectoryService;
     using Siemens.OptiClient.Plugins;
     using Siemens.Windows.Forms;
-    using Trace = Siemens.Diagnostics.Trace;
     using Siemens.OptiClient.UserDeviceService;
     using EventBroker;
     using Siemens.OptiClient.Forms;
@@ -24,13 +23,14 @@ namespace Siemens.OptiClient.PhoneControls
     using System.Collections;
     using System.Collections.Generic;
     using System.Threading;
-    using Siemens.OptiClient.Base.Util;
     using Siemens.OptiClient.PhoneControls.Properties;
     using System.Text;
     using System.Linq;
     using Newtonsoft.Json;
     using Siemens.Communication;
     using Siemens.OptiClient.Runtime;
+    using String = System.String;
+    using Form = System.Windows.Forms.Form;
 
     /// <summary>
     /// Borderless, top-most popup for an active call. TransferResult lists the user's other devices

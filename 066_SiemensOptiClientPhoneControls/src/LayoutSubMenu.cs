@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Timers;
 using Siemens.OptiClient.DeviceService;
-using Siemens.OptiClient.Runtime.GuiControls;
 
 namespace Siemens.OptiClient.PhoneControls
 {

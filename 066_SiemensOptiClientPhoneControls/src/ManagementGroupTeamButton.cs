@@ -8,7 +8,6 @@ using System.Text;
 using System.Timers;
 using System.Windows.Forms;
 using Siemens.OptiClient.PhoneControls.Properties;
-using Siemens.Extensions;
 using Timer = System.Timers.Timer;
 
 

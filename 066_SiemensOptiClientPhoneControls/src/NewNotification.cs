@@ -11,25 +11,21 @@ using System.Management;
 
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Audio;
-using Siemens.OptiClient.Communication;
-using Siemens.OptiClient.Base.Audio;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.OptiClient.DeviceService;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.ConferenceService;
-using Siemens.OptiClient.Base.Plugins;
 using System.Drawing;
 using Siemens.OptiClient.TellMeWhenService;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Common;
-using Siemens.Windows.UI;
 
 using Siemens.Diagnostics;
 using Siemens.Collections;
-using Siemens.Runtime.Configuration;
 using System.Drawing.Imaging;
 using Siemens.Windows.Forms;
+using UserControl = System.Windows.Forms.UserControl;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -10,6 +10,8 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
+using Panel = System.Windows.Forms.Panel;
 
 namespace Siemens.OptiClient.PhoneControls
 {

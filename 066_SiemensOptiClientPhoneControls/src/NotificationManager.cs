@@ -10,6 +10,7 @@ using Siemens.OptiClient.PhoneControls.Notifications;
 using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.Forms;
+using String = System.String;
 
 namespace Siemens.OptiClient.PhoneControls
 {

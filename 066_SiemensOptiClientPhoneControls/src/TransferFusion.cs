@@ -10,11 +10,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Siemens.Runtime;
 using Siemens.OptiClient.Common;
-using Siemens.OptiClient.Common.Accessibility;
 using Siemens.OptiClient.Common.Commands;
-using Siemens.OptiClient.Common.Line;
-using Siemens.OptiClient.Common.Policy;
-using Siemens.OptiClient.Common.Presence;
 using Siemens.OptiClient.Audio;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
@@ -26,8 +22,8 @@ using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.Windows.Forms;
-using Siemens.Runtime.Diagnostics;
 using Siemens.Diagnostics;
+using String = System.String;
 
 namespace Siemens.OptiClient.PhoneControls
 {

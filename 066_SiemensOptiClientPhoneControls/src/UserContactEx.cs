@@ -10,6 +10,7 @@ using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.PhoneControls.Properties;
 using Siemens.OptiClient.Base.UserProfiles;
 using Siemens.OptiClient.UserDeviceService;
+using UserControl = System.Windows.Forms.UserControl;
 
 namespace Siemens.OptiClient.PhoneControls
 {
@@ -64,14 +65,14 @@ namespace Siemens.OptiClient.PhoneControls
             }
         }
 
-        private UserDeviceService _userDeviceService = null;
-        private UserDeviceService UserDeviceService
+        private Siemens.OptiClient.UserDeviceService.UserDeviceService _userDeviceService = null;
+        private Siemens.OptiClient.UserDeviceService.UserDeviceService UserDeviceService
         {
             get
             {
                 if (_userDeviceService == null)
                 {
-                    _userDeviceService = (UserDeviceService)PluginManager.GetService(typeof(UserDeviceService));
+                    _userDeviceService = (Siemens.OptiClient.UserDeviceService.UserDeviceService)PluginManager.GetService(typeof(Siemens.OptiClient.UserDeviceService.UserDeviceService));
                 }
 
                 return _userDeviceService;
@@ -540,7 +541,7 @@ namespace Siemens.OptiClient.PhoneControls
                     // On hover the name is shortened to the width of the hidden contactNameFormat
                     // label, leaving room for the buttons, and the company line is narrowed to
                     // match. The other branches restore the full name and width.
-                    contactName.Text = Utils.CreateEllipsis(_contactInfo.DisplayName, contactNameFormat, Utils.EllipsisFormat.Path);
+                    contactName.Text = Siemens.Windows.Forms.Utils.CreateEllipsis(_contactInfo.DisplayName, contactNameFormat, Siemens.Windows.Forms.Utils.EllipsisFormat.Path);
                     contactCompany.Width = contactNameFormat.Width;
 
                     // While the cursor stays inside, the timer is armed again. The position is

@@ -40,7 +40,9 @@ namespace Siemens.OptiClient.PhoneControls
     {
         show, 
         hide, 
-        selected
+        selected,
+        showed = show,
+        hided = hide
     }
 
     public enum MenuType
@@ -111,6 +113,7 @@ namespace Siemens.OptiClient.PhoneControls
         All,
         Group,
         Team,
-        HandyContacts
+        HandyContacts,
+        TeamMembers
     }
 }
