@@ -26,7 +26,10 @@ namespace Siemens.OptiClient.ConferenceService
         public enum Predefined
         {
             JoinWebCollaboration,
-            RejectWebCollaboration
+            RejectWebCollaboration,
+            // Names the notification centre uses for the same commands.
+            Answer = JoinWebCollaboration,
+            Close = RejectWebCollaboration
         }
 
         /// <summary>

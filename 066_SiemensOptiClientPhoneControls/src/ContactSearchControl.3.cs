@@ -1,4 +1,3 @@
-using Siemens.Collections.Generic;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.TellMeWhenService;
@@ -16,6 +15,7 @@ using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Base;
 using System.Drawing;
 using UserControl = System.Windows.Forms.UserControl;
+using String = System.String;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -16,7 +16,6 @@ using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.PhoneControls.Properties;
 using Siemens.OptiClient.Plugins;
-using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.Communication;
 using Siemens.Diagnostics;
@@ -566,7 +565,7 @@ namespace Siemens.OptiClient.PhoneControls
 		/// </summary>
 		private void OpenExtendedView(string view)
 		{
-			IViewManager viewManager = PluginModel.GetInstance().ServiceManager.GetService(typeof(IViewManager)) as IViewManager;
+			IViewManager viewManager = Siemens.Platform.PluginModel.GetInstance().ServiceManager.GetService(typeof(IViewManager)) as IViewManager;
 			Trace.WriteLine("ContactSearchControl, OpenExtendedView - AppStarting: " + view);
 			bool hasViewManager = viewManager != null;
 			if (hasViewManager)
@@ -847,7 +846,7 @@ namespace Siemens.OptiClient.PhoneControls
 			if (notFocused)
 			{
 				Trace.WriteLine("ContactSearchControl, SearchLabel_Click - Set Focus on SearchText field");
-				this.LeftMouseClick(base.Location.X + this.tbSearchText.Location.X, base.Location.Y + this.tbSearchText.Location.Y);
+				LeftMouseClick(base.Location.X + this.tbSearchText.Location.X, base.Location.Y + this.tbSearchText.Location.Y);
 				this.tbSearchText.Text = "";
 				this.tbSearchText.Focus();
 			}

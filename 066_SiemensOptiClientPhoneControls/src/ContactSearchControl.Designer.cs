@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Siemens.OptiClient.Forms;
 using Siemens.Windows.Forms;
 using Label = System.Windows.Forms.Label;
+using Panel = System.Windows.Forms.Panel;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -14,9 +14,9 @@ namespace Siemens.OptiClient.PhoneControls
 		
 		private static readonly string lng_topic = "FavoritesLinesSubMenu";
 		
-		private static readonly string m_sLinesText = Runtime.Lng.GetString(lng_topic, "Lines.Text", "lines");
-		private static readonly string m_sDockedLinesText = Runtime.Lng.GetString(lng_topic, "m_sDockedLines.Text", "{0} rows");
-		private static readonly string m_sUnDockText = Runtime.Lng.GetString(lng_topic, "Undock.Text", "Undock");
+		private static readonly string m_sLinesText = Siemens.Runtime.Lng.GetString(lng_topic, "Lines.Text", "lines");
+		private static readonly string m_sDockedLinesText = Siemens.Runtime.Lng.GetString(lng_topic, "m_sDockedLines.Text", "{0} rows");
+		private static readonly string m_sUnDockText = Siemens.Runtime.Lng.GetString(lng_topic, "Undock.Text", "Undock");
 		#endregion
 
 		public event ActionButtonEventHandler ClickEvent;

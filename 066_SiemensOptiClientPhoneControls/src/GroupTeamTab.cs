@@ -6,6 +6,7 @@ using System.Diagnostics;
 using Siemens.Runtime;
 using Siemens.Windows.Forms;
 using Siemens.OptiClient.Serialization;
+using String = System.String;
 
 namespace Siemens.OptiClient.PhoneControls
 {

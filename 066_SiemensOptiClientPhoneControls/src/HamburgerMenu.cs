@@ -15,6 +15,7 @@ using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.TellMeWhenService;
 
 using Lng = Siemens.Runtime.Lng;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Siemens.OptiClient.PhoneControls
 {

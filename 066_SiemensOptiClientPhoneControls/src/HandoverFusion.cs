@@ -31,6 +31,7 @@ namespace Siemens.OptiClient.PhoneControls
     using Siemens.OptiClient.Runtime;
     using String = System.String;
     using Form = System.Windows.Forms.Form;
+    using MediaTypes = Siemens.OptiClient.Base.MediaTypes;
 
     /// <summary>
     /// Borderless, top-most popup for an active call. TransferResult lists the user's other devices
@@ -852,7 +853,7 @@ namespace Siemens.OptiClient.PhoneControls
                 TransferResult.Height = TransferResult.Height + HAction + HLastActionSpace;
 
             this.Height = TransferResult.Height + Border * 2;
-            Siemens.OptiClient.Base.Util.Utils.getInstance().fixFormLocation(this, true);
+            Utils.getInstance().fixFormLocation(this, true);
         }
 
         public void InitializeDialog()

@@ -21,7 +21,7 @@ namespace Siemens.OptiClient.PhoneControls
 		
 		private static readonly string lng_topic				= "MakeCallMenu";
 		
-		private readonly string l_sTitleOutgoingCallOptions		= Runtime.Lng.GetString(lng_topic, "TitleOutgoingCallOptions.Text", "Call from your");
+		private readonly string l_sTitleOutgoingCallOptions		= Siemens.Runtime.Lng.GetString(lng_topic, "TitleOutgoingCallOptions.Text", "Call from your");
 		#endregion
 
 		#region Subsystem

@@ -12,6 +12,7 @@ using Siemens.OptiClient.Audio;
 using System.Diagnostics;
 using Siemens.Windows.Forms;
 using Siemens.Collections;
+using String = System.String;
 
 
 namespace Siemens.OptiClient.PhoneControls

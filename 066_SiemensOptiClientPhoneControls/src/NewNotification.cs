@@ -20,12 +20,15 @@ using Siemens.OptiClient.TellMeWhenService;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Common;
+using Siemens.OptiClient.Common.Commands;
 
 using Siemens.Diagnostics;
 using Siemens.Collections;
 using System.Drawing.Imaging;
 using Siemens.Windows.Forms;
 using UserControl = System.Windows.Forms.UserControl;
+using String = System.String;
+using Path = System.IO.Path;
 
 namespace Siemens.OptiClient.PhoneControls
 {
@@ -366,7 +369,7 @@ namespace Siemens.OptiClient.PhoneControls
         private void extendedViewLink_Click(object sender, EventArgs e)
         {
             Trace.WriteLine("NewNotification - extendedViewLink_Click - Enter");
-            IViewManager viewMgr = PluginModel.GetInstance().ServiceManager.GetService(typeof(IViewManager)) as IViewManager;
+            IViewManager viewMgr = Siemens.Platform.PluginModel.GetInstance().ServiceManager.GetService(typeof(IViewManager)) as IViewManager;
             if (viewMgr != null)
             {
                 viewMgr.CreateExternalCallControl(m_tab);
@@ -523,7 +526,7 @@ namespace Siemens.OptiClient.PhoneControls
             // the stored chat id.
             NotificationManager.UnregisterToast(m_notificationKey);
             NotificationManager.Close();
-            IViewManager viewMgr = PluginModel.GetInstance().ServiceManager.GetService(typeof(IViewManager)) as IViewManager;
+            IViewManager viewMgr = Siemens.Platform.PluginModel.GetInstance().ServiceManager.GetService(typeof(IViewManager)) as IViewManager;
             viewMgr.ShowView("Siemens.OptiClient.TabbedMessenger", m_Id);
             Trace.WriteLine("NewNotification - labelText1_Click - Leave");
         }

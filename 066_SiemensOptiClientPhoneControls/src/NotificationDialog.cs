@@ -25,7 +25,6 @@ namespace Siemens.OptiClient.PhoneControls
         private static readonly string l_sClearAll = Siemens.Runtime.Lng.GetString(lng_topic, "ClearAll.Text", "Clear All");
         private static readonly string l_sNotifications = Siemens.Runtime.Lng.GetString(lng_topic, "Notifications.Text", "Notifications");
 
-        private delegate void AddToFormDelegate(Toast toast);
         public delegate void UpdateInterfaceDelegate();
 
         #region Members

@@ -11,6 +11,9 @@ using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.Forms;
 using String = System.String;
+using Form = System.Windows.Forms.Form;
+using Convert = System.Convert;
+using Registry = Siemens.OptiClient.Runtime.Registry;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -27,5 +27,10 @@ namespace Siemens.OptiClient.Common.Commands
 				return m_command;
 			}
 		}
+
+		/// <summary>
+		/// Set by the handler that carried the command out, so that no other does it again.
+		/// </summary>
+		public bool Handled { get; set; }
 	}
 }
