@@ -308,7 +308,7 @@ namespace Siemens.OptiClient.PhoneControls
                         // All and other ids that are neither groups nor teams map to
                         // SelectionType.All. Group and team ids map to their own types.
                         if (m_selectedGroupId == _idAll) m_selectedType = SelectionType.All;
-                        else if (m_selectedGroupId == _idHandyContacts && UCHandyContacts.getInstance().Contacts.Count > 0) m_selectedType = SelectionType.All;
+                        else if (m_selectedGroupId == _idHandyContacts && UCHandyContacts.getInstance().Contacts.Count > 0) m_selectedType = SelectionType.HandyContacts;
                         else if (idGroups.ContainsKey(idCheck)) m_selectedType = SelectionType.Group;
                         else if (idTeams.ContainsKey(idCheck)) m_selectedType = SelectionType.Team;
                         else m_selectedType = SelectionType.All;

@@ -53,7 +53,7 @@ namespace Siemens.OptiClient.PhoneControls
                         // stored number has. If the text yields no digits, it falls back to the
                         // same word-start pattern used for names.
                         if (string.IsNullOrEmpty(searchOnlyWithNumbers))
-                            r = new Regex(@"\b" + textToSearch, RegexOptions.IgnoreCase);
+                            r = new Regex(@"\b" + Regex.Escape(textToSearch), RegexOptions.IgnoreCase);
                         else
                             r = new Regex(searchOnlyWithNumbers, RegexOptions.IgnoreCase);
                     }
@@ -67,12 +67,12 @@ namespace Siemens.OptiClient.PhoneControls
                             // An umlaut search builds two patterns, one for the text as typed and
                             // one with the umlauts removed. A contact matches if either of them
                             // matches.
-                            umlautregex = new Regex(@"\b" + umlautSearchText, RegexOptions.IgnoreCase);
-                            r = new Regex(@"\b" + textToSearch, RegexOptions.IgnoreCase);
+                            umlautregex = new Regex(@"\b" + Regex.Escape(umlautSearchText), RegexOptions.IgnoreCase);
+                            r = new Regex(@"\b" + Regex.Escape(textToSearch), RegexOptions.IgnoreCase);
                         }
                         else
                         {
-                            r = new Regex(@"\b" + textToSearch, RegexOptions.IgnoreCase);
+                            r = new Regex(@"\b" + Regex.Escape(textToSearch), RegexOptions.IgnoreCase);
                         }
                     }
                     if (this.Cursor != Cursors.WaitCursor)
@@ -343,7 +343,7 @@ namespace Siemens.OptiClient.PhoneControls
             }
             else if (!string.IsNullOrEmpty(lastname) && participant.LastName.ToLower().Contains(lastname))
             {
-                if (string.IsNullOrEmpty(lastname) || participant.FirstName.ToLower().Contains(lastname))
+                if (string.IsNullOrEmpty(lastname) || participant.FirstName.ToLower().Contains(firstname))
                 {
                     AddDictDisplayUserContactEx(participant.Contact);
                 }

@@ -769,6 +769,13 @@ namespace Siemens.OptiClient.PhoneControls
             
             foreach (DeviceInfo device in deviceinfos.ToList())
             {
+                if (device.SubType == DEVICE_SUBTYPE_AUTOPILOT.ToString())
+                {
+                    addHandoverResult(device.Name, device.Address);
+                }
+            }
+            foreach (DeviceInfo device in deviceinfos.ToList())
+            {
                 if (device.SubType == DEVICE_SUBTYPE_OFFICE.ToString())
                 {
                     addHandoverResult(device.Name, device.Address);
@@ -804,7 +811,7 @@ namespace Siemens.OptiClient.PhoneControls
 
             if (devicesInfo != null)
             {
-                // This runs before the name-sorted loop so that office, then mobile-cellular, then
+                // This runs before the name-sorted loop so that autopilot, office, then mobile-cellular, then
                 // mobile devices sit at the top of the list. Each group keeps the order
                 // GetAllDevices returned. It looks at every device regardless of Type, while the
                 // loop below only admits Type "0", "2" and "7".
@@ -814,8 +821,7 @@ namespace Siemens.OptiClient.PhoneControls
                     if (Device.Type != "0" && Device.Type != "2" && Device.Type != "7")
                         continue;
                     // These subtypes are left to AddSpecialDevices, and skipping them here keeps
-                    // each one from being listed twice. Autopilot devices are skipped here and are
-                    // not added there either, so they never appear.
+                    // each one from being listed twice.
                     if (Device.SubType == DEVICE_SUBTYPE_AUTOPILOT.ToString()
                         || Device.SubType == DEVICE_SUBTYPE_OFFICE.ToString()
                         || Device.SubType == DEVICE_SUBTYPE_MOBILECELLULAR.ToString()

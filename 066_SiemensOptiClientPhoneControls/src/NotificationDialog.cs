@@ -175,7 +175,7 @@ namespace Siemens.OptiClient.PhoneControls
 
             // Sorted oldest first; the loop below walks the list in reverse, so the newest
             // notification sits at the top (Y = 0).
-            ToastsInMainPanel = ToastsInMainPanel.OrderBy(x => x.DateTime).ToList();
+            ToastsInMainPanel = ToastsInMainPanel.OrderBy(x => DateTime.Parse(x.DateTime)).ToList();
 
             NotificationPanel[] np = ToastsInMainPanel.ToArray();
 

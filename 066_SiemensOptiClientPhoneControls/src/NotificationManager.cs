@@ -363,10 +363,9 @@ namespace Siemens.OptiClient.PhoneControls
                                         missedNotificationspanelCount++;
                                     }
                                 }
-                                // Strictly greater than the cap: with a cap of 5, a sixth
-                                // missed-call panel is still added, and replacement begins only
-                                // when 6 already exist.
-                                if (missedNotificationspanelCount > numberMaxMissedNotifications)
+                                // At the cap (5 by default) the oldest missed-call panel makes
+                                // room for the new one.
+                                if (missedNotificationspanelCount >= numberMaxMissedNotifications)
                                 {
                                     RemoveOldestMissedNotificationAndUpdateCallHistoryNotificationDate(newMessageKey, notificationPanel);
                                 }

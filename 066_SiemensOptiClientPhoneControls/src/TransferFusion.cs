@@ -1270,16 +1270,15 @@ namespace Siemens.OptiClient.PhoneControls
             SearchTop.Show();
             SearchResult.Show();
             // TransferResult is set to zero height before the positions below are computed, so
-            // SearchTop moves to the top of the form.
+            // SearchTop moves to the top of the form; the form moves up by the height it had.
+            int transferResultHeight = TransferResult.Height;
             TransferResult.Height = 0;
             TransferResult.Hide();
             SearchTop.Location = new Point(Border, TransferResult.Top + TransferResult.Height);
             SearchResult.Location = new Point(Border, SearchTop.Top + SearchTop.Height);
             SearchResult.Height = _HMaxUserContacts * m_CountMax;
             this.Height = TransferResult.Height + SearchTop.Height + SearchResult.Height + 2 * Border;
-            // TransferResult.Height is already 0 here, so the form moves up by only 2 * Border = 2
-            // px.
-            this.Location = new Point(Location.X, Location.Y - (TransferResult.Height + 2 * Border));
+            this.Location = new Point(Location.X, Location.Y - (transferResultHeight + 2 * Border));
             Utils.getInstance().fixFormLocation(this, true);
             SearchText.Focus();
         }
