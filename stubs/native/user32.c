@@ -38,3 +38,6 @@ int SystemParametersInfoA(unsigned action, unsigned param, void *pv, unsigned wi
 int GetWindowText(void *hwnd, char *buffer, int length) { if (buffer && length > 0) buffer[0] = 0; return 0; }
 int IsIconic(void *hwnd) { return 0; }
 int OpenIcon(void *hwnd) { return 0; }
+
+/* Synthesized mouse input: there is no Windows input queue to put it in. */
+void mouse_event(int flags, int dx, int dy, int data, long extraInfo) { }
