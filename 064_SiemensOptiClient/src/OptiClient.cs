@@ -54,7 +54,8 @@ namespace Siemens.OptiClient
 			Siemens.Windows.Forms.WindowManager.MainForm = mainForm;
 
 			IServiceManager services = Siemens.Platform.PluginModel.GetInstance().ServiceManager;
-			services.AddService(typeof(IViewManager), new ViewManager(mainForm));
+			ViewManager viewManager = new ViewManager(mainForm);
+			services.AddService(typeof(IViewManager), viewManager);
 			services.AddService(typeof(IWindowManager), mainForm);
 			services.AddService(typeof(IIndicator), mainForm);
 			services.AddService(typeof(IParameterService), new ParameterService(serializer, m_params));
@@ -62,6 +63,7 @@ namespace Siemens.OptiClient
 			ClientPlugins plugins = new ClientPlugins();
 			plugins.Load(serializer);
 			plugins.Start();
+			viewManager.ShowSearchOrDial();
 			RemoteControlAdapter.RemoteControlService remoteControl = new RemoteControlAdapter.RemoteControlService(null);
 			remoteControl.Start();
 			// The plug-ins stop while their controls are still in the window.

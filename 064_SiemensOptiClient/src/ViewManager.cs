@@ -11,7 +11,8 @@ namespace Siemens.OptiClient
 	/// <summary>
 	/// The client's view manager: a view is a box control of the main window, named by its type
 	/// (or form id) and its extended id. The client has no extended view, no external call control
-	/// and no web conference page, so the members about those do nothing and answer no.
+	/// and no web conference page, so the members about those do nothing and answer no. The "search
+	/// or dial" panel is a view of its own.
 	/// </summary>
 	public class ViewManager : IViewManager
 	{
@@ -20,7 +21,22 @@ namespace Siemens.OptiClient
 		public ViewManager(MainForm mainForm)
 		{
 			m_mainForm = mainForm;
+			// The make-call hot key offers the number on the clipboard.
+			m_mainForm.KeyPreview = true;
+			m_mainForm.KeyDown += delegate(object sender, System.Windows.Forms.KeyEventArgs e)
+			{
+				if (e.KeyData == MakeOutgoingCallHotKey)
+				{
+					e.Handled = true;
+					ShowMakeOutgoingCall(System.Windows.Forms.Clipboard.GetText().Trim());
+				}
+			};
 		}
+
+		/// <summary>
+		/// The key that opens the make-call window.
+		/// </summary>
+		public const System.Windows.Forms.Keys MakeOutgoingCallHotKey = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.D;
 
 		#region Events
 		public event ViewEventHandler ViewClosed;
@@ -139,6 +155,25 @@ namespace Siemens.OptiClient
 		}
 		#endregion
 
+		#region Phone controls
+		/// <summary>
+		/// Shows the "search or dial" panel.
+		/// </summary>
+		public void ShowSearchOrDial()
+		{
+			ShowView(typeof(SearchOrDialView).FullName);
+		}
+
+		/// <summary>
+		/// Raises the make-call hot key event: the panel opens its make-call window for the number.
+		/// </summary>
+		public void ShowMakeOutgoingCall(string numberToDial)
+		{
+			if (HotKey_ShowMakeOutgoingCall != null)
+				HotKey_ShowMakeOutgoingCall(this, new NumberToDialEventArgs(numberToDial));
+		}
+		#endregion
+
 		#region Notifications
 		public void OnNotificationShown()
 		{
@@ -204,9 +239,7 @@ namespace Siemens.OptiClient
 		public void SetChatBoardDockUndock(bool dock) { }
 		public bool IsChatBoardVisible() { return false; }
 		public void HideWindow_Hide() { }
-		public void ShowSearchOrDial() { }
 		public void ShowConferenceSettings(string fullURL) { }
-		public void ShowMakeOutgoingCall(string numberToDial) { }
 		public void ShowFusionToolBar() { }
 		public void PickupTeamCall() { }
 		public void RepeatAnnouncement() { }
