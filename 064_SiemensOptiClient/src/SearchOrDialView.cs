@@ -49,6 +49,8 @@ namespace Siemens.OptiClient
 			FormID = GetType().FullName;
 			DockState = DockStyle.Left;
 			DockSize = new Size(300, 500);
+			// The panel's search field takes its keys itself; none go to the shared key input.
+			KeyInputBehavior = KeyInputBehavior.Passive;
 
 			m_bar.Dock = DockStyle.Bottom;
 			m_bar.Height = 32;
