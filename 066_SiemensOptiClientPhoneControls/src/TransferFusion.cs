@@ -956,7 +956,7 @@ namespace Siemens.OptiClient.PhoneControls
 
          
             // Requires a non-null call. The subscription stays on this connection even if the Call
-            // property is set later.
+            // property is set later, until the popup closes.
             m_call.StateChanged += new EventHandler(m_call_StateChanged);
 
             Utils.getInstance().EnableAccessibility(this);
@@ -2101,6 +2101,9 @@ namespace Siemens.OptiClient.PhoneControls
 
         private void TransferFusion_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // A closed popup no longer follows the call.
+            m_call.StateChanged -= new EventHandler(m_call_StateChanged);
+
             // Moves the rows of both dictionaries to the release list, then clears the panel, then
             // disposes them, in the same order as PopulateSearchResult.
             ClearDictDisplayUserContactEx();
