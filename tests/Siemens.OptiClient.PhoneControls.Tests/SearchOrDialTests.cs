@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Siemens.OptiClient.Base;
+using Siemens.OptiClient.Base.Contacts;
+using Xunit;
+
+namespace Siemens.OptiClient.PhoneControls.Tests
+{
+    /// <summary>
+    /// The client's "search or dial" view with the user's contacts: what the panel shows for a
+    /// typed text, and what Enter on a number starts.
+    /// </summary>
+    public class SearchOrDialTests : IDisposable
+    {
+        private readonly PhoneFixture m_fixture = new PhoneFixture();
+        private readonly List<Contact> m_listContacts = new List<Contact>();
+        private readonly Form m_form = new Form();
+        private readonly SearchOrDialView m_view;
+
+        public SearchOrDialTests()
+        {
+            Add("c-1", "Anna", "Müller", "+4989722100");
+            Add("c-2", "Bernd", "Mueller", "+4989722200");
+            Add("c-3", "Carla", "Schmidt (Sales)", "+4989722300");
+            Add("c-4", "Dieter", "Weber", "+4930123456");
+            m_view = new SearchOrDialView();
+            m_view.Dock = DockStyle.Fill;
+            m_form.Size = new System.Drawing.Size(320, 700);
+            m_form.Controls.Add(m_view);
+            m_form.Show();
+            // The panel takes the contacts once it finds the directory connected.
+            Assert.True(PhoneFixture.Pump(() => Shown("").Count == 4));
+        }
+
+        public void Dispose()
+        {
+            m_form.Dispose();
+            foreach (Contact contact in m_listContacts)
+                ContactManager.Contacts.Remove(contact);
+            m_fixture.Dispose();
+        }
+
+        private void Add(string sId, string sFirstName, string sLastName, string sNumber)
+        {
+            Contact contact = new Contact { ExternalId = sId, FirstName = sFirstName, LastName = sLastName };
+            CommAddr commAddr = new CommAddr(-1, -1, "business", sNumber, sNumber, "tel");
+            contact.AddCommAddr(commAddr);
+            ContactManager.Contacts.Add(contact);
+            m_listContacts.Add(contact);
+        }
+
+        /// <summary>
+        /// The names of the contact tiles the panel shows for the text, once it searched.
+        /// </summary>
+        private List<string> Shown(string sText)
+        {
+            return PhoneFixture.Find<UserContactEx>(m_view).Where(c => c.Parent != null && c.ContactInfo != null)
+                .Select(c => c.ContactInfo.FirstName + " " + c.ContactInfo.LastName).OrderBy(s => s).ToList();
+        }
+
+        private List<string> Search(string sText)
+        {
+            PhoneFixture.Type(m_view, "tbSearchText", sText, Keys.None);
+            // The search runs 500 ms after the last key.
+            DateTime end = DateTime.Now.AddSeconds(2);
+            PhoneFixture.Pump(() => DateTime.Now > end);
+            return Shown(sText);
+        }
+
+        [Fact]
+        public void AnUmlautFindsTheNameWrittenWithAndWithoutIt()
+        {
+            Assert.Equal(new[] { "Anna Müller", "Bernd Mueller" }, Search("Mül"));
+            Assert.Equal(new[] { "Bernd Mueller" }, Search("Mue"));
+        }
+
+        [Fact]
+        public void FirstAndLastNameFindThePersonInEitherOrder()
+        {
+            Assert.Equal(new[] { "Anna Müller" }, Search("anna mü"));
+            Assert.Equal(new[] { "Dieter Weber" }, Search("weber dieter"));
+            // A last name alone after the comma.
+            Assert.Equal(new[] { "Dieter Weber" }, Search(", weber"));
+        }
+
+        [Fact]
+        public void TextWithRegexCharactersIsSearchedAsTyped()
+        {
+            Assert.Equal(new[] { "Carla Schmidt (Sales)" }, Search("sales)"));
+            Assert.Empty(Search("c++"));
+        }
+
+        [Fact]
+        public void EnterOnANumberDialsItOnThePhoneLine()
+        {
+            PhoneFixture.Type(m_view, "tbSearchText", " 089 7221 ", Keys.Enter);
+
+            Assert.Equal(new[] { "0897221" }, m_fixture.Phone.Dial.Destinations.Select(d => d.Replace(" ", "")).ToArray());
+        }
+    }
+}
