@@ -1,0 +1,117 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Siemens.OptiClient.Audio;
+using Siemens.OptiClient.Base;
+using Siemens.OptiClient.Base.Contacts;
+using Siemens.OptiClient.PhoneControls.Notifications;
+using Xunit;
+
+namespace Siemens.OptiClient.PhoneControls.Tests
+{
+    /// <summary>
+    /// Calls in the client: unanswered incoming calls in the notification centre, and the
+    /// transfer popup of a call.
+    /// </summary>
+    public class CallTests : IDisposable
+    {
+        private readonly PhoneFixture m_fixture = new PhoneFixture();
+        private readonly Form m_form = new Form();
+        private readonly SearchOrDialView m_view = new SearchOrDialView();
+
+        public CallTests()
+        {
+            NotificationManager.ClearAll();
+            m_form.Controls.Add(m_view);
+            m_form.Show();
+        }
+
+        public void Dispose()
+        {
+            NotificationManager.ClearAll();
+            m_form.Dispose();
+            m_fixture.Dispose();
+        }
+
+        private static MissedCallNotificationPanel[] MissedCalls
+        {
+            get { return NotificationManager.MissedNotificationToasters.OfType<MissedCallNotificationPanel>().ToArray(); }
+        }
+
+        [Fact]
+        public void AnIncomingCallThatEndsUnansweredIsAMissedCall()
+        {
+            PhoneCall missed = new PhoneCall("I", "+49894711", "Jane Roe");
+            ConnectionManager.Add(missed);
+            missed.Set(ConnectionState.Announcing, AudioConnection.AudioConnectionState.Idle);
+            missed.Clear();
+
+            PhoneCall answered = new PhoneCall("I", "+49894712", "John Doe");
+            ConnectionManager.Add(answered);
+            answered.Set(ConnectionState.TerminalConnected, AudioConnection.AudioConnectionState.Conserved);
+            answered.Clear();
+
+            PhoneCall outgoing = new PhoneCall("O", "+49894713", "");
+            ConnectionManager.Add(outgoing);
+            outgoing.Clear();
+
+            MissedCallNotificationPanel panel = MissedCalls.Single();
+            Assert.Equal("Jane Roe", panel.Text1);
+            Assert.Equal("+49894711", panel.contact.Address);
+        }
+
+        private static MissedCallNotificationPanel NewMissedCall(int i)
+        {
+            Contact contact = new Contact { Name = "Caller " + i, Address = "0815" + i };
+            return new MissedCallNotificationPanel("missed-" + i, "Missed call", Point.Empty, null, Point.Empty, Size.Empty,
+                contact.Name, Point.Empty, contact.Address, Point.Empty, new DateTime(2026, 1, 1, 10, i, 0).ToString(), contact, "", "record-" + i);
+        }
+
+        [Fact]
+        public void AtTheCapTheOldestMissedCallMakesRoomForTheNewOne()
+        {
+            // Registered out of order; the cap is 5 without a MaxMissedCalls setting.
+            foreach (int i in new[] { 3, 1, 4, 2, 5, 6 })
+                NotificationManager.RegisterToast("missed-" + i, NewMissedCall(i));
+
+            Assert.Equal(new[] { "missed-2", "missed-3", "missed-4", "missed-5", "missed-6" }, MissedCalls.Select(p => p.NotificationKey).OrderBy(k => k).ToArray());
+
+            // The summary of the call history takes the time of the call that was dropped for it.
+            NotificationPanelWithLink history = new NotificationPanelWithLink("callhistory", "Call history", Point.Empty, null, Point.Empty, Size.Empty,
+                "More missed calls", Point.Empty, "", Point.Empty, DateTime.Now.ToString(), "calls");
+            NotificationManager.RegisterToast("callhistory", history);
+            Assert.Equal(4, MissedCalls.Length);
+            Assert.Equal(new DateTime(2026, 1, 1, 10, 2, 0).ToString(), history.DateTime);
+        }
+
+        private TransferFusion OpenTransfer(PhoneCall call)
+        {
+            call.Set(ConnectionState.TerminalConnected, AudioConnection.AudioConnectionState.Conserved);
+            ConnectionManager.Add(call);
+            Assert.True(PhoneFixture.Pump(() => PhoneFixture.Find<Button>(m_view).Any(b => b.Visible && b.Text == "Transfer...")));
+            PhoneFixture.Find<Button>(m_view).Single(b => b.Text == "Transfer...").PerformClick();
+            TransferFusion transfer = Application.OpenForms.OfType<TransferFusion>().Single();
+            return transfer;
+        }
+
+        [Fact]
+        public void TheTransferPopupOfACallHandsTheTypedNumberToItsTransferCommand()
+        {
+            PhoneCall call = new PhoneCall("I", "+49894711", "Jane Roe");
+            try
+            {
+                TransferFusion transfer = OpenTransfer(call);
+
+                PhoneFixture.Type(transfer, "SearchText", " 089 7229 ", Keys.Enter);
+
+                Assert.Equal(new[] { "089 7229" }, call.Transferred.ToArray());
+                Assert.True(transfer.IsDisposed);
+            }
+            finally
+            {
+                call.Clear();
+            }
+        }
+    }
+}
