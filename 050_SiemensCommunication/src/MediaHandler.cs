@@ -100,10 +100,38 @@ namespace Siemens.Communication
     }
 
     /// <summary>
-    /// The cameras a video provider captures from.
+    /// The cameras a video provider captures from; it shows the picture of one of them as the
+    /// preview in a window.
     /// </summary>
     public class VideoDeviceManager
     {
+        private Camera.VideoRenderer _preview;
+
+        /// <summary>
+        /// The names of the cameras present.
+        /// </summary>
+        public virtual string[] Devices
+        {
+            get { return Camera.CameraDevices.Names; }
+        }
+
+        /// <summary>
+        /// Shows the camera's picture in the window (a window handle); a preview shown before ends.
+        /// </summary>
+        public virtual void ShowPreview(string device, IntPtr window, bool mirrored)
+        {
+            HidePreview();
+            _preview = new Camera.VideoRenderer(device);
+            _preview.Mirrored = mirrored;
+            _preview.Show(window);
+        }
+
+        public virtual void HidePreview()
+        {
+            if (_preview != null)
+                _preview.Hide();
+            _preview = null;
+        }
     }
 
     /// <summary>
@@ -111,5 +139,42 @@ namespace Siemens.Communication
     /// </summary>
     public class VideoWindow
     {
+        private Camera.VideoRenderer _renderer;
+        private IntPtr _handle;
+        private bool _visible = true;
+
+        /// <summary>
+        /// The window for the picture the source (the partner) sends.
+        /// </summary>
+        public VideoWindow(string source)
+        {
+            _renderer = new Camera.VideoRenderer(source);
+        }
+
+        /// <summary>
+        /// The window (a window handle) the picture is drawn into; IntPtr.Zero for none.
+        /// </summary>
+        public IntPtr Handle
+        {
+            get { return _handle; }
+            set
+            {
+                _handle = value;
+                _renderer.Show(_visible ? value : IntPtr.Zero);
+            }
+        }
+
+        /// <summary>
+        /// Whether the picture is drawn into the window.
+        /// </summary>
+        public bool Visible
+        {
+            get { return _visible; }
+            set
+            {
+                _visible = value;
+                _renderer.Show(value ? _handle : IntPtr.Zero);
+            }
+        }
     }
 }

@@ -1,6 +1,8 @@
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.SIPFunctional.Options;
 using Siemens.OptiClient.SIPFunctional.Params;
+using Siemens.OptiClient.VideoService.Options;
+using Video = Siemens.OptiClient.VideoService.Params.Video;
 
 namespace Siemens.OptiClient.SIPFunctional
 {
@@ -11,6 +13,7 @@ namespace Siemens.OptiClient.SIPFunctional
   {
     private Bandwidth m_bandwidth = new Bandwidth();
     private AccessCodes m_accessCodes = new AccessCodes();
+    private Video m_video = new Video();
 
     public SIPFunctionalParameters()
     {
@@ -28,9 +31,18 @@ namespace Siemens.OptiClient.SIPFunctional
       get { return m_accessCodes; }
     }
 
+    /// <summary>
+    /// The video schemes and how the own picture shows.
+    /// </summary>
+    [Serialize(StorageRelevancy.User)]
+    public Video Video
+    {
+      get { return m_video; }
+    }
+
     public override OptionControl[] CreateOptionControls()
     {
-      return new OptionControl[] { new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true) };
+      return new OptionControl[] { new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true), new SimplifiedVideoSchemasOptionControl(Video, true, 38280) };
     }
 
     /// <summary>

@@ -12,6 +12,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Button = Siemens.OptiClient.Forms.Button;
 using Label = Siemens.OptiClient.Forms.Label;
+using Listbox = Siemens.OptiClient.Forms.Listbox;
 
 namespace Siemens.OptiClient.VideoService.Options
 {

@@ -18,7 +18,7 @@ namespace Siemens.Communication.SipServiceProvider
     /// lines; UnRegister and UnInitialize undo that. The SIP stack reports on its own thread, so
     /// the events of the provider, its calls and lines come from there.
     /// </summary>
-    public class ServiceProvider : ISimultaneousRingServiceProvider, IAudioServiceProvider
+    public class ServiceProvider : ISimultaneousRingServiceProvider, IAudioServiceProvider, IVideoServiceProvider
     {
         private const string TraceCategory = "SSIPP";
 
@@ -29,6 +29,10 @@ namespace Siemens.Communication.SipServiceProvider
         private Parameter _parameters = new SipServiceProviderParameters();
         private CallManager _callManager = new CallManager();
         private AudioDeviceManager _audioDeviceManager = new AudioDeviceManager();
+        private VideoDeviceManager _videoDeviceManager = new VideoDeviceManager();
+        private bool _videoActivationSupport;
+        private bool _inactiveVideoNextCall;
+        private bool _showRemoteVideo = true;
         private SipLineManager _lineManager;
         private SipDeviceFeatureManager _deviceFeatureManager;
         private SipEngine _engine;
@@ -252,7 +256,68 @@ namespace Siemens.Communication.SipServiceProvider
         }
         #endregion
 
+        #region Video
+        public VideoDeviceManager VideoDeviceManager
+        {
+            get { return _videoDeviceManager; }
+        }
+
+        /// <summary>
+        /// Calls made and taken while it is set carry video besides audio.
+        /// </summary>
+        public bool SupportVideoCall { get; set; }
+
+        /// <summary>
+        /// Shows or hides the partners' pictures of the video calls; false when there is none.
+        /// </summary>
+        public bool ShowRemoteVideo(bool show)
+        {
+            _showRemoteVideo = show;
+            bool found = false;
+            foreach (Call call in _callManager.Calls)
+            {
+                SipCall sipCall = call as SipCall;
+                if (sipCall != null && sipCall.Video != null)
+                {
+                    sipCall.Video.VideoWindow.Visible = show;
+                    found = true;
+                }
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// Lets the video of new calls be switched on and off during the call.
+        /// </summary>
+        public void EnableVideoActivationSupport(bool enable)
+        {
+            _videoActivationSupport = enable;
+        }
+
+        /// <summary>
+        /// The next call starts with its video switched off.
+        /// </summary>
+        public void SetInactiveVideoForTheNextCall(bool inactive)
+        {
+            _inactiveVideoNextCall = inactive;
+        }
+        #endregion
+
         #region Called by lines and calls
+        /// <summary>
+        /// The video of a new call with the partner; null while video calls are not supported.
+        /// </summary>
+        internal SipVideoMediaHandler CreateVideo(string partner)
+        {
+            if (!SupportVideoCall)
+                return null;
+            SipVideoMediaHandler video = new SipVideoMediaHandler(partner, _videoActivationSupport);
+            video.ActivateVideo(!_inactiveVideoNextCall);
+            video.VideoWindow.Visible = _showRemoteVideo;
+            _inactiveVideoNextCall = false;
+            return video;
+        }
+
         /// <summary>
         /// The number to send for a dialled one: international numbers through the dial plan.
         /// </summary>

@@ -20,6 +20,7 @@ namespace Siemens.Communication.SipServiceProvider
         private ServiceProvider _provider;
         private SipSession _session;
         private AudioMediaHandler _audio = new AudioMediaHandler();
+        private SipVideoMediaHandler _video;
         private Dictionary<string, CallCommand> _commands = new Dictionary<string, CallCommand>();
 
         public SipCall(ServiceProvider provider, Line line, SipSession session, Direction direction, Uri remoteUri)
@@ -34,6 +35,12 @@ namespace Siemens.Communication.SipServiceProvider
             RemoteUri = remoteUri;
             DestinationUri = direction == Direction.Outgoing ? remoteUri : new Uri(line.UserId, line.DisplayName);
             AddMediaHandler(_audio);
+            _video = provider.CreateVideo(remoteUri.ToString());
+            if (_video != null)
+            {
+                AddMediaHandler(_video);
+                MediaTypes = MediaTypes.Audio | MediaTypes.Video;
+            }
             foreach (string id in new string[] { Accept, Reject, Hold, Retrieve, Clear })
             {
                 CallCommand command = new SipCallCommand(id);
@@ -48,6 +55,14 @@ namespace Siemens.Communication.SipServiceProvider
         internal SipSession Session
         {
             get { return _session; }
+        }
+
+        /// <summary>
+        /// The video of the call; null for an audio call.
+        /// </summary>
+        internal SipVideoMediaHandler Video
+        {
+            get { return _video; }
         }
 
         /// <summary>

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using Siemens.Communication;
 using Siemens.Communication.SipServiceProvider.Parameters;
 using Siemens.OptiClient.Plugins.Dependencies;
 using Siemens.OptiClient.Plugins.Providers;
+using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.SIPFunctional;
 using Siemens.OptiClient.SIPFunctional.Params;
@@ -22,6 +24,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
   public class SipServiceProvider : Provider
   {
     private IServiceProvider m_serviceProvider;
+    private VideoService m_videoService;
 
     public SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters)
       : this(sipServiceProviderParameters, new Siemens.Communication.SipServiceProvider.ServiceProvider())
@@ -33,6 +36,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     {
       m_serviceProvider = serviceProvider;
       m_serviceProvider.StateChanged += new EventHandler(ServiceProvider_StateChanged);
+      m_videoService = new VideoService(this, false);
     }
 
     /// <summary>
@@ -41,6 +45,14 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     public IServiceProvider ServiceProvider
     {
       get { return m_serviceProvider; }
+    }
+
+    /// <summary>
+    /// The video of the provider's calls.
+    /// </summary>
+    public override IEnumerable<Service> GetServices()
+    {
+      yield return m_videoService;
     }
 
     public override void Start()
