@@ -6,13 +6,15 @@ using Siemens.OptiClient.Audio;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.PhoneControls;
+using Siemens.Windows.Forms;
 
 using Siemens.OptiClient.Base.Interoperation;
 using Siemens.Runtime;
 
 using Button = Siemens.OptiClient.Forms.Button;
 using Panel = Siemens.OptiClient.Forms.Panel;
+using String = System.String;
+using Trace = Siemens.Platform.Trace;
 
 namespace Siemens.OptiClient.Windows.Controls.BarControl
 {
@@ -195,8 +197,9 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
                 if (dResult != DialogResult.OK)
                 {
                     if (_trace.IsActive) _trace.Leave("ProcessInputBox", true);
-                    bProcessed = true;
+                    return true;
                 }
+                p.Value = sInputText;
             }
             if (_trace.IsActive) _trace.Leave("ProcessInputBox", bProcessed);
             return bProcessed;
@@ -318,8 +321,8 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
 
         /// <summary>
         /// Returns the focused connection only if it owns this very command instance. When any
-        /// connection offers "TeamPickUp", the last connection without it is returned instead, and
-        /// that may be null.
+        /// connection offers "TeamPickUp", the last audio connection without it is returned
+        /// instead, and that may be null.
         /// </summary>
         private AudioConnection GetFocusedConnection(Command command)
         {
@@ -337,7 +340,7 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
                 AudioConnection ownCon = con as AudioConnection;
                 if (ownCon != null && ownCon.CommandManager.ContainsKey("TeamPickUp"))
                     bTeamConnectionExists = true;
-                else
+                else if (ownCon != null)
                     ownConnection = ownCon;
             }
 

@@ -21,12 +21,12 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
         /// <summary>
         /// Saves the commands to show.
         /// </summary>
-        private Dictionary<string,string> _dictCommandsToShow;
+        private System.Collections.Generic.Dictionary<string,string> _dictCommandsToShow;
 
         /// <summary>
         /// Saves the command and control mapping.
         /// </summary>
-        private Dictionary<string, BarControlCommandButton> _dictCommands = new Dictionary<string, BarControlCommandButton>();
+        private System.Collections.Generic.Dictionary<string, BarControlCommandButton> _dictCommands = new System.Collections.Generic.Dictionary<string, BarControlCommandButton>();
 
         /// <summary>
         /// Saves the initialized state.
@@ -46,7 +46,7 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
         /// Defines the constructor.
         /// </summary>
         /// <param name="dictCommandsToShow"></param>
-        public CommandBarControl(Dictionary<string,string> dictCommandsToShow)
+        public CommandBarControl(System.Collections.Generic.Dictionary<string,string> dictCommandsToShow)
         {
             // The keys name the commands that get buttons, in the order they are enumerated; the
             // value for each key is passed to its button.

@@ -493,10 +493,10 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
             bool conferenceInProgress = false;
             AudioConnection realConnection = null;
 
-            // When any audio connection offers "TeamPickUp", the result is the last connection in
-            // the list without that command. Focus and the Dtmf command are not checked in that
-            // case. The result is null if that last connection is not an AudioConnection, or if
-            // every connection offers "TeamPickUp".
+            // When any audio connection offers "TeamPickUp", the result is the last audio
+            // connection in the list without that command. Focus and the Dtmf command are not
+            // checked in that case. The result is null if every audio connection offers
+            // "TeamPickUp".
             foreach( Connection connection in ConnectionManager.Connections )
             {
                 AudioConnection call = connection as AudioConnection;
@@ -504,7 +504,7 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
                 {
                     conferenceInProgress = true;
                 }
-                else
+                else if (call != null)
                 {
                     realConnection = call;
                 }

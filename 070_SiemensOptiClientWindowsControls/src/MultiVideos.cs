@@ -106,10 +106,10 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
                 {
                     bIsaIPC = true;
                 }
-                else
+                else if (audioConnection != null)
                 {
-                    // This is overwritten for every connection without TeamPickUp, so it ends as
-                    // the last such entry in the list; a non-audio entry leaves it null.
+                    // This is overwritten for every audio connection without TeamPickUp, so it
+                    // ends as the last such entry in the list.
                     acTmp = audioConnection;
                 }
             }

@@ -107,7 +107,7 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
                 {
                     conferenceInProgress = true;
                 }
-                else
+                else if (call != null)
                 {
                     realConnection = call;
                 }

@@ -84,12 +84,12 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
             AudioConnection regularConn = null;
 
             // If any connection offers TeamPickUp, the focused one is bypassed and the last other
-            // entry is returned. That result is null when the entry is not an AudioConnection.
+            // audio connection is returned.
             foreach (Connection conn in ConnectionManager.Connections) {
                 AudioConnection tp = conn as AudioConnection;
                 if (tp != null && tp.CommandManager.ContainsKey("TeamPickUp")) {
                     isTeamConnection = true;
-                } else {
+                } else if (tp != null) {
                     regularConn = tp;
                 }
             }

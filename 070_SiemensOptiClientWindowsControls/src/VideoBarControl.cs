@@ -31,9 +31,9 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
         private ToolTip toolTipVideoCall;
         private ToolTip toolTipVideoOptions;
 
-        private NewButton pictureboxVideoStream;
-        private NewButton pictureboxOpenCallControl;
-        private NewButton pictureboxMoreOptions;
+        private Siemens.Windows.Forms.NewButton pictureboxVideoStream;
+        private Siemens.Windows.Forms.NewButton pictureboxOpenCallControl;
+        private Siemens.Windows.Forms.NewButton pictureboxMoreOptions;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -149,7 +149,7 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
                 // The new button starts with the plain streaming image. The caller then runs
                 // SetOpenCallControlIcon, which sets the image and tooltip for the current state
                 // on this new instance.
-                pictureboxVideoStream = new NewButton();
+                pictureboxVideoStream = new Siemens.Windows.Forms.NewButton();
                 pictureboxVideoStream.BackgroundImage = global::Siemens.OptiClient.Windows.Properties.Resources.refresh_VideoService_Streaming;
                 pictureboxVideoStream.BackgroundImageLayout = ImageLayout.Stretch;
                 pictureboxVideoStream.Cursor = Cursors.Hand;
@@ -613,9 +613,9 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
 
         private void InitializeComponent()
         {
-            this.pictureboxMoreOptions = new NewButton();
-            this.pictureboxOpenCallControl = new NewButton();
-            this.pictureboxVideoStream = new NewButton();
+            this.pictureboxMoreOptions = new Siemens.Windows.Forms.NewButton();
+            this.pictureboxOpenCallControl = new Siemens.Windows.Forms.NewButton();
+            this.pictureboxVideoStream = new Siemens.Windows.Forms.NewButton();
             this.SuspendLayout();
             // 
             // pictureboxMoreOptions

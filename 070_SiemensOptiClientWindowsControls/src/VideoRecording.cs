@@ -134,7 +134,7 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
                     {
                         IsTeamPickUpConnection = true;
                     }
-                    else
+                    else if (audioConnection != null)
                     {
                         currentConnection = audioConnection;
                     }
