@@ -13,6 +13,10 @@ using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Runtime;
 using Siemens.Diagnostics;
 using Siemens.Runtime;
+using Command = Siemens.OptiClient.Common.Commands.Command;
+using Panel = System.Windows.Forms.Panel;
+using Registry = Siemens.OptiClient.Runtime.Registry;
+using String = System.String;
 
 namespace Siemens.OptiClient.VideoViewer
 {
@@ -33,6 +37,7 @@ namespace Siemens.OptiClient.VideoViewer
         private int m_iStartY;
         private ArrayList m_colalPlugins = new ArrayList();
         private ArrayList m_colalBarControls = new ArrayList();
+        private Hashtable m_htBarControlCopies = new Hashtable();
         private bool _bPanelHideActivated = false;
 
         private System.Windows.Forms.Timer _timerFade;
@@ -171,6 +176,7 @@ namespace Siemens.OptiClient.VideoViewer
                 if (e.Y > (Height - 8))
                 {
                     m_iStartX = Width - e.X;
+                    m_iStartY = Height - e.Y;
                     m_eResizeMode = ResizeModes.Both;
                     return;
                 }
@@ -437,6 +443,9 @@ namespace Siemens.OptiClient.VideoViewer
             this.Size = new System.Drawing.Size(490, 200);
             this.MinimumSize = new System.Drawing.Size(300, 200);
             this.Layout += new System.Windows.Forms.LayoutEventHandler(this.ConfirmationFreeControl_Layout);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConfirmationFreeControl_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConfirmationFreeControl_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ConfirmationFreeControl_MouseUp);
             this.panelWarnMessage.ResumeLayout(false);
             this.panelBottomBar.ResumeLayout(false);
             this.ResumeLayout(false);
@@ -865,10 +874,11 @@ namespace Siemens.OptiClient.VideoViewer
             try
             {
                 // What goes into the list and onto the panel is the object returned by
-                // CreateNewObject, not bc itself.
-                BarControl barControl = bc.CreateNewObject();
-                if (m_colalBarControls.Contains(barControl))
+                // CreateNewObject, not bc itself; the copy is kept under bc for its removal.
+                if (m_htBarControlCopies.Contains(bc))
                     return;
+                BarControl barControl = bc.CreateNewObject();
+                m_htBarControlCopies[bc] = barControl;
 
                 // The list is kept sorted by MainBarOrder after every insertion.
                 lock (m_colalBarControls)
@@ -1007,9 +1017,12 @@ namespace Siemens.OptiClient.VideoViewer
 
             try
             {
-                // Only controls held in the list are removed. Anything else is ignored.
-                if (!m_colalBarControls.Contains(barControl))
+                // The plugin's control stands for the copy shown; anything else is ignored.
+                BarControl barControlPlugin = barControl;
+                barControl = m_htBarControlCopies[barControlPlugin] as BarControl;
+                if (barControl == null)
                     return;
+                m_htBarControlCopies.Remove(barControlPlugin);
 
                 lock (m_colalBarControls)
                     m_colalBarControls.Remove(barControl);
@@ -1019,11 +1032,11 @@ namespace Siemens.OptiClient.VideoViewer
                 }
                 barControl.KeyDown -= new KeyEventHandler(this.BarControl_KeyDown);
                 barControl.KeyPress -= new KeyPressEventHandler(this.BarControl_KeyPress);
-                pnlCenter.Controls.Remove(barControl);
+                pnlCenter.RoundedBar.Controls.Remove(barControl);
 
                 // The center panel hides once its last control is gone, and it is shown again by
                 // the next add.
-                if (pnlCenter.Controls.Count == 0)
+                if (pnlCenter.RoundedBar.Controls.Count == 0)
                 {
                     pnlCenter.Visible = false;
                 }

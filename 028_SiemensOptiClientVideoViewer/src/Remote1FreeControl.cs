@@ -77,6 +77,9 @@ namespace Siemens.OptiClient.VideoViewer
             this.MinimizeBox = true;
             this.Name = "Remote1FreeControl";
             this.Size = new System.Drawing.Size(192, 160);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Remote1FreeControl_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Remote1FreeControl_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Remote1FreeControl_MouseUp);
             this.ResumeLayout(false);
         }
 
@@ -131,6 +134,7 @@ namespace Siemens.OptiClient.VideoViewer
                 if (e.Y > this.Height - 8)
                 {
                     m_iStartX = this.Width - e.X;
+                    m_iStartY = this.Height - e.Y;
                     m_eResizeMode = ResizeModes.Both;
                 }
                 else

@@ -11,6 +11,7 @@ using Siemens.OptiClient.Plugins.Controls;
 using Siemens.OptiClient.Forms;
 
 using Siemens.OptiClient.VideoService;
+using Panel = System.Windows.Forms.Panel;
 
 namespace Siemens.OptiClient.VideoViewer
 {
@@ -263,7 +264,7 @@ namespace Siemens.OptiClient.VideoViewer
 
         private void buttonStreaming_Click(object sender, EventArgs e)
         {
-            if (buttonConfirmation.Checked == true)
+            if (buttonStreaming.Checked == true)
             {
                 m_serviceVideo.ChangeConfirmationMode(Siemens.OptiClient.VideoService.VideoService.ConfirmationModes.PREVIEW);
             }

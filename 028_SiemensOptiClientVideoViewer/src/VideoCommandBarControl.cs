@@ -11,6 +11,7 @@ using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Controls;
 using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.VideoService;
+using Command = Siemens.OptiClient.Common.Commands.Command;
 
 namespace Siemens.OptiClient.VideoViewer
 {
@@ -270,6 +271,22 @@ namespace Siemens.OptiClient.VideoViewer
         public Collections.Generic.List<string> CommandIds
         {
             get { return _listCommandIds; }
+        }
+
+        //-----------------------------------------------------------------------------
+        //
+        //  ClickButtonSelector
+        //
+        //-----------------------------------------------------------------------------
+        /// <summary>
+        /// The video bar has no selector button to open; only the volume bar has one.
+        /// </summary>
+        public void ClickButtonSelector()
+        {
+        }
+
+        public void ClickButtonSelector(Form form)
+        {
         }
 
         //-----------------------------------------------------------------------------

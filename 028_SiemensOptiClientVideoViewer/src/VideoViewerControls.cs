@@ -14,6 +14,9 @@ using Siemens.OptiClient.Runtime;
 
 using Siemens.OptiClient.VideoService;
 using Siemens.OptiClient.Common.Commands;
+using Panel = System.Windows.Forms.Panel;
+using Command = Siemens.OptiClient.Common.Commands.Command;
+using String = System.String;
 
 namespace Siemens.OptiClient.VideoViewer
 {
@@ -357,7 +360,7 @@ namespace Siemens.OptiClient.VideoViewer
 
         private void VideoService_Remote2Changed(string sText)
         {
-            if (m_freecontrolRemote1 == null)
+            if (m_freecontrolRemote2 == null)
             {
                 return;
             }

@@ -10,6 +10,8 @@ using Siemens.Diagnostics;
 
 namespace Siemens.OptiClient.VideoViewer.Tools
 {
+    using Trace = Siemens.Diagnostics.Trace;
+
     /// <summary>
     /// Info entry mirroring the status panel. It shows on DeviceAdded, hides on NewDeviceHandled,
     /// and Run starts the camera setup.

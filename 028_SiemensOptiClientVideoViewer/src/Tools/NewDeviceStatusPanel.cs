@@ -13,6 +13,8 @@ using Siemens.Runtime;
 
 namespace Siemens.OptiClient.VideoViewer.Tools
 {
+    using Trace = Siemens.Diagnostics.Trace;
+
     /// <summary>
     /// Status-bar button that appears when the video manager reports a new device. It blinks until
     /// NewDeviceHandled fires, and clicking it starts the camera setup.

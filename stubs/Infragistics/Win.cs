@@ -1,0 +1,48 @@
+// Stand-in for the Infragistics WinForms controls (not served here): the appearance of an item, on
+// plain WinForms. Called members only.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+    /// <summary>
+    /// The look of an item: its image and text colour, shown by the WinForms item it belongs to.
+    /// </summary>
+    public class Appearance
+    {
+        private ToolStripItem m_item;
+        private Image m_image;
+        private Color m_colorFore;
+
+        public Appearance()
+        {
+        }
+
+        internal Appearance(ToolStripItem item)
+        {
+            m_item = item;
+        }
+
+        public Image Image
+        {
+            get { return m_image; }
+            set
+            {
+                m_image = value;
+                if (m_item != null)
+                    m_item.Image = value;
+            }
+        }
+
+        public Color ForeColor
+        {
+            get { return m_colorFore; }
+            set
+            {
+                m_colorFore = value;
+                if (m_item != null)
+                    m_item.ForeColor = value;
+            }
+        }
+    }
+}
