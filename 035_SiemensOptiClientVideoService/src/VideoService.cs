@@ -393,12 +393,6 @@ namespace Siemens.OptiClient.VideoService
             m_managerVideo.SetDevices(arrDevices);
         }
 
-        protected override void OnConnected()
-        {
-            base.OnConnected();
-            UpdateCommands();
-        }
-
         /// <summary>
         /// Without the provider the own picture can no longer be streamed.
         /// </summary>
@@ -409,20 +403,19 @@ namespace Siemens.OptiClient.VideoService
                 ChangeConfirmationMode(ConfirmationModes.PREVIEW);
             }
             base.OnDisconnected();
-            UpdateCommands();
         }
         #endregion
 
         #region Commands
         /// <summary>
-        /// Preview needs a camera, Streaming the open own picture and the provider; ChangeLayout
-        /// switches between the window and full screen, VideoCall between video and audio calls.
+        /// Preview needs a camera, Streaming the open own picture; ChangeLayout switches between the
+        /// window and full screen, VideoCall between video and audio calls.
         /// </summary>
         private void UpdateCommands()
         {
             bool bCamera = m_managerVideo.ActiveSchema != null;
             m_commandPreview.SetState(m_eConfirmationMode != ConfirmationModes.NONE, bCamera || m_eConfirmationMode != ConfirmationModes.NONE);
-            m_commandStreaming.SetState(m_eConfirmationMode == ConfirmationModes.STREAMING, IsConnected && bCamera && m_eConfirmationMode != ConfirmationModes.NONE);
+            m_commandStreaming.SetState(m_eConfirmationMode == ConfirmationModes.STREAMING, m_eConfirmationMode != ConfirmationModes.NONE);
             m_commandChangeLayout.SetState(m_ePresentationLayout == PresentationLayouts.Fullscreen, true);
             m_commandVideoCall.SetState(m_param.VideoCall, bCamera);
         }

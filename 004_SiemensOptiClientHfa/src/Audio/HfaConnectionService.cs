@@ -63,6 +63,14 @@ namespace Siemens.OptiClient.Hfa.Audio
       return result;
     }
 
+    /// <summary>
+    /// The calls of the phone take DTMF digits.
+    /// </summary>
+    public override Command[] Commands
+    {
+      get { return new Command[] { this.GetHfaCommand(TapiCallFunctions.Dtmf) }; }
+    }
+
     public override string ToInternational(string sFormat, string sAddress)
     {
       return E164Convert.ToInternational(sAddress, this.m_provider.DialupParam);

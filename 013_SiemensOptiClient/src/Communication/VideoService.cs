@@ -9,7 +9,8 @@ namespace Siemens.OptiClient.Communication
 {
     /// <summary>
     /// The video service of a SIP provider plug-in over the video of its telephony provider: it is
-    /// connected while the provider is registered, takes the cameras the provider finds, lets the
+    /// connected while the provider is registered, takes the cameras the provider finds (looked up
+    /// anew whenever the provider's state changes), lets the
     /// provider draw the preview and the partners' pictures of its video calls into the service's
     /// panels, and switches its calls between video and audio. The provider reports from its own
     /// thread; the service handles that on the thread of the user interface.
@@ -48,12 +49,8 @@ namespace Siemens.OptiClient.Communication
         {
             Siemens.OptiClient.Runtime.Application.SyncContext.Post(delegate
             {
-                bool bRegistered = _videoServiceProvider.State == ServiceProviderState.Registered;
-                if (bRegistered)
-                {
-                    SetDevices(_videoServiceProvider.VideoDeviceManager.Devices);
-                }
-                IsConnected = bRegistered;
+                SetDevices(_videoServiceProvider.VideoDeviceManager.Devices);
+                IsConnected = _videoServiceProvider.State == ServiceProviderState.Registered;
             }, null);
         }
 
