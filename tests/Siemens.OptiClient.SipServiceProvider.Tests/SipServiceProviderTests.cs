@@ -61,7 +61,7 @@ namespace Siemens.OptiClient.SipServiceProviderTests
         {
             SIPFunctionalParameters param = new SIPFunctionalParameters();
             var pages = param.CreateOptionControls();
-            Assert.Equal(new[] { typeof(BandwidthOptionControl), typeof(AccessCodesOptionControl) }, pages.Select(p => p.GetType()));
+            Assert.Equal(new[] { typeof(BandwidthOptionControl), typeof(AccessCodesOptionControl), typeof(Siemens.OptiClient.VideoService.Options.SimplifiedVideoSchemasOptionControl) }, pages.Select(p => p.GetType()));
 
             pages[1].Controls.Find("textboxPickupPickupId", true)[0].Text = "*8";
             pages[1].ApplyChanges();

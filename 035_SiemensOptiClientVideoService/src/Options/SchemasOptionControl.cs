@@ -214,7 +214,9 @@ namespace Siemens.OptiClient.VideoService.Options {
 		public override void ApplyChanges() {
 			m_param.Schemes.Clear();
 			foreach (SchemaItem item in controllistSchemas.ControlItems) {
-				m_param.Schemes.Add(item.Schema);
+				// Each item goes in at the front, so Schemes ends up in the reverse of the list's
+				// item order; items A, B, C are stored as C, B, A.
+				m_param.Schemes.Insert(0, item.Schema);
 			}
             m_param.Preference=trackbarPreference.Value;
 			base.ApplyChanges();

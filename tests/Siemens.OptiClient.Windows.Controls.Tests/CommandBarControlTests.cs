@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Siemens.OptiClient.Audio;
+using Siemens.OptiClient.Base;
+using Siemens.OptiClient.Common.Commands;
+using Siemens.OptiClient.Windows.Controls.BarControl;
+using Xunit;
+
+namespace Siemens.OptiClient.Windows.Controls.Tests
+{
+    /// <summary>
+    /// A call offering a DTMF command that notes the digits it sends.
+    /// </summary>
+    public class DtmfCall : AudioConnection
+    {
+        public string Sent = "";
+
+        public DtmfCall() : base(DateTime.UtcNow, Modes.None, "1", "Line 1")
+        {
+            State = ConnectionState.Connected;
+            AddCommand(new DtmfCommand(this));
+        }
+
+        public void End() { State = ConnectionState.Disconnected; }
+
+        private class DtmfCommand : ConnectionCommand
+        {
+            private DtmfCall m_call;
+
+            public DtmfCommand(DtmfCall call) : base("Dtmf", 0, "Dtmf", "Dtmf", new[] { new CommandParam("Digit", "Digit") })
+            {
+                m_call = call;
+                Enabled = true;
+            }
+
+            public override Siemens.Runtime.ResultArgs Invoke()
+            {
+                m_call.Sent += Params[0].Value;
+                return base.Invoke();
+            }
+        }
+    }
+
+    public class CommandBarControlTests
+    {
+        [Fact]
+        public void DtmfButtonOpensAKeypadThatSendsDigitsOnTheFocusedCallUntilItEnds()
+        {
+            CommandBarControl bar = new CommandBarControl(new Dictionary<string, string> { { "dtmf", "DTMF" } });
+            DtmfCall call = new DtmfCall();
+            using (Form form = new Form())
+            {
+                form.Controls.Add(bar);
+                form.Show();
+                ConnectionManager.Add(call);
+                try
+                {
+                    Application.DoEvents();
+                    BarControlCommandButton button = bar.Controls.OfType<BarControlCommandButton>().Single();
+                    Assert.Same(call.CommandManager.GetCommand("Dtmf"), button.Command);
+
+                    ((Forms.Button)button.Controls[0]).PerformClick();
+                    DtmfInputForm keypad = Application.OpenForms.OfType<DtmfInputForm>().Single();
+                    ((System.Windows.Forms.Button)keypad.Controls["button5"]).PerformClick();
+                    ((System.Windows.Forms.Button)keypad.Controls["button#"]).PerformClick();
+                    Assert.Equal("5#", call.Sent);
+
+                    call.End();
+                    Application.DoEvents();
+                    Assert.Empty(Application.OpenForms.OfType<DtmfInputForm>());
+                }
+                finally
+                {
+                    ConnectionManager.Remove(call);
+                }
+            }
+        }
+    }
+}
