@@ -13,6 +13,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Timers;
 using System.Windows.Forms;
+using Form = System.Windows.Forms.Form;
+using Utils = Siemens.OptiClient.PhoneControls.Utils;
 
 
 namespace Siemens.OptiClient.Windows.Controls.BarControl

@@ -10,6 +10,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using UserControl = Siemens.Windows.Forms.UserControl;
+using Utils = Siemens.OptiClient.PhoneControls.Utils;
 
 namespace Siemens.OptiClient.Windows.Controls.BarControl
 {

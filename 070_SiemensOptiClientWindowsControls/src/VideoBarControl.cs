@@ -17,12 +17,14 @@ using Siemens.Runtime;
 using Siemens.Windows.Forms;
 
 using System.Timers;
+using UserControl = Siemens.Windows.Forms.UserControl;
+using Utils = Siemens.OptiClient.PhoneControls.Utils;
 
 namespace Siemens.OptiClient.Windows.Controls.BarControl
 {
     public class VideoBarControl : UserControl
     {
-        private Siemens.Diagnostics.Trace _trace = new Trace("VIDCL", "VideoBarControl");
+        private Siemens.Platform.Trace _trace = new Siemens.Platform.Trace("VIDCL", "VideoBarControl");
         private MoreOptionsMenu m_MoreOptionsMenu = null;
 
         private MoreOptionsMenuVertical m_MoreOptionsMenuVertical = null;
