@@ -458,6 +458,8 @@ namespace Siemens.OptiClient.VideoViewer
         {
             // Only the field is set here. The panel becomes visible on the next layout pass.
             this.panelVideo = panelVideo;
+            // A window shown again takes up the plugins' bars it gave back when it was removed.
+            StartHandlingPlugins();
             this.MinimumSize = new System.Drawing.Size(300, 200);
             if (_videoService != null)
             {

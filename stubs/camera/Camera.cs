@@ -35,7 +35,6 @@ namespace Camera
 		private readonly DateTime m_dtStart = DateTime.UtcNow;
 		private Control m_control;
 		private System.Threading.Timer m_timer;
-		private int m_iFrames;
 
 		public VideoRenderer(string sSource)
 		{
@@ -46,14 +45,6 @@ namespace Camera
 		/// Draws the picture mirrored, as a preview of the own camera is shown.
 		/// </summary>
 		public bool Mirrored { get; set; }
-
-		/// <summary>
-		/// The frames drawn so far.
-		/// </summary>
-		public int Frames
-		{
-			get { return m_iFrames; }
-		}
 
 		/// <summary>
 		/// Starts drawing into the window (a control's handle); IntPtr.Zero stops.
@@ -113,7 +104,6 @@ namespace Camera
 			g.FillRectangle(Brushes.White, x, 0, iBar, rect.Height);
 			string sText = m_sSource + "\n" + DateTime.Now.ToString("HH:mm:ss.f");
 			g.DrawString(sText, control.Font, Brushes.Black, 8, 8);
-			m_iFrames++;
 		}
 	}
 }

@@ -71,9 +71,17 @@ namespace Siemens.OptiClient.VideoViewer.Tests
             service.VideoManager.AddPrioritySchema(new Schema { Text = "Desk", Device = service.VideoManager.Devices[0] });
 
             service.CommandManager.GetCommand("VideoCall").Invoke();
-            service.CommandManager.GetCommand("Preview").Invoke();
+            Common.Commands.Command preview = service.CommandManager.GetCommand("Preview");
+            preview.Invoke();
             ConfirmationFreeControl confirmation = WaitFor(() => Free<ConfirmationFreeControl>());
             Assert.Equal("Desk", confirmation.Text);
+            WaitFor(() => confirmation.Controls.Find("VideoCommandBarControl", true).FirstOrDefault());
+
+            // Shown again, the window shows the bars again.
+            preview.Invoke();
+            WaitFor(() => Free<ConfirmationFreeControl>() == null ? confirmation : null);
+            preview.Invoke();
+            WaitFor(() => Free<ConfirmationFreeControl>());
             WaitFor(() => confirmation.Controls.Find("VideoCommandBarControl", true).FirstOrDefault());
 
             Assert.True(m_plugin.ServiceProvider.LineManager["100"].MakeCall("4711", MediaTypes.Audio));
