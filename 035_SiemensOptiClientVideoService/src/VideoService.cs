@@ -88,7 +88,10 @@ namespace Siemens.OptiClient.VideoService
         private bool m_bCloseEnabled = true;
         private bool m_bVideoWindowAvailable;
         private string m_sVideoCallDescription = "";
-        private Panel m_panelConfirmation;
+        /// <summary>
+        /// One panel for the own picture, handed out each time the window opens.
+        /// </summary>
+        private Panel m_panelConfirmation = new Panel();
         private object[] m_arrRemoteOwners = new object[2];
 
         public VideoService(Provider provider, Video param, bool bIsConnected)
@@ -207,7 +210,6 @@ namespace Siemens.OptiClient.VideoService
             }
             if (eOld == ConfirmationModes.NONE)
             {
-                m_panelConfirmation = new Panel();
                 if (ConfirmationStarted != null)
                 {
                     ConfirmationStarted(m_panelConfirmation, ConfirmationText);
@@ -217,7 +219,6 @@ namespace Siemens.OptiClient.VideoService
             else if (eMode == ConfirmationModes.NONE)
             {
                 OnHidePreview();
-                m_panelConfirmation = null;
                 if (ConfirmationStopped != null)
                 {
                     ConfirmationStopped();
@@ -302,7 +303,7 @@ namespace Siemens.OptiClient.VideoService
                     SupportedVideoOriginsChanged(this, EventArgs.Empty);
                 }
             }
-            if (m_panelConfirmation != null)
+            if (m_eConfirmationMode != ConfirmationModes.NONE)
             {
                 ShowPreview();
             }

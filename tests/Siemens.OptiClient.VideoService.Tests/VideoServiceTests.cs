@@ -39,7 +39,8 @@ namespace Siemens.OptiClient.VideoService.Tests
             param.VideoConfiguration.Mirrored = true;
             NotingVideoService service = new NotingVideoService(param);
             List<string> events = new List<string>();
-            service.ConfirmationStarted += (panel, sText) => events.Add("started " + sText + " " + (panel != null));
+            List<Panel> panels = new List<Panel>();
+            service.ConfirmationStarted += (panel, sText) => { panels.Add(panel); events.Add("started " + sText + " " + (panel != null)); };
             service.ConfirmationStopped += () => events.Add("stopped");
             service.ConfirmationStreamReceived += () => events.Add("received");
             service.ConfirmationStreamDiscarded += () => events.Add("discarded");
@@ -73,6 +74,10 @@ namespace Siemens.OptiClient.VideoService.Tests
             Assert.False(preview.Checked);
             Assert.False(streaming.Enabled);
             Assert.True(service.CloseEnabled);
+
+            // The window shows its one panel again (it puts back what it held).
+            preview.Invoke();
+            Assert.Same(panels[0], panels[1]);
         }
 
         [Fact]
