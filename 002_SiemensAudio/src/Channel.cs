@@ -1,4 +1,5 @@
 using System;
+using Siemens.OptiClient.Dlc.Audio;
 
 namespace Siemens.Audio
 {

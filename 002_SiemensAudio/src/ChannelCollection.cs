@@ -1,5 +1,6 @@
 using Siemens.Collections;
 using Siemens.Diagnostics;
+using Siemens.OptiClient.Dlc.Audio;
 
 namespace Siemens.Audio
 {
