@@ -34,7 +34,8 @@ namespace Siemens.OptiClient.SoundService
 
         /// <summary>
         /// bUseAudioDevices: the provider plays the audio on the machine's sound devices; the other
-        /// flags tell which commands it offers, bVolume whether it controls the volume.
+        /// flags tell which commands it offers (the others stay unavailable), bVolume whether it
+        /// controls the volume. The commands are enabled while the service is connected.
         /// </summary>
         public SoundService(Provider provider, bool bIsConnected, bool bUseAudioDevices, bool bGreen, bool bRed,
             bool bFreeset, bool bHeadset, bool bSecondset, bool bMute, bool bVolume, bool bRecord)
@@ -53,13 +54,55 @@ namespace Siemens.OptiClient.SoundService
 
         private SoundCommand AddCommand(bool bOffered, string sId, int iOrder, string sText)
         {
-            if (!bOffered)
-            {
-                return null;
-            }
             SoundCommand command = new SoundCommand(sId, iOrder, sText, sText);
+            command.SetAvailableTo(bOffered);
+            command.SetEnabledTo(IsConnected);
             m_managerSoundCommands.Add(command);
             return command;
+        }
+
+        protected override void OnConnected()
+        {
+            SetCommandsEnabledTo(true);
+            base.OnConnected();
+        }
+
+        protected override void OnDisconnected()
+        {
+            SetCommandsEnabledTo(false);
+            base.OnDisconnected();
+        }
+
+        private void SetCommandsEnabledTo(bool bEnabled)
+        {
+            foreach (SoundCommand command in SoundCommands)
+            {
+                command.SetEnabledTo(bEnabled);
+            }
+        }
+
+        /// <summary>
+        /// The command with that id; null for none.
+        /// </summary>
+        public SoundCommand GetSoundCommand(string sId)
+        {
+            return m_managerSoundCommands.GetCommand(sId) as SoundCommand;
+        }
+
+        /// <summary>
+        /// Plays a recorded call (a wave file).
+        /// </summary>
+        public virtual void PlayVoiceRecording(string sFilename)
+        {
+            new System.Media.SoundPlayer(sFilename).Play();
+        }
+
+        /// <summary>
+        /// Deletes a recorded call.
+        /// </summary>
+        public virtual void DeleteVoiceRecording(string sFilename)
+        {
+            System.IO.File.Delete(sFilename);
         }
 
         public bool UseAudioDevices
@@ -73,7 +116,7 @@ namespace Siemens.OptiClient.SoundService
         }
 
         /// <summary>
-        /// The commands offered; a command not offered is null.
+        /// The commands; those the provider does not offer are not available.
         /// </summary>
         public SoundCommand[] SoundCommands
         {

@@ -4,6 +4,7 @@ using Siemens.Diagnostics;
 using Siemens.OptiClient.Forms;
 using Siemens.Runtime;
 using Label = Siemens.OptiClient.Forms.Label;
+using Panel = System.Windows.Forms.Panel;
 namespace Siemens.OptiClient.SoundService.Audio
 {
   public class SchemaItem : UserControl

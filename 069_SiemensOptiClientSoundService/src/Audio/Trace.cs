@@ -25,6 +25,11 @@ namespace Siemens.OptiClient.SoundService.Audio
 
 	internal class Trace
 	{
+		public static bool Active
+		{
+			get { return Siemens.Diagnostics.Trace.Active; }
+		}
+
 		public static void WriteLine(string message)
 		{
             Siemens.Diagnostics.Trace.WriteLine(message, "AUDIO");

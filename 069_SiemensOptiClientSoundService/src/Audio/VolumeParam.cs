@@ -1,4 +1,3 @@
-using Elmerio.Audio;
 
 using Siemens.OptiClient.Serialization;
 

@@ -3,6 +3,7 @@ using System;
 using Siemens.Diagnostics;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.SoundService.Audio;
+using Trace = Siemens.Diagnostics.Trace;
 
 namespace Siemens.OptiClient.SoundService.Params
 {

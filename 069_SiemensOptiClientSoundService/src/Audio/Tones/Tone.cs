@@ -4,8 +4,8 @@ using System.IO;
 using System.Xml;
 
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.OptiClient.SoundService.Audio; 
-using Siemens.OptiClient.SoundService.Base;
 
 namespace Siemens.OptiClient.SoundService.Audio.Tones
 {

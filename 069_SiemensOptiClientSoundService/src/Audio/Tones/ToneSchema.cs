@@ -4,6 +4,7 @@ using System.Xml;
 using System.IO;
 
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.Diagnostics;
 using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.Plugins;
@@ -407,10 +408,8 @@ namespace Siemens.OptiClient.SoundService.Audio.Tones
                     }
                 }
 
-                // Derives the country key from the file name, e.g. "C:\app\sounds\Tone.de.xml"
-                // becomes "DE"; only backslash separators are handled.
-                string sSchemaName = sXmlFile.ToLower();
-                sSchemaName = sSchemaName.Substring(sSchemaName.LastIndexOf("\\") + 1);
+                // Derives the country key from the file name, e.g. "sounds/Tone.de.xml" becomes "DE".
+                string sSchemaName = System.IO.Path.GetFileName(sXmlFile).ToLower();
                 sSchemaName = sSchemaName.Replace(".xml", "");
                 sSchemaName = sSchemaName.Replace("tone.", "");
                 sSchemaName = sSchemaName.ToUpper();
@@ -450,7 +449,7 @@ namespace Siemens.OptiClient.SoundService.Audio.Tones
             }
             if (m_sFileName != null)
             {
-                return "??? (" + m_sFileName.Substring(m_sFileName.LastIndexOf("\\") + 1) + ")";
+                return "??? (" + System.IO.Path.GetFileName(m_sFileName) + ")";
             }
             return "";
         }

@@ -3,6 +3,7 @@ using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.SoundService.Audio;
 using Siemens.OptiClient.SoundService.Audio.Tones;
 using Siemens.OptiClient.SoundService.Param.Sip;
+using Tones = Siemens.OptiClient.SoundService.Param.Sip.Tones;
 
 namespace Siemens.OptiClient.SoundService.Options.Sip
 {
