@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Siemens.OptiClient.Lib;
 using Siemens.OptiClient.Common;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.SoundService.Audio;

@@ -336,6 +336,17 @@ namespace Siemens.OptiClient.Sound
             get { return _listCommandIds; }
         }
 
+        /// <summary>
+        /// The sound bar has no selector button.
+        /// </summary>
+        public void ClickButtonSelector()
+        {
+        }
+
+        public void ClickButtonSelector(Form form)
+        {
+        }
+
         private List<string> _listCommandIds = new List<string>();
 
         /// <summary>

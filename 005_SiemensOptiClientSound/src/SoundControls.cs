@@ -64,6 +64,9 @@ namespace Siemens.OptiClient.Sound
                 m_barcontrolVolume = new VolumeBarControl(m_serviceSound);
                 m_barcontrolVolume.FlatStyle = false;
                 BarControls.Add(m_barcontrolVolume);
+                // The schemas are read with the parameters; the bars are there to show what the
+                // device search finds.
+                m_serviceSound.AudioManager.AudioSchemaListConfigurationChanged();
             }
 
             // Start runs only after all bars have been added to BarControls.
@@ -109,6 +112,20 @@ namespace Siemens.OptiClient.Sound
     {
         public SoundParameter()
         {
+        }
+
+        /// <summary>
+        /// The audio settings of the audio manager: the known sound cards and the schemas.
+        /// </summary>
+        [Serialize(StorageRelevancy.GlobalParamDirAllUsers | StorageRelevancy.GlobalParamDirIniFile)]
+        public Siemens.OptiClient.SoundService.Params.Audio Audio
+        {
+            get { return Siemens.OptiClient.SoundService.Audio.AudioManager.Instance.Param; }
+        }
+
+        public override OptionControl[] CreateOptionControls()
+        {
+            return new OptionControl[] { new Siemens.OptiClient.SoundService.Audio.SimplifiedAudioSchemasOptionControl(Audio.Schemes, true, 41110) };
         }
     }
 }

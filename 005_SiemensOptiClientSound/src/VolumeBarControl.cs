@@ -10,7 +10,6 @@ using Siemens.Audio;
 using Siemens.OptiClient.Plugins.Controls;
 using Siemens.Diagnostics.Logging;
 using Siemens.Collections.Generic;
-using Siemens.ComponentModel.Design;
 using Siemens.Windows.Forms;
 
 namespace Siemens.OptiClient.Sound
@@ -150,6 +149,7 @@ namespace Siemens.OptiClient.Sound
             // VolumeBarControl
             // 
             this.Alignment = Siemens.OptiClient.Plugins.Controls.BarControlAlignment.Right;
+            this.Controls.Add(this.trackbarMain);
             this.Controls.Add(this.buttonSelector);
             this.HelpContextId = 41320;
             this.MainBarOrder = 100;
@@ -467,6 +467,28 @@ namespace Siemens.OptiClient.Sound
         {
             get { return _listCommandIds; }
         }
+
+        /// <summary>
+        /// Opens the volume sliders, or closes them when they are open.
+        /// </summary>
+        public void ClickButtonSelector()
+        {
+            buttonSelector_Click(buttonSelector, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// As ClickButtonSelector, the sliders opening as a popup of the given window.
+        /// </summary>
+        public void ClickButtonSelector(System.Windows.Forms.Form form)
+        {
+            if (m_showPopupWindow == null && form != null)
+            {
+                m_showPopupWindow = new ShowPopupWindow(form);
+                m_showPopupWindow.WindowHide += new Siemens.Windows.Forms.ShowPopupWindow.WindowHideHandler(ShowPopupWindow_WindowHide);
+            }
+            buttonSelector_Click(buttonSelector, EventArgs.Empty);
+        }
+
         public void SetCommandValue(string sName, bool bValue)
         {
             // Command names are matched case-insensitively. Any name other than "showtrackbar"
