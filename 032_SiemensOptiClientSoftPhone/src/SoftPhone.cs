@@ -289,9 +289,9 @@ namespace Siemens.OptiClient.SoftPhone
         void ConnectionManager_ConnectionRemoved(object sender, ConnectionEventArgs e)
         {
 
-            // The field is cleared and the removal handler detached only when sender is the stored
-            // connection; otherwise it keeps listening.
-            if (sender == m_connectionTransfer)
+            // The field is cleared and the removal handler detached only when the removed
+            // connection is the stored one; otherwise it keeps listening.
+            if (e.Connection == m_connectionTransfer)
             {
                 m_connectionTransfer = null;
 
@@ -681,7 +681,7 @@ namespace Siemens.OptiClient.SoftPhone
             {
                 return;
             }
-            if (m_serviceSound.FreesetCommand == null)
+            if (m_serviceSound.HeadsetCommand == null)
             {
                 return;
             }
