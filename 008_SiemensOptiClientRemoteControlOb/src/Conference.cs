@@ -232,7 +232,9 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class GetAllConferencesReply : ConferenceReply { }
+    public class GetAllConferencesReply : ConferenceReply {
+        public ConferenceData[] conferenceData { get; set; }
+    }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]

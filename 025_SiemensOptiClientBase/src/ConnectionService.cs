@@ -148,6 +148,22 @@ namespace Siemens.OptiClient.Base
             return service != null && service.InitConnection(eMediaType, sDestination);
         }
 
+        /// <summary>
+        /// Connects through the first service that can reach the destination; the parameters of
+        /// the uri go with it.
+        /// </summary>
+        public static bool InitConnection(MediaTypes eMediaType, Siemens.Runtime.Uri uriDestination)
+        {
+            foreach (ConnectionService service in GetConnectionServices(eMediaType))
+            {
+                if (service.CanInitConnection(eMediaType, uriDestination).Successful)
+                {
+                    return service.InitConnection(eMediaType, uriDestination).Successful;
+                }
+            }
+            return false;
+        }
+
         private static ConnectionService GetConnectionService(MediaTypes eMediaType, string sDestination)
         {
             foreach (ConnectionService service in GetConnectionServices(eMediaType))

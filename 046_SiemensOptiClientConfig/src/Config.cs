@@ -17,6 +17,14 @@ namespace Siemens.OptiClient.Config
         {
         }
 
+        /// <summary>
+        /// An XPath without a value gives an empty string.
+        /// </summary>
+        public static string GetString(string sXPath)
+        {
+            return GetString(sXPath, "");
+        }
+
         public static string GetString(string sXPath, string sDefault)
         {
             foreach (XmlDocument document in s_arrDocuments)

@@ -115,6 +115,14 @@ namespace Siemens.OptiClient.PresenceService
       return null;
     }
 
+    /// <summary>
+    /// The known status with the Id, see GetStatus.
+    /// </summary>
+    public Status GetStatusByString( string sId )
+    {
+      return GetStatus( sId );
+    }
+
     protected virtual bool SubscribePresenceStatus( string sId )
     {
       return false;

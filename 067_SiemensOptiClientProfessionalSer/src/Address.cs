@@ -1,5 +1,4 @@
 using System;
-using Siemens.Symphonia.ContactDataAPI.ContactManagerWS;
 
 namespace Siemens.OptiClient.ProfessionalService
 {

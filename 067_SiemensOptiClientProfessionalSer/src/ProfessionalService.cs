@@ -1,18 +1,13 @@
 using System;
-using Siemens.OptiClient.Base.Calls;
 using Siemens.OptiClient.Plugins;
-using Siemens.OptiClient.Plugins.Applications;
 using Siemens.OptiClient.Plugins.Services;
 using log4net;
 using log4net.Config;
 using Siemens.Diagnostics.Logging;
-using Siemens.Diagnostics.TraceLog;
 using System.Windows;
 using System.ServiceModel;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
-using AttachCallDataService;
-using ScreenPopService;
 using Siemens.Symphonia.Services.ContactService;
 using Siemens.Symphonia.Services.JournalFacadeService;
 using Siemens.Symphonia.Services.LicenseGrantingService;
@@ -22,12 +17,8 @@ using Siemens.Symphonia.Services.UserService;
 using Siemens.Symphonia.Services.TellMeWhenService;
 using Siemens.Symphonia.Services.UserPreferencesService;
 using Siemens.Symphonia.Services.AppShareService;
-using Siemens.Symphonia.Model.Attribute;
 using Siemens.Symphonia.Services.RulesService;
-using Siemens.Symphonia.Model.ErrorLog;
-using Siemens.Symphonia.ContactDataAPI.ContactManagerWS;
 using Siemens.Symphonia.Services;
-using Siemens.OptiClient.Base.Configuration;
 
 namespace Siemens.OptiClient.ProfessionalService {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Siemens.OptiClient.Plugins.Applications;
 
 namespace Siemens.OptiClient.ProfessionalService
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Xml.Serialization;
@@ -7,6 +8,7 @@ using Siemens.Diagnostics.Logging;
 using Siemens.Net.Ipc;
 using Siemens.Net.Ipc.NamedPipeServer;
 using Siemens.OptiClient.Plugins;
+using Siemens.OptiClient.RemoteControlAdapter.EventBridge;
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
 using Siemens.OptiClient.RemoteControlObjects;
@@ -33,6 +35,11 @@ namespace Siemens.OptiClient.RemoteControlAdapter
         private PipeManagerBiDirection pipeManager;
 
         /// <summary>
+        /// The bridges that send the client's events to every connected caller.
+        /// </summary>
+        private List<IODCEventToRemoteControlEventBridge> eventBridges = new List<IODCEventToRemoteControlEventBridge>();
+
+        /// <summary>
         /// One lock for all replies, so two serialized messages never interleave on a channel.
         /// </summary>
         private object lockParallelWrites = new object();
@@ -48,7 +55,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter
 
         /// <summary>
         /// Registers the processors (from the adapter configuration if there is one, else the
-        /// default ones) and opens the pipe.
+        /// default ones), creates the event bridges and opens the pipe.
         /// </summary>
         public override void Start()
         {
@@ -56,6 +63,15 @@ namespace Siemens.OptiClient.RemoteControlAdapter
             {
                 log.Info("Registering default RequestProcessors.");
                 ExtendedViewRequestProcessor.registerDerivedProcessors();
+                ConferenceServletRequestProcessor.registerDerivedProcessors();
+                UserRequestProcessor.registerDerivedProcessors();
+                ConfigurationRequestProcessor.registerDerivedProcessors();
+                CallControlRequestProcessor.registerDerivedProcessors();
+                ContactListRequestProcessor.registerDerivedProcessors();
+            }
+            lock (eventBridges)
+            {
+                eventBridges.Add(new ODCPluginIntegrationEventsToRemoteControlEvents());
             }
             pipeManager = new PipeManagerBiDirection(pipeName, this, this);
             pipeManager.Initialize();
@@ -102,14 +118,31 @@ namespace Siemens.OptiClient.RemoteControlAdapter
             ThreadPool.QueueUserWorkItem(delegate { handleIncomingMessage(requestMsg, channel, clientID); });
         }
 
+        /// <summary>
+        /// From now on the caller also gets the events of every bridge.
+        /// </summary>
         public override void OnClientConnected(IChannelWriter channel)
         {
             log.Info("A remote control client connected.");
+            lock (eventBridges)
+            {
+                foreach (IODCEventToRemoteControlEventBridge eventBridge in eventBridges)
+                {
+                    eventBridge.addChannelToInform(channel);
+                }
+            }
         }
 
         public override void OnClientDisconnected(IChannelWriter channel)
         {
             log.Info("A remote control client disconnected.");
+            lock (eventBridges)
+            {
+                foreach (IODCEventToRemoteControlEventBridge eventBridge in eventBridges)
+                {
+                    eventBridge.removeChannelToInform(channel);
+                }
+            }
         }
 
         public override void OnOpenScapeClientTerminated()

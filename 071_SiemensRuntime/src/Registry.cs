@@ -14,7 +14,8 @@ namespace Siemens.Runtime
         {
             LocalMachine,
             CurrentUser,
-            ClassesRoot
+            ClassesRoot,
+            HKEY_LOCAL_MACHINE = LocalMachine
         }
 
 

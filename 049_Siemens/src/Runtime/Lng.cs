@@ -158,6 +158,30 @@ namespace Siemens.Runtime
             }
             return (LngInfo[])list.ToArray(typeof(LngInfo));
         }
+        /// <summary>
+        /// The ISO language of one of the client's language ids, the reverse of the mapping at
+        /// start-up: e.g. "D" gives "de"; any other id gives "en".
+        /// </summary>
+        public static string GetLocaleFromLanguageId(string sLngId)
+        {
+            switch (sLngId == null ? "" : sLngId.ToUpperInvariant())
+            {
+                case "D":
+                    return "de";
+                case "E":
+                    return "es";
+                case "F":
+                    return "fr";
+                case "I":
+                    return "it";
+                case "NL":
+                    return "nl";
+                case "P":
+                    return "pt";
+                default:
+                    return "en";
+            }
+        }
         public static string GetString(string sTopic, string sKey, string sText)
         {
             return GetString(Assembly.GetCallingAssembly().FullName, sTopic, sKey, sText);

@@ -1,12 +1,9 @@
 using System;
 using Siemens.OptiClient.RemoteControlObjects;
-using Elmerio.OptiClient.Base;
-using Elmerio.OptiClient.SharedServices;
-using Elmerio.Symphonia.Services.Service;
 using Elmerio.Symphonia.Services.PluginIntegration;
-using Elmerio.OptiClient.Runtime;
 using Siemens.OptiClient.RemoteControlAdapter.Utils;
 using Siemens.Diagnostics;
+using Exception = System.Exception;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.EventBridge
 {
@@ -47,7 +44,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.EventBridge
                 {
                     // A Notes feature-pack installation publishes one event for the Notes plug-in;
                     // any other installation publishes two, calendar then fusion.
-                    if (OptiClient.InstallationType.Equals(OptiClient.TypeOfInstallation.LOTUS_NOTES_FEATURE_PACK))
+                    if (Runtime.Application.InstallationType.Equals(Runtime.Application.TypeOfInstallation.LOTUS_NOTES_FEATURE_PACK))
                     {
                         ev = new ConfigurationEvent();
                         ev.pluginName = "NotesFusionPlugin";

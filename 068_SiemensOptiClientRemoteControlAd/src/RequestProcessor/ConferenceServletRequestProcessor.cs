@@ -167,7 +167,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor
         {
             // Returns the first plugin service that implements ICallControl, or null when none is
             // registered. Callers must handle the null.
-            Service service;
+            Siemens.OptiClient.Plugins.Services.Service service;
             ICallControl callControlIService = null;
             // Iteration order follows PluginManager.GetServices, so if several services implement
             // ICallControl, the one picked depends on that order.

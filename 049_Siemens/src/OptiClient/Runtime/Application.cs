@@ -173,6 +173,18 @@ namespace Siemens.OptiClient.Runtime
         public static bool IsPE { get; set; }
 
         /// <summary>
+        /// How the client is installed: with the Outlook integration unless it is the Lotus Notes
+        /// feature pack.
+        /// </summary>
+        public static TypeOfInstallation InstallationType { get; set; }
+
+        public enum TypeOfInstallation
+        {
+            STANDARD,
+            LOTUS_NOTES_FEATURE_PACK
+        }
+
+        /// <summary>
         /// How far the client has loaded its server data; set by the client.
         /// </summary>
         public static OpenScapeLoadedStates OpenScapeLoadedState { get; set; }

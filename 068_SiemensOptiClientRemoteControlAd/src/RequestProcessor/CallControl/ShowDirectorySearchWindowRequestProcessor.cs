@@ -9,6 +9,7 @@ using Siemens.Platform;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.CallControl
 {
+    using PluginModel = Siemens.Platform.PluginModel;
     /// <summary>
     /// Handles a request to show the directory search, either as a web dialog or as the native
     /// view, depending on configuration.

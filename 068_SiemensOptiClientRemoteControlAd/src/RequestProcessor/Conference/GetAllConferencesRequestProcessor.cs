@@ -1,31 +1,15 @@
-using net.openscape.clientapi.ServletConnector.json;
 using net.openscape.clientapi.ServletConnector.proto;
-using siemens.openscape.ipc.conference;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.RemoteControlAdapter.Utils;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.Serialization.Impl;
 using Siemens.Symphonia.Services.CallControl;
-using siemens.tcs_ipc.schemas.conference;
 using System;
 using System.Collections.Generic;
-using Elmerio.Symphonia.Services.SIPAdapter;
-using Elmerio.OptiClient.DeviceService.DeviceControl;
-using Elmerio.Symphonia.Common.Lib.Utils;
-using Elmerio.Symphonia.Common.Lib.Service;
-using Elmerio.Symphonia.Common.Port.Interface;
-using Elmerio.Symphonia.Services.DeviceService;
-using Siemens.OptiClient.RemoteControlAdapter.AdapterClient;
-using Elmerio.OptiClient.DeviceService;
 using System.Linq.Expressions;
-using Siemens.OptiClient.Lib.Core;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Services;
-using Elmerio.OptiClient.DirectoryService;
-using Elmerio.Symphonia.Services.BaseInterface;
-using Elmerio.Symphonia.Services.ContactProviderPort;
-using Elmerio.Symphonia.Services.DirectoryService;
+using ConferenceData = net.openscape.clientapi.ServletConnector.proto.ConferenceData;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
 {
@@ -55,7 +39,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
                 Siemens.Symphonia.Services.CallControl.ICallControl callControlService = null;
                 if (callControlService == null)
                 {
-                    foreach (object serv in PluginManager.GetServices<Service>())
+                    foreach (object serv in PluginManager.GetServices<Siemens.OptiClient.Plugins.Services.Service>())
                     {
                         if (serv != null)
                         {
@@ -77,10 +61,9 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
 
                   if (callControlService != null)
                   {
-                    // The list is fetched but not put into the reply, so the caller gets only the
-                    // correlation id even on success.
-                    List<ConferenceData> confDataListResult = callControlService.GetAllConferences();
-                    log.Info("to do: Send all conference data to OLK extension plugin - does it really needed?");
+                    // Every conference goes into the reply in the remote-control form.
+                    System.Collections.Generic.List<ConferenceData> confDataListResult = callControlService.GetAllConferences();
+                    reply.conferenceData = confDataListResult.ConvertAll(ConvertServeletConferenceDataToIPC).ToArray();
                   }
 
               }

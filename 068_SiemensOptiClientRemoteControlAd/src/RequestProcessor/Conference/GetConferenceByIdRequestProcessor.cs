@@ -1,30 +1,14 @@
-using net.openscape.clientapi.ServletConnector.json;
 using net.openscape.clientapi.ServletConnector.proto;
-using siemens.openscape.ipc.conference;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.RemoteControlAdapter.Utils;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.Serialization.Impl;
 using Siemens.Symphonia.Services.CallControl;
-using siemens.tcs_ipc.schemas.conference;
 using System;
-using Elmerio.Symphonia.Services.SIPAdapter;
-using Elmerio.OptiClient.DeviceService.DeviceControl;
-using Elmerio.Symphonia.Common.Lib.Utils;
-using Elmerio.Symphonia.Common.Lib.Service;
-using Elmerio.Symphonia.Common.Port.Interface;
-using Elmerio.Symphonia.Services.DeviceService;
-using Siemens.OptiClient.RemoteControlAdapter.AdapterClient;
-using Elmerio.OptiClient.DeviceService;
 using System.Linq.Expressions;
-using Siemens.OptiClient.Lib.Core;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Services;
-using Elmerio.OptiClient.DirectoryService;
-using Elmerio.Symphonia.Services.BaseInterface;
-using Elmerio.Symphonia.Services.ContactProviderPort;
-using Elmerio.Symphonia.Services.DirectoryService;
+using ConferenceData = net.openscape.clientapi.ServletConnector.proto.ConferenceData;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
 {
@@ -54,7 +38,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
                 Siemens.Symphonia.Services.CallControl.ICallControl callControlService = null;
                 if(callControlService == null)
                 {
-                    foreach (object serv in PluginManager.GetServices<Service>())
+                    foreach (object serv in PluginManager.GetServices<Siemens.OptiClient.Plugins.Services.Service>())
                     {
                         if (serv != null)
                         {

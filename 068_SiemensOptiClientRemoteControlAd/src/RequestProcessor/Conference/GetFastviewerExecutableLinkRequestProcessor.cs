@@ -1,28 +1,11 @@
-using net.openscape.clientapi.ServletConnector.json;
 using net.openscape.clientapi.ServletConnector.proto;
-using siemens.openscape.ipc.conference;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.RemoteControlAdapter.Utils;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.Serialization.Impl;
 using Siemens.Symphonia.Services.CallControl;
-using siemens.tcs_ipc.schemas.conference;
 using System;
-using Elmerio.Symphonia.Services.SIPAdapter;
-using Elmerio.OptiClient.DeviceService.DeviceControl;
-using Elmerio.Symphonia.Common.Lib.Utils;
-using Elmerio.Symphonia.Common.Lib.Service;
-using Elmerio.Symphonia.Common.Port.Interface;
-using Elmerio.Symphonia.Services.DeviceService;
-using Siemens.OptiClient.RemoteControlAdapter.AdapterClient;
-using Elmerio.OptiClient.DeviceService;
 using System.Linq.Expressions;
-using Siemens.OptiClient.Lib.Core;
 using Siemens.Diagnostics.Logging;
-using Elmerio.OptiClient.DirectoryService;
-using Elmerio.Symphonia.Services.BaseInterface;
-using Elmerio.Symphonia.Services.ContactProviderPort;
-using Elmerio.Symphonia.Services.DirectoryService;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
 {

@@ -1,17 +1,12 @@
 using net.openscape.clientapi.ServletConnector;
 using net.openscape.clientapi.ServletConnector.proto;
-using Siemens.OptiClient.Lib;
-using Siemens.OptiClient.Lib.Config.Preferences;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.RemoteControlObjects;
-using Siemens.OptiClient.RemoteControlObjects.Parking;
-using Siemens.OptiClient.RemoteControlObjects.ReturnValues;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.Services.ProfessionalService;
 using Siemens.Symphonia.Services;
-using Siemens.Symphonia.Services.PresenceNg;
 using System;
+using Exception = System.Exception;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
 {

@@ -1,13 +1,12 @@
 using net.openscape.clientapi.ServletConnector;
 using net.openscape.clientapi.ServletConnector.proto;
 using Siemens.OptiClient.RemoteControlObjects;
-using Siemens.OptiClient.RemoteControlObjects.Parking;
-using Siemens.OptiClient.RemoteControlObjects.ReturnValues;
 using Siemens.OptiClient.Serialization;
 using Siemens.Symphonia.Services;
 using System;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Plugins;
+using Exception = System.Exception;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
 {

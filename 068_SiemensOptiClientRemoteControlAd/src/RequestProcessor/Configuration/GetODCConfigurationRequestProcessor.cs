@@ -3,39 +3,11 @@ using System.Timers;
 using System.Web;
 using System.Windows.Forms ;
 using Siemens.Diagnostics.Logging;
-using Siemens.OptiClient.Lib.Core;
-using Siemens.OptiClient.RemoteControlAdapter.Client;
-using Siemens.OptiClient.RemoteControlAdapter.ClientUtils;
-using Siemens.OptiClient.RemoteControlAdapter.MessageQueue;
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Contact;
-using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Responding;
-using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Utils;
 using Siemens.OptiClient.RemoteControlAdapter.Utils;
-using Siemens.ProtocolSuite.SiemensProtocol.OfficeAttendantProtocol;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.Serialization.Impl;
-using Skype.Utilities.Misc;
-using Elmerio.OptiClient.Common.Lib.Utils;
-using Elmerio.OptiClient.DeviceService;
-using Elmerio.OptiClient.DeviceService.DeviceControl;
-using Elmerio.OptiClient.Services.Interface.DirectoryService;
-using Elmerio.OptiClient.Services.ProfessionalService;
-using Elmerio.OptiClient.SIPControlPort;
-using Elmerio.OptiClient.UserContext;
-using Elmerio.OptiClient.UserDeviceService;
-using Elmerio.Symphonia.Common.Lib.DataClasses;
-using Elmerio.Symphonia.Common.Lib.Enums;
-using Elmerio.Symphonia.Common.Lib.Utils;
-using Elmerio.Symphonia.Services.BaseInterface;
-using Elmerio.Symphonia.Services.ContactProviderPort;
-using Elmerio.Symphonia.Services.DeviceService;
-using Elmerio.Symphonia.Services.EventBroker;
 using Elmerio.Symphonia.Services.PluginIntegration;
-using Elmerio.Symphonia.Services.PresenceService;
-using Elmerio.Symphonia.Services.PresenceService.DataClasses;
-using Elmerio.Symphonia.Services.SIPAdapter;
-using Elmerio.Symphonia.Services.Service;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Configuration
 {
@@ -92,10 +64,10 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Configuration
           var outlookConfigurationObject = OdcHelper.queryOutlookConfiguration();
           if (outlookConfigurationObject != null)
           {
-            // The name is upper-cased and trimmed before Enum.Parse, so case and surrounding
-            // spaces in the request do not matter. An unknown name throws.
+            // The name is trimmed and parsed ignoring case, so case and surrounding spaces in
+            // the request do not matter. An unknown name throws.
             reply.pluginConfiguration = outlookConfigurationObject.ToRemoteAdapterString
-                ((PluginName)Enum.Parse(typeof(PluginName), pluginName.ToUpperInvariant().Trim()));
+                ((PluginName)Enum.Parse(typeof(PluginName), pluginName.Trim(), true));
 
             // pluginName is set only after the read succeeds, so a caller can treat it as a
             // success marker.

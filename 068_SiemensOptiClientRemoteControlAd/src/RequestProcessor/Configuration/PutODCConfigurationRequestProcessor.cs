@@ -3,39 +3,11 @@ using System.Timers;
 using System.Web;
 using System.Windows.Forms ;
 using Siemens.Diagnostics.Logging;
-using Siemens.OptiClient.Lib.Core;
-using Siemens.OptiClient.RemoteControlAdapter.Client;
-using Siemens.OptiClient.RemoteControlAdapter.ClientUtils;
-using Siemens.OptiClient.RemoteControlAdapter.MessageQueue;
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Contact;
-using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Responding;
-using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Utils;
 using Siemens.OptiClient.RemoteControlAdapter.Utils;
-using Siemens.ProtocolSuite.SiemensProtocol.OfficeAttendantProtocol;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.Serialization.Impl;
-using Skype.Utilities.Misc;
-using Elmerio.OptiClient.Common.Lib.Utils;
-using Elmerio.OptiClient.DeviceService;
-using Elmerio.OptiClient.DeviceService.DeviceControl;
-using Elmerio.OptiClient.Services.Interface.DirectoryService;
-using Elmerio.OptiClient.Services.ProfessionalService;
-using Elmerio.OptiClient.SIPControlPort;
-using Elmerio.OptiClient.UserContext;
-using Elmerio.OptiClient.UserDeviceService;
-using Elmerio.Symphonia.Common.Lib.DataClasses;
-using Elmerio.Symphonia.Common.Lib.Enums;
-using Elmerio.Symphonia.Common.Lib.Utils;
-using Elmerio.Symphonia.Services.BaseInterface;
-using Elmerio.Symphonia.Services.ContactProviderPort;
-using Elmerio.Symphonia.Services.DeviceService;
-using Elmerio.Symphonia.Services.EventBroker;
 using Elmerio.Symphonia.Services.PluginIntegration;
-using Elmerio.Symphonia.Services.PresenceService;
-using Elmerio.Symphonia.Services.PresenceService.DataClasses;
-using Elmerio.Symphonia.Services.SIPAdapter;
-using Elmerio.Symphonia.Services.Service;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Configuration
 {
@@ -93,10 +65,10 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Configuration
             var outlookConfigurationObject = OdcHelper.queryOutlookConfiguration();
             if (outlookConfigurationObject != null)
             {
-                // Enum.Parse throws on an unknown or null name. Upper-casing and trimming first
-                // lets " outlook " match an upper-case enum member.
+                // Enum.Parse throws on an unknown or null name. Trimming and ignoring case let
+                // " outlookcalendarplugin " match its enum member.
                 outlookConfigurationObject.FromRemoteAdapterString
-                    ((PluginName)Enum.Parse(typeof(PluginName), pluginName.ToUpperInvariant().Trim()), pluginConfiguration);
+                    ((PluginName)Enum.Parse(typeof(PluginName), pluginName.Trim(), true), pluginConfiguration);
 
                 // pluginName is echoed only after the write succeeds, so an empty pluginName in
                 // the reply marks that nothing was stored.

@@ -7,6 +7,7 @@ using Siemens.OptiClient.RemoteControlAdapter.Utils;
 using Siemens.Symphonia.Services.ContactService;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.ProfessionalService;
+using Exception = System.Exception;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Contact
 {

@@ -4,6 +4,7 @@ using Siemens.OptiClient.Base.UserProfiles;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
 using Siemens.OptiClient.RemoteControlObjects;
+using Exception = System.Exception;
 /// <summary>
 /// Request Processor for the GetConferenceInviteHTMLModeRequest
 /// </summary>

@@ -9,6 +9,7 @@ using Siemens.OptiClient.RemoteControlAdapter.Utils.Web;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.Utils
 {
+    using PluginModel = Siemens.Platform.PluginModel;
     /// <summary>
     /// This class is used to open web control as popup standalone window due to some applications are difficult to communicate with web control.
     /// </summary>
@@ -171,7 +172,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
                     }
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 log.Error("Caught an unexpected exception while performing an asynchronous invocation of the web control.", ex);
             }
@@ -213,7 +214,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
                 }
 
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 log.Error("Caught an unexpected exception while performing an asynchronous invocation of the web control.", ex);
             }

@@ -1,5 +1,6 @@
 using Siemens.Diagnostics.Logging;
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.ContactService;
 using Siemens.Symphonia.Services.ContactWebService;
@@ -29,6 +30,11 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
         private const string DECORATOR = "com.siemens.symphonia.contactservice.generated.interf.ExtendedContact";
 
         private Contactservice_Service contactWebService;
+
+        /// <summary>
+        /// Milliseconds a lookup waits for the reconnect before it asks for the service again.
+        /// </summary>
+        private const int RECONNECT_WAIT = 1000;
 
         public ContactManagement()
         {
@@ -86,8 +92,8 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
             bool isDone = false;
 
             // Retry loop: if PrepareServiceParameter returns false without throwing, isDone stays
-            // false and the loop repeats at once, with no delay and no limit, until a service
-            // becomes available.
+            // false and the loop repeats after its wait for the reconnect, until a service becomes
+            // available.
             do
             {
                 try
@@ -337,6 +343,8 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
                 else
                 {
                     log.Debug("No Presence service available, reconnect for this service is started");
+                    // The callers try again at once; the reconnect is given time first.
+                    System.Threading.Thread.Sleep(RECONNECT_WAIT);
                     result = false;
                 }
             }

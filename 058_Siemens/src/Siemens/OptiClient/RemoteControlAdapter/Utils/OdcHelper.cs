@@ -1,3 +1,4 @@
+using Elmerio.Symphonia.Services.PluginIntegration;
 using Microsoft.Win32;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.Config;
@@ -44,6 +45,15 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
         }
 
         /// <summary>
+        /// The configuration of the mail client plug-ins that the server keeps, or null when no
+        /// service offers it.
+        /// </summary>
+        public static IOutlookConfiguration queryOutlookConfiguration()
+        {
+            return queryOpenScapeService(typeof(IOutlookConfiguration)) as IOutlookConfiguration;
+        }
+
+        /// <summary>
         /// Strips one leading "+" only, e.g. "+4989123" becomes "4989123"; null and other strings
         /// are returned unchanged.
         /// </summary>
@@ -69,7 +79,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
                 log.Info("myOwnSymphoniaId: " + myOwnSymphoniaId);
 
             }
-            catch (Exception exc)
+            catch (System.Exception exc)
             {
                 log.Error("unexpected exception during execute getMyOwnSymphoniaId", exc);
             }
@@ -313,7 +323,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
                 return services;
             }
             Siemens.OptiClient.Plugins.Services.Service ret = null;
-            List<Siemens.OptiClient.Plugins.Services.Service> founservices = PluginManager.GetServices<Siemens.OptiClient.Plugins.Services.Service>();
+            List<Siemens.OptiClient.Plugins.Services.Service> founservices = new List<Siemens.OptiClient.Plugins.Services.Service>(PluginManager.GetServices<Siemens.OptiClient.Plugins.Services.Service>());
             foreach (Siemens.OptiClient.Plugins.Services.Service next in founservices)
             {
                 if (next == null)
@@ -371,19 +381,19 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
         /// Throws if no presence service is registered, because the lookup result is used without a
         /// null check.
         /// </summary>
-        public static UserStatus GetStatusByString(String sUserStatus)
+        public static PresenceService.Status GetStatusByString(String sUserStatus)
         {
-            UserStatus statusM = PresenceAdapter.UserStatusAdapter.USER_STATUS_NONE;
-            SharedServices.PresenceService.UserStatusService presService = queryOpenScapePresenceService();
+            PresenceService.Status statusM = null;
+            PresenceService.StatusService presService = queryOpenScapePresenceService();
             statusM = presService.GetStatusByString(sUserStatus);
             return statusM;
         }
 
-        public static SharedServices.PresenceService.UserStatusService queryOpenScapePresenceService()
+        public static PresenceService.StatusService queryOpenScapePresenceService()
         {
             // Get the presence service
             OptiClient.Plugins.Services.Service presService = null;
-            var services = PluginManager.GetServices<SharedServices.PresenceService.UserStatusService>();
+            var services = PluginManager.GetServices<PresenceService.StatusService>();
             foreach (OptiClient.Plugins.Services.Service next in services)
             {
                 if (next == null)
@@ -393,11 +403,11 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
                 // Exact, case-sensitive Id match.
                 if (next.Id == presence_service_name)
                 {
-                    presService = next as SharedServices.PresenceService.UserStatusService;
+                    presService = next as PresenceService.StatusService;
                     break;
                 }
             }
-            return presService as SharedServices.PresenceService.UserStatusService;
+            return presService as PresenceService.StatusService;
         }
 
 
@@ -623,7 +633,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
                         break;
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 var message = ex.Message;
                 return strRegValue;
@@ -687,7 +697,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
                     }
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 var message = ex.Message;
                 log.Error("readRegistry64 exception: " + message);
@@ -716,7 +726,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
                     is64 = false;
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 log.Fatal("Exception isOS64:", ex);
                 return false;

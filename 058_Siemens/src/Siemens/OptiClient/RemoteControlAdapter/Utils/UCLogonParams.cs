@@ -182,7 +182,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
         }
         return true;
       }
-      catch (Exception e)
+      catch (System.Exception e)
       {
         log.Error("Error reading Logon Parameter from ODC Configuration, Exception = ", e);
       }
@@ -221,7 +221,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
           }
         }
       }
-      catch (Exception e)
+      catch (System.Exception e)
       {
         log.Error("Error reading UC Logon Paramter from Whiteboard, Exception = ", e);
       }
@@ -236,7 +236,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils
         byte[] by = Convert.FromBase64String(str);
         strDecode = System.Text.Encoding.UTF8.GetString(by);
       }
-      catch (Exception e)
+      catch (System.Exception e)
       {
         log.Error("Base64 Decode Error, Exception = ", e);
       }

@@ -5,7 +5,6 @@ using Property = Siemens.OptiClient.RemoteControlObjects.Property;
 using ContactId = Siemens.OptiClient.RemoteControlObjects.ContactId;
 
 using Siemens.Symphonia.Services.ContactWebService;
-using Siemens.Symphonia.Services.ContactConfigurationWebService;
 
 using p = Siemens.Symphonia.Services.ContactWebService;
 

@@ -221,7 +221,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Presence
                 Permissions odcPermission = (Permissions)Enum.Parse(typeof(Permissions), permission.ToString(), true);
                 res = mapOdcPermissionToClientPermission(odcPermission);                
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 log.Error("Unable to convert ODC Permission = " + permission + ", Exception = " + e);
             }

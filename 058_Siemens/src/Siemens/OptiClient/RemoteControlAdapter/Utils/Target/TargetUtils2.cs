@@ -1,6 +1,7 @@
 using Siemens.OptiClient.ProfessionalService;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.Symphonia.Services.UserService;
 using Siemens.Symphonia.Services.UserWebService;
 using System;
@@ -539,7 +540,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Target {
             try {
                 Siemens.OptiClient.ProfessionalService.ProfessionalService usedPS = OdcHelper.getOSCServiceWhiteboard();
                 if (usedPS != null) {
-                    UserServiceManagement userDeviceManagement = usedPS.UserManagement;
+                    IUserServiceManagement userDeviceManagement = usedPS.UserManagement;
                     if (userDeviceManagement != null) {
                         if (userDeviceManagement.Connected) {
                             UserIdentityDTO userIdentDTO = new UserIdentityDTO();
@@ -572,7 +573,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Target {
                 }
 
             }
-            catch (Exception e) {
+            catch (System.Exception e) {
                 log.Error("unexpected exception during handle getNamedDeviceLists", e);
             }
 

@@ -4,6 +4,7 @@ using Siemens.OptiClient.CredentialsService;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.ProfessionalService;
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.Symphonia.Services;
 using Siemens.Diagnostics.Logging;
 

@@ -23,7 +23,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Web
             {
                 // The address is appended to, not assigned, so a second successful call returns
                 // the portal address twice in one string.
-                accessAddress += baseAddress + ":" + port + "/tweb/portal/req?clickToDial&var=fusionmode:on&symauthstmt=" + HttpUtility.UrlEncode(Service.AuthenticationToken);                
+                accessAddress += baseAddress + ":" + port + "/tweb/portal/req?clickToDial&var=fusionmode:on&symauthstmt=" + HttpUtility.UrlEncode(Siemens.Symphonia.Services.Service.AuthenticationToken);                
             }                       
             return accessAddress;
         }
