@@ -5,6 +5,9 @@
 // store is collaboration.xml beside the program (ServerStore.cs); the roster contacts join the
 // client's contact list. A change to that file while the client runs is a change on the server:
 // presence, own status and voicemail count follow it, and alerts fire. Licences stay refused.
+// For the remote-control adapter it also stands in for the UC server's conference servlet
+// (CallControl.cs) and its professional, profile, plug-in configuration and web address services
+// (UcServices.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,6 +49,11 @@ namespace CollaborationServer
         internal readonly ServerWorkgroupService WorkgroupService;
         internal readonly ServerJournalService JournalService;
         internal readonly ServerVoicemailService VoicemailService;
+        internal readonly ServerCallControl CallControl;
+        internal readonly ServerProfessionalService ProfessionalService;
+        internal readonly ServerUserProfiles UserProfiles;
+        internal readonly ServerPluginConfiguration PluginConfiguration;
+        internal readonly ServerCredentialsService CredentialsService;
         internal Contact OwnContact;
         internal string UserId = "";
 
@@ -69,6 +77,11 @@ namespace CollaborationServer
             WorkgroupService = new ServerWorkgroupService(this);
             JournalService = new ServerJournalService(this);
             VoicemailService = new ServerVoicemailService(this);
+            CallControl = new ServerCallControl(this);
+            ProfessionalService = new ServerProfessionalService(this);
+            UserProfiles = new ServerUserProfiles(this);
+            PluginConfiguration = new ServerPluginConfiguration(this);
+            CredentialsService = new ServerCredentialsService(this);
         }
 
         public override IEnumerable<Service> GetServices()
@@ -81,6 +94,11 @@ namespace CollaborationServer
             yield return WorkgroupService;
             yield return JournalService;
             yield return VoicemailService;
+            yield return CallControl;
+            yield return ProfessionalService;
+            yield return UserProfiles;
+            yield return PluginConfiguration;
+            yield return CredentialsService;
         }
 
         private static string StoreFile
@@ -117,6 +135,10 @@ namespace CollaborationServer
             PresenceService.Publish(store.UserId, store.OwnStatus, store.OwnText);
             Apply(store);
             PresenceService.Start();
+            CallControl.Start();
+            ProfessionalService.Start(store);
+            UserProfiles.Load(store);
+            CredentialsService.Load(store);
             IsConnected = true;
 
             m_watcher = new FileSystemWatcher(Path.GetDirectoryName(StoreFile), Path.GetFileName(StoreFile));
@@ -196,6 +218,7 @@ namespace CollaborationServer
                 }
             }
             VoicemailService.SetCount(store.VoicemailCount);
+            PluginConfiguration.Load(store);
         }
 
         /// <summary>

@@ -37,6 +37,8 @@ namespace Siemens.OptiClient.Webbrowser.Adapter
             // started first, and the service then finds the plugin when it is used.
             this.m_serviceWwwConnectionService = new WwwConnectionService(this, WebbrowserControls.Instance);
             base.Start();
+            // Web access is there while the adapter runs.
+            IsConnected = true;
         }
 
         public override void Stopp()
