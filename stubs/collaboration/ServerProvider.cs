@@ -103,7 +103,7 @@ namespace CollaborationServer
 
         private static string StoreFile
         {
-            get { return Path.Combine(Siemens.Runtime.Application.AppPath, "collaboration.xml"); }
+            get { return Path.GetFullPath(Path.Combine(Siemens.Runtime.Application.AppPath, "collaboration.xml")); }
         }
 
         public override void Start()

@@ -12,6 +12,7 @@ using Xunit;
 
 namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 {
+	[Collection("RemoteControlService")]
 	public class RemoteControlServiceTests
 	{
 		/// <summary>
@@ -36,17 +37,24 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 		}
 
 		/// <summary>
-		/// The caller's side of the pipe: collects the replies.
+		/// The caller's side of the pipe: collects the replies and the events.
 		/// </summary>
-		class Caller : IMessageListener, IConnectionStateListener
+		internal class Caller : IMessageListener, IConnectionStateListener
 		{
 			public List<Reply> Replies = new List<Reply>();
+			public List<Event> Events = new List<Event>();
 			public bool Connected;
 
 			public void handleMessage(string msg)
 			{
-				Reply reply = (Reply)((IpcMsg)new XmlSerializer(typeof(IpcMsg)).Deserialize(new StringReader(msg))).Item;
-				lock (this) Replies.Add(reply);
+				object item = ((IpcMsg)new XmlSerializer(typeof(IpcMsg)).Deserialize(new StringReader(msg))).Item;
+				lock (this)
+				{
+					if (item is Event)
+						Events.Add((Event)item);
+					else
+						Replies.Add((Reply)item);
+				}
 			}
 
 			public void onConnectionStateChanged(ConnectionState state)
@@ -61,7 +69,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 			}
 		}
 
-		static void WaitFor(Func<bool> condition)
+		internal static void WaitFor(Func<bool> condition)
 		{
 			DateTime end = DateTime.Now.AddSeconds(15);
 			while (!condition() && DateTime.Now < end)
@@ -69,7 +77,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 			Assert.True(condition());
 		}
 
-		static string ToXml(Request request)
+		internal static string ToXml(Request request)
 		{
 			IpcMsg msg = new IpcMsg();
 			msg.Item = request;
@@ -78,7 +86,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 			return writer.ToString();
 		}
 
-		static void Send(string pipeName, Action<PipeManagerBiDirectionClient, Caller> talk)
+		internal static void Send(string pipeName, Action<PipeManagerBiDirectionClient, Caller> talk)
 		{
 			RemoteControlService service = new RemoteControlService(null, pipeName);
 			service.Start();
