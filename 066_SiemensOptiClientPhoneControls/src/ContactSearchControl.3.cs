@@ -1,4 +1,3 @@
-using Siemens.Collections.Generic;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.TellMeWhenService;
@@ -15,6 +14,8 @@ using System.Windows.Forms;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Base;
 using System.Drawing;
+using UserControl = System.Windows.Forms.UserControl;
+using String = System.String;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -10,6 +10,8 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
+using Panel = System.Windows.Forms.Panel;
 
 namespace Siemens.OptiClient.PhoneControls
 {
@@ -23,7 +25,6 @@ namespace Siemens.OptiClient.PhoneControls
         private static readonly string l_sClearAll = Siemens.Runtime.Lng.GetString(lng_topic, "ClearAll.Text", "Clear All");
         private static readonly string l_sNotifications = Siemens.Runtime.Lng.GetString(lng_topic, "Notifications.Text", "Notifications");
 
-        private delegate void AddToFormDelegate(Toast toast);
         public delegate void UpdateInterfaceDelegate();
 
         #region Members
@@ -174,7 +175,7 @@ namespace Siemens.OptiClient.PhoneControls
 
             // Sorted oldest first; the loop below walks the list in reverse, so the newest
             // notification sits at the top (Y = 0).
-            ToastsInMainPanel = ToastsInMainPanel.OrderBy(x => x.DateTime).ToList();
+            ToastsInMainPanel = ToastsInMainPanel.OrderBy(x => DateTime.Parse(x.DateTime)).ToList();
 
             NotificationPanel[] np = ToastsInMainPanel.ToArray();
 
