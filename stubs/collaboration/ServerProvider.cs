@@ -6,7 +6,7 @@
 // client's contact list. A change to that file while the client runs is a change on the server:
 // presence, own status and voicemail count follow it, and alerts fire. Licences stay refused.
 // For the remote-control adapter it also stands in for the UC server's conference servlet
-// (CallControl.cs) and its professional, profile, plug-in configuration and web address services
+// (CallControl.cs) and its professional, plug-in configuration and web address services
 // (UcServices.cs).
 using System;
 using System.Collections.Generic;
@@ -51,7 +51,6 @@ namespace CollaborationServer
         internal readonly ServerVoicemailService VoicemailService;
         internal readonly ServerCallControl CallControl;
         internal readonly ServerProfessionalService ProfessionalService;
-        internal readonly ServerUserProfiles UserProfiles;
         internal readonly ServerPluginConfiguration PluginConfiguration;
         internal readonly ServerCredentialsService CredentialsService;
         internal Contact OwnContact;
@@ -79,7 +78,6 @@ namespace CollaborationServer
             VoicemailService = new ServerVoicemailService(this);
             CallControl = new ServerCallControl(this);
             ProfessionalService = new ServerProfessionalService(this);
-            UserProfiles = new ServerUserProfiles(this);
             PluginConfiguration = new ServerPluginConfiguration(this);
             CredentialsService = new ServerCredentialsService(this);
         }
@@ -96,7 +94,6 @@ namespace CollaborationServer
             yield return VoicemailService;
             yield return CallControl;
             yield return ProfessionalService;
-            yield return UserProfiles;
             yield return PluginConfiguration;
             yield return CredentialsService;
         }
@@ -137,7 +134,6 @@ namespace CollaborationServer
             PresenceService.Start();
             CallControl.Start();
             ProfessionalService.Start(store);
-            UserProfiles.Load(store);
             CredentialsService.Load(store);
             IsConnected = true;
 

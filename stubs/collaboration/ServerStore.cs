@@ -1,8 +1,8 @@
 // Stand-in for the collaboration server (see ServerProvider.cs): the server's store, read from
 // collaboration.xml: the own user, the status catalogue, the roster with each contact's presence,
 // the own status, the voicemail count and the numbering plan numbers are converted with; for the UC
-// server's services the server's name, the user's profiles and settings, the mail client plug-ins'
-// configurations and the addresses of the server's web pages.
+// server's services the server's name, the mail client plug-ins' configurations and the addresses
+// of the server's web pages.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -34,8 +34,6 @@ namespace CollaborationServer
         public List<Entry> Statuses = new List<Entry>();
         public List<Entry> Contacts = new List<Entry>();
         public string Server = "";
-        public List<string> Profiles = new List<string>();
-        public Dictionary<string, string> Settings = new Dictionary<string, string>();
         public Dictionary<string, string> Plugins = new Dictionary<string, string>();
         public Dictionary<string, string> WebAddresses = new Dictionary<string, string>();
 
@@ -70,12 +68,6 @@ namespace CollaborationServer
                         break;
                     case "contact":
                         store.Contacts.Add(new Entry { Id = element.GetAttribute("id"), Text = element.GetAttribute("name"), Number = element.GetAttribute("number"), Status = element.GetAttribute("status") });
-                        break;
-                    case "profile":
-                        store.Profiles.Add(element.GetAttribute("name"));
-                        break;
-                    case "setting":
-                        store.Settings[element.GetAttribute("name")] = element.GetAttribute("value");
                         break;
                     case "plugin":
                         store.Plugins[element.GetAttribute("name")] = element.InnerText;

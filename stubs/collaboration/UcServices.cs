@@ -1,14 +1,11 @@
 // Stand-in for the collaboration server (see ServerProvider.cs): the services of the UC server
 // that the remote-control adapter reaches through the professional service (067) and the UC
-// server's proxies (stubs/symphonia): the logon and contact service, the user's profile with its
-// permissions and settings, the configuration the server keeps for the mail client plug-ins and
-// the addresses of the server's web pages. All come from the store; a plug-in configuration the
+// server's proxies (stubs/symphonia): the logon and contact service, the configuration the server
+// keeps for the mail client plug-ins and the addresses of the server's web pages. All come from the store; a plug-in configuration the
 // store changes is a change on the server and is announced as such.
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using Elmerio.Symphonia.Services.PluginIntegration;
-using Siemens.OptiClient.Base.UserProfiles;
 using Siemens.OptiClient.Plugins.Services;
 using Siemens.Symphonia.Services;
 using Siemens.Symphonia.Services.ContactService;
@@ -45,104 +42,6 @@ namespace CollaborationServer
         {
             get { return m_logon; }
         }
-    }
-
-    /// <summary>
-    /// The user's profile: the permissions (e.g. PERM-SURVEY) and the settings by their names.
-    /// </summary>
-    public class ServerUserProfiles : Service, IUserProfiles
-    {
-        private List<string> m_listProfiles = new List<string>();
-        private Dictionary<string, string> m_dictSettings = new Dictionary<string, string>();
-
-        public event EventHandler ProfilesLoadedEvent;
-
-        public ServerUserProfiles(ServerProvider provider)
-            : base(provider, "UserProfiles", "User profiles", false)
-        {
-        }
-
-        internal void Load(ServerStore store)
-        {
-            m_listProfiles = new List<string>(store.Profiles);
-            m_dictSettings = new Dictionary<string, string>(store.Settings);
-            bool bFirst = !IsConnected;
-            IsConnected = true;
-            if (bFirst && ProfilesLoadedEvent != null)
-            {
-                ProfilesLoadedEvent(this, EventArgs.Empty);
-            }
-        }
-
-        private string Text([CallerMemberName] string sName = null)
-        {
-            string sValue;
-            return m_dictSettings.TryGetValue(sName, out sValue) ? sValue : "";
-        }
-
-        private bool Flag([CallerMemberName] string sName = null)
-        {
-            return string.Equals(Text(sName), "true", StringComparison.OrdinalIgnoreCase);
-        }
-
-        private int Number([CallerMemberName] string sName = null)
-        {
-            int iValue;
-            return int.TryParse(Text(sName), out iValue) ? iValue : 0;
-        }
-
-        public bool ProfilesLoaded { get { return IsConnected; } }
-        public string[] GetUserProfiles() { return m_listProfiles.ToArray(); }
-        public bool FindUserProfile(string profile) { return m_listProfiles.Contains(profile); }
-        public string GetWebClientVersion() { return Text("WebClientVersion"); }
-        public bool UserHasVoicemail() { return Flag(); }
-        public bool UserCallOutAllowed() { return Flag(); }
-        public bool UsePresenceUnknown { get { return Flag(); } }
-        public bool EnableSipUriDialing { get { return Flag(); } }
-        public bool EnableWebRTCScreenSharing { get { return Flag(); } }
-        public bool AllowStartScreenShareOnlyAsModerator { get { return Flag(); } }
-        public bool AllowStartVideoOnlyAsModerator { get { return Flag(); } }
-        public bool AllowConferenceRecording { get { return Flag(); } }
-        public bool AllowConvertPBXConfToMSConf { get { return Flag(); } }
-        public bool AllowHandoverWarning { get { return Flag(); } }
-        public bool AllowPersonalvideolayout { get { return Flag(); } }
-        public string ForwardOnBusy { get { return Text(); } }
-        public string ForwardAfterTime { get { return Text(); } }
-        public string ForwardUnconditionally { get { return Text(); } }
-        public string CodeTileBasedLayout { get { return Text(); } }
-        public string CodeActiveSpeakerLayout { get { return Text(); } }
-        public string CodeSingleLayout { get { return Text(); } }
-        public string CodePresentationLayout { get { return Text(); } }
-        public string CodeSelfView { get { return Text(); } }
-        public string CodeVideoRecording { get { return Text(); } }
-        public string CodeVideoInfo { get { return Text(); } }
-        public string HandyContacts { get { return Text(); } }
-        public string HandyContactsTitle { get { return Text(); } }
-        public bool EnableAlertCallToaster { get { return Flag(); } }
-        public bool EnableChatToaster { get { return Flag(); } }
-        public bool EnableTeamToaster { get { return Flag(); } }
-        public bool EnableTeamInvitationToaster { get { return Flag(); } }
-        public bool EnableWebCollabToaster { get { return Flag(); } }
-        public bool EnableTellMeWhenToaster { get { return Flag(); } }
-        public bool EnablePresenceRequestToaster { get { return Flag(); } }
-        public bool EnableVoiceMailToaster { get { return Flag(); } }
-        public bool EnableGroupPickupToaster { get { return Flag(); } }
-        public bool EnableAccessibility { get { return Flag(); } }
-        public string OpenScapeAppId { get { return Text(); } }
-        public string OpenScapeTenantId { get { return Text(); } }
-        public string OfficeIntegrationProcessLogin { get { return Text(); } }
-        public string OfficeIntegrationLoginStatus { get { return Text(); } }
-        public bool EnableHighContrast { get { return Flag(); } }
-        public bool DisableEnterKey { get { return Flag(); } }
-        public bool RecordInStereo { get { return Flag(); } }
-        public int TargetSampleRate { get { return Number(); } }
-        public bool IsSimultaneousRingEnabled { get { return Flag(); } }
-        public int PreferredWayOutgoingCall { get { return Number(); } }
-        public bool ConferenceInviteHTMLMode { get { return Flag(); } }
-        public bool IsAutoAnswerConferenceCallEnabled { get { return Flag(); } }
-        public bool IsConferenceColoredAvatarEnabled { get { return Flag(); } }
-        public bool IsSurveyEnabled { get { return Flag(); } }
-        public bool AllowChatView { get { return Flag(); } }
     }
 
     /// <summary>

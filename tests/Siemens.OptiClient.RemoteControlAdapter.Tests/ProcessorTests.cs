@@ -67,9 +67,6 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
   <status id=""available"" text=""Available"" available=""true""/>
   <own status=""available"" text=""""/>
   <contact id=""anna@example.com"" name=""Anna Berger"" number=""+49897221001"" status=""available""/>
-  <profile name=""PERM-SCREENSHARE""/>
-  <setting name=""IsSurveyEnabled"" value=""true""/>
-  <setting name=""UserCallOutAllowed"" value=""true""/>
   <plugin name=""OutlookCalendarPlugin"">reminder=15</plugin>
   <plugin name=""OutlookFusionPlugin"">sync=on</plugin>
   <web feature=""RulesService.RulesConfiguration"" address=""http://uc.example.com""/>
@@ -156,16 +153,29 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 		}
 
 		[Fact]
-		public void UserFlagsComeFromTheProfileAndTheSurveyNeedsItsPermissionToo()
+		public void UserFlagsComeFromTheProfileAndTheSurveyNeedsItsSwitchToo()
 		{
-			WithServer((ask, caller) =>
+			UserProfileServer.UserProfileProvider profiles = Start<UserProfileServer.UserProfileProvider>(Store);
+			UserProfileServer.UserProfileParameters param = (UserProfileServer.UserProfileParameters)profiles.Parameter;
+			param.Profiles = "PERM-SURVEY,PERM-SCREENSHARE";
+			param.PreferredWayOutgoingCall = 2;
+			param.WebClientVersion = "11.0.0";
+			try
 			{
-				Assert.True(Assert.IsType<GetCallOutAllowedReply>(ask(new GetCallOutAllowedRequest())).calloutAllowed);
-				// The survey is switched on, but the profile lacks PERM-SURVEY.
-				GetSurveyEnableReply survey = Assert.IsType<GetSurveyEnableReply>(ask(new GetSurveyEnableRequest()));
-				Assert.Null(survey.exceptionOccured);
-				Assert.False(survey.surveyEnableReply);
-			});
+				Talk((ask, caller) =>
+				{
+					Assert.True(Assert.IsType<GetMakeCallFromSoftphoneReply>(ask(new GetMakeCallFromSoftphoneRequest())).makeCallFromSoftphoneReply);
+					Assert.True(Assert.IsType<GetIsUCV11Reply>(ask(new GetIsUCV11Request())).isUCV11OrHigher);
+					// The profile has PERM-SURVEY, but the survey is not switched on.
+					GetSurveyEnableReply survey = Assert.IsType<GetSurveyEnableReply>(ask(new GetSurveyEnableRequest()));
+					Assert.Null(survey.exceptionOccured);
+					Assert.False(survey.surveyEnableReply);
+				});
+			}
+			finally
+			{
+				Stop(profiles);
+			}
 		}
 
 		[Fact]

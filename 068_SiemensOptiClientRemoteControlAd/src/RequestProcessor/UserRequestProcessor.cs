@@ -55,6 +55,22 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor
             {
                 log.Error("Caught an exception while registering GetSurveyEnableRequestProcessor, details: ", e);
             }
+            try
+            {
+                GetIsUCV11RequestProcessor.register();
+            }
+            catch (Exception e)
+            {
+                log.Error("Caught an exception while registering GetIsUCV11RequestProcessor, details: ", e);
+            }
+            try
+            {
+                GetWebRtcEnableScreenSharingRequestProcessor.register();
+            }
+            catch (Exception e)
+            {
+                log.Error("Caught an exception while registering GetWebRtcEnableScreenSharingRequestProcessor, details: ", e);
+            }
         }
     }
 }

@@ -5,6 +5,7 @@ using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.PhoneControls;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
 using Siemens.OptiClient.RemoteControlObjects;
+using Exception = System.Exception;
 
 /// <summary>
 /// Request Processor for the GetIsUCV11Request
