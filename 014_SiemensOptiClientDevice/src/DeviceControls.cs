@@ -56,11 +56,11 @@ namespace Siemens.OptiClient.Device
                     ForwardsManager_AvailableChanged(null);
                 }
 
-                // With either manager present both get subscribed, so a missing one throws here.
+                // Each manager present is subscribed; a device may have only one of them.
                 if (m_serviceDevice.ActionsManager != null || m_serviceDevice.StatesManager != null)
                 {
-                    m_serviceDevice.ActionsManager.AvailableChanged += new EventHandler(ActionsManager_AvailableChanged);
-                    m_serviceDevice.StatesManager.AvailableChanged += new EventHandler(ActionsManager_AvailableChanged);
+                    if (m_serviceDevice.ActionsManager != null) m_serviceDevice.ActionsManager.AvailableChanged += new EventHandler(ActionsManager_AvailableChanged);
+                    if (m_serviceDevice.StatesManager != null) m_serviceDevice.StatesManager.AvailableChanged += new EventHandler(ActionsManager_AvailableChanged);
                     // Runs once at start to add the features bar when states or actions are
                     // already available.
                     ActionsManager_AvailableChanged(null);
@@ -90,7 +90,7 @@ namespace Siemens.OptiClient.Device
 
                 MenuControls.Remove(m_menucontrolLinesBoxControl);
 
-                BoxControls.Remove(m_boxcontrolLines);
+                BoxControls.Remove(m_boxcontrolLines, PluginControlReason.ApplicationShutdown);
                 m_boxcontrolLines.Dispose();
             }
 
@@ -190,8 +190,10 @@ namespace Siemens.OptiClient.Device
         private void ActionsManager_AvailableChanged(object sender)
         {
             // The features bar is shown while either states or actions are available and removed
-            // only when both are unavailable.
-            if (m_serviceDevice.StatesManager.Available || m_serviceDevice.ActionsManager.Available)
+            // only when both are unavailable; a missing manager counts as unavailable.
+            bool bAvailable = (m_serviceDevice.StatesManager != null && m_serviceDevice.StatesManager.Available)
+                || (m_serviceDevice.ActionsManager != null && m_serviceDevice.ActionsManager.Available);
+            if (bAvailable)
             {
                 if (m_barcontrolFeatures == null)
                 {
@@ -203,7 +205,7 @@ namespace Siemens.OptiClient.Device
                 }
             }
 
-            if (!m_serviceDevice.StatesManager.Available && !m_serviceDevice.ActionsManager.Available && m_barcontrolFeatures != null && BarControls.Contains(m_barcontrolFeatures))
+            if (!bAvailable && m_barcontrolFeatures != null && BarControls.Contains(m_barcontrolFeatures))
             {
                 BarControls.Remove(m_barcontrolFeatures);
             }

@@ -6,10 +6,7 @@ using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Common;
 using Siemens.OptiClient.Common.Commands;
-using Siemens.OptiClient.Serialization.IO;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.ConnectProvider;
-using Siemens.OptiClient.Runtime.OptiClient;
 
 namespace Siemens.OptiClient.Device.Actions
 {

@@ -3,6 +3,7 @@ namespace Siemens.OptiClient.Device.Features {
     using Siemens.OptiClient.Forms;
     using Siemens.Runtime;
     using System;
+    using Action = Siemens.OptiClient.DeviceService.Actions.Action;
 
     [LngTextAttribute(false)]
     internal class ActionButton : CommandButton {

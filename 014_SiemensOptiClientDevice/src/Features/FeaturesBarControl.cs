@@ -13,6 +13,8 @@ using Siemens.OptiClient.DeviceService.Parking;
 using System.Resources;
 using Siemens.OptiClient.Device.Params;
 using Siemens.Collections.Generic;
+using Form = System.Windows.Forms.Form;
+using Panel = System.Windows.Forms.Panel;
 
 
 namespace Siemens.OptiClient.Device.Features
@@ -998,7 +1000,7 @@ namespace Siemens.OptiClient.Device.Features
         private void m_controllistMenuButtons_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
             // Help for the menu always opens the general help context (id 0).
-            Siemens.Runtime.Help.ShowContextIdHelp(0);
+            Siemens.Runtime.Htmlhelp.ShowContextIdHelp(0);
             hlpevent.Handled = true;
         }
         
@@ -1007,6 +1009,19 @@ namespace Siemens.OptiClient.Device.Features
         public void SetCommandValue(string sCommandId, bool bValue)
         {
             Siemens.Diagnostics.Failure.DoDevelopmentRequest(new NotImplementedException(), "SetCommandValue");
+        }
+
+        /// <summary>
+        /// Opens or closes the features menu, as a click on its drop-down button does.
+        /// </summary>
+        public void ClickButtonSelector()
+        {
+            buttonDropDown_Click(buttonDropDown, EventArgs.Empty);
+        }
+
+        public void ClickButtonSelector(Form form)
+        {
+            ClickButtonSelector();
         }
 		
 		#endregion

@@ -4,18 +4,14 @@ using System.Windows.Forms;
 
 using Siemens.Diagnostics;
 using Siemens.OptiClient.Device.Params;
-using Siemens.OptiClient.Serialization.IO;
 using Siemens.OptiClient.DeviceService;
 using Siemens.OptiClient.DeviceService.Parking;
-using Siemens.OptiClient.DeviceService.DeviceSettings;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.Runtime.OptiClient;
 using Siemens.Runtime;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.Audio.Player;
 using Siemens.Windows.Forms;
-using Siemens.OptiClient.Sound.Characters;
+using Form = System.Windows.Forms.Form;
 
 namespace Siemens.OptiClient.Device.Features
 {
@@ -179,7 +175,7 @@ namespace Siemens.OptiClient.Device.Features
         /// sets them again.
         /// </summary>
         private void m_popupwindow_WindowHide(Form window) {
-            if (Trace.Active == true) {
+            if (Siemens.Diagnostics.Trace.Active == true) {
                 T.W("m_popupwindowMenu_WindowHide formPopupPark");
             }
             MustShow = false;

@@ -5,17 +5,12 @@ using System.Windows.Forms;
 using Siemens.OptiClient.Base.Interoperation;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.Forms.Menus;
-using Siemens.OptiClient.Serialization.IO;
 using Siemens.OptiClient.DeviceService;
 using Siemens.OptiClient.DeviceService.Parking;
-using Siemens.OptiClient.DeviceService.DeviceSettings;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.Runtime.OptiClient;
 using Siemens.Diagnostics;
 using Siemens.Runtime;
 
-using utl = Siemens.OptiClient.Base.Utilities;
 
 namespace Siemens.OptiClient.Device.Features
 {

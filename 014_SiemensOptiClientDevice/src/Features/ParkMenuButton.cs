@@ -5,16 +5,11 @@ using System.ComponentModel;
 
 using Siemens.OptiClient.DeviceService.Parking;
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.Forms.Menus;
-using Siemens.OptiClient.Serialization.IO;
 using Siemens.OptiClient.DeviceService;
-using Siemens.OptiClient.DeviceService.DeviceSettings;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.Runtime.OptiClient;
 using Siemens.Diagnostics;
 using Siemens.Runtime;
 
-using utl = Siemens.OptiClient.Base.Utilities;
 
 namespace Siemens.OptiClient.Device.Features
 {
@@ -97,7 +92,7 @@ namespace Siemens.OptiClient.Device.Features
 		}
 
 		private void buttonMenuButton_Click(object sender, EventArgs e) {
-			if (Trace.Active == true) {
+			if (Siemens.Diagnostics.Trace.Active == true) {
 				T.W("buttonMenuButton_Click");
 			}
             m_call.Invoke();
@@ -121,14 +116,14 @@ namespace Siemens.OptiClient.Device.Features
 		}
 
         private void buttonMenuButton_MouseUp(object sender, MouseEventArgs e) {
-            if (Trace.Active == true) {
+            if (Siemens.Diagnostics.Trace.Active == true) {
                 T.W("buttonMenuButton_MouseUp");
             }
             base.OnMouseUp(e);
         }
 
         private void buttonMenuButton_MouseDown(object sender, MouseEventArgs e) {
-            if (Trace.Active == true) {
+            if (Siemens.Diagnostics.Trace.Active == true) {
                 T.W("buttonMenuButton_MouseDown");
             }
             base.OnMouseDown(e);

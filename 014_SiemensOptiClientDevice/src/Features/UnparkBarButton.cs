@@ -1,20 +1,14 @@
 using System.Windows.Forms;
 
 using Siemens.OptiClient.Forms;
-using Siemens.OptiClient.Forms.Menus;
-using Siemens.OptiClient.Serialization.IO;
 using Siemens.OptiClient.DeviceService;
 using Siemens.OptiClient.DeviceService.Parking;
 using Siemens.OptiClient.Common;
 using Siemens.OptiClient.Common.Commands;
-using Siemens.OptiClient.Runtime.OptiClient;
 using Siemens.OptiClient.Runtime;
-using Siemens.OptiClient.Display;
-using Siemens.OptiClient.Base.Languages;
 using Siemens.Diagnostics;
 using Siemens.Runtime;
 
-using fwi = Siemens.OptiClient.Base.Forms.Interfaces.IFeatureWindowItem;
 
 namespace Siemens.OptiClient.Device.Features
 {

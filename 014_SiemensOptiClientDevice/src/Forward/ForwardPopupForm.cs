@@ -6,12 +6,9 @@ namespace Siemens.OptiClient.Device.Forward
 	using System.Drawing;
 	using System.Windows.Forms;
 
-	using Siemens.Common.Dialogs;
-	using Siemens.OptiClient.Base.Dialogs;
 	using Siemens.OptiClient.Device.Params;
 	using Siemens.OptiClient.DeviceService.Forwards;
 	using Siemens.OptiClient.Forms;
-	using Siemens.OptiClient.Generic.Dialogs;
 
 	/// <summary>
 	/// Pop-up menu with three fixed command buttons, a separator, then one button per forward. Its
@@ -217,7 +214,7 @@ namespace Siemens.OptiClient.Device.Forward
 
 		private void controlslistForward_HelpRequested(object sender, HelpEventArgs hlpevent)
 		{
-			Siemens.Runtime.Help.ShowContextIdHelp(0);
+			Siemens.Runtime.Htmlhelp.ShowContextIdHelp(0);
 			// Marks the help request handled so it does not travel on to the form.
 			hlpevent.Handled = true;		
 		}

@@ -9,7 +9,6 @@ namespace Siemens.OptiClient.Device.Lines
 	using Siemens.OptiClient.DeviceService.Lines;
 	using Siemens.OptiClient.Device.Forward;
 	using Siemens.OptiClient.Forms;
-	using Siemens.OptiClient.Lib;
 	using Siemens.OptiClient.UltraWinToolbars;
 	using Siemens.Runtime;
 
@@ -87,8 +86,8 @@ namespace Siemens.OptiClient.Device.Lines
 			
 			// Darstellung Aktualisieren
 			buttonBarButton.Enabled = m_line.Enabled;
-			// Checked whenever the InCall flag is set, even if other mode flags are set too.
-			buttonBarButton.Checked = (m_line.Mode & Siemens.OptiClient.DeviceService.Lines.LineMode.InCall) == Siemens.OptiClient.DeviceService.Lines.LineMode.InCall;
+			// Checked while the line is in a call (the line state is not idle).
+			buttonBarButton.Checked = m_line.LineState != Siemens.OptiClient.DeviceService.Lines.Line.LineStates.Idle;
 			buttonBarButton.ToolTipText = m_line.TooltipText;
 
 			ToolTipText = m_line.TooltipText;

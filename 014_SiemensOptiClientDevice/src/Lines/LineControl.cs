@@ -1023,7 +1023,7 @@ namespace Siemens.OptiClient.Device.Lines
                     switch (entry.State)
                     {
                         case Base.ConnectionState.Dialing:
-                            if (c is Audio.AudioConnection)
+                            if (entry is Audio.AudioConnection)
                             {
                                 if (((Audio.AudioConnection)entry).AudioState == Audio.AudioConnection.AudioConnectionState.Idle)
                                 {

@@ -392,9 +392,10 @@ namespace Siemens.OptiClient.Device.Lines
 		/// </summary>
 		private void buttonDropDown_Click(object sender, EventArgs e)
 		{
-            // A new popup window is created on every click, so IsShown is checked on that fresh
-            // instance.
-            m_popupwindowMenu = new ShowPopupWindow(this.FindForm());
+            // The popup window is created once, so a second click finds the popup shown and
+            // closes it.
+            if (m_popupwindowMenu == null)
+                m_popupwindowMenu = new ShowPopupWindow(this.FindForm());
 			m_popupwindowMenu.HideOption = ShowPopupWindow.HideOptions.KeyEscape | ShowPopupWindow.HideOptions.MouseClick;
 
 			if (m_popupwindowMenu.IsShown)
@@ -558,7 +559,7 @@ namespace Siemens.OptiClient.Device.Lines
 		{
 			// The popup menu list always shows help context 0. The Help key event is marked
 			// handled so it does not bubble up to the bar's own HelpContextId.
-			Siemens.Runtime.Help.ShowContextIdHelp(0);
+			Siemens.Runtime.Htmlhelp.ShowContextIdHelp(0);
 			hlpevent.Handled = true;
 		}
 		#endregion

@@ -102,8 +102,8 @@ namespace Siemens.OptiClient.Device.Lines
                 return;
             }
             this.buttonMenuButton.Enabled = m_line.Enabled;
-            // Pressed is a flag within Mode, so it is tested by mask rather than equality.
-            this.buttonMenuButton.Checked = (m_line.Mode & CommandMode.Pressed) == CommandMode.Pressed;
+            // Checked while the line is in use (the line state is not idle).
+            this.buttonMenuButton.Checked = m_line.LineState != Siemens.OptiClient.DeviceService.Lines.Line.LineStates.Idle;
             this.buttonMenuButton.Text = m_line.Text;
             this.buttonMenuButton.ToolTipText = m_line.TooltipText;
             // Set on both panel and button so the tooltip shows wherever the pointer rests.

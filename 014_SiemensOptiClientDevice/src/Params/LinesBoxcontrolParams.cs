@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Siemens.OptiClient.Serialization;
 
 namespace Siemens.OptiClient.Device.Params

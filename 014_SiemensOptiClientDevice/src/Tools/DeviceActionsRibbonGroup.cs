@@ -10,7 +10,6 @@ using Siemens.OptiClient;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.DeviceService;
 using Siemens.OptiClient.Common.Commands;
-using Siemens.OptiClient.Common.Config;
 using Infragistics.Win.UltraWinToolbars;
 using Siemens.OptiClient.Runtime;
 using Siemens.OptiClient.UltraWinToolbars;
@@ -18,9 +17,9 @@ using Siemens.OptiClient.UltraWinToolbars;
 using ToolBase = Infragistics.Win.UltraWinToolbars.ToolBase;
 using ToolsCollectionBase = Infragistics.Win.UltraWinToolbars.ToolsCollectionBase;
 using Application = Siemens.OptiClient.Runtime.Application;
+using String = System.String;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Device.Features;
-using Siemens.OptiClient.Sound;
 using Siemens.OptiClient.DeviceService.States;
 
 namespace Siemens.OptiClient.Device.Tools
@@ -38,7 +37,6 @@ namespace Siemens.OptiClient.Device.Tools
 
     DeviceService.DeviceService     _deviceService; 
 
-    Image                           _imageCallsRibbonGroup;
     Image                           _imageDeviceActionsRibbonGroup;
 
     LinesPopupMenuTool              _linesPopupMenuTool;
@@ -117,20 +115,6 @@ namespace Siemens.OptiClient.Device.Tools
         // Only availability is applied now; the Enabled state is set only when the manager raises
         // EnabledChanged.
         ForwardsManager_AvailableChanged(null);
-      }
-    }
-
-    Image ImageSound
-    {
-      get
-      {
-        if (_imageCallsRibbonGroup == null)
-        {
-          ResourceManager resources = new ResourceManager(typeof(Siemens.OptiClient.Sound.SoundDescription));
-          _imageCallsRibbonGroup = resources.GetObject("Image") as Image;
-          (_imageCallsRibbonGroup as Bitmap).MakeTransparent(Color.Magenta);
-        }
-        return _imageCallsRibbonGroup;
       }
     }
 
@@ -310,7 +294,7 @@ namespace Siemens.OptiClient.Device.Tools
     void TW(string sText)
     {
       if (!Siemens.Diagnostics.Trace.Active) return;
-      Trace.WriteLine(sText, "DARBG");
+      Siemens.Diagnostics.Trace.WriteLine(sText, "DARBG");
     }
 
     bool TraceActive { get { return Siemens.Diagnostics.Trace.Active; } }

@@ -6,6 +6,7 @@ using Siemens.OptiClient.DeviceService.States;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.Runtime;
 using Siemens.Runtime;
+using Application = Siemens.OptiClient.Runtime.Application;
 
 namespace Siemens.OptiClient.Device.Tools
 {

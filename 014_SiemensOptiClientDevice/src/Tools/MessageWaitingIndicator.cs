@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinStatusBar;
 using Siemens.Collections.Generic;
 using Siemens.OptiClient.DeviceService;
 using Siemens.OptiClient.Plugins;
-using Siemens.Platform.PCE;
 using Siemens.OptiClient.Forms;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.Runtime;
