@@ -591,6 +591,10 @@ namespace Evrovik
             }
             else
             {
+                // the report names the destination of the forward switched off, as the switch's does
+                string sActive;
+                if (m_dictForwards.TryGetValue(iMode, out sActive))
+                    sDestination = sActive;
                 m_dictForwards.Remove(iMode);
                 ToTapi("TapiForwardChanged", iMode, 0, sDestination);
             }
