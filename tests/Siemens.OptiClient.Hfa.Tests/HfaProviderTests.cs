@@ -201,7 +201,7 @@ namespace Siemens.OptiClient.Hfa.Tests
         }
 
         [Fact]
-        public void DeviceServiceTogglesDoNotDisturbAndAddsAForwardThroughTapi()
+        public void DeviceServiceTogglesDoNotDisturbAndSwitchesAForwardOnAndOffThroughTapi()
         {
             Siemens.OptiClient.DeviceService.DeviceService device = m_engine.Service<Siemens.OptiClient.DeviceService.DeviceService>();
             EngineFixture.Wait(() => device.IsConnected && device.StatesManager["DoNotDisturb"] != null, "the features from TAPI");
@@ -218,6 +218,12 @@ namespace Siemens.OptiClient.Hfa.Tests
             forward.Invoke();
             EngineFixture.Wait(() => forward.Checked, "the forward switched on");
             Assert.True(m_engine.EngineSaw("forward 1 to 5678"));
+
+            // Switched off, the forward stays listed unchecked and no other one appears.
+            forward.Invoke();
+            EngineFixture.Wait(() => m_engine.EngineSaw("forward 1 off"), "the forward switched off");
+            EngineFixture.Wait(() => !forward.Checked, "the forward unchecked");
+            Assert.Single(device.ForwardsManager.Items);
         }
     }
 }
