@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Siemens.Runtime;
+using String = System.String;
 using Siemens.Collections.Generic;
 using Siemens.Diagnostics;
 using Siemens.OptiClient;
@@ -112,6 +113,14 @@ namespace Siemens.OptiClient.PresenceService
 
       this.TWL( "GetStatus", "Status was not found" );
       return null;
+    }
+
+    /// <summary>
+    /// The known status with the Id, see GetStatus.
+    /// </summary>
+    public Status GetStatusByString( string sId )
+    {
+      return GetStatus( sId );
     }
 
     protected virtual bool SubscribePresenceStatus( string sId )

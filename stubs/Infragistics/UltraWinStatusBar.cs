@@ -1,6 +1,5 @@
-// Stand-in for Infragistics.Win.UltraWinStatusBar (a vendor library that is not served): a status
-// bar panel's appearance, size, style and hosted control, kept for whoever shows the panel; the
-// stand-in itself draws nothing. Only the members the client's code calls.
+// Stand-in for the Infragistics WinForms controls (not served here): a status bar panel, on plain
+// WinForms (a ToolStripStatusLabel). Called members only.
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinStatusBar
@@ -13,37 +12,47 @@ namespace Infragistics.Win.UltraWinStatusBar
 
     public enum PanelStyle
     {
+        Button,
         AutoStatusText,
         ControlContainer
     }
 
     /// <summary>
-    /// A panel of a status bar.
+    /// A panel of a status bar: text, image and tool tip; a fixed panel keeps its width.
     /// </summary>
-    public class UltraStatusPanel
+    public class UltraStatusPanel : ToolStripStatusLabel
     {
-        private readonly Appearance m_appearance = new Appearance();
+        private Appearance m_appearance;
+        private PanelSizingMode m_eSizingMode;
 
         public UltraStatusPanel()
         {
-            Enabled = true;
-            Visible = true;
+            m_appearance = new Appearance(this);
         }
 
-        public Appearance Appearance { get { return m_appearance; } }
+        public Appearance Appearance
+        {
+            get { return m_appearance; }
+        }
 
-        public bool Enabled { get; set; }
+        public PanelSizingMode SizingMode
+        {
+            get { return m_eSizingMode; }
+            set
+            {
+                m_eSizingMode = value;
+                AutoSize = value != PanelSizingMode.Fixed;
+            }
+        }
 
-        public bool Visible { get; set; }
-
-        public PanelSizingMode SizingMode { get; set; }
-
+        /// <summary>
+        /// A button panel is clicked like a button.
+        /// </summary>
         public PanelStyle Style { get; set; }
 
-        public int Width { get; set; }
-
-        public string ToolTipText { get; set; }
-
+        /// <summary>
+        /// The control a control-container panel holds, for the status bar that shows it.
+        /// </summary>
         public Control Control { get; set; }
     }
 }
