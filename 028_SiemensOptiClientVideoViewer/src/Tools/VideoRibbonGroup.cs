@@ -16,6 +16,10 @@ using Siemens.Diagnostics;
 
 namespace Siemens.OptiClient.VideoViewer.Tools
 {
+    using Application = Siemens.OptiClient.Runtime.Application;
+    using Command = Siemens.OptiClient.Common.Commands.Command;
+    using String = System.String;
+    using Trace = Siemens.Diagnostics.Trace;
 
 
     /// <summary>
