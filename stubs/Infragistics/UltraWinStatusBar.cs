@@ -6,12 +6,15 @@ namespace Infragistics.Win.UltraWinStatusBar
 {
     public enum PanelSizingMode
     {
-        Fixed
+        Fixed,
+        Automatic
     }
 
     public enum PanelStyle
     {
-        Button
+        Button,
+        AutoStatusText,
+        ControlContainer
     }
 
     /// <summary>
@@ -46,5 +49,10 @@ namespace Infragistics.Win.UltraWinStatusBar
         /// A button panel is clicked like a button.
         /// </summary>
         public PanelStyle Style { get; set; }
+
+        /// <summary>
+        /// The control a control-container panel holds, for the status bar that shows it.
+        /// </summary>
+        public Control Control { get; set; }
     }
 }

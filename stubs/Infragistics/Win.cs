@@ -6,6 +6,15 @@ using System.Windows.Forms;
 namespace Infragistics.Win
 {
     /// <summary>
+    /// How the background blends from BackColor to BackColor2.
+    /// </summary>
+    public enum GradientStyle
+    {
+        Default,
+        ForwardDiagonal
+    }
+
+    /// <summary>
     /// The look of an item: its image and text colour, shown by the WinForms item it belongs to.
     /// </summary>
     public class Appearance
@@ -13,6 +22,7 @@ namespace Infragistics.Win
         private ToolStripItem m_item;
         private Image m_image;
         private Color m_colorFore;
+        private Color m_colorBack;
 
         public Appearance()
         {
@@ -44,5 +54,23 @@ namespace Infragistics.Win
                     m_item.ForeColor = value;
             }
         }
+
+        public Color BackColor
+        {
+            get { return m_colorBack; }
+            set
+            {
+                m_colorBack = value;
+                if (m_item != null)
+                    m_item.BackColor = value;
+            }
+        }
+
+        /// <summary>
+        /// The second colour of a gradient background; a WinForms item shows BackColor only.
+        /// </summary>
+        public Color BackColor2 { get; set; }
+
+        public GradientStyle BackGradientStyle { get; set; }
     }
 }
