@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
+using Siemens.OptiClient.Plugins;
+using Siemens.PluginModel;
 using Xunit;
 
 namespace Siemens.OptiClient.PhoneControls.Tests
@@ -90,6 +93,36 @@ namespace Siemens.OptiClient.PhoneControls.Tests
         {
             Assert.Equal(new[] { "Carla Schmidt (Sales)" }, Search("sales)"));
             Assert.Empty(Search("c++"));
+        }
+
+        [Fact]
+        public void TheMakeCallHotKeyOffersTheNumberAndItsCallDialsIt()
+        {
+            IServiceManager services = Siemens.Platform.PluginModel.GetInstance().ServiceManager;
+            using (MainForm mainForm = new MainForm())
+            {
+                ViewManager viewManager = new ViewManager(mainForm);
+                services.AddService(typeof(IViewManager), viewManager);
+                try
+                {
+                    using (SearchOrDialView view = new SearchOrDialView())
+                    {
+                        viewManager.ShowMakeOutgoingCall("0897333");
+
+                        MakeOutgoingCall window = MakeOutgoingCall.getInstance();
+                        Assert.True(window.Visible);
+                        Label from = (Label)window.Controls.Find("labelOutgoingDevice", true).Single();
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(from, new object[] { EventArgs.Empty });
+
+                        Assert.Equal(new[] { "0897333" }, m_fixture.Phone.Dial.Destinations.ToArray());
+                        Assert.False(window.Visible);
+                    }
+                }
+                finally
+                {
+                    services.RemoveService(typeof(IViewManager));
+                }
+            }
         }
 
         [Fact]
