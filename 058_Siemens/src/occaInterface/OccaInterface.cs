@@ -89,6 +89,10 @@ namespace occaInterface
         emailType = 1,
         phoneType = 2,
         nameType = 3,
+        notValid = invalidSearchArguments,
+        eMail = emailType,
+        phoneNumber = phoneType,
+        ContactName = nameType,
     }
 
     /// <summary>

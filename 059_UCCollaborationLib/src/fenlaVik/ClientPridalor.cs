@@ -39,13 +39,13 @@ namespace fenlaVik
         private ClientState _clientOldState;
 
         private SelfPridalor _self;
-        private AsyncPridalor _asyncOperation = new AsyncPridalor(null, null, null);
+        private AsyncOpenscape _asyncOperation = new AsyncOpenscape(null, null, null);
         /// <summary>
         /// Field initializers run before the constructor body. This call therefore gets _olkversion
         /// before the constructor assigns it: empty on the first construction.
         /// </summary>
-        private ContactManagerPridaLor _contactManager = ContactManagerPridaLor.getInstance(_olkversion);
-        private ConversationManagerPridaLor _conversationManager = new ConversationManagerPridaLor();
+        private ContactManagerOpenScape _contactManager = ContactManagerOpenScape.getInstance(_olkversion);
+        private ConversationManagerOpenScape _conversationManager = new ConversationManagerOpenScape();
         
         /// <summary>
         /// This stores the Outlook version in a static field, so the latest construction wins for
@@ -230,7 +230,7 @@ namespace fenlaVik
             _clientState = ClientState.ucClientStateSignedIn;
 
 
-            ClientStateChangedEventDataPridalor eventArgs = new ClientStateChangedEventDataPridalor(oldState, _clientState);
+            ClientStateChangedEventDataOpenscape eventArgs = new ClientStateChangedEventDataOpenscape(oldState, _clientState);
 
             // The event is delivered to this object's own handler, which records the old state. No
             // external sink is called.

@@ -7,10 +7,10 @@ using log4net;
 namespace fenlaVik
 {
  	/// <summary>
-	/// ContactInformationChangedEventDataPridaLor
+	/// ContactInformationChangedEventDataOpenScape
 	/// </summary>
     [System.Runtime.InteropServices.ComVisible(true)]
-    public class ContactInformationChangedEventDataPridaLor : ContactInformationChangedEventData, IContactInformationChangedEventData
+    public class ContactInformationChangedEventDataOpenScape : ContactInformationChangedEventData, IContactInformationChangedEventData
     {
         private static readonly ILog log = LogManager.GetLogger("ChangedEventData");
         private List<ContactInformationType> changedData = new List<ContactInformationType>();

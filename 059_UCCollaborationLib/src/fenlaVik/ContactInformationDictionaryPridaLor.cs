@@ -24,7 +24,7 @@ namespace fenlaVik
         /// localData must be at least as long as dic. Types with no branch, or an empty one, leave
         /// their slot untouched. localKeys is kept as given and is not checked against dic.
         /// </summary>
-        public ContactInformationDictionaryPridaLor(System.Array dic, ContactPridaLor contact, System.Array localData, System.Array localKeys)
+        public ContactInformationDictionaryPridaLor(System.Array dic, ContactOpenScape contact, System.Array localData, System.Array localKeys)
         {
             int index = 0;
 

@@ -190,7 +190,7 @@ namespace fenlaVik
         {
             // The folder is the roaming application-data folder, then a fixed vendor folder, then
             // APPLICATION_PATH.
-            appdataPath = String.Concat(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "\\Fabrikam\\", APPLICATION_PATH);
+            appdataPath = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "Fabrikam", APPLICATION_PATH);
             try
             {
                 if (!Directory.Exists(appdataPath))
@@ -573,20 +573,20 @@ namespace fenlaVik
             // Display the string scheme not the enum scheme from sdk
             if (presenceStatus.Contains("ucAvailabilityNone") || presenceStatustowork.Contains("none"))
                 presenceResult = ContactAvailability.ucAvailabilityNone;
-            else if (presenceStatus.Contains("ucAvailabilityAway") || presenceStatustowork.Contains("away") || presenceStatustowork.Contains("unavailable"))
-                presenceResult = ContactAvailability.ucAvailabilityAway;
-            else if (presenceStatus.Contains("ucAvailabilityFree") || presenceStatustowork.Contains("free") || presenceStatustowork.Contains("available"))
-                presenceResult = ContactAvailability.ucAvailabilityFree;
-            else if (presenceStatus.Contains("ucAvailabilityFreeIdle") || presenceStatustowork.Contains("freeidle"))
-                presenceResult = ContactAvailability.ucAvailabilityFreeIdle;
-            else if (presenceStatus.Contains("ucAvailabilityBusy") || presenceStatustowork.Contains("busy") || presenceStatustowork.Contains("in-a-meeting"))
-                presenceResult = ContactAvailability.ucAvailabilityBusy;
-            else if (presenceStatus.Contains("ucAvailabilityBusyIdle") || presenceStatustowork.Contains("busyidle"))
-                presenceResult = ContactAvailability.ucAvailabilityBusyIdle;
-            else if (presenceStatus.Contains("ucAvailabilityDoNotDisturb") || presenceStatustowork.Contains("donotdisturb"))
-                presenceResult = ContactAvailability.ucAvailabilityDoNotDisturb;
             else if (presenceStatus.Contains("ucAvailabilityTemporarilyAway") || presenceStatustowork.Contains("temporarilyaway"))
                 presenceResult = ContactAvailability.ucAvailabilityTemporarilyAway;
+            else if (presenceStatus.Contains("ucAvailabilityAway") || presenceStatustowork.Contains("away") || presenceStatustowork.Contains("unavailable"))
+                presenceResult = ContactAvailability.ucAvailabilityAway;
+            else if (presenceStatus.Contains("ucAvailabilityFreeIdle") || presenceStatustowork.Contains("freeidle"))
+                presenceResult = ContactAvailability.ucAvailabilityFreeIdle;
+            else if (presenceStatus.Contains("ucAvailabilityFree") || presenceStatustowork.Contains("free") || presenceStatustowork.Contains("available"))
+                presenceResult = ContactAvailability.ucAvailabilityFree;
+            else if (presenceStatus.Contains("ucAvailabilityBusyIdle") || presenceStatustowork.Contains("busyidle"))
+                presenceResult = ContactAvailability.ucAvailabilityBusyIdle;
+            else if (presenceStatus.Contains("ucAvailabilityBusy") || presenceStatustowork.Contains("busy") || presenceStatustowork.Contains("in-a-meeting"))
+                presenceResult = ContactAvailability.ucAvailabilityBusy;
+            else if (presenceStatus.Contains("ucAvailabilityDoNotDisturb") || presenceStatustowork.Contains("donotdisturb"))
+                presenceResult = ContactAvailability.ucAvailabilityDoNotDisturb;
             else if (presenceStatus.Contains("ucAvailabilityOffline") || presenceStatustowork.Contains("offline"))
                 presenceResult = ContactAvailability.ucAvailabilityOffline;
 

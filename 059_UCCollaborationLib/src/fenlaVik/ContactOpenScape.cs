@@ -38,7 +38,7 @@ namespace fenlaVik
 
         // collection of custom groups and sample contact manager
         public ContactManagerOpenScape _contactManager;
-        ContactInformationDictionaryOpenScape _dictionary;
+        ContactInformationDictionaryPridaLor _dictionary;
 
         // presence simulation and realtime messaging
         // for a true client implementation, please
@@ -54,6 +54,22 @@ namespace fenlaVik
         public ContactSettingDictionaryOpenscape _contactSettings = new ContactSettingDictionaryOpenscape();
 
         #endregion
+
+        /// <summary>
+        /// The presence text is kept as the presence note and gives the availability.
+        /// </summary>
+        public ContactOpenScape(ContactManagerOpenScape contactManager, string name, string uri, string id, string imAddress, string presence, string customLocation)
+        {
+            _contactManager = contactManager;
+            _name = name;
+            _uri = uri;
+            Identification = id;
+            IMaddress = imAddress;
+            _address[0] = imAddress;
+            _presenceNote = presence ?? String.Empty;
+            _presenceStatus = ContactManagerOpenScape.ConvertPresenceStatus(presence);
+            _presenceCustomLocation = customLocation;
+        }
 
         #region Timer
         /// <summary>
@@ -443,7 +459,7 @@ namespace fenlaVik
             Array names = Array.CreateInstance(typeof(object), _contactInformationTypes.Length);
             Array values = Array.CreateInstance(typeof(object), _contactInformationTypes.Length);
             // Each call replaces the dictionary kept in _dictionary.
-            _dictionary = new ContactInformationDictionaryOpenScape(_contactInformationTypes, this, names, values);
+            _dictionary = new ContactInformationDictionaryPridaLor(_contactInformationTypes, this, names, values);
 
             return _dictionary;
         }

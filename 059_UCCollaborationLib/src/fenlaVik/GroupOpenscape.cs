@@ -187,6 +187,21 @@ namespace fenlaVik
 			return null;
 		}
 		//----------------------------------------------------------------------------
+		public AsynchronousOperation RemoveContact( Contact pContact, [Optional] [MarshalAs ( UnmanagedType.IUnknown )] [IUnknownConstant] object _groupCallback, [Optional] object _state)
+		{
+            log.Debug("RemoveContact");
+            _contactsCollection.Remove(pContact as ContactOpenScape);
+			return null;
+		}
+		//----------------------------------------------------------------------------
+		/// <summary>
+		/// Contacts can be added and removed; the group itself cannot be deleted or renamed.
+		/// </summary>
+		public bool CanInvoke( GroupAction _action, Contact _contact = null )
+		{
+            return _action == GroupAction.ucGroupAddContact || _action == GroupAction.ucGroupRemoveContact;
+		}
+		//----------------------------------------------------------------------------
 		public ContactManager ContactManager
 		{
 			get { return _contactManager; }

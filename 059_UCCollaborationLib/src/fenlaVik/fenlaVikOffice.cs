@@ -65,8 +65,8 @@ namespace fenlaVik
         public static void SetApplicationName(String host)
         {
             // sets the application name of the olk plugin with the executable
-            if (AutomationPridalor.getInstance() != null)
-                AutomationPridalor.SetHostApplicationName(host);
+            if (AutomationOpenscape.getInstance() != null)
+                AutomationOpenscape.SetHostApplicationName(host);
         }
         private static void InitializeCOM()
         {
@@ -175,7 +175,7 @@ namespace fenlaVik
                 imClient = ClientPridalor.getInstance(olkversion);
 
             if (null == imAutomation)
-                imAutomation = AutomationPridalor.getInstance();
+                imAutomation = AutomationOpenscape.getInstance();
 
             switch (_interface)
             {
@@ -200,7 +200,7 @@ namespace fenlaVik
                 imClient = ClientPridalor.getInstance(olkversion);
 
             if (null == imAutomation)
-                imAutomation = AutomationPridalor.getInstance();
+                imAutomation = AutomationOpenscape.getInstance();
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace fenlaVik
 
             // dataDir is overwritten here. After this method it points to the folder under the
             // temp path, not the one under ApplicationData, although both are created.
-            dataDir = tempDir + @"\" + APPLICATION_NAME;
+            dataDir = Path.Combine(tempDir, APPLICATION_NAME);
             if (!System.IO.Directory.Exists(dataDir))
                 System.IO.Directory.CreateDirectory(dataDir);
 
@@ -273,7 +273,7 @@ namespace fenlaVik
 
             // For example, with a temp path of C:\Temp\, logDir becomes C:\Temp\<vendor
             // folder>\contactcardapplication\log.
-            logDir = dataDir + @"\log";
+            logDir = Path.Combine(dataDir, "log");
             if (!System.IO.Directory.Exists(logDir))
                 System.IO.Directory.CreateDirectory(logDir);
             
