@@ -1,0 +1,39 @@
+using fenlaVik;
+using Xunit;
+
+namespace UCCollaborationLib.Tests
+{
+    public class PresenceTests
+    {
+        /// <summary>
+        /// The availability a contact card shows for a presence text: the API state names the
+        /// connector passes on, the enum names and the client's words. The availability type is
+        /// embedded in the provider, so it is read by name.
+        /// </summary>
+        [Theory]
+        [InlineData("free", "ucAvailabilityFree")]
+        [InlineData("available", "ucAvailabilityFree")]
+        [InlineData("freeidle", "ucAvailabilityFreeIdle")]
+        [InlineData("ucAvailabilityFreeIdle", "ucAvailabilityFreeIdle")]
+        [InlineData("busy", "ucAvailabilityBusy")]
+        [InlineData("in-a-meeting", "ucAvailabilityBusy")]
+        [InlineData("BusyIdle", "ucAvailabilityBusyIdle")]
+        [InlineData("ucAvailabilityBusyIdle", "ucAvailabilityBusyIdle")]
+        [InlineData("away", "ucAvailabilityAway")]
+        [InlineData("unavailable", "ucAvailabilityAway")]
+        [InlineData("TemporarilyAway", "ucAvailabilityTemporarilyAway")]
+        [InlineData("ucAvailabilityTemporarilyAway", "ucAvailabilityTemporarilyAway")]
+        [InlineData("DoNotDisturb", "ucAvailabilityDoNotDisturb")]
+        [InlineData("offline", "ucAvailabilityOffline")]
+        [InlineData("none", "ucAvailabilityNone")]
+        [InlineData(" Busy ", "ucAvailabilityBusy")]
+        [InlineData("unknow", "ucAvailabilityNone")]
+        [InlineData("", "ucAvailabilityNone")]
+        [InlineData(null, "ucAvailabilityNone")]
+        public void PresenceTextGivesItsAvailability(string presence, string availability)
+        {
+            object result = typeof(ContactManagerOpenScape).GetMethod("ConvertPresenceStatus").Invoke(null, new object[] { presence });
+            Assert.Equal(availability, result.ToString());
+        }
+    }
+}
