@@ -27,6 +27,7 @@ namespace occaInterface
     /// (contactcard.remote): the connector subscribes there, starts the conversations published
     /// there and publishes the presence of the client's contacts.
     /// </summary>
+    [PluginDescription("Office contact card", "Shows the client's presence on Office contact cards and starts their conversations")]
     [Parameter(typeof(Parameter))]
     public class Connector : Adapter
     {

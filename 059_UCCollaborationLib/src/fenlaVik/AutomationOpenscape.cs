@@ -355,7 +355,7 @@ namespace fenlaVik
             {
                 ConversationJob job = (ConversationJob)data;
                 log.Debug("Start conversation");
-                _connector.StartConversation(job.Mode, job.Destination);
+                _connector.StartConversation(job.Destination, job.Mode);
             }
         }
         #endregion
