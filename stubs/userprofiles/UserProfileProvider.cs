@@ -28,6 +28,7 @@ namespace UserProfileServer
         private string m_sHandyContactsTitle = "";
         private bool m_bEnableSipUriDialing = false;
         private bool m_bDisableEnterKey = false;
+        private bool m_bAllowPersonalVideoLayout = false;
         private string m_sDevices = "";
 
         /// <summary>
@@ -60,6 +61,12 @@ namespace UserProfileServer
 
         [Serialize(StorageRelevancy.Settings)]
         public bool DisableEnterKey { get { return m_bDisableEnterKey; } set { m_bDisableEnterKey = value; } }
+
+        /// <summary>
+        /// The user may choose the layout of a video conference (the conference's tone codes).
+        /// </summary>
+        [Serialize(StorageRelevancy.Settings)]
+        public bool AllowPersonalVideoLayout { get { return m_bAllowPersonalVideoLayout; } set { m_bAllowPersonalVideoLayout = value; } }
 
         /// <summary>
         /// The user's devices as "name=number" separated by semicolons; the first is the
@@ -102,6 +109,12 @@ namespace UserProfileServer
     /// </summary>
     public class UserProfileService : Service, IUserProfiles
     {
+        /// <summary>
+        /// What the server gives for a video conference code the administrator set none of; the
+        /// client then sends its built-in code.
+        /// </summary>
+        private const string NotConfigured = "NOTCONFIGURED";
+
         private readonly UserProfileParameters m_param;
         private bool m_bLoaded;
 
@@ -143,17 +156,17 @@ namespace UserProfileServer
         public bool AllowConferenceRecording { get { return false; } }
         public bool AllowConvertPBXConfToMSConf { get { return false; } }
         public bool AllowHandoverWarning { get { return false; } }
-        public bool AllowPersonalvideolayout { get { return false; } }
+        public bool AllowPersonalvideolayout { get { return m_param.AllowPersonalVideoLayout; } }
         public string ForwardOnBusy { get { return ""; } }
         public string ForwardAfterTime { get { return ""; } }
         public string ForwardUnconditionally { get { return ""; } }
-        public string CodeTileBasedLayout { get { return ""; } }
-        public string CodeActiveSpeakerLayout { get { return ""; } }
-        public string CodeSingleLayout { get { return ""; } }
-        public string CodePresentationLayout { get { return ""; } }
-        public string CodeSelfView { get { return ""; } }
-        public string CodeVideoRecording { get { return ""; } }
-        public string CodeVideoInfo { get { return ""; } }
+        public string CodeTileBasedLayout { get { return NotConfigured; } }
+        public string CodeActiveSpeakerLayout { get { return NotConfigured; } }
+        public string CodeSingleLayout { get { return NotConfigured; } }
+        public string CodePresentationLayout { get { return NotConfigured; } }
+        public string CodeSelfView { get { return NotConfigured; } }
+        public string CodeVideoRecording { get { return NotConfigured; } }
+        public string CodeVideoInfo { get { return NotConfigured; } }
         public string HandyContacts { get { return m_param.HandyContacts; } }
         public string HandyContactsTitle { get { return m_param.HandyContactsTitle; } }
         public bool EnableAlertCallToaster { get { return true; } }
