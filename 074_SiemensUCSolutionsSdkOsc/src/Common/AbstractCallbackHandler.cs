@@ -3,7 +3,6 @@ using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.UCSolutions.Sdk.Osc.Common.Exception;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Ipc;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Request;
-using Siemens.UCSolutions.Sdk.Osc.Communication.Ipc.Message;
 using System;
 
 namespace Siemens.UCSolutions.Sdk.Osc.Common

@@ -4,7 +4,6 @@ using OpenScape.Logger;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Ipc;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Ipc.Eventing;
-using Siemens.UCSolutions.Sdk.Osc.Communication.Ipc.Message;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Request;
 
 namespace Siemens.UCSolutions.Sdk.Osc.Common

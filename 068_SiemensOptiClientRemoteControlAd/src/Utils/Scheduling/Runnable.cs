@@ -1,4 +1,4 @@
-namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Scheduling
+namespace Siemens.UCSolutions.Sdk.Osc.Common.Scheduling
 {
 	/// <summary>
 	/// Interface for Runnables to support TaskScheduler

@@ -1,6 +1,6 @@
 using System;
 
-namespace Siemens.OptiClient.RemoteControlAdapter.Utils.Scheduling
+namespace Siemens.UCSolutions.Sdk.Osc.Common.Scheduling
 {
 
     public interface TaskExecutionListener

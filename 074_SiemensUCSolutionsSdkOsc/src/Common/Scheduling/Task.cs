@@ -3,6 +3,8 @@ using System;
 
 namespace Siemens.UCSolutions.Sdk.Osc.Common.Scheduling
 {
+    using Exception = System.Exception;
+
     /// <summary>
     /// Base for work run by TaskScheduler. A subclass implements execute() and reports the outcome
     /// through onExecutionSucceeded, onExecutionFailed or rescheduleTask. The listener hears at

@@ -7,6 +7,8 @@ using Timer = System.Timers.Timer;
 
 namespace Siemens.UCSolutions.Sdk.Osc.Common.Scheduling
 {
+    using Exception = System.Exception;
+
     /// <summary>
     /// This class implements the scheduler is running in a timer thread. The scheduler basically manages tasks,
     /// checks periodically each task list element if the timer is expired and on expiration dispatches the task to the processing.

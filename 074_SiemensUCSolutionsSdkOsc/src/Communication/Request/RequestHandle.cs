@@ -3,6 +3,7 @@ namespace Siemens.UCSolutions.Sdk.Osc.Communication.Request
 
 	using Siemens.OptiClient.RemoteControlObjects;
 	using System;
+	using Exception = System.Exception;
 
 	///
 	/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 using OpenScape.Logger;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Ipc.Util;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Ipc;
