@@ -396,15 +396,21 @@ namespace Siemens.OptiClient.RemoteControlObjects
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SipServiceProviderStateChangedEvent : SipServiceEvent { }
+    public class SipServiceProviderStateChangedEvent : SipServiceEvent {
+        public ServiceProviderState State { get; set; }
+    }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SipServiceProviderStateTextChangedEvent : SipServiceEvent { }
+    public class SipServiceProviderStateTextChangedEvent : SipServiceEvent {
+        public string StateText { get; set; }
+    }
 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.siemens.com/Siemens.OptiClient.RemoteControlObjects")]
-    public class SipServiceProviderUserStateChangedEvent : SipServiceEvent { }
+    public class SipServiceProviderUserStateChangedEvent : SipServiceEvent {
+        public string UserState { get; set; }
+    }
 
     /// <summary>
     /// Tells a client that a plug-in configuration changed or that a PUT of it was handled.

@@ -1,6 +1,13 @@
+using Siemens.OptiClient.PhoneProviderUtils.Options.Sip;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.SIPFunctional.Options;
 using Siemens.OptiClient.SIPFunctional.Params;
+using Siemens.OptiClient.SoundService.Options.Sip;
+using Dialup = Siemens.OptiClient.PhoneProviderUtils.Param.Dialup;
+using License = Siemens.OptiClient.PhoneProviderUtils.Param.License;
+using Ringer = Siemens.OptiClient.PhoneProviderUtils.Param.Ringer;
+using Connection = Siemens.OptiClient.PhoneProviderUtils.Param.Sip.Connection;
+using Tones = Siemens.OptiClient.SoundService.Param.Sip.Tones;
 
 namespace Siemens.OptiClient.SIPFunctional
 {
@@ -11,6 +18,15 @@ namespace Siemens.OptiClient.SIPFunctional
   {
     private Bandwidth m_bandwidth = new Bandwidth();
     private AccessCodes m_accessCodes = new AccessCodes();
+    private Connection m_connection = new Connection();
+    private Siemens.Communication.LineModes m_eLineModes = Siemens.Communication.LineModes.Primary;
+    private SoundService.Params.Audio m_audio = new SoundService.Params.Audio();
+    private Tones m_tones = new Tones();
+    private SIPMobility m_sipMobility = new SIPMobility();
+    private Dialup m_dialup = new Dialup();
+    private Functions m_functions = new Functions();
+    private License m_license = new License();
+    private Ringer m_ringer = new Ringer();
 
     public SIPFunctionalParameters()
     {
@@ -28,9 +44,70 @@ namespace Siemens.OptiClient.SIPFunctional
       get { return m_accessCodes; }
     }
 
+    /// <summary>
+    /// The registrar, user and proxy of the phone's line.
+    /// </summary>
+    [Serialize(StorageRelevancy.User)]
+    public Connection Connection
+    {
+      get { return m_connection; }
+    }
+
+    /// <summary>
+    /// The modes of the phone's line.
+    /// </summary>
+    [Serialize(StorageRelevancy.User)]
+    public Siemens.Communication.LineModes LineModes
+    {
+      get { return m_eLineModes; }
+      set { m_eLineModes = value; }
+    }
+
+    [Serialize(StorageRelevancy.User)]
+    public SoundService.Params.Audio Audio
+    {
+      get { return m_audio; }
+    }
+
+    [Serialize(StorageRelevancy.User)]
+    public Tones Tones
+    {
+      get { return m_tones; }
+    }
+
+    [Serialize(StorageRelevancy.User)]
+    public SIPMobility SIPMobility
+    {
+      get { return m_sipMobility; }
+    }
+
+    [Serialize(StorageRelevancy.User)]
+    public Dialup Dialup
+    {
+      get { return m_dialup; }
+    }
+
+    [Serialize(StorageRelevancy.User)]
+    public Functions Functions
+    {
+      get { return m_functions; }
+    }
+
+    [Serialize(StorageRelevancy.User)]
+    public License License
+    {
+      get { return m_license; }
+    }
+
+    [Serialize(StorageRelevancy.User)]
+    public Ringer Ringer
+    {
+      get { return m_ringer; }
+    }
+
     public override OptionControl[] CreateOptionControls()
     {
-      return new OptionControl[] { new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true) };
+      return new OptionControl[] { new ServerOptionControl(Connection, true, 0), new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true), new TonesOptionControl(Tones, true, 0) };
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 using Siemens.UCSolutions.Sdk.Osc.Common.Exception;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.Diagnostics.Logging;

@@ -2,6 +2,7 @@ using System;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.UCSolutions.Sdk.Osc.Common;
+using Subscription = Siemens.UCSolutions.Sdk.Osc.Common.Subscription;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Request;
 using Siemens.Platform.VirtualChannel.Communication;
 
@@ -311,7 +312,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider.CallManager
             request.commandId = commandId;
             // The local parameters are converted to the remote parameter type before sending;
             // parameters may be null here.
-            request.commandParams = CallCommandParameterHelper.ToRemoteCommandParameters(parameters);
+            request.commandParams = CommandParameterHelper.ToRemoteCommandParameterArray(parameters);
 
             return this.sendCallManagerRequest(request, listener, reqParams);
         }

@@ -16,7 +16,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider.CallManager
         /// </remarks>
         /// 
         /// <seealso cref="Siemens.UCSolutions.Sdk.Osc.Client.CallState"/>
-        void AcceptCall();
+        void AcceptCall(RequestParams reqParams);
 
         /// <summary>
         /// Invokes the given command on call (synchronously).

@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.Communication.VirtualSipServiceProvider.Tasks;
 using Siemens.UCSolutions.Sdk.Osc.Common.Scheduling;

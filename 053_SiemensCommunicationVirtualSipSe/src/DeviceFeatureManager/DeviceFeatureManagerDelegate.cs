@@ -1,14 +1,10 @@
 using System;
-using Siemens.Communication.SipServiceProvider.DeviceFeature;
-using Siemens.Communication.SipServiceProvider.DeviceFeature.Connector;
-using Siemens.Communication.SipServiceProvider.DeviceFeature.Event;
-using Siemens.Communication.SipServiceProvider.DeviceFeature.Request;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Request;
 using Siemens.UCSolutions.Sdk.Osc.Common;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.RemoteControlObjects;
-using DeviceFeature = Siemens.Communication.SipServiceProvider.DeviceFeature.DeviceFeature;
-using DeviceForward = Siemens.Communication.SipServiceProvider.DeviceFeature.DeviceForward;
+using DeviceFeature = Siemens.Communication.DeviceFeature;
+using DeviceForward = Siemens.Communication.DeviceForward;
 
 namespace Siemens.Communication.VirtualSipServiceProvider.DeviceFeatureManager
 {

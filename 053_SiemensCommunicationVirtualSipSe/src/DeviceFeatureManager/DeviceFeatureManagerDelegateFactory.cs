@@ -1,4 +1,3 @@
-using Siemens.Communication.SipServiceProvider.Common;
 using Siemens.UCSolutions.Sdk.Osc.Common;
 
 namespace Siemens.Communication.VirtualSipServiceProvider.DeviceFeatureManager

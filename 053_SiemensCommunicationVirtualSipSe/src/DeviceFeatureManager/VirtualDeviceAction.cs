@@ -1,4 +1,3 @@
-using Siemens.Communication.SipServiceProvider.DeviceFeature;
 using Siemens.Platform.VirtualChannel.Communication;
 
 namespace Siemens.Communication.VirtualSipServiceProvider.DeviceFeatureManager

@@ -1,4 +1,5 @@
 using Siemens.Communication.VirtualSipServiceProvider.Tasks;
+using Exception = System.Exception;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.Platform.VirtualChannel.Communication;
@@ -19,7 +20,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider.DeviceFeatureManager
         /// Stays null if the factory call in the constructor throws. The only sign of that is the
         /// logged error.
         /// </summary>
-        private Siemens.OptiClient.RemoteControlObjects.DeviceFeatureManagerDelegate deviceFeatureManager;
+        private DeviceFeatureManagerDelegate deviceFeatureManager;
         private static ILogger log = LoggerFactory.GetCurrentClassLogger();
 
         public VirtualDeviceFeatureManager()
@@ -28,7 +29,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider.DeviceFeatureManager
             {
                 // The listener is registered only after the delegate is obtained, so a factory
                 // failure leaves this manager without host events.
-                deviceFeatureManager = Siemens.OptiClient.RemoteControlObjects.DeviceFeatureManagerDelegateFactory.getInstance();
+                deviceFeatureManager = DeviceFeatureManagerDelegateFactory.getInstance();
                 deviceFeatureManager.addDeviceFeatureManagerEventListener(this);
             }
             catch (Exception e)

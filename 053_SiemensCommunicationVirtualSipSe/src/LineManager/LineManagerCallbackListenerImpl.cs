@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 using CommonCallbackListener = Siemens.UCSolutions.Sdk.Osc.Common.CommonCallbackListener;
 using ExecutionException = Siemens.UCSolutions.Sdk.Osc.Common.Exception.ExecutionException;
 using ExecutionResult = Siemens.UCSolutions.Sdk.Osc.Common.Exception.ExecutionResult;

@@ -7,7 +7,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider.LineManager
     /// </summary>
     internal class VirtualKeysetLine : VirtualLine, IKeyset
     {
-        public VirtualKeysetLine(string id, Line remoteLine) :
+        public VirtualKeysetLine(string id, Siemens.OptiClient.RemoteControlObjects.Line remoteLine) :
                base(id, remoteLine)
         {
         }

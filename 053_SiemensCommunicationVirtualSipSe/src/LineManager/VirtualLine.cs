@@ -1,4 +1,5 @@
 using Siemens.Collections;
+using Siemens.Platform.VirtualChannel.Communication;
 using Siemens.UCSolutions.Sdk.Osc.Common.Scheduling;
 using System;
 

@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 using CommonCallbackListener = Siemens.UCSolutions.Sdk.Osc.Common.CommonCallbackListener;
 
 using Siemens.OptiClient.RemoteControlObjects;

@@ -2,7 +2,6 @@ using System;
 using AbstractDelegate = Siemens.UCSolutions.Sdk.Osc.Common.AbstractDelegate;
 using EventHandler = Siemens.UCSolutions.Sdk.Osc.Common.EventHandler;
 using Subscription = Siemens.UCSolutions.Sdk.Osc.Common.Subscription;
-using NotificationChannel = Siemens.UCSolutions.Sdk.Osc.Communication.NotificationChannel;
 using RequestParams = Siemens.UCSolutions.Sdk.Osc.Communication.Request.RequestParams;
 using RequestHandle = Siemens.UCSolutions.Sdk.Osc.Communication.Request.RequestHandle;
 using CallbackListener = Siemens.UCSolutions.Sdk.Osc.Communication.Request.CallbackListener;

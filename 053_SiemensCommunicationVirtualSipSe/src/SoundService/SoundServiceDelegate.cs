@@ -6,6 +6,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider.SoundService
 	using Siemens.OptiClient.SoundService.Audio;
 	using Siemens.Platform.VirtualChannel.Communication;
 	using Siemens.UCSolutions.Sdk.Osc.Common;
+	using Subscription = Siemens.UCSolutions.Sdk.Osc.Common.Subscription;
 	using Siemens.UCSolutions.Sdk.Osc.Communication.Request;
 
 	using Siemens.Diagnostics.Logging;

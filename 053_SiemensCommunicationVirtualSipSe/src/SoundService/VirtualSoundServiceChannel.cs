@@ -1,7 +1,6 @@
 using Siemens.OptiClient.SoundService;
 using Siemens.OptiClient.SoundService.Audio;
 
-using ITextResource = Siemens.OptiClient.Common.ITextResource;
 
 
 namespace Siemens.Communication.VirtualSipServiceProvider.SoundService

@@ -2,7 +2,6 @@ using System;
 using Siemens.Communication.VirtualSipServiceProvider.DeviceFeatureManager;
 using Siemens.Diagnostics.Logging;
 using Siemens.UCSolutions.Sdk.Osc.Common.Exception;
-using Siemens.UCSolutions.Sdk.Osc.Common.Model;
 using Siemens.UCSolutions.Sdk.Osc.Common.Scheduling;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Request;
 

@@ -7,7 +7,7 @@ using Siemens.Communication.VirtualSipServiceProvider.SoundService;
 
 namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
 {
-    class GetAudioSchemaTask : Task, TaskExecutionListener
+    class GetAudioSchemaTask : Task
     {
         private static ILogger log = LoggerFactory.GetCurrentClassLogger();
 

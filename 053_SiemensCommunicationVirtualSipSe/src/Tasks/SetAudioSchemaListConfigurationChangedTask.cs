@@ -5,7 +5,6 @@ using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.SoundService.Audio;
 using Siemens.UCSolutions.Sdk.Osc.Common.Scheduling;
 using Siemens.UCSolutions.Sdk.Osc.Communication.Request;
-using Siemens.UCSolutions.Sdk.Osc.Communication.Service;
 using Siemens.Communication.VirtualSipServiceProvider.Tasks;
 
 namespace Siemens.Communication.VirtualSipServiceProvider.Tasks

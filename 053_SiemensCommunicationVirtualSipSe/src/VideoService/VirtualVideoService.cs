@@ -1,11 +1,7 @@
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.Communication;
 using Siemens.OptiClient.Communication.SipServiceProvider;
-using Siemens.OptiClient.Communication.SipServiceProvider.VideoEngine;
-using Siemens.OptiClient.Plugins.Interface;
 using Siemens.OptiClient.Plugins.Providers;
-using Siemens.Osc;
-using Siemens.Uccapi.Client;
 
 namespace Siemens.Communication.VirtualSipServiceProvider.VideoService
 {

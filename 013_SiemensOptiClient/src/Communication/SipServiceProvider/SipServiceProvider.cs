@@ -1,13 +1,17 @@
 using System;
+using System.Collections.Generic;
 using Siemens.Communication;
 using Siemens.Communication.SipServiceProvider.Parameters;
 using Siemens.OptiClient.Plugins.Dependencies;
 using Siemens.OptiClient.Plugins.Providers;
+using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.SIPFunctional;
 using Siemens.OptiClient.SIPFunctional.Params;
 using IServiceProvider = Siemens.Communication.IServiceProvider;
 using CallBackType = Siemens.Communication.ActionCallBack.CallBackType;
+using Connection = Siemens.OptiClient.PhoneProviderUtils.Param.Sip.Connection;
+using Line = Siemens.Communication.SipServiceProvider.Parameters.Line;
 
 namespace Siemens.OptiClient.Communication.SipServiceProvider
 {
@@ -22,6 +26,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
   public class SipServiceProvider : Provider
   {
     private IServiceProvider m_serviceProvider;
+    private AudioConnectionService m_audioConnectionService;
 
     public SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters)
       : this(sipServiceProviderParameters, new Siemens.Communication.SipServiceProvider.ServiceProvider())
@@ -33,6 +38,10 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     {
       m_serviceProvider = serviceProvider;
       m_serviceProvider.StateChanged += new EventHandler(ServiceProvider_StateChanged);
+      m_audioConnectionService = new AudioConnectionService(this);
+      m_audioConnectionService.LineManager = serviceProvider.LineManager;
+      m_audioConnectionService.CallManager = serviceProvider.CallManager;
+      m_audioConnectionService.Active = true;
     }
 
     /// <summary>
@@ -41,6 +50,14 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     public IServiceProvider ServiceProvider
     {
       get { return m_serviceProvider; }
+    }
+
+    /// <summary>
+    /// The calls of the phone as the client's audio connections.
+    /// </summary>
+    public override IEnumerable<Service> GetServices()
+    {
+      yield return m_audioConnectionService;
     }
 
     public override void Start()
@@ -67,6 +84,24 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     public static SipServiceProviderParameters ToServiceProviderParameters(SIPFunctionalParameters param)
     {
       SipServiceProviderParameters result = new SipServiceProviderParameters();
+
+      Connection connection = param.Connection;
+      if (!string.IsNullOrEmpty(connection.RegistrarUserid))
+      {
+        Line line = new Line();
+        line.User = connection.RegistrarUserid;
+        line.DisplayName = connection.Text;
+        line.Registrar = ToAdress(connection.RegistrarServer);
+        line.Proxy = ToAdress(connection.ProxyServer);
+        line.Outbound.Enabled = connection.ProxyOutboundEnabled;
+        line.Outbound.Domain = connection.ProxyOutboundDomain;
+        line.Outbound.Gateway = ToAdress(connection.GatewayServer);
+        line.Authentification.User = connection.RegistrarUserid;
+        line.Authentification.Password = Siemens.Runtime.Convert.FromBase64(connection.RegistrarPassword);
+        line.Authentification.Realm = connection.RegistrarRealm;
+        line.LineModes = param.LineModes;
+        result.Lines.Add(line);
+      }
 
       CodecsAudio codecsAudio = param.Bandwidth.Audio.Codecs;
       AudioParameters audio = new AudioParameters();
@@ -98,6 +133,16 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
       huntingGroup.AccessCodeLogin = codes.Huntgroup.LoginId;
       huntingGroup.AccessCodeLogoff = codes.Huntgroup.LogoffId;
       return result;
+    }
+
+    /// <summary>
+    /// "host" or "host:port".
+    /// </summary>
+    private static Adress ToAdress(string sServer)
+    {
+      string[] parts = (sServer ?? "").Split(':');
+      int iPort;
+      return new Adress(parts[0], parts.Length > 1 && int.TryParse(parts[1], out iPort) ? iPort : 0);
     }
 
     private static void AddCallBack(SipServiceProviderParameters result, CallBackType type, string accessCode)

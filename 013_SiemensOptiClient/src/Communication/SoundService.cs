@@ -1,0 +1,79 @@
+using System;
+using Siemens.Communication;
+using Siemens.OptiClient.Common.Commands;
+using Siemens.OptiClient.Plugins.Providers;
+
+namespace Siemens.OptiClient.Communication
+{
+  /// <summary>
+  /// The sound commands of a telephony provider: green answers the ringing call, red clears
+  /// the call, mute switches the microphone of the call off and on.
+  /// </summary>
+  public class SoundService : Siemens.OptiClient.SoundService.SoundService
+  {
+    private IAudioServiceProvider m_audioServiceProvider;
+    private LineManager m_lineManager;
+
+    public SoundService(Provider provider)
+      : base(provider, true, true, true, true, true, true, true, true, true, true)
+    {
+      GreenCommand.Invoked += GreenCommand_Invoked;
+      RedCommand.Invoked += RedCommand_Invoked;
+      MuteCommand.Invoked += MuteCommand_Invoked;
+    }
+
+    /// <summary>
+    /// The provider whose calls the commands act on.
+    /// </summary>
+    public IAudioServiceProvider AudioServiceProvider
+    {
+      get { return m_audioServiceProvider; }
+      set { m_audioServiceProvider = value; }
+    }
+
+    public LineManager LineManager
+    {
+      get { return m_lineManager; }
+      set { m_lineManager = value; }
+    }
+
+    private void GreenCommand_Invoked(object sender, InvokedEventArgs e)
+    {
+      InvokeCallCommand(CallState.Alerting, "Accept");
+    }
+
+    private void RedCommand_Invoked(object sender, InvokedEventArgs e)
+    {
+      InvokeCallCommand(CallState.None, "Clear");
+    }
+
+    private void MuteCommand_Invoked(object sender, InvokedEventArgs e)
+    {
+      Call call = FindCall(CallState.Connected);
+      IAudioMediaHandler audio = call == null ? null : Array.Find(call.MediaHandler, delegate(IMediaHandler handler) { return handler is IAudioMediaHandler; }) as IAudioMediaHandler;
+      if (audio != null)
+      {
+        audio.Muted = !audio.Muted;
+        MuteCommand.SetCheckedTo(audio.Muted);
+      }
+    }
+
+    /// <summary>
+    /// Invokes the command on the first call in the state (any call for None).
+    /// </summary>
+    private void InvokeCallCommand(CallState state, string sCommandId)
+    {
+      Call call = FindCall(state);
+      CallCommand command = call == null ? null : call.CommandCollection[sCommandId];
+      if (command != null && command.Enabled)
+        command.Invoke();
+    }
+
+    private Call FindCall(CallState state)
+    {
+      if (m_audioServiceProvider == null)
+        return null;
+      return Array.Find(m_audioServiceProvider.CallManager.Calls, delegate(Call call) { return state == CallState.None || call.State == state; });
+    }
+  }
+}
