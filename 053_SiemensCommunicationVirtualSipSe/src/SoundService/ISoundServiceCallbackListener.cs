@@ -22,6 +22,8 @@ namespace Siemens.Communication.VirtualSipServiceProvider.SoundService
 
         void onGetAudioControllers(ExecutionResult result, object reply);
 
+        void onGetAudioSchemas(ExecutionResult result, object reply);
+
         void onSetAudioSchemaListConfigurationChanged(ExecutionResult result, object reply);
 
         void onPlayVoiceRecording(ExecutionResult result, object reply);

@@ -54,6 +54,10 @@ namespace Siemens.Communication.VirtualSipServiceProvider.SoundService
             {
                 callbackListener.onGetAudioControllers(result, reply);
             }
+            else if (reply is GetAudioSchemasReply)
+            {
+                callbackListener.onGetAudioSchemas(result, reply);
+            }
             else
             {
 				// reply.ToString() throws if reply is null, and in that case the listener is not

@@ -240,6 +240,15 @@ namespace Siemens.Communication.VirtualSipServiceProvider.SoundService
 
 		#endregion GetAudioControllers Methods
 
+		#region GetAudioSchemas Methods
+
+		public void GetAudioSchemas(ISoundServiceCallbackListener listener, RequestParams reqParams)
+		{
+			this.sendSoundServiceRequest(new GetAudioSchemasRequest(), listener, reqParams);
+		}
+
+		#endregion GetAudioSchemas Methods
+
 		#region GetAudioWaveGetNumDevs Methods
 
 		public void GetAudioWaveGetNumDevs(ISoundServiceCallbackListener listener, RequestParams reqParams)

@@ -206,12 +206,12 @@ namespace Siemens.OptiClient.SoundService.Audio
             return null;
         }
 
-        public int WaveInGetNumDevs()
+        public virtual int WaveInGetNumDevs()
         {
             return Device.WaveInGetNumDevs();
         }
 
-        public int WaveOutGetNumDevs()
+        public virtual int WaveOutGetNumDevs()
         {
             return Device.WaveOutGetNumDevs();
         }
