@@ -355,8 +355,8 @@ namespace Siemens.Communication.VirtualSipServiceProvider.CallManager
             switch (remoteType)
             {
                 case Siemens.OptiClient.RemoteControlObjects.MediaHandlerType.Audio: return GetMediaHandler(typeof(IAudioMediaHandler));
-                case Siemens.OptiClient.RemoteControlObjects.MediaHandlerType.Chat: return GetMediaHandler(typeof(IAudioMediaHandler));
-                case Siemens.OptiClient.RemoteControlObjects.MediaHandlerType.Video: return GetMediaHandler(typeof(IAudioMediaHandler));
+                case Siemens.OptiClient.RemoteControlObjects.MediaHandlerType.Chat: return GetMediaHandler(typeof(IChatMediaHandler));
+                case Siemens.OptiClient.RemoteControlObjects.MediaHandlerType.Video: return GetMediaHandler(typeof(IVideoMediaHandler));
                 default:
                     return null;
             }

@@ -57,7 +57,9 @@ namespace Siemens.OptiClient.Communication.VirtualSipServiceProvider
         /// <see cref="Service" />
         public override IEnumerable<Service> GetServices()
         {
-            // Sound comes before video, and this provider exposes only these two services.
+            // The base's services (the calls) come first, then sound before video.
+            foreach (Service service in base.GetServices())
+                yield return service;
             yield return m_virtualSoundService;
 			yield return m_virtualVideoService;
 		}
