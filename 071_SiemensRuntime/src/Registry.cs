@@ -14,7 +14,8 @@ namespace Siemens.Runtime
         {
             LocalMachine,
             CurrentUser,
-            ClassesRoot
+            ClassesRoot,
+            HKCU = CurrentUser
         }
 
 

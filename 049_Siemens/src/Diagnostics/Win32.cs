@@ -370,6 +370,15 @@ public class Win32
 
         #endregion
 
+        /// <summary>
+        /// Registers a program's own AppId (e.g. "SP") with the trace tool, beside the client's.
+        /// </summary>
+        public static void Init(string sAppId)
+        {
+            if (TraceInit(sAppId, System.Diagnostics.Process.GetCurrentProcess().ProcessName, m_sRegTracekey) == 0)
+                m_bInit = true;
+        }
+
         #region WriteLine
 
         /// <summary>

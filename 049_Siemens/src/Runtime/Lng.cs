@@ -148,6 +148,16 @@ namespace Siemens.Runtime
                 return Text;
             }
         }
+        /// <summary>
+        /// The language of the operating system's user interface: "D" for German, else the
+        /// two-letter language name, e.g. "EN".
+        /// </summary>
+        public static string GetLNGIdFromOS()
+        {
+            string sId = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.ToUpperInvariant();
+            return sId == "DE" ? "D" : sId;
+        }
+
         public static LngInfo[] Languages()
         {
             ArrayList list = new ArrayList();

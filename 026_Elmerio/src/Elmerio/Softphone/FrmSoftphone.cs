@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Siemens.Diagnostics;
 using Siemens.Communication;
 using Siemens.Runtime;
+using Application = System.Windows.Forms.Application;
 
 namespace Elmerio.Softphone
 {

@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Siemens.Communication;
@@ -277,11 +278,19 @@ namespace Elmerio.Softphone
 
         /// <summary>
         /// A disconnect from any client shuts down the softphone service provider. This happens
-        /// only while it is Active, so a repeated disconnect does no harm.
+        /// only while it is Active, so a repeated disconnect does no harm. The bridges share one
+        /// channel list, so the dead channel is removed from it once.
         /// </summary>
         public void OnClientDisconnected(IChannelWriter channel)
         {
             log.Error("OnClientDisconnected uninitialize the softphone ...");
+            lock (bridgeLock)
+            {
+                if (eventBridges != null && eventBridges.Count > 0 && eventBridges[0].hasChannelToInform(channel))
+                {
+                    eventBridges[0].removeChannelToInform(channel);
+                }
+            }
             if (_serviceProvider.State == Siemens.Communication.ServiceProviderState.Active)
             {
                 _serviceProvider.UnInitialize();

@@ -6,27 +6,21 @@ using Siemens.Communication;
 using Siemens.Communication.SipServiceProvider;
 using Siemens.Diagnostics;
 
-using Siemens.Enterprise.Softphone;
 using Siemens.OptiClient.Communication;
 using Siemens.OptiClient.Common;
-using Siemens.OptiClient.OpenScape;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Serialization;
-using Siemens.OptiClient.UI;
 using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.SoundService;
-using Siemens.OptiClient.OpenStageCmd.SoundService;
-using Siemens.OptiClient.OpenScape.SoundService;
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
-using Siemens.OptiClient.RemoteControlObjects.Helper;
 using Siemens.OptiClient.SIPFunctional;
 using Siemens.OptiClient.Communication.SipServiceProvider;
-using Siemens.IPC;
 using Siemens.Runtime;
 using System.Windows.Forms;
+using ServiceProviderState = Siemens.Communication.ServiceProviderState;
+using CapabilityFlags = Siemens.OptiClient.SoundService.Audio.CapabilityFlags;
 
-using Siemens.OptiClient.RemoteControlAdapter.Utils.StateMachine;
 using Siemens.OptiClient.RemoteControlObjects;
 
 
@@ -194,7 +188,7 @@ namespace Elmerio.Softphone
 		/// <summary>
 		/// gets DeviceFeatureManager from sipservice provider.
 		/// </summary>
-		public DeviceFeatureManager DeviceFeatureManager
+		public Siemens.Communication.DeviceFeatureManager DeviceFeatureManager
 		{
 			get
 			{
@@ -214,7 +208,7 @@ namespace Elmerio.Softphone
 		/// <summary>
 		/// This property gets the LineManager from sipservice provider.
 		/// </summary>
-		public LineManager LineManager
+		public Siemens.Communication.LineManager LineManager
 		{
 			get
 			{
@@ -232,7 +226,7 @@ namespace Elmerio.Softphone
 		/// <summary>
 		/// This property gets the CallManager from sipservice provider.
 		/// </summary>
-		public CallManager CallManager
+		public Siemens.Communication.CallManager CallManager
 		{
 			get
 			{

@@ -1,5 +1,6 @@
 using Siemens.Diagnostics.Logging;
 using System;
+using String = System.String;
 using System.Windows.Forms;
 using System.Resources;
 using Siemens.Communication;

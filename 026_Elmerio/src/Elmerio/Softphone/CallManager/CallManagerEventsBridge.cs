@@ -3,6 +3,7 @@ using Siemens.OptiClient.RemoteControlAdapter;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.Platform.VirtualChannel.Communication;
 using System;
+using Call = Siemens.Communication.Call;
 
 namespace Elmerio.Softphone.CallManager
 {

@@ -5,11 +5,13 @@ using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
 using Siemens.OptiClient.RemoteControlObjects;
 using System;
+using Call = Siemens.Communication.Call;
+using CallCommand = Siemens.Communication.CallCommand;
 
 namespace Elmerio.Softphone.CallManager
 {
     [CLSCompliant(false)]
-    public class CallManagerRequestProcessor : AbstractRequestProcessor
+    public abstract class CallManagerRequestProcessor : AbstractRequestProcessor
     {
         internal Siemens.Communication.CallManager CallManager => Softphone.Instance.CallManager;
 

@@ -1,4 +1,7 @@
 using Siemens.Diagnostics.Logging;
+using Exception = System.Exception;
+using DeviceFeature = Siemens.Communication.DeviceFeature;
+using DeviceForward = Siemens.Communication.DeviceForward;
 using System.Collections.Generic;
 using System;
 using System.Windows.Forms;
@@ -21,7 +24,7 @@ using Siemens.OptiClient.Serialization;
 namespace Elmerio.Softphone.DeviceFeatureManager
 {
     [CLSCompliant(false)]
-    public class DeviceFeatureManagerRequestProcessor : AbstractRequestProcessor
+    public abstract class DeviceFeatureManagerRequestProcessor : AbstractRequestProcessor
     {
         protected static ILogger log = LoggerFactory.GetCurrentClassLogger("UCSDK");
 

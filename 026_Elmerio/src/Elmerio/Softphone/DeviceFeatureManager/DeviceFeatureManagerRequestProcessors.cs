@@ -1,4 +1,5 @@
 using Siemens.Diagnostics.Logging;
+using Exception = System.Exception;
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.Platform.VirtualChannel.Communication;

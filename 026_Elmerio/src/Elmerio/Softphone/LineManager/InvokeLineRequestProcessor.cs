@@ -2,6 +2,7 @@
 namespace Elmerio.Softphone.LineManager
 {
     using System;
+    using Exception = System.Exception;
     using Siemens.OptiClient.RemoteControlObjects;
     using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
     using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;

@@ -1,15 +1,9 @@
 using Siemens.Communication;
-using Siemens.Communication.SipServiceProvider.Components;
+using Exception = System.Exception;
+using Line = Siemens.Communication.Line;
 using Siemens.Diagnostics.Logging;
-using Siemens.Eam.OcGui.Common;
-using Siemens.Eam.OcGui.Common.Utils.CommonDialog;
-using Siemens.Eam.OcGui.Common.Utils.Text;
-using Siemens.Eam.OcGui.Common.Utils.Threading;
-using Siemens.Eam.OcGui.Common.Utils.Tracing;
 using Siemens.OptiClient.Base;
-using Siemens.OptiClient.PhoneProvider.Utils;
 using Siemens.OptiClient.Serialization;
-using Siemens.Platform.VirtualChannel.Communication.Notification;
 using Siemens.Platform.VirtualChannel.Communication;
 using Siemens.Platform.VirtualChannel;
 using System;
@@ -308,7 +302,7 @@ namespace Elmerio.Softphone.LineManager
     /// access and is never cached.
     /// </summary>
     [System.CLSCompliant(false)]
-    public class LineManagerRequestProcessor : AbstractRequestProcessor
+    public abstract class LineManagerRequestProcessor : AbstractRequestProcessor
     {
         #region static members
 
@@ -326,7 +320,7 @@ namespace Elmerio.Softphone.LineManager
         {
             get
             {
-                return Siemens.OptiClient.Base.Softphone.Instance.LineManager;
+                return Softphone.Instance.LineManager;
             }
         }
         #endregion

@@ -2,12 +2,13 @@
 namespace Elmerio.Softphone.RecoveryManager
 {
     using System;
+    using Exception = System.Exception;
     using Siemens.OptiClient.RemoteControlObjects;
     using Siemens.Diagnostics.Logging;
     using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 
     [System.CLSCompliant(false)]
-    public class RecoveryManagerRequestProcessor : AbstractRequestProcessor
+    public abstract class RecoveryManagerRequestProcessor : AbstractRequestProcessor
     {
         /// <summary>
         /// Shared logger for RecoveryManager processors; SendPingRequestProcessor hides it with its

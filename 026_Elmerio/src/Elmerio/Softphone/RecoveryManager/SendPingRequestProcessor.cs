@@ -2,6 +2,7 @@
 namespace Elmerio.Softphone.RecoveryManager
 {
     using System;
+    using Exception = System.Exception;
     using System.Threading;
     using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
     using Siemens.OptiClient.RemoteControlObjects;

@@ -2,6 +2,7 @@
 namespace Elmerio.Softphone.SipServiceProvider
 {
     using System;
+    using Exception = System.Exception;
     using Siemens.OptiClient.RemoteControlObjects;
     using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
     using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
@@ -112,7 +113,7 @@ namespace Elmerio.Softphone.SipServiceProvider
             primaryline.HotLine.Delay = parameter.PrimaryLine.HotLine.Delay;
             primaryline.ServerBasedForward = parameter.PrimaryLine.ServerBasedForward;
 
-            primaryline.LineModes = (Siemens.Communication.LineModes)parameter.PrimaryLine.LineModes;
+            primaryline.LineModes = Siemens.Platform.VirtualChannel.Communication.LineModeHelper.ToLineModes(parameter.PrimaryLine.LineModes);
             // Outside keyset mode the primary line keeps the default Type and IsPrivate of a new
             // Line, and no secondary lines or stations are added.
             if (parameter.Keyset)
@@ -154,7 +155,7 @@ namespace Elmerio.Softphone.SipServiceProvider
                         // states.
                         line.Type = Siemens.Communication.SipServiceProvider.Parameters.LineType.Secondary;
                         line.IsPrivate = sLine.IsPrivate;
-                        line.LineModes = (Siemens.Communication.LineModes)sLine.LineModes;
+                        line.LineModes = Siemens.Platform.VirtualChannel.Communication.LineModeHelper.ToLineModes(sLine.LineModes);
                         sipparam.Lines.Add(line);
                     }
                 }

@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 using Siemens.Communication.SipServiceProvider;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.RemoteControlObjects;

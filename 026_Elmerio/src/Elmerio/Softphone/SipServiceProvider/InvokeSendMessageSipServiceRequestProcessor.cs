@@ -1,4 +1,6 @@
 using System;
+using Exception = System.Exception;
+using MediaTypes = Siemens.OptiClient.Base.MediaTypes;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.RemoteControlObjects;

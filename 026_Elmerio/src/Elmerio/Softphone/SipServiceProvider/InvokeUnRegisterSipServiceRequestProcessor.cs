@@ -1,11 +1,12 @@
 using System;
+using Exception = System.Exception;
+using Siemens.Runtime.Threading;
 using Siemens.Communication.SipServiceProvider;
 using Siemens.Diagnostics.Logging;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.Communication.SipServiceProvider;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
-using Siemens.Runtime.Threading;
 
 namespace Elmerio.Softphone.SipServiceProvider
 {

@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 
 using Siemens.Diagnostics.Logging;
 using Siemens.Communication.SipServiceProvider;

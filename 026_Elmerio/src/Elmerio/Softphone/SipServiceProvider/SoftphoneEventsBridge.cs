@@ -2,6 +2,7 @@
 namespace Elmerio.Softphone.SipServiceProvider
 {
     using System;
+    using Exception = System.Exception;
     using Elmerio.Softphone;
     using Siemens.OptiClient.RemoteControlAdapter;
     using Siemens.OptiClient.RemoteControlObjects;
@@ -11,6 +12,8 @@ namespace Elmerio.Softphone.SipServiceProvider
     using Siemens.Communication.SipServiceProvider;
     using Siemens.OptiClient.Base;
     using Siemens.Communication.Messaging;
+    using MediaTypes = Siemens.OptiClient.Base.MediaTypes;
+    using RemoteControlService = Elmerio.Softphone.RemoteControlService;
 
     /// <summary>
     /// Bridge to forward events from openScape Softphone to RemoteControlAdapter
@@ -55,6 +58,11 @@ namespace Elmerio.Softphone.SipServiceProvider
                 this._serviceProvider.StateTextChanged += SipServiceProvider_StateTextChanged;
                 this._serviceProvider.UserStateChanged += SipServiceProvider_UserStateChanged;
             }
+        }
+
+        protected override string getServiceIdentifier()
+        {
+            return "SoftphoneEventsBridge";
         }
 
         public void SipServiceProvider_UserStateChanged(object sender, EventArgs e)

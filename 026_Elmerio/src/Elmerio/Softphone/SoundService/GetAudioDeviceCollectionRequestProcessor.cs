@@ -1,25 +1,16 @@
 using System;
+using Exception = System.Exception;
 using System.Collections.Generic;
 using Siemens.Audio;
 using Siemens.OptiClient.Common;
-using Siemens.OptiClient.Platform.VirtualChannel.VirtualChannelObjects;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
 using Siemens.OptiClient.SoundService;
-using Siemens.OptiClient.SoundService.VoiceRecording;
 using Siemens.OptiClient.SoundService.Audio;
 using Siemens.Platform.VirtualChannel.Communication;
-using Siemens.Platform.VirtualChannel.Communication.Message;
 using Siemens.Diagnostics;
-using Siemens.IPC;
-using Siemens.OptiClient.SoundService.Audio.Capture;
-using Siemens.OptiClient.SoundService.Audio.Playback;
-using Siemens.OptiClient.SoundService.Audio.Microphone;
-using Siemens.OptiClient.SoundService.Audio.Ringer;
-using Siemens.OptiClient.SoundService.Audio.Speaker;
 
-using Siemens.OptiClient.OpenStageCmd.SoundService;
 
 namespace Elmerio.Softphone.SoundService
 {

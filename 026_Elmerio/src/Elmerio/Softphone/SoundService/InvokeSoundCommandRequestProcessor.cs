@@ -1,22 +1,14 @@
 using System;
+using Exception = System.Exception;
 
 using Siemens.OptiClient.Common;
-using Siemens.OptiClient.Platform.VirtualChannel.VirtualChannelObjects;
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 using Siemens.OptiClient.RemoteControlAdapter.Utils.Exception;
 using Siemens.OptiClient.SoundService;
-using Siemens.OptiClient.SoundService.VoiceRecording;
-using Siemens.OptiClient.OpenStageCmd.Application;
 using Siemens.OptiClient.SoundService.Audio;
-using Siemens.OptiClient.SoundService.Audio.Capture;
-using Siemens.OptiClient.SoundService.Audio.Playback;
-using Siemens.OptiClient.SoundService.Audio.Microphone;
-using Siemens.OptiClient.SoundService.Audio.Speaker;
-using Siemens.OptiClient.SoundService.Audio.Ringer;
 
 using Siemens.Platform.VirtualChannel.Communication;
-using Siemens.Platform.VirtualChannel.Communication.Message;
 using Siemens.Diagnostics;
 
 namespace Elmerio.Softphone.SoundService

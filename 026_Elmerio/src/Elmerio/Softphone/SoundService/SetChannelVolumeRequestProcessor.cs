@@ -1,9 +1,11 @@
 using System;
+using Exception = System.Exception;
 
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 
 using Siemens.OptiClient.RemoteControlObjects;
 using Siemens.OptiClient.SoundService.Audio;
+using ChannelTypes = Siemens.OptiClient.RemoteControlObjects.ChannelTypes;
 
 namespace Elmerio.Softphone.SoundService
 {

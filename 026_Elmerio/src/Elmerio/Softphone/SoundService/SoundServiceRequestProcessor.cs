@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 
@@ -9,7 +10,7 @@ using Siemens.Diagnostics.Logging;
 namespace Elmerio.Softphone.SoundService
 {
     [CLSCompliant(false)]
-    public class SoundServiceRequestProcessor : AbstractRequestProcessor
+    public abstract class SoundServiceRequestProcessor : AbstractRequestProcessor
     {
         #region IRequestProcessor Members
         /// <summary>
