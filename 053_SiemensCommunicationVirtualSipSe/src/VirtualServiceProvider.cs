@@ -22,6 +22,12 @@ namespace Siemens.Communication.VirtualSipServiceProvider
     {
         private static readonly ILogger log = LoggerFactory.GetCurrentClassLogger();
 
+        /// <summary>
+        /// Milliseconds between two pings; the softphone ends when three of its 10 s ticks pass
+        /// without one.
+        /// </summary>
+        private const int PingInterval = 10000;
+
         private SIPFunctionalParameters _functionalParameters;
         private Parameter _parameters = new SipServiceProviderParameters();
         private ServiceProviderState _state = ServiceProviderState.None;
@@ -32,6 +38,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider
         private LineManager.VirtualLineManager _lineManager;
         private DeviceFeatureManager.VirtualDeviceFeatureManager _deviceFeatureManager;
         private SipServiceDelegate _sipService;
+        private System.Threading.Timer _pingTimer;
 
         public event EventHandler StateChanged;
         public event EventHandler StateTextChanged;
@@ -116,6 +123,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider
                 request.parameters = ToRemoteParameters(_parameters as SipServiceProviderParameters ?? new SipServiceProviderParameters(), _functionalParameters);
                 _sipService.Initialize(request).awaitReply();
                 ServiceProviderManager.Add(this);
+                _pingTimer = new System.Threading.Timer(Ping, null, 0, PingInterval);
             }
             catch (Exception e)
             {
@@ -139,6 +147,8 @@ namespace Siemens.Communication.VirtualSipServiceProvider
         {
             new InvokeUnInitializeTask(this).run();
             ServiceProviderManager.Remove(this);
+            if (_pingTimer != null)
+                _pingTimer.Dispose();
         }
 
         public void AutoAcceptNextCall()
@@ -209,6 +219,21 @@ namespace Siemens.Communication.VirtualSipServiceProvider
             log.Debug("onExecutionSucceeded, result=" + result);
         }
         #endregion
+
+        /// <summary>
+        /// Tells the softphone that its client is there.
+        /// </summary>
+        private void Ping(object state)
+        {
+            try
+            {
+                _sipService.sendRequest(new Remote.SendPingRequest(), null);
+            }
+            catch (Exception e)
+            {
+                log.Error("Ping failed", e);
+            }
+        }
 
         private void SetState(ServiceProviderState state)
         {
