@@ -5,11 +5,8 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
-using Siemens.OptiClient.Base.Avatars;
 using Siemens.OptiClient.Base.Contacts;
-using Siemens.OptiClient.Base.FeatureProperties;
 using Siemens.OptiClient.Base.LimitedModeService;
-using Siemens.OptiClient.Base.PresenceStates;
 using Siemens.OptiClient.Base.UserProfiles;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.Forms;
@@ -18,6 +15,7 @@ using Siemens.OptiClient.PresenceService;
 using Siemens.OptiClient.TellMeWhenService;
 
 using Lng = Siemens.Runtime.Lng;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Siemens.OptiClient.PhoneControls
 {

@@ -12,7 +12,6 @@ namespace Siemens.OptiClient.PhoneControls
     using Siemens.OptiClient.DirectoryService;
     using Siemens.OptiClient.Plugins;
     using Siemens.Windows.Forms;
-    using Trace = Siemens.Diagnostics.Trace;
     using Siemens.OptiClient.UserDeviceService;
     using EventBroker;
     using Siemens.OptiClient.Forms;
@@ -24,13 +23,15 @@ namespace Siemens.OptiClient.PhoneControls
     using System.Collections;
     using System.Collections.Generic;
     using System.Threading;
-    using Siemens.OptiClient.Base.Util;
     using Siemens.OptiClient.PhoneControls.Properties;
     using System.Text;
     using System.Linq;
     using Newtonsoft.Json;
     using Siemens.Communication;
     using Siemens.OptiClient.Runtime;
+    using String = System.String;
+    using Form = System.Windows.Forms.Form;
+    using MediaTypes = Siemens.OptiClient.Base.MediaTypes;
 
     /// <summary>
     /// Borderless, top-most popup for an active call. TransferResult lists the user's other devices
@@ -768,6 +769,13 @@ namespace Siemens.OptiClient.PhoneControls
             
             foreach (DeviceInfo device in deviceinfos.ToList())
             {
+                if (device.SubType == DEVICE_SUBTYPE_AUTOPILOT.ToString())
+                {
+                    addHandoverResult(device.Name, device.Address);
+                }
+            }
+            foreach (DeviceInfo device in deviceinfos.ToList())
+            {
                 if (device.SubType == DEVICE_SUBTYPE_OFFICE.ToString())
                 {
                     addHandoverResult(device.Name, device.Address);
@@ -803,7 +811,7 @@ namespace Siemens.OptiClient.PhoneControls
 
             if (devicesInfo != null)
             {
-                // This runs before the name-sorted loop so that office, then mobile-cellular, then
+                // This runs before the name-sorted loop so that autopilot, office, then mobile-cellular, then
                 // mobile devices sit at the top of the list. Each group keeps the order
                 // GetAllDevices returned. It looks at every device regardless of Type, while the
                 // loop below only admits Type "0", "2" and "7".
@@ -813,8 +821,7 @@ namespace Siemens.OptiClient.PhoneControls
                     if (Device.Type != "0" && Device.Type != "2" && Device.Type != "7")
                         continue;
                     // These subtypes are left to AddSpecialDevices, and skipping them here keeps
-                    // each one from being listed twice. Autopilot devices are skipped here and are
-                    // not added there either, so they never appear.
+                    // each one from being listed twice.
                     if (Device.SubType == DEVICE_SUBTYPE_AUTOPILOT.ToString()
                         || Device.SubType == DEVICE_SUBTYPE_OFFICE.ToString()
                         || Device.SubType == DEVICE_SUBTYPE_MOBILECELLULAR.ToString()
@@ -852,7 +859,7 @@ namespace Siemens.OptiClient.PhoneControls
                 TransferResult.Height = TransferResult.Height + HAction + HLastActionSpace;
 
             this.Height = TransferResult.Height + Border * 2;
-            Siemens.OptiClient.Base.Util.Utils.getInstance().fixFormLocation(this, true);
+            Utils.getInstance().fixFormLocation(this, true);
         }
 
         public void InitializeDialog()

@@ -4,16 +4,15 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Siemens.OptiClient.Communication.Proxy;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.UserDeviceService;
 using Siemens.Runtime;
 using Siemens.OptiClient.Audio;
-using Siemens.OptiClient.Communication;
 using System.Diagnostics;
 using Siemens.Windows.Forms;
 using Siemens.Collections;
+using String = System.String;
 
 
 namespace Siemens.OptiClient.PhoneControls

@@ -10,6 +10,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using UserControl = Siemens.Windows.Forms.UserControl;
+using Utils = Siemens.OptiClient.PhoneControls.Utils;
 
 namespace Siemens.OptiClient.Windows.Controls.BarControl
 {
@@ -107,7 +109,7 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
                 {
                     conferenceInProgress = true;
                 }
-                else
+                else if (call != null)
                 {
                     realConnection = call;
                 }

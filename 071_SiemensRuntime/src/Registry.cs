@@ -15,7 +15,8 @@ namespace Siemens.Runtime
             LocalMachine,
             CurrentUser,
             ClassesRoot,
-            HKCU = CurrentUser
+            HKCU = CurrentUser,
+            HKEY_LOCAL_MACHINE = LocalMachine
         }
 
 

@@ -8,6 +8,8 @@ using License = Siemens.OptiClient.PhoneProviderUtils.Param.License;
 using Ringer = Siemens.OptiClient.PhoneProviderUtils.Param.Ringer;
 using Connection = Siemens.OptiClient.PhoneProviderUtils.Param.Sip.Connection;
 using Tones = Siemens.OptiClient.SoundService.Param.Sip.Tones;
+using Siemens.OptiClient.VideoService.Options;
+using Video = Siemens.OptiClient.VideoService.Params.Video;
 
 namespace Siemens.OptiClient.SIPFunctional
 {
@@ -27,6 +29,7 @@ namespace Siemens.OptiClient.SIPFunctional
     private Functions m_functions = new Functions();
     private License m_license = new License();
     private Ringer m_ringer = new Ringer();
+    private Video m_video = new Video();
 
     public SIPFunctionalParameters()
     {
@@ -105,9 +108,18 @@ namespace Siemens.OptiClient.SIPFunctional
       get { return m_ringer; }
     }
 
+    /// <summary>
+    /// The video schemes and how the own picture shows.
+    /// </summary>
+    [Serialize(StorageRelevancy.User)]
+    public Video Video
+    {
+      get { return m_video; }
+    }
+
     public override OptionControl[] CreateOptionControls()
     {
-      return new OptionControl[] { new ServerOptionControl(Connection, true, 0), new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true), new TonesOptionControl(Tones, true, 0) };
+      return new OptionControl[] { new ServerOptionControl(Connection, true, 0), new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true), new TonesOptionControl(Tones, true, 0), new SimplifiedVideoSchemasOptionControl(Video, true, 38280) };
     }
 
     /// <summary>

@@ -27,6 +27,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
   {
     private IServiceProvider m_serviceProvider;
     private AudioConnectionService m_audioConnectionService;
+    private VideoService m_videoService;
 
     public SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters)
       : this(sipServiceProviderParameters, new Siemens.Communication.SipServiceProvider.ServiceProvider())
@@ -42,6 +43,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
       m_audioConnectionService.LineManager = serviceProvider.LineManager;
       m_audioConnectionService.CallManager = serviceProvider.CallManager;
       m_audioConnectionService.Active = true;
+      m_videoService = new VideoService(this, false);
     }
 
     /// <summary>
@@ -55,9 +57,18 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     /// <summary>
     /// The calls of the phone as the client's audio connections.
     /// </summary>
+    public AudioConnectionService AudioConnectionService
+    {
+      get { return m_audioConnectionService; }
+    }
+
+    /// <summary>
+    /// The calls and the video of the provider's calls.
+    /// </summary>
     public override IEnumerable<Service> GetServices()
     {
       yield return m_audioConnectionService;
+      yield return m_videoService;
     }
 
     public override void Start()

@@ -57,9 +57,8 @@ namespace Siemens.OptiClient.Communication.VirtualSipServiceProvider
         /// <see cref="Service" />
         public override IEnumerable<Service> GetServices()
         {
-            // The base's services (the calls) come first, then sound before video.
-            foreach (Service service in base.GetServices())
-                yield return service;
+            // The calls come first, then sound before video.
+            yield return AudioConnectionService;
             yield return m_virtualSoundService;
 			yield return m_virtualVideoService;
 		}
