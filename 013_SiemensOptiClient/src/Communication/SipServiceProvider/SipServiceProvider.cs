@@ -18,11 +18,12 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
   /// <summary>
   /// The SIP phone as a provider plug-in: at start it sets its service provider up with the
   /// plug-in's parameters, initializes and registers it; it counts as connected while the
-  /// provider is registered. A derived plug-in brings another provider (e.g. the VDI one).
+  /// provider is registered. A derived plug-in brings another provider (e.g. the VDI one); this
+  /// one steps aside for a plug-in that indicates a SIP service provider.
   /// </summary>
   [SipServiceProviderDescription]
   [Parameter(typeof(SIPFunctionalParameters))]
-  [Indication("SipServiceProvider")]
+  [Exclusion("SipServiceProvider")]
   public class SipServiceProvider : Provider
   {
     private IServiceProvider m_serviceProvider;
