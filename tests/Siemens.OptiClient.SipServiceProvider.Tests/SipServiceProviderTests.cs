@@ -3,6 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Siemens.Communication;
 using Siemens.Communication.SipServiceProvider.Parameters;
+using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.SIPFunctional;
 using Siemens.OptiClient.SIPFunctional.Options;
@@ -61,16 +62,72 @@ namespace Siemens.OptiClient.SipServiceProviderTests
         {
             SIPFunctionalParameters param = new SIPFunctionalParameters();
             var pages = param.CreateOptionControls();
-            Assert.Equal(new[] { typeof(BandwidthOptionControl), typeof(AccessCodesOptionControl), typeof(Siemens.OptiClient.VideoService.Options.SimplifiedVideoSchemasOptionControl) }, pages.Select(p => p.GetType()));
+            Assert.Equal(new[] { typeof(Siemens.OptiClient.PhoneProviderUtils.Options.Sip.ServerOptionControl), typeof(BandwidthOptionControl), typeof(AccessCodesOptionControl),
+                typeof(Siemens.OptiClient.SoundService.Options.Sip.TonesOptionControl), typeof(Siemens.OptiClient.VideoService.Options.SimplifiedVideoSchemasOptionControl) }, pages.Select(p => p.GetType()));
 
-            pages[1].Controls.Find("textboxPickupPickupId", true)[0].Text = "*8";
-            pages[1].ApplyChanges();
+            pages[0].Controls.Find("textboxRegistrarUserid", true)[0].Text = "4711";
+            pages[0].ApplyChanges();
+            Assert.Equal("4711", param.Connection.RegistrarUserid);
+
+            pages[2].Controls.Find("textboxPickupPickupId", true)[0].Text = "*8";
+            pages[2].ApplyChanges();
             Assert.Equal("*8", param.AccessCodes.Pickup.Pickupid);
 
-            ComboBox second = (ComboBox)pages[0].Controls.Find("comboboxAudioSecond", true)[0];
+            ComboBox second = (ComboBox)pages[1].Controls.Find("comboboxAudioSecond", true)[0];
             second.SelectedItem = second.Items.Cast<IntItem>().First(i => i.Value == (int)CodecsAudio.CodecTypes.G711);
-            pages[0].ApplyChanges();
+            pages[1].ApplyChanges();
             Assert.Equal(CodecsAudio.CodecTypes.None, param.Bandwidth.Audio.Codecs.Second);
+        }
+
+        [Fact]
+        public void TheConnectionIsThePrimaryLineAndNoUserNoLine()
+        {
+            SIPFunctionalParameters param = new SIPFunctionalParameters();
+            Assert.Empty(SipServiceProvider.ToServiceProviderParameters(param).Lines);
+
+            param.Connection.RegistrarUserid = "4711";
+            param.Connection.RegistrarServer = "pbx.example.com:5070";
+            param.Connection.RegistrarPassword = Siemens.Runtime.Convert.ToBase64("secret");
+            param.LineModes = LineModes.Primary | LineModes.Ringer;
+            Siemens.Communication.SipServiceProvider.Parameters.Line line = SipServiceProvider.ToServiceProviderParameters(param).Lines.Single();
+            Assert.Equal("4711", line.User);
+            Assert.Equal("pbx.example.com", line.Registrar.Host);
+            Assert.Equal(5070, line.Registrar.Port);
+            Assert.Equal("secret", line.Authentification.Password);
+            Assert.Equal(LineModes.Primary | LineModes.Ringer, line.LineModes);
+        }
+
+        [Fact]
+        public void ACallOfTheConnectionServiceIsAConnectionThatFollowsItAndEndsWithIt()
+        {
+            SIPFunctionalParameters param = new SIPFunctionalParameters();
+            param.Connection.RegistrarUserid = "4711";
+            SipServiceProvider plugin = new SipServiceProvider(param);
+            plugin.Start();
+            try
+            {
+                WaitFor(() => plugin.State == Plugin.States.Connected);
+                Assert.True(plugin.AudioConnectionService.InitConnection(Siemens.OptiClient.Base.MediaTypes.Audio, "1234"));
+                WaitFor(() => ConnectionManager.Connections.Any(c => c.State == ConnectionState.Connected));
+                Connection connection = ConnectionManager.Connections.Single();
+                Assert.Equal("1234", connection.Remote.Uri.Address);
+
+                connection.CommandManager.GetCommand("Clear").Invoke();
+                WaitFor(() => ConnectionManager.Connections.Length == 0);
+                Assert.Equal(ConnectionState.Disconnected, connection.State);
+            }
+            finally
+            {
+                plugin.Stopp();
+            }
+        }
+
+        static void WaitFor(System.Func<bool> condition)
+        {
+            System.DateTime end = System.DateTime.Now.AddSeconds(10);
+            while (!condition() && System.DateTime.Now < end)
+                Thread.Sleep(50);
+            Assert.True(condition());
         }
     }
 }
