@@ -41,6 +41,7 @@ namespace Elmerio.Softphone.SoundService
                 GetAudioDeviceCollectionRequestProcessor.register();
                 GetAudioWaveGetNumDevsRequestProcessor.register();
                 GetAudioControllersRequestProcessor.register();
+                GetAudioSchemasRequestProcessor.register();
                 SetAudioSchemaListConfigurationChangedRequestProcessor.register();
                 PlayVoiceRecordingRequestProcessor.register();
                 DeleteVoiceRecordingRequestProcessor.register();
