@@ -15,6 +15,7 @@ namespace Siemens.Runtime
             LocalMachine,
             CurrentUser,
             ClassesRoot,
+            HKCU = CurrentUser,
             HKEY_LOCAL_MACHINE = LocalMachine
         }
 

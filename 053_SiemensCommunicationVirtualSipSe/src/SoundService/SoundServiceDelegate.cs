@@ -6,6 +6,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider.SoundService
 	using Siemens.OptiClient.SoundService.Audio;
 	using Siemens.Platform.VirtualChannel.Communication;
 	using Siemens.UCSolutions.Sdk.Osc.Common;
+	using Subscription = Siemens.UCSolutions.Sdk.Osc.Common.Subscription;
 	using Siemens.UCSolutions.Sdk.Osc.Communication.Request;
 
 	using Siemens.Diagnostics.Logging;
@@ -238,6 +239,15 @@ namespace Siemens.Communication.VirtualSipServiceProvider.SoundService
 		}
 
 		#endregion GetAudioControllers Methods
+
+		#region GetAudioSchemas Methods
+
+		public void GetAudioSchemas(ISoundServiceCallbackListener listener, RequestParams reqParams)
+		{
+			this.sendSoundServiceRequest(new GetAudioSchemasRequest(), listener, reqParams);
+		}
+
+		#endregion GetAudioSchemas Methods
 
 		#region GetAudioWaveGetNumDevs Methods
 

@@ -10,20 +10,24 @@ using Siemens.OptiClient.SIPFunctional;
 using Siemens.OptiClient.SIPFunctional.Params;
 using IServiceProvider = Siemens.Communication.IServiceProvider;
 using CallBackType = Siemens.Communication.ActionCallBack.CallBackType;
+using Connection = Siemens.OptiClient.PhoneProviderUtils.Param.Sip.Connection;
+using Line = Siemens.Communication.SipServiceProvider.Parameters.Line;
 
 namespace Siemens.OptiClient.Communication.SipServiceProvider
 {
   /// <summary>
   /// The SIP phone as a provider plug-in: at start it sets its service provider up with the
   /// plug-in's parameters, initializes and registers it; it counts as connected while the
-  /// provider is registered. A derived plug-in brings another provider (e.g. the VDI one).
+  /// provider is registered. A derived plug-in brings another provider (e.g. the VDI one); this
+  /// one steps aside for a plug-in that indicates a SIP service provider.
   /// </summary>
   [SipServiceProviderDescription]
   [Parameter(typeof(SIPFunctionalParameters))]
-  [Indication("SipServiceProvider")]
+  [Exclusion("SipServiceProvider")]
   public class SipServiceProvider : Provider
   {
     private IServiceProvider m_serviceProvider;
+    private AudioConnectionService m_audioConnectionService;
     private VideoService m_videoService;
 
     public SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters)
@@ -36,6 +40,10 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     {
       m_serviceProvider = serviceProvider;
       m_serviceProvider.StateChanged += new EventHandler(ServiceProvider_StateChanged);
+      m_audioConnectionService = new AudioConnectionService(this);
+      m_audioConnectionService.LineManager = serviceProvider.LineManager;
+      m_audioConnectionService.CallManager = serviceProvider.CallManager;
+      m_audioConnectionService.Active = true;
       m_videoService = new VideoService(this, false);
     }
 
@@ -48,10 +56,19 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     }
 
     /// <summary>
-    /// The video of the provider's calls.
+    /// The calls of the phone as the client's audio connections.
+    /// </summary>
+    public AudioConnectionService AudioConnectionService
+    {
+      get { return m_audioConnectionService; }
+    }
+
+    /// <summary>
+    /// The calls and the video of the provider's calls.
     /// </summary>
     public override IEnumerable<Service> GetServices()
     {
+      yield return m_audioConnectionService;
       yield return m_videoService;
     }
 
@@ -79,6 +96,24 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     public static SipServiceProviderParameters ToServiceProviderParameters(SIPFunctionalParameters param)
     {
       SipServiceProviderParameters result = new SipServiceProviderParameters();
+
+      Connection connection = param.Connection;
+      if (!string.IsNullOrEmpty(connection.RegistrarUserid))
+      {
+        Line line = new Line();
+        line.User = connection.RegistrarUserid;
+        line.DisplayName = connection.Text;
+        line.Registrar = ToAdress(connection.RegistrarServer);
+        line.Proxy = ToAdress(connection.ProxyServer);
+        line.Outbound.Enabled = connection.ProxyOutboundEnabled;
+        line.Outbound.Domain = connection.ProxyOutboundDomain;
+        line.Outbound.Gateway = ToAdress(connection.GatewayServer);
+        line.Authentification.User = connection.RegistrarUserid;
+        line.Authentification.Password = Siemens.Runtime.Convert.FromBase64(connection.RegistrarPassword);
+        line.Authentification.Realm = connection.RegistrarRealm;
+        line.LineModes = param.LineModes;
+        result.Lines.Add(line);
+      }
 
       CodecsAudio codecsAudio = param.Bandwidth.Audio.Codecs;
       AudioParameters audio = new AudioParameters();
@@ -110,6 +145,16 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
       huntingGroup.AccessCodeLogin = codes.Huntgroup.LoginId;
       huntingGroup.AccessCodeLogoff = codes.Huntgroup.LogoffId;
       return result;
+    }
+
+    /// <summary>
+    /// "host" or "host:port".
+    /// </summary>
+    private static Adress ToAdress(string sServer)
+    {
+      string[] parts = (sServer ?? "").Split(':');
+      int iPort;
+      return new Adress(parts[0], parts.Length > 1 && int.TryParse(parts[1], out iPort) ? iPort : 0);
     }
 
     private static void AddCallBack(SipServiceProviderParameters result, CallBackType type, string accessCode)

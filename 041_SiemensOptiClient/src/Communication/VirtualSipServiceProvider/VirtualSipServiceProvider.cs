@@ -57,7 +57,8 @@ namespace Siemens.OptiClient.Communication.VirtualSipServiceProvider
         /// <see cref="Service" />
         public override IEnumerable<Service> GetServices()
         {
-            // Sound comes before video, and this provider exposes only these two services.
+            // The calls come first, then sound before video.
+            yield return AudioConnectionService;
             yield return m_virtualSoundService;
 			yield return m_virtualVideoService;
 		}

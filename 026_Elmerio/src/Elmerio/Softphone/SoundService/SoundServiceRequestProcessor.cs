@@ -1,4 +1,5 @@
 using System;
+using Exception = System.Exception;
 
 using Siemens.OptiClient.RemoteControlAdapter.RequestProcessor;
 
@@ -9,7 +10,7 @@ using Siemens.Diagnostics.Logging;
 namespace Elmerio.Softphone.SoundService
 {
     [CLSCompliant(false)]
-    public class SoundServiceRequestProcessor : AbstractRequestProcessor
+    public abstract class SoundServiceRequestProcessor : AbstractRequestProcessor
     {
         #region IRequestProcessor Members
         /// <summary>
@@ -40,6 +41,7 @@ namespace Elmerio.Softphone.SoundService
                 GetAudioDeviceCollectionRequestProcessor.register();
                 GetAudioWaveGetNumDevsRequestProcessor.register();
                 GetAudioControllersRequestProcessor.register();
+                GetAudioSchemasRequestProcessor.register();
                 SetAudioSchemaListConfigurationChangedRequestProcessor.register();
                 PlayVoiceRecordingRequestProcessor.register();
                 DeleteVoiceRecordingRequestProcessor.register();
