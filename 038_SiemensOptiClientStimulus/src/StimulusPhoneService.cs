@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Net.NetworkInformation;
 using System.Text;
@@ -26,6 +25,8 @@ using Siemens.Runtime;
 using Siemens.Runtime.Threading;
 
 using Timer = System.Timers.Timer;
+using String = System.String;
+using Convert = System.Convert;
 
 namespace Siemens.OptiClient.Stimulus
 {
@@ -1210,6 +1211,7 @@ namespace Siemens.OptiClient.Stimulus
                     m_bHookOff = false;
                     break;
             }
+            m_TaskQueue.Invoke(new MessengerMessageDelegate(MessengerMessage), sCommand);
         }
         #endregion
 
@@ -2024,7 +2026,7 @@ namespace Siemens.OptiClient.Stimulus
                 line1Text = connection.Remote.Uri.User;
                 if (!String.IsNullOrEmpty(connection.Remote.Uri.Text) && connection.Remote.Uri.Text != connection.Remote.Uri.User)
                 {
-                    line1Text = line1Text + " " + connection.Remote.Uri.Name; // Displayname
+                    line1Text = line1Text + " " + connection.Remote.Uri.Text; // Displayname
                 }
 
                 line2Text = connection.LineId;
@@ -2208,6 +2210,23 @@ namespace Siemens.OptiClient.Stimulus
             // dialing needs Enter, the green key or hook-off.
             if (timerDialing != null)
                 timerDialing.Start();
+        }
+
+        /// <summary>
+        /// Starts a connection with the number collected while dialing; when no connection
+        /// service takes it, line 2 tells so.
+        /// </summary>
+        private void InitConnection()
+        {
+            if ((DeviceState != DeviceStates.Dialing) || (m_sCalledId == ""))
+                return;
+
+            StopDialingTimer();
+            if (!ConnectionServiceManager.InitConnection(MediaTypes.Phone, m_sCalledId))
+            {
+                this.ChangeDisplay(1, l_sCannotInitConnection, true);
+                this.DisplayLine2 = l_sCannotInitConnection;
+            }
         }
 
         /// <summary>

@@ -200,9 +200,8 @@ namespace Siemens.OptiClient.Stimulus
 			if (m_serviceDevice != null && m_serviceConnection != null)
 			{
 				string state = l_sInfoItemConnectedMessage+" '"+m_serviceDevice.Id+"'";
-				// The info item shows the device id, for example "Verbunden mit 'X'", while its
-				// state stays NotConnected.
-				m_infoitem.ChangeTo(ComponentStates.NotConnected, state);
+				// The info item shows the device id, for example "Verbunden mit 'X'".
+				m_infoitem.ChangeTo(ComponentStates.Ok, state);
 
 				IsConnected = true;
 				base.Start();

@@ -12,7 +12,8 @@ namespace Siemens.OptiClient.Common.ComponentInfo
     #region Enums
 
     /// <summary>
-    /// Values are single bits, so they can be combined as flags. Active is Ok and Down is Error.
+    /// Values are single bits, so they can be combined as flags. Active is Ok; Down and
+    /// NotConnected are Error.
     /// </summary>
     public enum ComponentStates
     {
@@ -20,7 +21,8 @@ namespace Siemens.OptiClient.Common.ComponentInfo
         Active = Ok,
         Warning = 0x0002,
         Error = 0x0004,
-        Down = Error
+        Down = Error,
+        NotConnected = Error
     }
 
     #endregion Enums
