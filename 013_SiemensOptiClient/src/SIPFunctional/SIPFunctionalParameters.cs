@@ -1,4 +1,6 @@
 using Siemens.OptiClient.Serialization;
+using Siemens.OptiClient.PhoneProviderUtils.Options.Sip;
+using Siemens.OptiClient.PhoneProviderUtils.Param.Sip;
 using Siemens.OptiClient.SIPFunctional.Options;
 using Siemens.OptiClient.SIPFunctional.Params;
 
@@ -11,6 +13,7 @@ namespace Siemens.OptiClient.SIPFunctional
   {
     private Bandwidth m_bandwidth = new Bandwidth();
     private AccessCodes m_accessCodes = new AccessCodes();
+    private Connection m_connection = new Connection();
 
     public SIPFunctionalParameters()
     {
@@ -28,9 +31,18 @@ namespace Siemens.OptiClient.SIPFunctional
       get { return m_accessCodes; }
     }
 
+    /// <summary>
+    /// The registrar, proxy and gateway of the SIP phone's line.
+    /// </summary>
+    [Serialize(StorageRelevancy.User)]
+    public Connection Connection
+    {
+      get { return m_connection; }
+    }
+
     public override OptionControl[] CreateOptionControls()
     {
-      return new OptionControl[] { new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true) };
+      return new OptionControl[] { new ServerOptionControl(Connection, true, 0), new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true) };
     }
 
     /// <summary>

@@ -1,20 +1,26 @@
 using System;
+using System.Collections.Generic;
 using Siemens.Communication;
 using Siemens.Communication.SipServiceProvider.Parameters;
 using Siemens.OptiClient.Plugins.Dependencies;
 using Siemens.OptiClient.Plugins.Providers;
+using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.SIPFunctional;
+using Siemens.OptiClient.SIPFunctional.Device;
 using Siemens.OptiClient.SIPFunctional.Params;
 using IServiceProvider = Siemens.Communication.IServiceProvider;
 using CallBackType = Siemens.Communication.ActionCallBack.CallBackType;
+using Connection = Siemens.OptiClient.PhoneProviderUtils.Param.Sip.Connection;
+using Line = Siemens.Communication.SipServiceProvider.Parameters.Line;
 
 namespace Siemens.OptiClient.Communication.SipServiceProvider
 {
   /// <summary>
   /// The SIP phone as a provider plug-in: at start it sets its service provider up with the
   /// plug-in's parameters, initializes and registers it; it counts as connected while the
-  /// provider is registered. A derived plug-in brings another provider (e.g. the VDI one).
+  /// provider is registered. A derived plug-in brings another provider (e.g. the VDI one). Its
+  /// calls are the connections of its AudioConnectionService, its device the SipDevice.
   /// </summary>
   [SipServiceProviderDescription]
   [Parameter(typeof(SIPFunctionalParameters))]
@@ -22,6 +28,8 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
   public class SipServiceProvider : Provider
   {
     private IServiceProvider m_serviceProvider;
+    private AudioConnectionService m_serviceConnection;
+    private SipDevice m_serviceDevice;
 
     public SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters)
       : this(sipServiceProviderParameters, new Siemens.Communication.SipServiceProvider.ServiceProvider())
@@ -33,6 +41,11 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     {
       m_serviceProvider = serviceProvider;
       m_serviceProvider.StateChanged += new EventHandler(ServiceProvider_StateChanged);
+      m_serviceConnection = new AudioConnectionService(this);
+      m_serviceConnection.LineManager = serviceProvider.LineManager;
+      m_serviceConnection.CallManager = serviceProvider.CallManager;
+      m_serviceConnection.Active = true;
+      m_serviceDevice = new SipDevice(this, serviceProvider);
     }
 
     /// <summary>
@@ -41,6 +54,12 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     public IServiceProvider ServiceProvider
     {
       get { return m_serviceProvider; }
+    }
+
+    public override IEnumerable<Service> GetServices()
+    {
+      yield return m_serviceConnection;
+      yield return m_serviceDevice;
     }
 
     public override void Start()
@@ -61,12 +80,28 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     }
 
     /// <summary>
-    /// The provider's parameters from the plug-in's: codecs and bandwidth, the switch's access
-    /// codes as the provider's actions and hunt group codes.
+    /// The provider's parameters from the plug-in's: the line of the registrar's user, codecs and
+    /// bandwidth, the switch's access codes as the provider's actions and hunt group codes.
     /// </summary>
     public static SipServiceProviderParameters ToServiceProviderParameters(SIPFunctionalParameters param)
     {
       SipServiceProviderParameters result = new SipServiceProviderParameters();
+
+      Connection connection = param.Connection;
+      if (!string.IsNullOrEmpty(connection.RegistrarUserid))
+      {
+        Line line = new Line();
+        line.User = connection.RegistrarUserid;
+        line.Registrar = AdressOf(connection.RegistrarServer);
+        line.Proxy = AdressOf(connection.ProxyServer);
+        line.Authentification.User = connection.RegistrarUserid;
+        line.Authentification.Password = Siemens.Runtime.Convert.FromBase64(connection.RegistrarPassword);
+        line.Authentification.Realm = connection.RegistrarRealm;
+        line.Outbound.Enabled = connection.ProxyOutboundEnabled;
+        line.Outbound.Domain = connection.ProxyOutboundDomain;
+        line.Outbound.Gateway = AdressOf(connection.GatewayServer);
+        result.Lines.Add(line);
+      }
 
       CodecsAudio codecsAudio = param.Bandwidth.Audio.Codecs;
       AudioParameters audio = new AudioParameters();
@@ -98,6 +133,15 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
       huntingGroup.AccessCodeLogin = codes.Huntgroup.LoginId;
       huntingGroup.AccessCodeLogoff = codes.Huntgroup.LogoffId;
       return result;
+    }
+
+    /// <summary>
+    /// "host" or "host:port"; without a port the SIP port 5060.
+    /// </summary>
+    private static Adress AdressOf(string sServer)
+    {
+      string[] parts = (sServer ?? "").Split(':');
+      return new Adress(parts[0], parts.Length > 1 ? Siemens.Runtime.Convert.ToInt(parts[1], 5060) : 5060);
     }
 
     private static void AddCallBack(SipServiceProviderParameters result, CallBackType type, string accessCode)
