@@ -2133,6 +2133,19 @@ namespace Siemens.OptiClient.Stimulus
             if (timerDialing != null)
                 timerDialing.Stop();
 
+            // abort dialout?
+            if (DeviceState != DeviceStates.Dialing)
+            {
+                if (m_connectionFocused == null)
+                {
+                    ConnectionServiceManager.InitConnection(MediaTypes.Phone, "");
+                }
+                DeviceState = DeviceStates.Dialing;
+                m_sCalledId = "";
+                lastNumberPressed = -1;
+                lastNumberPressedCount = 0;
+            }
+
             if (sToken != null && sToken != "")
             {
                 char digit = sToken.ToLower()[0];
@@ -2183,19 +2196,6 @@ namespace Siemens.OptiClient.Stimulus
                     if (digit != '*' && digit != '#')
                         return;
                 }
-            }
-
-            // abort dialout?
-            if (DeviceState != DeviceStates.Dialing)
-            {
-                if (m_connectionFocused == null)
-                {
-                    ConnectionServiceManager.InitConnection(MediaTypes.Phone, "");
-                }
-                DeviceState = DeviceStates.Dialing;
-                m_sCalledId = "";
-                lastNumberPressed = -1;
-                lastNumberPressedCount = 0;
             }
 
             // A null token, as passed after a delete, appends nothing and only redraws the
