@@ -136,6 +136,8 @@ namespace Siemens.OptiClient.Stimulus.Tests
         {
             foreach (StimulusProvider stimulus in m_listStimulus)
                 stimulus.Stopp();
+            foreach (Connection connection in ConnectionManager.Connections)
+                connection.Clear();
             PluginManager.ProviderPlugins.DestroyProvider(m_provider);
             File.Delete(m_sFile);
         }
@@ -223,14 +225,14 @@ namespace Siemens.OptiClient.Stimulus.Tests
         [Fact]
         public void AutoDialingDialsTheNumberWhenNoKeyCameForTheAutoDialingTime()
         {
-            PhoneService.PhoneService phone = Start(600);
+            PhoneService.PhoneService phone = Start(1000);
 
             Press(phone, "47");
-            Thread.Sleep(400);
+            Thread.Sleep(600);
             Press(phone, "11");
-            Thread.Sleep(400);
+            Thread.Sleep(600);
             Assert.Empty(m_provider.Line.Dialled);
-            Assert.True(SpinWait.SpinUntil(() => m_provider.Line.Dialled.Length > 0, 1000));
+            Assert.True(SpinWait.SpinUntil(() => m_provider.Line.Dialled.Length > 0, 1500));
             Assert.Equal(new[] { "4711" }, m_provider.Line.Dialled);
         }
 
@@ -249,6 +251,8 @@ namespace Siemens.OptiClient.Stimulus.Tests
             Assert.True(SpinWait.SpinUntil(() => phone.DisplayLine1.Trim() == "4711 Jane Roe", 1000));
             m_provider.Line.Call.Clear();
             Assert.True(SpinWait.SpinUntil(() => phone.DisplayLine2 == "4000", 1000));
+            // The removal of the call is handled after its end; keys come later.
+            Thread.Sleep(300);
 
             Press(phone, "0815");
             Messenger.SendMessage(MediaTypes.Phone, "HandsetHookOff", "");
@@ -256,9 +260,11 @@ namespace Siemens.OptiClient.Stimulus.Tests
             Assert.Equal("0815", m_provider.Line.Dialled[1]);
             m_provider.Line.Call.Clear();
             Assert.True(SpinWait.SpinUntil(() => phone.DisplayLine2 == "4000", 1000));
+            Thread.Sleep(300);
 
             Press(phone, "99");
             Messenger.SendMessage(MediaTypes.Phone, "HandsetHookOn", "");
+            Thread.Sleep(300);
             Messenger.SendMessage(MediaTypes.Phone, "HandsetHookOff", "");
             Thread.Sleep(300);
             Assert.Equal(2, m_provider.Line.Dialled.Length);
