@@ -109,7 +109,7 @@ namespace Siemens.OptiClient.SipServiceProviderTests
         {
             SIPFunctionalParameters param = new SIPFunctionalParameters();
             var pages = param.CreateOptionControls();
-            Assert.Equal(new[] { typeof(ServerOptionControl), typeof(BandwidthOptionControl), typeof(AccessCodesOptionControl) }, pages.Select(p => p.GetType()));
+            Assert.Equal(new[] { typeof(ServerOptionControl), typeof(BandwidthOptionControl), typeof(AccessCodesOptionControl), typeof(Siemens.OptiClient.VideoService.Options.SimplifiedVideoSchemasOptionControl) }, pages.Select(p => p.GetType()));
 
             pages[0].Controls.Find("textboxRegistrarUserid", true)[0].Text = "4000";
             pages[0].ApplyChanges();

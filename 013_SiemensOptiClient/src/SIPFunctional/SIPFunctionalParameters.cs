@@ -3,6 +3,8 @@ using Siemens.OptiClient.PhoneProviderUtils.Options.Sip;
 using Siemens.OptiClient.PhoneProviderUtils.Param.Sip;
 using Siemens.OptiClient.SIPFunctional.Options;
 using Siemens.OptiClient.SIPFunctional.Params;
+using Siemens.OptiClient.VideoService.Options;
+using Video = Siemens.OptiClient.VideoService.Params.Video;
 
 namespace Siemens.OptiClient.SIPFunctional
 {
@@ -14,6 +16,7 @@ namespace Siemens.OptiClient.SIPFunctional
     private Bandwidth m_bandwidth = new Bandwidth();
     private AccessCodes m_accessCodes = new AccessCodes();
     private Connection m_connection = new Connection();
+    private Video m_video = new Video();
 
     public SIPFunctionalParameters()
     {
@@ -40,9 +43,18 @@ namespace Siemens.OptiClient.SIPFunctional
       get { return m_connection; }
     }
 
+    /// <summary>
+    /// The video schemes and how the own picture shows.
+    /// </summary>
+    [Serialize(StorageRelevancy.User)]
+    public Video Video
+    {
+      get { return m_video; }
+    }
+
     public override OptionControl[] CreateOptionControls()
     {
-      return new OptionControl[] { new ServerOptionControl(Connection, true, 0), new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true) };
+      return new OptionControl[] { new ServerOptionControl(Connection, true, 0), new BandwidthOptionControl(Bandwidth, true), new AccessCodesOptionControl(AccessCodes, true), new SimplifiedVideoSchemasOptionControl(Video, true, 38280) };
     }
 
     /// <summary>

@@ -30,6 +30,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     private IServiceProvider m_serviceProvider;
     private AudioConnectionService m_serviceConnection;
     private SipDevice m_serviceDevice;
+    private VideoService m_videoService;
 
     public SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters)
       : this(sipServiceProviderParameters, new Siemens.Communication.SipServiceProvider.ServiceProvider())
@@ -46,6 +47,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
       m_serviceConnection.CallManager = serviceProvider.CallManager;
       m_serviceConnection.Active = true;
       m_serviceDevice = new SipDevice(this, serviceProvider);
+      m_videoService = new VideoService(this, false);
     }
 
     /// <summary>
@@ -56,10 +58,14 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
       get { return m_serviceProvider; }
     }
 
+    /// <summary>
+    /// The provider's calls, its device and the video of its calls.
+    /// </summary>
     public override IEnumerable<Service> GetServices()
     {
       yield return m_serviceConnection;
       yield return m_serviceDevice;
+      yield return m_videoService;
     }
 
     public override void Start()
