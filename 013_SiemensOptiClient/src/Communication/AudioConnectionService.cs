@@ -71,7 +71,7 @@ namespace Siemens.OptiClient.Communication
     }
 
     /// <summary>
-    /// Whether the service makes and shows calls.
+    /// Whether the service takes part: only an active one is connected, while its plug-in is.
     /// </summary>
     public bool Active
     {
