@@ -61,7 +61,7 @@ namespace Siemens.OptiClient.VideoViewer.Tests
         {
             m_viewer.Start();
             SipVideoService service = (SipVideoService)PluginManager.GetService(typeof(Siemens.OptiClient.VideoService.VideoService));
-            Assert.Same(m_plugin.GetServices().Single(), service);
+            Assert.Same(m_plugin.GetServices().OfType<SipVideoService>().Single(), service);
             SipServiceProviderParameters parameters = new SipServiceProviderParameters();
             parameters.Lines.Add(new Siemens.Communication.SipServiceProvider.Parameters.Line { User = "100" });
             m_plugin.ServiceProvider.Parameters = parameters;

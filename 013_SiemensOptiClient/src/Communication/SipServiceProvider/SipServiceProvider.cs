@@ -8,6 +8,7 @@ using Siemens.OptiClient.Plugins.Services;
 using Siemens.OptiClient.Serialization;
 using Siemens.OptiClient.SIPFunctional;
 using Siemens.OptiClient.SIPFunctional.Params;
+using Siemens.OptiClient.SIPFunctional.Device;
 using IServiceProvider = Siemens.Communication.IServiceProvider;
 using CallBackType = Siemens.Communication.ActionCallBack.CallBackType;
 using Connection = Siemens.OptiClient.PhoneProviderUtils.Param.Sip.Connection;
@@ -28,6 +29,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
   {
     private IServiceProvider m_serviceProvider;
     private AudioConnectionService m_audioConnectionService;
+    private SipDevice m_serviceDevice;
     private VideoService m_videoService;
 
     public SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters)
@@ -44,6 +46,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
       m_audioConnectionService.LineManager = serviceProvider.LineManager;
       m_audioConnectionService.CallManager = serviceProvider.CallManager;
       m_audioConnectionService.Active = true;
+      m_serviceDevice = new SipDevice(this, serviceProvider);
       m_videoService = new VideoService(this, false);
     }
 
@@ -64,11 +67,12 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     }
 
     /// <summary>
-    /// The calls and the video of the provider's calls.
+    /// The provider's calls, its device and the video of its calls.
     /// </summary>
     public override IEnumerable<Service> GetServices()
     {
       yield return m_audioConnectionService;
+      yield return m_serviceDevice;
       yield return m_videoService;
     }
 
