@@ -10,6 +10,7 @@ using Siemens.OptiClient.Device.Forward;
 using Siemens.OptiClient.Device.Lines;
 using Siemens.OptiClient.Device.Tools;
 using Siemens.OptiClient.Plugins;
+using Siemens.OptiClient.Plugins.Controls;
 using Siemens.OptiClient.UltraWinToolbars;
 using Xunit;
 using XmlFileSerializer = Siemens.Runtime.Serialization.XmlFileSerializer;
@@ -42,13 +43,15 @@ namespace Siemens.OptiClient.Device.Tests
         }
 
         /// <summary>
-        /// Puts the controls into the window, so that they load.
+        /// Puts the controls into the window, so that they load; bar controls dock left or right
+        /// by their alignment, as the main window's bar has them.
         /// </summary>
         public void Show(params Control[] controls)
         {
             foreach (Control control in controls)
             {
-                control.Dock = DockStyle.Top;
+                BarControl bar = control as BarControl;
+                control.Dock = bar == null ? DockStyle.Top : bar.Alignment == BarControlAlignment.Right ? DockStyle.Right : DockStyle.Left;
                 Window.Controls.Add(control);
             }
             Application.DoEvents();
