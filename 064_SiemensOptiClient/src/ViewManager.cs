@@ -10,13 +10,14 @@ namespace Siemens.OptiClient
 {
 	/// <summary>
 	/// The client's view manager: a view is a box control of the main window, named by its type
-	/// (or form id) and its extended id. The client has no extended view, no external call control
-	/// and no web conference page, so the members about those do nothing and answer no. The "search
-	/// or dial" panel is a view of its own.
+	/// (or form id) and its extended id. The extended view (the external call control) is a window
+	/// of its own. The client has no web conference page, so the members about that and the others
+	/// it lacks do nothing and answer no. The "search or dial" panel is a view of its own.
 	/// </summary>
 	public class ViewManager : IViewManager
 	{
 		private MainForm m_mainForm;
+		private ExtendedView m_extendedView;
 
 		public ViewManager(MainForm mainForm)
 		{
@@ -233,6 +234,89 @@ namespace Siemens.OptiClient
 		}
 		#endregion
 
+		#region Extended view
+		/// <summary>
+		/// The handle of the extended view's window; zero before it was opened.
+		/// </summary>
+		public IntPtr ExternalAppCallControlWindowHandle
+		{
+			get { return m_extendedView == null ? IntPtr.Zero : m_extendedView.Handle; }
+		}
+
+		/// <summary>
+		/// The title of the extended view's window; empty before it was opened.
+		/// </summary>
+		public string ExternalAppCallControlWindowTitle
+		{
+			get { return m_extendedView == null ? "" : m_extendedView.Text; }
+		}
+
+		public void CreateExternalCallControl()
+		{
+			CreateExternalCallControl(null, Rectangle.Empty);
+		}
+
+		public void CreateExternalCallControl(string tab)
+		{
+			CreateExternalCallControl(tab, Rectangle.Empty);
+		}
+
+		/// <summary>
+		/// Opens the extended view on the tab, or brings it to the front showing that tab; a
+		/// rectangle that is not empty gives its place.
+		/// </summary>
+		public void CreateExternalCallControl(string tab, Rectangle rec)
+		{
+			if (m_mainForm.InvokeRequired)
+			{
+				// Remote callers read the window's handle right after, so the window is made first.
+				m_mainForm.Invoke(new System.Windows.Forms.MethodInvoker(delegate { CreateExternalCallControl(tab, rec); }));
+				return;
+			}
+			if (m_extendedView == null || m_extendedView.IsDisposed)
+			{
+				m_extendedView = new ExtendedView(m_mainForm);
+				// The user's closing only hides it, so that it stays the one extended view.
+				m_extendedView.FormClosing += delegate(object sender, System.Windows.Forms.FormClosingEventArgs e)
+				{
+					if (e.CloseReason == System.Windows.Forms.CloseReason.UserClosing)
+					{
+						e.Cancel = true;
+						HideExtendedView();
+					}
+				};
+			}
+			if (!rec.IsEmpty)
+				m_extendedView.Bounds = rec;
+			m_extendedView.ShowTab(tab);
+		}
+
+		public void HideExtendedView()
+		{
+			if (m_extendedView != null)
+				m_extendedView.Hide();
+		}
+
+		/// <summary>
+		/// Docks the extended view at the right edge of the main window, or sets it free.
+		/// </summary>
+		public void SetExtendedViewDockUndock(bool dock)
+		{
+			if (m_extendedView != null)
+				m_extendedView.Docked = dock;
+		}
+
+		public bool IsExtendedViewMinimized()
+		{
+			return IsExtendedViewShown() && m_extendedView.WindowState == System.Windows.Forms.FormWindowState.Minimized;
+		}
+
+		public bool IsExtendedViewShown()
+		{
+			return m_extendedView != null && m_extendedView.Visible;
+		}
+		#endregion
+
 		#region Not in this client
 		public void CreateChat(string[] imAddress) { }
 		public void HideChatBoard() { }
@@ -243,9 +327,6 @@ namespace Siemens.OptiClient
 		public void ShowFusionToolBar() { }
 		public void PickupTeamCall() { }
 		public void RepeatAnnouncement() { }
-		public void CreateExternalCallControl() { }
-		public void CreateExternalCallControl(string tab) { }
-		public void CreateExternalCallControl(string tab, Rectangle rec) { }
 		public void CreateExternalCallControlWithToolBar() { }
 		public void ConvertToRichConference() { }
 		public void FormGroupChatSettings(string[] imAddress) { }
@@ -253,10 +334,6 @@ namespace Siemens.OptiClient
 		public void ShowSearchOrDialOutlook(Point location) { }
 		public void InvokeScriptOnExternalAppCallControl(string method, object[] args) { }
 		public object InvokeScriptOnExternalAppCallControl(string method, object[] args, string returnType, bool showLog) { return null; }
-		public void HideExtendedView() { }
-		public void SetExtendedViewDockUndock(bool dock) { }
-		public bool IsExtendedViewMinimized() { return false; }
-		public bool IsExtendedViewShown() { return false; }
 		public void ShowVideoView_UserRequest() { }
 		public bool IsThereVideoConference() { return false; }
 		public bool IsModerator() { return false; }

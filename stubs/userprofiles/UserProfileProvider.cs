@@ -29,6 +29,8 @@ namespace UserProfileServer
         private bool m_bEnableSipUriDialing = false;
         private bool m_bDisableEnterKey = false;
         private bool m_bAllowPersonalVideoLayout = false;
+        private bool m_bUserCallOutAllowed = true;
+        private bool m_bIsSurveyEnabled = false;
         private string m_sDevices = "";
 
         /// <summary>
@@ -67,6 +69,18 @@ namespace UserProfileServer
         /// </summary>
         [Serialize(StorageRelevancy.Settings)]
         public bool AllowPersonalVideoLayout { get { return m_bAllowPersonalVideoLayout; } set { m_bAllowPersonalVideoLayout = value; } }
+
+        /// <summary>
+        /// The user may call out of the company's network.
+        /// </summary>
+        [Serialize(StorageRelevancy.Settings)]
+        public bool UserCallOutAllowed { get { return m_bUserCallOutAllowed; } set { m_bUserCallOutAllowed = value; } }
+
+        /// <summary>
+        /// The server's survey is switched on; a user takes part when his profiles also hold PERM-SURVEY.
+        /// </summary>
+        [Serialize(StorageRelevancy.Settings)]
+        public bool IsSurveyEnabled { get { return m_bIsSurveyEnabled; } set { m_bIsSurveyEnabled = value; } }
 
         /// <summary>
         /// The user's devices as "name=number" separated by semicolons; the first is the
@@ -147,7 +161,7 @@ namespace UserProfileServer
 
         public string GetWebClientVersion() { return m_param.WebClientVersion; }
         public bool UserHasVoicemail() { return false; }
-        public bool UserCallOutAllowed() { return true; }
+        public bool UserCallOutAllowed() { return m_param.UserCallOutAllowed; }
         public bool UsePresenceUnknown { get { return false; } }
         public bool EnableSipUriDialing { get { return m_param.EnableSipUriDialing; } }
         public bool EnableWebRTCScreenSharing { get { return false; } }
@@ -192,7 +206,7 @@ namespace UserProfileServer
         public bool ConferenceInviteHTMLMode { get { return false; } }
         public bool IsAutoAnswerConferenceCallEnabled { get { return false; } }
         public bool IsConferenceColoredAvatarEnabled { get { return false; } }
-        public bool IsSurveyEnabled { get { return false; } }
+        public bool IsSurveyEnabled { get { return m_param.IsSurveyEnabled; } }
         public bool AllowChatView { get { return false; } }
     }
 

@@ -170,6 +170,12 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 					GetSurveyEnableReply survey = Assert.IsType<GetSurveyEnableReply>(ask(new GetSurveyEnableRequest()));
 					Assert.Null(survey.exceptionOccured);
 					Assert.False(survey.surveyEnableReply);
+					param.IsSurveyEnabled = true;
+					Assert.True(Assert.IsType<GetSurveyEnableReply>(ask(new GetSurveyEnableRequest())).surveyEnableReply);
+
+					Assert.True(Assert.IsType<GetCallOutAllowedReply>(ask(new GetCallOutAllowedRequest())).calloutAllowed);
+					param.UserCallOutAllowed = false;
+					Assert.False(Assert.IsType<GetCallOutAllowedReply>(ask(new GetCallOutAllowedRequest())).calloutAllowed);
 				});
 			}
 			finally
@@ -224,6 +230,56 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 					Stop(browser);
 					Siemens.Platform.PluginModel.GetInstance().ServiceManager.RemoveService(typeof(IViewManager));
 				}
+			}
+		}
+
+		[Fact]
+		public void TheExtendedViewIsOneWindowThatShowsEachTabAskedForUntilItIsHidden()
+		{
+			using (MainForm mainForm = new MainForm())
+			{
+				ViewManager viewManager = new ViewManager(mainForm);
+				Siemens.Platform.PluginModel.GetInstance().ServiceManager.AddService(typeof(IViewManager), viewManager);
+				ServerProvider server = Start<ServerProvider>(Store);
+				try
+				{
+					RemoteControlServiceTests.Send("ProcTest" + Guid.NewGuid().ToString("N"), (client, caller) =>
+					{
+						client.Write(RemoteControlServiceTests.ToXml(new ShowExtendedViewWindowRequest { correlationId = 1, tabname = "contacts" }));
+						// The window is made on the main window's thread, this one.
+						for (DateTime end = DateTime.Now.AddSeconds(15); caller.ReplyTo(1) == null && DateTime.Now < end; Thread.Sleep(10))
+							System.Windows.Forms.Application.DoEvents();
+						ShowExtendedViewWindowReply contacts = Assert.IsType<ShowExtendedViewWindowReply>(caller.ReplyTo(1));
+						Assert.Null(contacts.exceptionOccured);
+						System.Windows.Forms.Form window = (System.Windows.Forms.Form)System.Windows.Forms.Control.FromHandle(new IntPtr(contacts.windowHandle));
+						Assert.True(window.Visible);
+						Assert.Equal(window.Text, contacts.windowTitle);
+						Assert.Contains(Descendants(window), c => c.Text == "http://uc.example.com:8443/tweb/portal/req?contacts");
+
+						viewManager.CreateExternalCallControl("contactsCreateGroup&7");
+						Assert.Equal(contacts.windowHandle, viewManager.ExternalAppCallControlWindowHandle.ToInt64());
+						Assert.Contains(Descendants(window), c => c.Text == "http://uc.example.com:8443/tweb/portal/req?contactsCreateGroup&7");
+
+						viewManager.HideExtendedView();
+						Assert.False(window.Visible);
+						Assert.False(viewManager.IsExtendedViewShown());
+					});
+				}
+				finally
+				{
+					Stop(server);
+					Siemens.Platform.PluginModel.GetInstance().ServiceManager.RemoveService(typeof(IViewManager));
+				}
+			}
+		}
+
+		static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)
+		{
+			foreach (System.Windows.Forms.Control child in control.Controls)
+			{
+				yield return child;
+				foreach (System.Windows.Forms.Control descendant in Descendants(child))
+					yield return descendant;
 			}
 		}
 
