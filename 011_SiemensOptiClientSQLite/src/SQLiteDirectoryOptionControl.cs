@@ -69,8 +69,6 @@ namespace Siemens.OptiClient.SQLite
 			_providerParameters.SQLiteServices.Clear();
 			foreach (SQLiteDirectoryServiceParameters serviceParameters in listBoxDirectory.Items)
 			{
-				// DB_File must be non-null here, because ToLower on null throws.
-				serviceParameters.DB_File = serviceParameters.DB_File.ToLower();
 				_providerParameters.SQLiteServices.Add(serviceParameters);
 			}
 			base.ApplyChanges();
@@ -216,7 +214,6 @@ namespace Siemens.OptiClient.SQLite
 			{
 				// The dialog gets the listed object itself, not a copy.
 				SQLiteDirectoryServiceParameters dbServiceParameters = (SQLiteDirectoryServiceParameters)objectCollection[0];
-				dbServiceParameters.DB_File = dbServiceParameters.DB_File.ToLower();
 				SQLiteDirectoryConfigurationDialog dialog = new SQLiteDirectoryConfigurationDialog(dbServiceParameters,
 					this, false);
 				dialog.ShowDialog(this);

@@ -138,13 +138,11 @@ namespace Siemens.OptiClient.SQLite
                 foreach (SQLiteDirectoryServiceParameters additionalParameters in SQLiteServices)
                 {
                     Trace.WriteLine("serviceParameters.DB_File: " + additionalParameters.DB_File, "");
-                    // Paths are compared trimmed and case-insensitively, and stored paths are
-                    // lowercased as a side effect.
+                    // Paths are compared trimmed and case-insensitively.
                     if (db_file.Trim().ToLower().Equals(additionalParameters.DB_File.Trim().ToLower()))
                     {
                         dbExists = true;
                     }
-                    additionalParameters.DB_File = additionalParameters.DB_File.ToLower();
                 }
 
 

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 
 using Siemens.OptiClient.Base.Contacts;
+using Siemens.OptiClient.Plugins;
 
 namespace Siemens.OptiClient.PhoneControls
 {
@@ -22,10 +24,17 @@ namespace Siemens.OptiClient.PhoneControls
 
     /// <summary>
     /// Searches the user's Outlook contacts in the background and reports to one of the two
-    /// handlers. This client has no Outlook to ask: every search fails with no contacts.
+    /// handlers. The Outlook contacts are the directories of the client's Outlook directory
+    /// services (the SQLite databases the Outlook sync fills, outlook.db3); they are searched by
+    /// name.
     /// </summary>
     public class SearchOutlookContactsTask
     {
+        /// <summary>
+        /// The id of the Outlook directory services.
+        /// </summary>
+        private const string OutlookDirectoryId = "MicrosoftOutlookProvider";
+
         private readonly string _search;
         private readonly EventHandler _succeeded;
         private readonly EventHandler _failed;
@@ -46,9 +55,24 @@ namespace Siemens.OptiClient.PhoneControls
         {
             ThreadPool.QueueUserWorkItem(delegate
             {
-                Trace.WriteLine("SearchOutlookContactsTask, no Outlook to search for '" + _search + "'");
-                if (_failed != null)
-                    _failed(this, new SearchOutlookContactsEventArgs(_search, new Contact[0]));
+                List<Contact> contacts = new List<Contact>();
+                try
+                {
+                    foreach (DirectoryService.DirectoryService service in new List<DirectoryService.DirectoryService>(PluginManager.GetServices<DirectoryService.DirectoryService>()))
+                    {
+                        if (service.Id == OutlookDirectoryId && service.IsConnected)
+                            contacts.AddRange(service.SearchByName(_search, int.MaxValue));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Trace.WriteLine("SearchOutlookContactsTask, search for '" + _search + "' failed: " + ex.Message);
+                    if (_failed != null)
+                        _failed(this, new SearchOutlookContactsEventArgs(_search, contacts.ToArray()));
+                    return;
+                }
+                if (_succeeded != null)
+                    _succeeded(this, new SearchOutlookContactsEventArgs(_search, contacts.ToArray()));
             });
         }
     }

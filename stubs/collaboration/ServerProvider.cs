@@ -233,7 +233,7 @@ namespace CollaborationServer
             {
                 contact.AddCommAddr(new CommAddr(-1, -1, "Presence", sId, sId, "presence"));
             }
-            contact.AddCommAddr(new CommAddr(-1, -1, "Phone", sNumber, sNumber, "tel") { Usage = CommAddr.PredefinedUsages.Business.ToString() });
+            contact.AddCommAddr(new CommAddr(-1, -1, "Business", sNumber, sNumber, "tel") { Usage = CommAddr.PredefinedUsages.Business.ToString() });
             contact.AddCommAddr(new CommAddr(-1, -1, "Email", sId, sId, "mailto") { Usage = CommAddr.PredefinedUsages.OLAlias.ToString() });
             return contact;
         }

@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.Plugins;
+using Siemens.OptiClient.Plugins.Providers;
+using Siemens.OptiClient.SQLite;
 using Siemens.PluginModel;
+using XmlFileSerializer = Siemens.Runtime.Serialization.XmlFileSerializer;
 using Xunit;
 
 namespace Siemens.OptiClient.PhoneControls.Tests
@@ -70,6 +74,75 @@ namespace Siemens.OptiClient.PhoneControls.Tests
             DateTime end = DateTime.Now.AddSeconds(2);
             PhoneFixture.Pump(() => DateTime.Now > end);
             return Shown(sText);
+        }
+
+        /// <summary>
+        /// The provider as the client creates it with its parameters; started after the test's
+        /// setup.
+        /// </summary>
+        private static Provider Create(Type type, Func<PluginType, Siemens.OptiClient.Serialization.Parameter> parameter)
+        {
+            PluginType pluginType = PluginType.GetTypeFromFile(type.Assembly.Location, type.FullName);
+            return PluginManager.ProviderPlugins.CreateProvider(parameter(pluginType), pluginType);
+        }
+
+        private static void Destroy(Provider provider)
+        {
+            provider.Stopp();
+            PluginManager.ProviderPlugins.DestroyProvider(provider);
+        }
+
+        [Fact]
+        public void TheDigitsOfANumberFindTheServersContactWithIt()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(Siemens.Runtime.Application.AppPath, "collaboration.xml"),
+                "<collaboration user='me@example.com' name='Me' number='+49897221000'><contact id='ben@example.com' name='Ben Cramer' number='+49897221002' status='away'/></collaboration>");
+            Provider server = Create(typeof(CollaborationServer.ServerProvider), type => type.CreateParameter(new XmlFileSerializer(System.IO.Path.GetTempFileName())));
+            server.Start();
+            try
+            {
+                Assert.Equal(new[] { "Ben Cramer" }, Search("7221002"));
+            }
+            finally
+            {
+                Destroy(server);
+            }
+        }
+
+        [Fact]
+        public void AContactOfTheOutlookDatabaseIsFoundByNameOnceTheOptionPageWasApplied()
+        {
+            // As the client at its start: the data folder, where the Outlook database is kept.
+            Assert.True(Siemens.OptiClient.Runtime.Path.ReadPathes());
+            Provider sqlite = Create(typeof(SQLiteProvider), type =>
+            {
+                SQLiteProviderParameters param = (SQLiteProviderParameters)type.CreateParameter(new XmlFileSerializer(System.IO.Path.GetTempFileName()));
+                // The user leaves the options dialog with OK: its SQLite page registers the
+                // Outlook database and applies its list.
+                param.CreateOptionControls()[0].ApplyChanges();
+                string sOutlook = param.SQLiteServices.Cast<SQLiteDirectoryServiceParameters>().Single(p => p.Name == "Outlook").DB_File;
+                using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + sOutlook, true))
+                {
+                    connection.Open();
+                    using (SQLiteCommand command = connection.CreateCommand())
+                    {
+                        command.CommandText = "insert or replace into settings values ('IsHashed', 'false'); insert or replace into contacts (firstname, lastname, fullname, uid, xml) values ('olga', 'lind', 'olga lind', 'o-1', @xml)";
+                        command.Parameters.AddWithValue("@xml", "<contact><externalid>o-1</externalid><firstname>Olga</firstname><lastname>Lind</lastname></contact>");
+                        command.ExecuteNonQuery();
+                    }
+                }
+                return param;
+            });
+            sqlite.Start();
+            try
+            {
+                Assert.Equal(new[] { "Olga Lind" }, Search("Olga"));
+            }
+            finally
+            {
+                Destroy(sqlite);
+                SQLiteConnection.ClearAllPools();
+            }
         }
 
         [Fact]
