@@ -7,7 +7,7 @@
 // presence, own status and voicemail count follow it, and alerts fire. Licences stay refused.
 // For the remote-control adapter it also stands in for the UC server's conference servlet
 // (CallControl.cs) and its professional, plug-in configuration and web address services
-// (UcServices.cs).
+// (UcServices.cs). Its user directory (ServerDirectory.cs) is the client's directory service.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,7 +38,7 @@ namespace CollaborationServer
     }
 
     [Parameter(typeof(ServerParameters))]
-    [PluginDescription("Collaboration server", "Stand-in for the collaboration server")]
+    [ServerDescription("Collaboration server", "Stand-in for the collaboration server")]
     public class ServerProvider : Provider
     {
         internal readonly ServerStatusService StatusService;
@@ -53,6 +53,7 @@ namespace CollaborationServer
         internal readonly ServerProfessionalService ProfessionalService;
         internal readonly ServerPluginConfiguration PluginConfiguration;
         internal readonly ServerCredentialsService CredentialsService;
+        internal readonly ServerDirectoryService UserDirectory;
         internal Contact OwnContact;
         internal string UserId = "";
 
@@ -80,6 +81,7 @@ namespace CollaborationServer
             ProfessionalService = new ServerProfessionalService(this);
             PluginConfiguration = new ServerPluginConfiguration(this);
             CredentialsService = new ServerCredentialsService(this);
+            UserDirectory = new ServerDirectoryService(this);
         }
 
         public override IEnumerable<Service> GetServices()
@@ -96,9 +98,10 @@ namespace CollaborationServer
             yield return ProfessionalService;
             yield return PluginConfiguration;
             yield return CredentialsService;
+            yield return UserDirectory;
         }
 
-        private static string StoreFile
+        internal static string StoreFile
         {
             get { return Path.GetFullPath(Path.Combine(Siemens.Runtime.Application.AppPath, "collaboration.xml")); }
         }
@@ -167,7 +170,7 @@ namespace CollaborationServer
         /// Takes over what changed in the store: new roster contacts, presence, own status and
         /// the voicemail count.
         /// </summary>
-        private void Reload()
+        internal void Reload()
         {
             ServerStore store;
             try
@@ -221,7 +224,7 @@ namespace CollaborationServer
         /// A user of the server: its phone number, mail address and, for a roster contact, its
         /// presence id. The own user shows the own status instead.
         /// </summary>
-        private static Contact NewContact(string sId, string sName, string sNumber, bool bPresence)
+        internal static Contact NewContact(string sId, string sName, string sNumber, bool bPresence)
         {
             Contact contact = new Contact();
             int iBlank = sName.LastIndexOf(' ');

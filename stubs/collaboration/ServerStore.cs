@@ -1,8 +1,8 @@
 // Stand-in for the collaboration server (see ServerProvider.cs): the server's store, read from
 // collaboration.xml: the own user, the status catalogue, the roster with each contact's presence,
-// the own status, the voicemail count and the numbering plan numbers are converted with; for the UC
-// server's services the server's name, the mail client plug-ins' configurations and the addresses
-// of the server's web pages.
+// the server's other users, the own status, the voicemail count and the numbering plan numbers
+// are converted with; for the UC server's services the server's name, the mail client plug-ins'
+// configurations and the addresses of the server's web pages.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -33,6 +33,10 @@ namespace CollaborationServer
         public Dialup Dialup = new Dialup();
         public List<Entry> Statuses = new List<Entry>();
         public List<Entry> Contacts = new List<Entry>();
+        /// <summary>
+        /// The users of the server that are not in the contact list.
+        /// </summary>
+        public List<Entry> Users = new List<Entry>();
         public string Server = "";
         public Dictionary<string, string> Plugins = new Dictionary<string, string>();
         public Dictionary<string, string> WebAddresses = new Dictionary<string, string>();
@@ -68,6 +72,9 @@ namespace CollaborationServer
                         break;
                     case "contact":
                         store.Contacts.Add(new Entry { Id = element.GetAttribute("id"), Text = element.GetAttribute("name"), Number = element.GetAttribute("number"), Status = element.GetAttribute("status") });
+                        break;
+                    case "user":
+                        store.Users.Add(new Entry { Id = element.GetAttribute("id"), Text = element.GetAttribute("name"), Number = element.GetAttribute("number"), Status = element.GetAttribute("status") });
                         break;
                     case "plugin":
                         store.Plugins[element.GetAttribute("name")] = element.InnerText;

@@ -67,6 +67,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
   <status id=""available"" text=""Available"" available=""true""/>
   <own status=""available"" text=""""/>
   <contact id=""anna@example.com"" name=""Anna Berger"" number=""+49897221001"" status=""available""/>
+  <user id=""dora@example.com"" name=""Dora Engel"" number=""+49897221004"" status=""available""/>
   <plugin name=""OutlookCalendarPlugin"">reminder=15</plugin>
   <plugin name=""OutlookFusionPlugin"">sync=on</plugin>
   <web feature=""RulesService.RulesConfiguration"" address=""http://uc.example.com""/>
@@ -149,6 +150,23 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 
 				Assert.True(Assert.IsType<DeleteConferenceServletReply>(ask(new DeleteConferenceServletRequest { conferenceId = id })).result);
 				Assert.DoesNotContain(((GetAllConferencesReply)ask(new GetAllConferencesRequest())).conferenceData, c => c.conferenceId == id);
+			});
+		}
+
+		[Fact]
+		public void AddContactPutsAUserOfTheServersDirectoryInTheContactListAndAnUnknownUserIsAnError()
+		{
+			WithServer((ask, caller) =>
+			{
+				Func<string, AddContactReply> add = userId => Assert.IsType<AddContactReply>(ask(new AddContactRequest { contact = new Contact { oscUserIdOfContact = userId } }));
+				AddContactReply added = add("dora@example.com");
+				Assert.Null(added.exceptionOccured);
+				Assert.Equal("dora@example.com", added.contactId.contactId);
+				Assert.Equal("Engel", Siemens.OptiClient.Base.Contacts.ContactManager.Contacts.GetItemByExternalId("dora@example.com").Name);
+
+				AddContactReply unknown = add("nobody@example.com");
+				Assert.Null(unknown.contactId);
+				Assert.EndsWith("Contact.ContactDelegateException", unknown.exceptionOccured.type);
 			});
 		}
 
