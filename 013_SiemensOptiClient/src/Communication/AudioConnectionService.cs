@@ -13,7 +13,9 @@ namespace Siemens.OptiClient.Communication
   /// <summary>
   /// Calls over the lines of a telephony provider: a call to a destination is made on the line
   /// outgoing calls take (the preferred one, else the primary one, else the first registered).
-  /// Each call of the provider is an audio connection of the client while it lasts.
+  /// Each call of the provider is an audio connection of the client while it lasts. A destination
+  /// "~" + digits is a number still being typed (the Stimulus phone passes it on every key): it is
+  /// no call; the number is dialled when it comes without "~".
   /// </summary>
   public class AudioConnectionService : ConnectionService
   {
@@ -75,7 +77,7 @@ namespace Siemens.OptiClient.Communication
     {
       if (!IsConnected || OutgoingLine == null)
         return new ResultArgs(l_sNotConnected);
-      if ((eMediaType & MediaTypes.Audio) == MediaTypes.None || uriDestination == null || string.IsNullOrEmpty(uriDestination.Address))
+      if ((eMediaType & MediaTypes.Audio) == MediaTypes.None || uriDestination == null || string.IsNullOrEmpty(uriDestination.Address) || uriDestination.Address.StartsWith("~"))
         return new ResultArgs(l_sNoDestination);
       return new ResultArgs(true);
     }
