@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Siemens.OptiClient.Common.Commands;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Services;
@@ -109,7 +110,8 @@ namespace Siemens.OptiClient.Base
     public static class ConnectionServiceManager
     {
         /// <summary>
-        /// The connected services that share a media type with eMediaType, lowest Priority first.
+        /// The connected services that share a media type with eMediaType, lowest Priority first,
+        /// in plug-in order among equal priorities.
         /// </summary>
         public static ConnectionService[] GetConnectionServices(MediaTypes eMediaType)
         {
@@ -121,8 +123,8 @@ namespace Siemens.OptiClient.Base
                     listServices.Add(service);
                 }
             }
-            listServices.Sort(new ConnectionServiceComparer());
-            return listServices.ToArray();
+            // OrderBy keeps the order of equal priorities, which List.Sort does not.
+            return listServices.OrderBy(service => service, new ConnectionServiceComparer()).ToArray();
         }
 
         /// <summary>

@@ -36,8 +36,11 @@ namespace Siemens.OptiClient
 					modules.Add(((IPluginProgressSearchResult)result).Plugin);
 			}
 			DependencyManager.RemoveInvalidPlugins();
-			// Higher priority first; OrderBy keeps the found order otherwise.
-			PluginType[] types = DependencyManager.GetValidPlugins().OrderByDescending(type => type.Priority).ToArray();
+			// Higher priority first, then by file name as Windows lists the folder (a Linux folder
+			// lists in no fixed order): the first phone provider is the one the keypad, the sound
+			// bars and equal-priority calls take.
+			PluginType[] types = DependencyManager.GetValidPlugins().OrderByDescending(type => type.Priority)
+				.ThenBy(type => System.IO.Path.GetFileName(type.AssemblyFile), StringComparer.OrdinalIgnoreCase).ToArray();
 
 			foreach (Type baseType in new Type[] { typeof(Provider), typeof(Adapter), typeof(ControlsPlugin) })
 			{

@@ -7,6 +7,7 @@ using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Providers;
 using Siemens.OptiClient.PhoneService;
 using Siemens.OptiClient.SIPFunctional;
+using Siemens.OptiClient.Sound;
 using Siemens.OptiClient.Stimulus.Param;
 using Siemens.Runtime.Serialization;
 using Xunit;
@@ -47,7 +48,7 @@ namespace Siemens.OptiClient.Stimulus.Tests
     }
 
     /// <summary>
-    /// The SIP client: the Stimulus phone over the SIP plug-in.
+    /// The SIP client: the Stimulus phone over the SIP plug-in, the sound bars on its calls.
     /// </summary>
     public class SipClientTests : IClassFixture<SipLine>, IDisposable
     {
@@ -93,6 +94,21 @@ namespace Siemens.OptiClient.Stimulus.Tests
             Assert.Empty(ConnectionManager.Connections);
             Assert.True(SpinWait.SpinUntil(() => ConnectionManager.Connections.Length > 0, 2000));
             Assert.Equal("201", ConnectionManager.Connections.Single().Remote.Uri.Address);
+        }
+
+        [Fact]
+        public void TheMainBarHasTheSoundBarsAndRedEndsTheCall()
+        {
+            PhoneService.PhoneService phone = Start(0);
+            SoundControls controls = new SoundControls(new SoundParameter());
+            Assert.Equal(new[] { typeof(SoundBarControl), typeof(SchemaBarControl), typeof(VolumeBarControl) }, controls.BarControls.Cast<object>().Select(c => c.GetType()));
+
+            Press(phone, "1234");
+            phone.InvokeMenu(MenuFeatures.DialTasteOkFeature);
+            Assert.True(SpinWait.SpinUntil(() => ConnectionManager.Connections.Any(c => c.State == ConnectionState.Connected), 5000));
+            ((SoundService.SoundService)PluginManager.GetService(typeof(SoundService.SoundService))).RedCommand.Invoke();
+            Assert.True(SpinWait.SpinUntil(() => ConnectionManager.Connections.Length == 0, 5000));
+            Assert.True(SpinWait.SpinUntil(() => phone.DisplayLine2 == "4000", 2000));
         }
     }
 }

@@ -7,7 +7,8 @@ namespace Siemens.OptiClient.Communication
 {
   /// <summary>
   /// The sound commands of a telephony provider: green answers the ringing call, red clears
-  /// the call, mute switches the microphone of the call off and on.
+  /// the call, mute switches the microphone of the call off and on; those and the volume are the
+  /// commands it offers.
   /// </summary>
   public class SoundService : Siemens.OptiClient.SoundService.SoundService
   {
@@ -15,7 +16,7 @@ namespace Siemens.OptiClient.Communication
     private LineManager m_lineManager;
 
     public SoundService(Provider provider)
-      : base(provider, true, true, true, true, true, true, true, true, true, true)
+      : base(provider, true, true, true, true, false, false, false, true, true, false)
     {
       GreenCommand.Invoked += GreenCommand_Invoked;
       RedCommand.Invoked += RedCommand_Invoked;

@@ -30,11 +30,20 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     private IServiceProvider m_serviceProvider;
     private AudioConnectionService m_audioConnectionService;
     private SipDevice m_serviceDevice;
+    private SoundService m_soundService;
     private VideoService m_videoService;
 
     public SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters)
       : this(sipServiceProviderParameters, new Siemens.Communication.SipServiceProvider.ServiceProvider())
     {
+      // The local phone's sound commands (a derived plug-in brings its own). A process has one
+      // set of sound commands: a phone provider created before this one (HFA) keeps it.
+      if (Siemens.OptiClient.Common.Commands.CommandManager.GetManager("Sound") == null)
+      {
+        m_soundService = new SoundService(this);
+        m_soundService.AudioServiceProvider = ServiceProvider as IAudioServiceProvider;
+        m_soundService.LineManager = ServiceProvider.LineManager;
+      }
     }
 
     protected SipServiceProvider(SIPFunctionalParameters sipServiceProviderParameters, IServiceProvider serviceProvider)
@@ -67,12 +76,15 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
     }
 
     /// <summary>
-    /// The provider's calls, its device and the video of its calls.
+    /// The provider's calls, its device, the sound commands on its calls and the video of its
+    /// calls.
     /// </summary>
     public override IEnumerable<Service> GetServices()
     {
       yield return m_audioConnectionService;
       yield return m_serviceDevice;
+      if (m_soundService != null)
+        yield return m_soundService;
       yield return m_videoService;
     }
 
