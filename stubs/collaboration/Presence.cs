@@ -1,7 +1,8 @@
 // Stand-in for the collaboration server (see ServerProvider.cs): own status, presence and roster.
 // The server knows the status catalogue, the own status and the presence of every roster entry;
-// the presence service subscribes the "presence" addresses of the contacts and hands them the
-// status the server holds for their id.
+// the presence service subscribes the "presence" addresses of the contacts (by their international
+// value, the id) and hands them the status the server holds for their id, also as their user value
+// ("available", "busy", ...), which the contact rows read.
 using System.Collections.Generic;
 using Siemens.OptiClient.Base;
 using Siemens.OptiClient.Base.Contacts;
@@ -81,6 +82,7 @@ namespace CollaborationServer
             {
                 AddStatus(entry.Available, entry.Id, entry.Text);
             }
+            ContactManager.CommAddrs.Added += CommAddrs_Added;
         }
 
         internal void Start()
@@ -90,6 +92,7 @@ namespace CollaborationServer
 
         internal void Stop()
         {
+            ContactManager.CommAddrs.Added -= CommAddrs_Added;
             StoppAutoSubscriptions();
             ClearAutoSubscriptions();
         }
@@ -100,13 +103,17 @@ namespace CollaborationServer
         }
 
         /// <summary>
-        /// The server has a new presence for the id; subscribed addresses show it at once.
+        /// The server has a new presence for the id; the addresses of the id show it at once.
         /// </summary>
         internal void Publish(string sId, string sStatusId, string sAdditionalText)
         {
             m_dictionaryPresence[sId.ToLowerInvariant()] = new string[] { sStatusId, sAdditionalText };
             Status status = GetStatus(sStatusId);
             SetStatus(sId, status, sAdditionalText);
+            foreach (CommAddr commaddr in ContactManager.CommAddrs.GetItemsByInternationalId(sId, Format))
+            {
+                commaddr.UserValue = sStatusId;
+            }
             RosterItem item = Roster[sId.ToLowerInvariant()];
             if (item != null)
             {
@@ -131,6 +138,18 @@ namespace CollaborationServer
         protected override bool UnsubscribePresenceStatus(CommAddr commaddr)
         {
             return true;
+        }
+
+        /// <summary>
+        /// An address of an id the server knows gets the id's status as its user value.
+        /// </summary>
+        private void CommAddrs_Added(object sender, CommAddrEventArgs e)
+        {
+            string[] presence;
+            if (e.CommAddr.Format == Format && m_dictionaryPresence.TryGetValue(e.CommAddr.InternationalValue.ToLowerInvariant(), out presence))
+            {
+                e.CommAddr.UserValue = presence[0];
+            }
         }
     }
 
