@@ -3,8 +3,9 @@
 // alerts), 034 (workgroups), 039 (journal), 054 (own status, presence, roster, status map page),
 // 062 (conferences, number translation) and 065 (voicemail) and keeps their data in memory. Its
 // store is collaboration.xml beside the program (ServerStore.cs); the roster contacts join the
-// client's contact list. A change to that file while the client runs is a change on the server:
-// presence, own status and voicemail count follow it, and alerts fire. Licences stay refused.
+// client's contact list, its workgroups and teams the client's groups and teams. A change to that
+// file while the client runs is a change on the server: presence, own status, groups, teams and
+// voicemail count follow it, and alerts fire. Licences stay refused.
 // For the remote-control adapter it also stands in for the UC server's conference servlet
 // (CallControl.cs) and its professional, plug-in configuration and web address services
 // (UcServices.cs).
@@ -159,13 +160,15 @@ namespace CollaborationServer
                 ContactManager.Contacts.Remove(entry.Key);
             }
             m_dictionaryRoster.Clear();
+            ContactManager.UCGroups.Clear();
+            ContactManager.UCTeams.Clear();
             IsConnected = false;
             base.Stopp();
         }
 
         /// <summary>
-        /// Takes over what changed in the store: new roster contacts, presence, own status and
-        /// the voicemail count.
+        /// Takes over what changed in the store: new roster contacts, presence, own status, groups,
+        /// teams and the voicemail count.
         /// </summary>
         private void Reload()
         {
@@ -213,8 +216,46 @@ namespace CollaborationServer
                     }
                 }
             }
+            Publish(ContactManager.UCGroups, store.Workgroups);
+            Publish(ContactManager.UCTeams, store.Teams);
             VoicemailService.SetCount(store.VoicemailCount);
             PluginConfiguration.Load(store);
+        }
+
+        /// <summary>
+        /// The server's groups (or teams) as the store holds them: a new one is added, one whose
+        /// name or members changed is replaced, one the store no longer has is removed. Members
+        /// are the contacts of the contact list with the member's id.
+        /// </summary>
+        private static void Publish(UCGroupCollection groups, System.Collections.Generic.List<ServerStore.Group> listStore)
+        {
+            System.Collections.Generic.List<string> listIds = new System.Collections.Generic.List<string>();
+            foreach (ServerStore.Group entry in listStore)
+            {
+                UCGroup group = new UCGroup(entry.Id, entry.Name);
+                foreach (string sMember in entry.Members)
+                {
+                    group.AddContact(ContactManager.Contacts.GetItemByExternalId(sMember));
+                }
+                UCGroup known = groups.GetGroup(entry.Id);
+                if (known == null || known.DisplayName != group.DisplayName || MemberIds(known) != MemberIds(group))
+                {
+                    groups.UpdateUCGroup(group);
+                }
+                listIds.Add(entry.Id);
+            }
+            foreach (UCGroup group in groups.Groups)
+            {
+                if (!listIds.Contains(group.GroupId))
+                {
+                    groups.RemoveUCGroup(group);
+                }
+            }
+        }
+
+        private static string MemberIds(UCGroup group)
+        {
+            return string.Join(";", Array.ConvertAll(group.Contacts, delegate(Contact contact) { return contact.ExternalId; }));
         }
 
         /// <summary>

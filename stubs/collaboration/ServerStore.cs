@@ -1,8 +1,8 @@
 // Stand-in for the collaboration server (see ServerProvider.cs): the server's store, read from
 // collaboration.xml: the own user, the status catalogue, the roster with each contact's presence,
-// the own status, the voicemail count and the numbering plan numbers are converted with; for the UC
-// server's services the server's name, the mail client plug-ins' configurations and the addresses
-// of the server's web pages.
+// the own status, the voicemail count, the workgroups and teams with their members and the
+// numbering plan numbers are converted with; for the UC server's services the server's name, the
+// mail client plug-ins' configurations and the addresses of the server's web pages.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -24,6 +24,16 @@ namespace CollaborationServer
             public bool Available;
         }
 
+        /// <summary>
+        /// A workgroup or team: its id, name and the user ids of its members.
+        /// </summary>
+        internal class Group
+        {
+            public string Id;
+            public string Name;
+            public List<string> Members = new List<string>();
+        }
+
         public string UserId = "";
         public string UserName = "";
         public string UserNumber = "";
@@ -33,6 +43,8 @@ namespace CollaborationServer
         public Dialup Dialup = new Dialup();
         public List<Entry> Statuses = new List<Entry>();
         public List<Entry> Contacts = new List<Entry>();
+        public List<Group> Workgroups = new List<Group>();
+        public List<Group> Teams = new List<Group>();
         public string Server = "";
         public Dictionary<string, string> Plugins = new Dictionary<string, string>();
         public Dictionary<string, string> WebAddresses = new Dictionary<string, string>();
@@ -68,6 +80,15 @@ namespace CollaborationServer
                         break;
                     case "contact":
                         store.Contacts.Add(new Entry { Id = element.GetAttribute("id"), Text = element.GetAttribute("name"), Number = element.GetAttribute("number"), Status = element.GetAttribute("status") });
+                        break;
+                    case "workgroup":
+                    case "team":
+                        Group group = new Group { Id = element.GetAttribute("id"), Name = element.GetAttribute("name") };
+                        foreach (XmlElement member in element.SelectNodes("member"))
+                        {
+                            group.Members.Add(member.GetAttribute("id"));
+                        }
+                        (element.Name == "team" ? store.Teams : store.Workgroups).Add(group);
                         break;
                     case "plugin":
                         store.Plugins[element.GetAttribute("name")] = element.InnerText;

@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using CollaborationServer;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.TellMeWhenService;
+using Siemens.OptiClient.WorkgroupUtils;
+using Siemens.PluginModel;
 using Siemens.Runtime.Serialization;
 using Xunit;
 
@@ -15,7 +17,7 @@ namespace Siemens.OptiClient.PhoneControls.Tests
 {
     /// <summary>
     /// The "search or dial" panel with the collaboration server: the presence of the contact rows
-    /// with their tell-me-when alerts.
+    /// with their tell-me-when alerts, and the server's groups in the group bar.
     /// </summary>
     public class CollaborationTests : IDisposable
     {
@@ -26,6 +28,8 @@ namespace Siemens.OptiClient.PhoneControls.Tests
   <own status=""available"" text=""""/>
   <contact id=""anna@example.com"" name=""Anna Berger"" number=""+49897221001"" status=""available""/>
   <contact id=""ben@example.com"" name=""Ben Cramer"" number=""+49897221002"" status=""{0}""/>
+  <workgroup id=""sales"" name=""Sales""><member id=""anna@example.com""/><member id=""ben@example.com""/></workgroup>
+  <workgroup id=""support"" name=""Support""><member id=""ben@example.com""/></workgroup>
 </collaboration>";
 
         private readonly PhoneFixture m_fixture = new PhoneFixture();
@@ -108,6 +112,51 @@ namespace Siemens.OptiClient.PhoneControls.Tests
             Assert.True(PhoneFixture.Pump(() => listFired.Count > 0 && Row("Ben").ContactInfo.PresenceState == PresenceState.Available));
             Assert.Equal(new[] { "ben@example.com" }, listFired.ToArray());
             Assert.Null(service.GetTellMeWhenByContact(Row("Ben").ContactInfo.Contact));
+        }
+
+        [Fact]
+        public void TheBarShowsTheServersGroupsAndCreateConferenceOpensTheDialogWithAGroupsMembers()
+        {
+            m_fixture.Profile.Profiles = "PERM-ADHOCCONF";
+            ShowView();
+            IServiceManager services = Siemens.Platform.PluginModel.GetInstance().ServiceManager;
+            using (MainForm mainForm = new MainForm())
+            {
+                services.AddService(typeof(IViewManager), new ViewManager(mainForm));
+                try
+                {
+                    Func<GroupTeamTab[]> groups = () => PhoneFixture.Find<GroupTeamTab>(m_view).Where(t => t.selectedType == SelectionType.Group).ToArray();
+                    Assert.True(PhoneFixture.Pump(() => groups().Length == 2));
+                    Assert.Equal(new[] { "Sales", "Support" }, groups().Select(t => t.Controls.Find("groupTeamName", true).Single().Text).ToArray());
+
+                    // The tab's menu is modal: its row is picked once it is open.
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                    timer.Tick += delegate
+                    {
+                        HamburgerMenuGroup menu = Application.OpenForms.OfType<HamburgerMenuGroup>().SingleOrDefault();
+                        if (menu != null)
+                        {
+                            timer.Stop();
+                            Click(MenuRow(menu, "Create Conference"));
+                        }
+                    };
+                    timer.Start();
+                    Click(groups()[0].Controls.Find("hamburger", true).Single());
+                    timer.Dispose();
+
+                    ConferenceDialog dialog = Application.OpenForms.OfType<ConferenceDialog>().Single();
+                    string[] asCells = PhoneFixture.Find<DataGridView>(dialog).SelectMany(g => g.Rows.Cast<DataGridViewRow>())
+                        .SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => Convert.ToString(c.Value)).ToArray();
+                    Assert.Contains("Me", asCells);
+                    Assert.Contains("Anna Berger", asCells);
+                    Assert.Contains("Ben Cramer", asCells);
+                }
+                finally
+                {
+                    services.RemoveService(typeof(IViewManager));
+                    m_fixture.Profile.Profiles = "";
+                }
+            }
         }
     }
 }

@@ -110,13 +110,20 @@ namespace Siemens.OptiClient.PhoneControls.Tests
     {
         private readonly string m_sFile = System.IO.Path.GetTempFileName();
         public readonly PhoneProvider Phone;
-        private readonly UserProfileProvider m_profile;
+        /// <summary>
+        /// The user profile lives as long as the process, as in the client: the phone controls
+        /// keep the first profile service they find.
+        /// </summary>
+        private static UserProfileProvider s_profile;
 
         public PhoneFixture()
         {
             Phone = (PhoneProvider)Create(typeof(PhoneProvider));
-            m_profile = (UserProfileProvider)Create(typeof(UserProfileProvider));
-            m_profile.Start();
+            if (s_profile == null)
+            {
+                s_profile = (UserProfileProvider)Create(typeof(UserProfileProvider));
+                s_profile.Start();
+            }
         }
 
         private Provider Create(Type type)
@@ -125,9 +132,16 @@ namespace Siemens.OptiClient.PhoneControls.Tests
             return PluginManager.ProviderPlugins.CreateProvider(pluginType.CreateParameter(new XmlFileSerializer(m_sFile)), pluginType);
         }
 
+        /// <summary>
+        /// The user's profile (permissions) on the UC server.
+        /// </summary>
+        public UserProfileParameters Profile
+        {
+            get { return (UserProfileParameters)s_profile.Parameter; }
+        }
+
         public void Dispose()
         {
-            PluginManager.ProviderPlugins.DestroyProvider(m_profile);
             PluginManager.ProviderPlugins.DestroyProvider(Phone);
             System.IO.File.Delete(m_sFile);
         }
