@@ -69,12 +69,25 @@ namespace CollaborationServer
         }
 
         /// <summary>
-        /// The user as a contact: the contact list's one if the user is in it.
+        /// The user as a contact: the contact list's one if the user is in it, else one whose
+        /// presence address shows the user's status in the store.
         /// </summary>
         private static Contact ToContact(ServerStore.Entry entry)
         {
             Contact contact = ContactManager.Contacts.GetItemByExternalId(entry.Id);
-            return contact ?? ServerProvider.NewContact(entry.Id, entry.Text, entry.Number, false);
+            if (contact != null)
+            {
+                return contact;
+            }
+            contact = ServerProvider.NewContact(entry.Id, entry.Text, entry.Number, true);
+            foreach (CommAddr commaddr in contact.CommAddrs)
+            {
+                if (commaddr.Format == "presence")
+                {
+                    commaddr.UserValue = entry.Status;
+                }
+            }
+            return contact;
         }
 
         private static string Digits(string s)
