@@ -58,17 +58,17 @@ namespace Siemens.OptiClient.ScreenSaver
                 m_listener = null;
                 Failure.DoException(ex, "Screen-saver manager cannot listen on port " + m_param.Port);
             }
-            ConnectionManager.ConnectionAdded += new ConnectionEventHandler(Connection_Changed);
+            ConnectionManager.ConnectionAdded += new ConnectionEventHandler(Connection_Added);
             ConnectionManager.ConnectionStateChanged += new ConnectionEventHandler(Connection_Changed);
-            ConnectionManager.ConnectionRemoved += new ConnectionEventHandler(Connection_Changed);
+            ConnectionManager.ConnectionRemoved += new ConnectionEventHandler(Connection_Removed);
             base.Start();
         }
 
         public override void Stopp()
         {
-            ConnectionManager.ConnectionAdded -= new ConnectionEventHandler(Connection_Changed);
+            ConnectionManager.ConnectionAdded -= new ConnectionEventHandler(Connection_Added);
             ConnectionManager.ConnectionStateChanged -= new ConnectionEventHandler(Connection_Changed);
-            ConnectionManager.ConnectionRemoved -= new ConnectionEventHandler(Connection_Changed);
+            ConnectionManager.ConnectionRemoved -= new ConnectionEventHandler(Connection_Removed);
             if (m_listener != null)
             {
                 m_listener.Stop();
@@ -257,6 +257,26 @@ namespace Siemens.OptiClient.ScreenSaver
             {
                 session.Send("CALLCONN");
             }
+        }
+
+        /// <summary>
+        /// A new call is told, and told again when its remote end becomes known or changes.
+        /// </summary>
+        private void Connection_Added(object sender, ConnectionEventArgs e)
+        {
+            e.Connection.RemoteEndPointChanged += new EventHandler(Connection_RemoteEndPointChanged);
+            Connection_Changed(sender, e);
+        }
+
+        private void Connection_Removed(object sender, ConnectionEventArgs e)
+        {
+            e.Connection.RemoteEndPointChanged -= new EventHandler(Connection_RemoteEndPointChanged);
+            Connection_Changed(sender, e);
+        }
+
+        private void Connection_RemoteEndPointChanged(object sender, EventArgs e)
+        {
+            Connection_Changed(sender, new ConnectionEventArgs((Connection)sender));
         }
 
         private void Connection_Changed(object sender, ConnectionEventArgs e)

@@ -73,6 +73,8 @@ namespace ScreenSaverManager.Tests
         }
 
         public void Set(ConnectionState eState) { State = eState; }
+
+        public void Learn(Siemens.Runtime.Uri uri) { ChangeRemoteEndPoint(uri); }
     }
 
     public class ScreenSaverManagerTests : IDisposable
@@ -177,6 +179,28 @@ namespace ScreenSaverManager.Tests
             {
                 ConnectionManager.Remove(call);
             }
+        }
+
+        [Fact]
+        public void CallerLearnedAfterTheCallWasAddedIsShown()
+        {
+            Send("OCSS:CONNACK");
+            Expect("OCPI;LNGID;" + Lng.LngId, "OCPI;COLORSCHEME;" + OptiClientSchema.ColorSchemeName, "OCPI;CONNOK", "OCPI;PROVIDERNOTPRESENT",
+                "OCPI;EMERGENCYNUMBER;112", "OCPI;BYPASSNUMBER;0815;Desk", "OCPI;BYPASSNUMBER;0816;Porter");
+            IncomingCall call = new IncomingCall();
+            try
+            {
+                ConnectionManager.Add(call);
+                Expect("OCPI;INCOMING;+49894711;" + call.ConnectedDateTime.ToLocalTime().ToString("g"));
+                // As an HFA call learns its caller right after it was added.
+                call.Learn(new Siemens.Runtime.Uri("tel", "+4930123", "", "", "John Doe"));
+                Expect("OCPI;INCOMING;+4930123;" + call.ConnectedDateTime.ToLocalTime().ToString("g"));
+            }
+            finally
+            {
+                ConnectionManager.Remove(call);
+            }
+            Expect("OCPI;CALLNOTCONN");
         }
 
         [Fact]
