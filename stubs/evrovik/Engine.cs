@@ -276,7 +276,13 @@ namespace Evrovik
                     Log("DTMF " + m.Param(1) + " on call " + m.Param(0));
                     return "0";
                 case "TapiParkPositions":
-                    ToTapi("TapiParkPositions", 10);
+                    // one bit for each position that holds a parked call, position 1 is bit 0
+                    int iParked = 0;
+                    foreach (int iPos in m_dictParked.Keys)
+                    {
+                        iParked |= 1 << (iPos - 1);
+                    }
+                    ToTapi("TapiParkPositions", iParked);
                     return "0";
                 case "TapiUnpark":
                     return Unpark(m.IntParam(0)) ? "1" : "0";

@@ -201,6 +201,42 @@ namespace Siemens.OptiClient.Hfa.Tests
         }
 
         [Fact]
+        public void ParkedCallIsOfferedAtItsPositionAndComesBackWhenUnparked()
+        {
+            HfaConnectionService service = m_engine.Service<HfaConnectionService>();
+            Siemens.OptiClient.DeviceService.Parking.Manager parking = m_engine.Service<Siemens.OptiClient.DeviceService.DeviceService>().ParkingManager;
+            EngineFixture.Wait(() => service.IsConnected, "TAPI in service");
+            HfaConnection connection = null;
+            ConnectionEventHandler added = delegate(object sender, ConnectionEventArgs e) { connection = e.Connection as HfaConnection; };
+            ConnectionManager.ConnectionAdded += added;
+            try
+            {
+                Assert.True(service.InitConnection(MediaTypes.Audio, new Siemens.Runtime.Uri("1234")).Successful);
+                EngineFixture.Wait(() => connection != null && connection.CommandManager["Park"] != null, "the call answered");
+                HfaConnection parked = connection;
+                parked.CommandManager["Park"].Invoke();
+                EngineFixture.Wait(() => parked.State == ConnectionState.Disconnected, "the call parked");
+
+                parking.UnparkAction.Invoke();
+                EngineFixture.Wait(() => parking.Calls.Count > 0, "the parked calls");
+                Siemens.OptiClient.DeviceService.Parking.Call[] calls = new Siemens.OptiClient.DeviceService.Parking.Call[parking.Calls.Count];
+                parking.Calls.CopyTo(calls, 0);
+                Assert.Equal(new[] { 1 }, Array.ConvertAll(calls, c => c.Nr));
+
+                calls[0].Invoke();
+                EngineFixture.Wait(() => connection != parked && connection.CommandManager["Clear"] != null, "the call back");
+                Assert.True(m_engine.EngineSaw("parked at 1"));
+                parking.UnparkAction.Invoke();
+                EngineFixture.Wait(() => parking.Calls.Count == 0, "no call parked");
+                connection.CommandManager["Clear"].Invoke();
+            }
+            finally
+            {
+                ConnectionManager.ConnectionAdded -= added;
+            }
+        }
+
+        [Fact]
         public void DeviceServiceTogglesDoNotDisturbAndSwitchesAForwardOnAndOffThroughTapi()
         {
             Siemens.OptiClient.DeviceService.DeviceService device = m_engine.Service<Siemens.OptiClient.DeviceService.DeviceService>();
