@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Serialization.Formatters;
@@ -54,6 +55,7 @@ namespace occaInterface
 
         private List<string> _subscribedIds = new List<string>();
         private IServerObject _server = null;
+        private string _serverRun = null;
         private RemotableContactCardObjectProxy _proxy = null;
         private Timer _linkTimer = null;
 
@@ -144,7 +146,8 @@ namespace occaInterface
 
         /// <summary>
         /// Starts an "audio", "video" or "chat" conversation with the contact on the client's
-        /// connection service for it.
+        /// connection service for it; an audio or video call that no service takes for a
+        /// contact's IM address goes to the contact's phone number.
         /// </summary>
         public void StartConversation(string _contact, string _mode)
         {
@@ -152,6 +155,9 @@ namespace occaInterface
             Application.SyncContext.Post(delegate
             {
                 bool started = ConnectionServiceManager.InitConnection(media, _contact);
+                string number = started || media == MediaTypes.Chat ? null : GetPhoneNumber(_contact);
+                if (number != null)
+                    started = ConnectionServiceManager.InitConnection(media, number);
                 Trace.WriteLine("Start conversation (" + _mode + ") with " + _contact + (started ? "" : ": no connection service takes it"), Category);
             }, null);
         }
@@ -211,6 +217,21 @@ namespace occaInterface
             return contactObject;
         }
 
+        /// <summary>
+        /// The first phone number of the contact with the IM address; null when there is none.
+        /// </summary>
+        private static string GetPhoneNumber(string imAddress)
+        {
+            foreach (CommAddr commAddr in ContactManager.CommAddrs.GetItemsByInternationalId(imAddress, PresenceFormat))
+            {
+                if (commAddr.Contact == null)
+                    continue;
+                foreach (CommAddr phone in ContactManager.CommAddrs.GetItemsByFormat(commAddr.Contact.Cnt, CommAddr.PredefinedFormats.PhoneNumber))
+                    return phone.InternationalValue;
+            }
+            return null;
+        }
+
         private static string[] GetAddresses(Contact contact, string format)
         {
             List<string> addresses = new List<string>();
@@ -223,14 +244,16 @@ namespace occaInterface
         }
 
         /// <summary>
-        /// A numeric user state of the server gets its API name; any other status id is passed on
-        /// as it is.
+        /// A numeric user state of the server gets its API name, the status catalogue's "dnd"
+        /// the API's DoNotDisturb; any other status id is passed on as it is.
         /// </summary>
         private static string GetState(CommAddr commAddr)
         {
             int code;
             string id = commAddr.Status.Id;
-            return int.TryParse(id, out code) ? DataMapperEx.mapToAPIState(code) : id;
+            if (int.TryParse(id, out code))
+                return DataMapperEx.mapToAPIState(code);
+            return string.Compare(id, "dnd", true) == 0 ? "DoNotDisturb" : id;
         }
 
         private void CommAddrs_Added(object sender, CommAddrEventArgs e)
@@ -270,14 +293,19 @@ namespace occaInterface
         /// <summary>
         /// Subscribes at the provider's endpoint of remoteconfiguration.xml (localhost:8383 when
         /// there is none) and publishes the presence of every contact; retried while the provider
-        /// is not there.
+        /// is not there, and done again when a new run of the provider is there.
         /// </summary>
         private void Link(object state)
         {
             lock (this)
             {
                 if (_server != null)
-                    return;
+                {
+                    if (GetServerRun(_server) == _serverRun)
+                        return;
+                    Trace.WriteLine("The contact card provider is new or gone", Category);
+                    Unlink();
+                }
                 settings remote = ReadRemoteSettings();
                 try
                 {
@@ -295,6 +323,7 @@ namespace occaInterface
                     _proxy = new RemotableContactCardObjectProxy();
                     _proxy.MessageArrived += new MessageArrivedEvent(Proxy_MessageArrived);
                     server.MessageArrived += new MessageArrivedEvent(_proxy.LocallyHandleMessageArrived);
+                    _serverRun = GetServerRun(server);
                     _server = server;
                     Trace.WriteLine("Linked to the contact card provider at " + remote.server + ":" + remote.port, Category);
                 }
@@ -324,6 +353,24 @@ namespace occaInterface
                 {
                 }
                 _server = null;
+            }
+        }
+
+        /// <summary>
+        /// Tells one run of the provider from the next at the same endpoint: the lease of its
+        /// object is made anew in each run, and so is the lease's address; null when the
+        /// provider is not there.
+        /// </summary>
+        private static string GetServerRun(IServerObject server)
+        {
+            try
+            {
+                object lease = ((MarshalByRefObject)server).GetLifetimeService();
+                return lease == null ? "" : RemotingServices.GetObjectUri((MarshalByRefObject)lease);
+            }
+            catch (Exception)
+            {
+                return null;
             }
         }
 
