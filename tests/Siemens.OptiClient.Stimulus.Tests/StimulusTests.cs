@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -268,6 +269,50 @@ namespace Siemens.OptiClient.Stimulus.Tests
             Messenger.SendMessage(MediaTypes.Phone, "HandsetHookOff", "");
             Thread.Sleep(300);
             Assert.Equal(2, m_provider.Line.Dialled.Length);
+        }
+
+        [Fact]
+        public void TheSoftPhoneKeypadShowsTheDisplayLinesAndWhereItsKeysAre()
+        {
+            PluginType type = PluginType.GetTypeFromFile(typeof(StimulusProvider).Assembly.Location, typeof(StimulusProvider).FullName);
+            StimulusProvider stimulus = (StimulusProvider)PluginManager.ProviderPlugins.CreateProvider(type.CreateParameter(new XmlFileSerializer(m_sFile)), type);
+            try
+            {
+                using (Form window = new Form())
+                {
+                    // As in the client, the keypad is made before the provider starts.
+                    SoftPhone.SoftPhone keypad = new SoftPhone.SoftPhone();
+                    window.Controls.Add(keypad);
+                    window.Show();
+                    stimulus.Start();
+                    Control line2 = keypad.Controls.Find("LabelDisplayLine2", true).Single();
+                    Assert.True(SpinWait.SpinUntil(() => { System.Windows.Forms.Application.DoEvents(); return line2.Text == "4000"; }, 2000));
+                    Assert.NotEqual(0, LightPixels(line2));
+                    Assert.NotEqual(0, LightPixels(keypad.Controls.Find("PictureBox_Button2", true).Single()));
+                }
+            }
+            finally
+            {
+                stimulus.Stopp();
+                PluginManager.ProviderPlugins.DestroyProvider(stimulus);
+            }
+        }
+
+        /// <summary>
+        /// The pixels of the control's painting that are lighter than mid grey.
+        /// </summary>
+        private static int LightPixels(Control control)
+        {
+            using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
+                int iCount = 0;
+                for (int x = 0; x < bitmap.Width; x++)
+                    for (int y = 0; y < bitmap.Height; y++)
+                        if (bitmap.GetPixel(x, y).GetBrightness() > 0.5f)
+                            iCount++;
+                return iCount;
+            }
         }
     }
 }

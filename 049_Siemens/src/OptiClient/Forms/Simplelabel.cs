@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 namespace Siemens.OptiClient.Forms
 {
@@ -8,5 +9,16 @@ namespace Siemens.OptiClient.Forms
 	/// </summary>
 	public class Simplelabel : Siemens.Windows.Forms.Label
 	{
+		/// <summary>
+		/// A label lower than a line of its font shows the line cut off at its bottom, as on
+		/// Windows; Mono's Label draws no line that does not fit whole.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			if (Font.Height <= ClientSize.Height)
+				base.OnPaint(e);
+			else
+				TextRenderer.DrawText(e.Graphics, base.Text, Font, ClientRectangle, ForeColor, TextFormatFlags.SingleLine);
+		}
 	}
 }
