@@ -122,6 +122,69 @@ namespace Siemens.OptiClient.SipServiceProviderTests
             }
         }
 
+        [Fact]
+        public void TheDeviceForwardsAreTheProvidersForwardFeaturesSwitchedThroughThem()
+        {
+            SIPFunctionalParameters param = new SIPFunctionalParameters();
+            param.Connection.RegistrarUserid = "4712";
+            SipServiceProvider plugin = new SipServiceProvider(param);
+            plugin.Start();
+            try
+            {
+                DeviceService.Forwards.Manager forwards = plugin.GetServices().OfType<DeviceService.DeviceService>().Single().ForwardsManager;
+                forwards.AddRequest("Busy", "201", "");
+                DeviceForward feature = plugin.ServiceProvider.DeviceFeatureManager.Features.OfType<DeviceForward>().Single();
+                Assert.Equal(DeviceForward.Modes.Busy, feature.Mode);
+                DeviceService.Forwards.Forward forward = (DeviceService.Forwards.Forward)forwards["Busy:201"];
+                Assert.Equal("Besetzt zu 201", forward.Text);
+
+                forward.Invoke();
+                Assert.True(feature.Checked);
+                Assert.True(forward.Checked);
+                Assert.True(plugin.ServiceProvider.LineManager.Lines.Single().ForwardState);
+                forward.Invoke();
+                Assert.False(forward.Checked);
+                Assert.False(plugin.ServiceProvider.LineManager.Lines.Single().ForwardState);
+
+                forwards.DeleteRequest(forward);
+                Assert.Empty(plugin.ServiceProvider.DeviceFeatureManager.Features);
+                Assert.Empty(forwards.Items);
+            }
+            finally
+            {
+                plugin.Stopp();
+            }
+        }
+
+        [Fact]
+        public void TheDeviceLinesAreTheProvidersLinesWithTheirCalls()
+        {
+            SIPFunctionalParameters param = new SIPFunctionalParameters();
+            param.Connection.RegistrarUserid = "4713";
+            SipServiceProvider plugin = new SipServiceProvider(param);
+            plugin.Start();
+            try
+            {
+                WaitFor(() => plugin.State == Plugin.States.Connected);
+                DeviceService.Lines.Line line = (DeviceService.Lines.Line)plugin.GetServices().OfType<DeviceService.DeviceService>().Single().LinesManager.Items.Single();
+                Assert.Equal(new[] { "4713", "4713" }, new[] { line.Id, line.Text });
+                Assert.True(line.Enabled);
+                Assert.Equal(DeviceService.Lines.Line.Modes.Primary, line.Mode);
+
+                Assert.True(plugin.AudioConnectionService.InitConnection(Siemens.OptiClient.Base.MediaTypes.Audio, "1234"));
+                WaitFor(() => line.LineState == DeviceService.Lines.Line.LineStates.Action);
+                Assert.Equal("1234", line.Connections.Items.Single().Remote.Uri.Address);
+
+                ConnectionManager.Connections.Single().CommandManager.GetCommand("Clear").Invoke();
+                WaitFor(() => line.LineState == DeviceService.Lines.Line.LineStates.Idle);
+                Assert.Empty(line.Connections.Items);
+            }
+            finally
+            {
+                plugin.Stopp();
+            }
+        }
+
         static void WaitFor(System.Func<bool> condition)
         {
             System.DateTime end = System.DateTime.Now.AddSeconds(10);

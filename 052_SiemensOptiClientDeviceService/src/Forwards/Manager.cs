@@ -43,6 +43,16 @@ namespace Siemens.OptiClient.DeviceService.Forwards
 
         /// <summary>Initializes a new instance of the <b>Manager</b> class by the specified parameters</summary>
         /// <param name="sText">The displayable text for the human UI</param>
+        /// <param name="bAddToGlobal">False keeps the manager out of the global list, which holds one manager per id, e.g. for the device of a second provider</param>
+        public Manager(string sText, bool bAddToGlobal)
+            : base("Device.Forward", sText, bAddToGlobal)
+        {
+            this.ItemAdded += new DictionaryManager<string, Command>.ItemEventHandler(this.Manager_ItemAdded);
+            this.ItemRemoved += new DictionaryManager<string, Command>.ItemEventHandler(this.Manager_ItemRemoved);
+        }
+
+        /// <summary>Initializes a new instance of the <b>Manager</b> class by the specified parameters</summary>
+        /// <param name="sText">The displayable text for the human UI</param>
         /// <param name="iMaxLength">The max char count</param>
         /// <param name="eCharacterCasing">The character casing of the input field</param>
         /// <param name="eCharacterRestriction">The restricted characters of the input field</param>

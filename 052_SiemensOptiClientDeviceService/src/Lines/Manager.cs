@@ -21,6 +21,16 @@ namespace Siemens.OptiClient.DeviceService.Lines
             this.ItemRemoved += new DictionaryManager<string, Command>.ItemEventHandler(this.Manager_ItemRemoved);
         }
 
+        /// <summary>Initializes a new instance of the <b>Manager</b> class by the specified parameters</summary>
+        /// <param name="sText">The displayable text for the human UI</param>
+        /// <param name="bAddToGlobal">False keeps the manager out of the global list, which holds one manager per id, e.g. for the device of a second provider</param>
+        public Manager(string sText, bool bAddToGlobal)
+            : base("Device.Line", sText, bAddToGlobal)
+        {
+            this.ItemAdded += new DictionaryManager<string, Command>.ItemEventHandler(this.Manager_ItemAdded);
+            this.ItemRemoved += new DictionaryManager<string, Command>.ItemEventHandler(this.Manager_ItemRemoved);
+        }
+
         /// <summary>Handles the ItemAdded event of the items collection</summary>
         /// <param name="sender">Object which raised the ItemAdded event</param>
         /// <param name="e">EventData of the ItemAdded event</param>

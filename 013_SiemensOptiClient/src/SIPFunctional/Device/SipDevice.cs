@@ -7,14 +7,15 @@ namespace Siemens.OptiClient.SIPFunctional.Device
 {
   /// <summary>
   /// The SIP phone as the client's device: its user is the user of the provider's first line,
-  /// taken when the provider has registered; it is connected as its plug-in is.
+  /// taken when the provider has registered; it is connected as its plug-in is. Its forwards
+  /// and lines are the provider's.
   /// </summary>
   internal class SipDevice : Siemens.OptiClient.DeviceService.DeviceService
   {
     private IServiceProvider m_serviceProvider;
 
     public SipDevice(Provider provider, IServiceProvider serviceProvider)
-      : base(provider, null, null, null, null, null, null, null)
+      : base(provider, null, null, new SipForwardsManager(serviceProvider.DeviceFeatureManager), new SipLinesManager(serviceProvider.LineManager), null, null, null)
     {
       m_serviceProvider = serviceProvider;
       m_serviceProvider.StateChanged += new EventHandler(ServiceProvider_StateChanged);
