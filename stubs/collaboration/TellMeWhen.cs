@@ -79,7 +79,7 @@ namespace CollaborationServer
         public override TellMeWhenInfo GetTellMeWhenByContact(Contact cntct)
         {
             DropExpired();
-            return m_listAlerts.Find(delegate(TellMeWhenInfo alert) { return (object)alert.ContactInfo == (object)cntct; });
+            return m_listAlerts.Find(delegate(TellMeWhenInfo alert) { return IsFor(alert, cntct); });
         }
 
         public override TellMeWhenNotificationType[] GetNotificationTypes()
@@ -116,12 +116,22 @@ namespace CollaborationServer
             DropExpired();
             foreach (TellMeWhenInfo alert in m_listAlerts.ToArray())
             {
-                if ((object)alert.ContactInfo == (object)contact && alert.TriggerValue.ID == status.Id)
+                if (IsFor(alert, contact) && alert.TriggerValue.ID == status.Id)
                 {
                     OnTellMeWhenTriggered(new TellMeWhenListEventArgs(alert));
                     Remove(alert);
                 }
             }
+        }
+
+        /// <summary>
+        /// An alert is for the contact it was set on, or for the contact of the same user that
+        /// the contact list took over when the user was added to it.
+        /// </summary>
+        private static bool IsFor(TellMeWhenInfo alert, Contact contact)
+        {
+            return (object)alert.ContactInfo == (object)contact || (contact != null && alert.ContactInfo != null
+                && !string.IsNullOrEmpty(contact.ExternalId) && alert.ContactInfo.ExternalId == contact.ExternalId);
         }
 
         private int IndexOf(string sTellMeWhenId)
