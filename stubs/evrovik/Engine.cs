@@ -2,7 +2,8 @@
 // neither). It keeps one system phone: its display, function keys with LEDs, hook, dialled digits,
 // calls, features (do-not-disturb, code lock...), forwards and parked calls. The phone side is
 // driven by the commands of 051's EvrovikClient; the TAPI side by the commands of the TapiWrapper
-// stand-in (names "Tapi..."); the far end by "Pbx..." commands (evrovik -ring/-hangup/-state).
+// stand-in (names "Tapi..."); the far end by "Pbx..." commands (evrovik -ring/-hangup/-state, and
+// -park for the phone's user parking the connected call).
 // State changes go out as events to the connections of each side.
 using System;
 using System.Collections.Generic;
@@ -307,6 +308,15 @@ namespace Evrovik
                     return "";
                 case "PbxState":
                     return State();
+                case "PbxPark":
+                    // the phone's user parks the connected call
+                    Call current = m_listCalls.Find(c => c.State == Connected);
+                    if (current == null)
+                    {
+                        return "no call";
+                    }
+                    int iParkPos = ParkCall(current);
+                    return iParkPos > 0 ? "parked at " + iParkPos : "no park position free";
 
                 default:
                     return "";
@@ -704,9 +714,10 @@ namespace Evrovik
                     Display(1, call.Number);
                     break;
                 case Connected:
+                    // the duration runs on the partner's row, the one the client mirrors as it ticks
                     Display(0, sParty);
                     Display(1, "");
-                    ToPhone("EnableLocalTime", 1, 1, 16);
+                    ToPhone("EnableLocalTime", 1, 0, 16);
                     break;
                 case OnHold:
                     Display(1, "On hold");
@@ -812,22 +823,30 @@ namespace Evrovik
                     Remove(other, Transferred);
                     return true;
                 case Park:
-                    for (int iPos = 1; iPos <= 10; iPos++)
-                    {
-                        if (!m_dictParked.ContainsKey(iPos))
-                        {
-                            m_dictParked[iPos] = call;
-                            Log("call " + call.Id + " parked at " + iPos);
-                            ToTapi("TapiParkResult", iPos);
-                            Remove(call, Disconnected);
-                            return true;
-                        }
-                    }
-                    return false;
+                    return ParkCall(call) > 0;
                 default:
                     Log("call function " + iFunction + " not offered");
                     return false;
             }
+        }
+
+        /// <summary>
+        /// Parks the call at the first free position (1 to 10); 0 when all are taken.
+        /// </summary>
+        private int ParkCall(Call call)
+        {
+            for (int iPos = 1; iPos <= 10; iPos++)
+            {
+                if (!m_dictParked.ContainsKey(iPos))
+                {
+                    m_dictParked[iPos] = call;
+                    Log("call " + call.Id + " parked at " + iPos);
+                    ToTapi("TapiParkResult", iPos);
+                    Remove(call, Disconnected);
+                    return iPos;
+                }
+            }
+            return 0;
         }
 
         private bool Unpark(int iPos)

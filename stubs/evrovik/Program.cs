@@ -1,7 +1,7 @@
 // Stand-in for the HFA engine "evrovik" (see Engine.cs). Started by the HFA provider as
 // "evrovik -p PORT", it serves the phone and TAPI sides on 127.0.0.1:PORT (6763 when not given).
 // Run as "evrovik -p PORT -ring NUMBER [NAME]", "-hangup" or "-state" it plays the far end
-// against the running engine and prints its answer.
+// against the running engine and prints its answer; "-park" parks the phone's connected call.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -30,6 +30,9 @@ namespace Evrovik
                         break;
                     case "-state":
                         command = new Message("PbxState");
+                        break;
+                    case "-park":
+                        command = new Message("PbxPark");
                         break;
                 }
             }

@@ -201,6 +201,34 @@ namespace Siemens.OptiClient.Hfa.Tests
         }
 
         [Fact]
+        public void AnsweredCallShowsThePartnerBesideTheRunningDuration()
+        {
+            HfaConnectionService service = m_engine.Service<HfaConnectionService>();
+            HfaPhoneService phone = m_engine.Service<HfaPhoneService>();
+            EngineFixture.Wait(() => service.IsConnected, "TAPI in service");
+            HfaConnection connection = null;
+            ConnectionEventHandler added = delegate(object sender, ConnectionEventArgs e) { connection = e.Connection as HfaConnection; };
+            ConnectionManager.ConnectionAdded += added;
+            try
+            {
+                string sEngine = Path.Combine(Path.GetDirectoryName(typeof(HfaProvider).Assembly.Location), "evrovik.exe");
+                Process.Start(new ProcessStartInfo("mono", "\"" + sEngine + "\" -p " + HfaProvider.s_iEvrovikPort + " -ring 3304 \"Ida Jung\"") { UseShellExecute = false }).WaitForExit();
+                EngineFixture.Wait(() => connection != null && connection.CommandManager["Accept"] != null, "the call offered");
+                connection.CommandManager["Accept"].Invoke();
+
+                // the duration ticks on the first line without pushing the partner out
+                EngineFixture.Wait(() => phone.DisplayLine1.Contains("00:00:02"), "the duration running");
+                Assert.StartsWith("Ida Jung", phone.DisplayLine1);
+                connection.CommandManager["Clear"].Invoke();
+                EngineFixture.Wait(() => connection.State == ConnectionState.Disconnected, "the call cleared");
+            }
+            finally
+            {
+                ConnectionManager.ConnectionAdded -= added;
+            }
+        }
+
+        [Fact]
         public void ParkedCallIsOfferedAtItsPositionAndComesBackWhenUnparked()
         {
             HfaConnectionService service = m_engine.Service<HfaConnectionService>();
