@@ -2,8 +2,9 @@
 // cannot be had here). It is its own registrar: a line registers its user with the engine that made
 // it. A call to a user registered at the engine reaches that line as an incoming session; a call to
 // any other address is answered by a far end that the engine plays from its own state: it rings
-// after RingDelay, answers after AnswerDelay, confirms hold and retrieve, and takes a clear. All
-// events come from the engine's own thread, one after the other, as from a SIP stack's thread.
+// after RingDelay, answers after AnswerDelay, confirms hold and retrieve, takes a clear, and on a
+// REFER (blind transfer) calls the target itself, which it writes as a trace line to the console.
+// All events come from the engine's own thread, one after the other, as from a SIP stack's thread.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -12,7 +13,8 @@ namespace Elmerio.Sip
 {
 	/// <summary>
 	/// A SIP response: the status code and its reason phrase ("180 Ringing", "200 OK", "486 Busy
-	/// Here"), to the method it answers ("INVITE", "HOLD" and "RETRIEVE" for the re-INVITEs).
+	/// Here"), to the method it answers ("INVITE", "HOLD" and "RETRIEVE" for the re-INVITEs,
+	/// "REFER", "BYE").
 	/// </summary>
 	public class SipResponseEventArgs : EventArgs
 	{
@@ -157,7 +159,7 @@ namespace Elmerio.Sip
 			}, Math.Max(RingDelay, AnswerDelay));
 		}
 
-		private static string UserOf(string target)
+		internal static string UserOf(string target)
 		{
 			string user = target;
 			int colon = user.IndexOf(':');
@@ -347,6 +349,24 @@ namespace Elmerio.Sip
 		public void Retrieve()
 		{
 			ReInvite("RETRIEVE", false);
+		}
+
+		/// <summary>
+		/// REFER of an established dialog (blind transfer): 202 Accepted, and the other side, the
+		/// far end or the engine's user, calls the target as an INVITE of its own that the engine
+		/// routes; the referring side then ends the dialog with Terminate.
+		/// </summary>
+		public void Refer(string target)
+		{
+			_engine.Post(delegate
+			{
+				if (Ended || !Established)
+					return;
+				string transferee = Peer != null ? Peer.Line.User : SipEngine.UserOf(Remote);
+				Console.WriteLine("SipEngine: REFER from " + Line.User + " to " + transferee + ": transfer to " + target);
+				OnResponse("REFER", 202, "Accepted");
+				_engine.Route(new SipSession(_engine, new SipLine(_engine, transferee, Line.Domain), target, false), target);
+			});
 		}
 
 		/// <summary>BYE, or CANCEL before the call is answered.</summary>

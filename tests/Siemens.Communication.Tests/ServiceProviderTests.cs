@@ -88,8 +88,8 @@ namespace Siemens.Communication.Tests
             call.DefaultCommand.Invoke();
             WaitFor(() => _provider.CallManager.Calls.Length == 0);
 
-            Assert.Equal(new[] { "WaitOutgoing:Clear", "WaitRingback:Clear", "Connected:Clear,Hold", "Held:Retrieve,Clear",
-                "Connected:Clear,Hold", "WaitRelease:", "Disconnected:" }, seen);
+            Assert.Equal(new[] { "WaitOutgoing:Clear", "WaitRingback:Clear", "Connected:Clear,Hold,TransferTo", "Held:Retrieve,Clear",
+                "Connected:Clear,Hold,TransferTo", "WaitRelease:", "Disconnected:" }, seen);
             Assert.Equal(DisconnectReason.LocalCleared, call.DisconnectReason);
             Assert.Equal(LineConditions.Idle, line.Conditions);
         }

@@ -185,6 +185,56 @@ namespace Siemens.OptiClient.SipServiceProviderTests
             }
         }
 
+        [Fact]
+        public void TheConnectionsTransferToPutsTheFarEndThroughToTheDestinationAndEndsTheCallHere()
+        {
+            SIPFunctionalParameters param = new SIPFunctionalParameters();
+            param.Connection.RegistrarUserid = "4714";
+            SipServiceProvider plugin = new SipServiceProvider(param);
+            plugin.Start();
+            try
+            {
+                WaitFor(() => plugin.State == Plugin.States.Connected);
+                plugin.AudioConnectionService.InitConnection(Siemens.OptiClient.Base.MediaTypes.Audio, "5551234");
+                WaitFor(() => ConnectionManager.Connections.Any(c => c.State == ConnectionState.Connected));
+                Connection connection = ConnectionManager.Connections.Single();
+
+                // The destination is this line itself, so the far end's call put through shows here.
+                Siemens.OptiClient.Common.Commands.Command transfer = connection.CommandManager.GetCommand("TransferTo");
+                transfer.Params[0].Value = "4714";
+                transfer.Invoke();
+                WaitFor(() => connection.State == ConnectionState.Disconnected);
+                WaitFor(() => ConnectionManager.Connections.Any(c => c != connection && c.Remote.Uri.Address == "5551234"));
+            }
+            finally
+            {
+                plugin.Stopp();
+            }
+        }
+
+        [Fact]
+        public void WithBlindTransferDisabledAConnectedCallOffersNoTransferTo()
+        {
+            SIPFunctionalParameters param = new SIPFunctionalParameters();
+            param.Connection.RegistrarUserid = "4715";
+            param.Functions.Switching.BlindTransferDisabled = true;
+            SipServiceProvider plugin = new SipServiceProvider(param);
+            plugin.Start();
+            try
+            {
+                WaitFor(() => plugin.State == Plugin.States.Connected);
+                plugin.AudioConnectionService.InitConnection(Siemens.OptiClient.Base.MediaTypes.Audio, "5551234");
+                WaitFor(() => ConnectionManager.Connections.Any(c => c.State == ConnectionState.Connected));
+                Connection connection = ConnectionManager.Connections.Single();
+                Assert.NotNull(connection.CommandManager.GetCommand("Clear"));
+                Assert.Null(connection.CommandManager.GetCommand("TransferTo"));
+            }
+            finally
+            {
+                plugin.Stopp();
+            }
+        }
+
         static void WaitFor(System.Func<bool> condition)
         {
             System.DateTime end = System.DateTime.Now.AddSeconds(10);

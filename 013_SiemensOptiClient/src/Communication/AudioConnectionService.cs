@@ -212,14 +212,14 @@ namespace Siemens.OptiClient.Communication
 
     /// <summary>
     /// A command of a call as a connection command: enabled while the call's is; invoking it
-    /// invokes the call's.
+    /// invokes the call's with the values of its parameters (e.g. the transfer's destination).
     /// </summary>
     private class CallConnectionCommand : AudioCommand
     {
       private CallCommand m_callCommand;
 
       public CallConnectionCommand(CallCommand callCommand, int iPriority)
-        : base(callCommand.Id, iPriority, callCommand.Text, callCommand.Description)
+        : base(callCommand.Id, iPriority, callCommand.Text, callCommand.Description, Array.ConvertAll(callCommand.Parameters, delegate(CallCommandParameter p) { return new CommandParam(p.Id, p.Text); }))
       {
         m_callCommand = callCommand;
         Enabled = callCommand.Enabled;
@@ -228,6 +228,8 @@ namespace Siemens.OptiClient.Communication
 
       public override ResultArgs Invoke()
       {
+        foreach (CallCommandParameter parameter in m_callCommand.Parameters)
+          parameter.Value = GetParam(parameter.Id).Value;
         m_callCommand.Invoke();
         return base.Invoke();
       }

@@ -118,6 +118,14 @@ namespace Siemens.Communication.SipServiceProvider
         }
 
         /// <summary>
+        /// Connected calls offer no blind transfer (TransferTo).
+        /// </summary>
+        internal bool BlindTransferDisabled
+        {
+            get { return SipParameters.Services.BlindTransferDisabled; }
+        }
+
+        /// <summary>
         /// The line outgoing calls take: the preferred one, else the primary one, else the first.
         /// </summary>
         internal SipLine OutgoingLine

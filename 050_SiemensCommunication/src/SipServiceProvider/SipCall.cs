@@ -16,6 +16,7 @@ namespace Siemens.Communication.SipServiceProvider
         internal const string Hold = "Hold";
         internal const string Retrieve = "Retrieve";
         internal const string Clear = "Clear";
+        internal const string TransferTo = "TransferTo";
 
         private ServiceProvider _provider;
         private SipSession _session;
@@ -41,7 +42,7 @@ namespace Siemens.Communication.SipServiceProvider
                 AddMediaHandler(_video);
                 MediaTypes = MediaTypes.Audio | MediaTypes.Video;
             }
-            foreach (string id in new string[] { Accept, Reject, Hold, Retrieve, Clear })
+            foreach (string id in new string[] { Accept, Reject, Hold, Retrieve, Clear, TransferTo })
             {
                 CallCommand command = new SipCallCommand(id);
                 command.Invoked += Command_Invoked;
@@ -66,9 +67,10 @@ namespace Siemens.Communication.SipServiceProvider
         }
 
         /// <summary>
-        /// The commands of a state, the default command first.
+        /// The commands of a state, the default command first; a connected call offers the blind
+        /// transfer unless it is disabled.
         /// </summary>
-        internal static string[] CommandIds(CallState state)
+        internal static string[] CommandIds(CallState state, bool blindTransferDisabled)
         {
             switch (state)
             {
@@ -79,7 +81,7 @@ namespace Siemens.Communication.SipServiceProvider
                     return new string[] { Clear };
                 case CallState.Connected:
                 case CallState.RemotelyOnHold:
-                    return new string[] { Clear, Hold };
+                    return blindTransferDisabled ? new string[] { Clear, Hold } : new string[] { Clear, Hold, TransferTo };
                 case CallState.Held:
                     return new string[] { Retrieve, Clear };
                 default:
@@ -96,7 +98,7 @@ namespace Siemens.Communication.SipServiceProvider
                 return;
 
             CommandCollection.Clear();
-            foreach (string id in CommandIds(state))
+            foreach (string id in CommandIds(state, _provider.BlindTransferDisabled))
                 CommandCollection.Add(_commands[id]);
             DefaultCommand = CommandCollection.Count > 0 ? Commands[0] : null;
             OnCommandsChanged();
@@ -138,6 +140,9 @@ namespace Siemens.Communication.SipServiceProvider
                         SetState(CallState.WaitRelease, DisconnectReason.None);
                         _session.Terminate();
                         break;
+                    case TransferTo:
+                        _session.Refer(_provider.ToDialString(e.Command.Parameters[0].Value));
+                        break;
                 }
             });
         }
@@ -162,6 +167,12 @@ namespace Siemens.Communication.SipServiceProvider
             {
                 _audio.MediaDirections = MediaDirections.Send | MediaDirections.Receive;
                 SetState(_session.RemoteHold ? CallState.RemotelyOnHold : CallState.Connected, DisconnectReason.None);
+            }
+            else if (e.Code == 202 && e.Method == "REFER")
+            {
+                // The far end calls the transfer target; the call leaves this line.
+                SetState(CallState.WaitRelease, DisconnectReason.None);
+                _session.Terminate();
             }
             else if (e.Method == "BYE")
             {
@@ -205,7 +216,7 @@ namespace Siemens.Communication.SipServiceProvider
         }
 
         /// <summary>
-        /// A command with its text from the language files.
+        /// A command with its text from the language files; the transfer takes its destination.
         /// </summary>
         private class SipCallCommand : CallCommand
         {
@@ -213,6 +224,8 @@ namespace Siemens.Communication.SipServiceProvider
                 : base(id)
             {
                 Text = Lng.GetString("SipServiceProvider", "Command." + id, id);
+                if (id == TransferTo)
+                    Parameters = new CallCommandParameter[] { new CallCommandParameter("Destination", Lng.GetString("SipServiceProvider", "Command.TransferTo.Destination", "Destination")) };
             }
         }
 

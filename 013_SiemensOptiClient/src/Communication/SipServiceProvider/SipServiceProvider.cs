@@ -107,7 +107,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
 
     /// <summary>
     /// The provider's parameters from the plug-in's: codecs and bandwidth, the switch's access
-    /// codes as the provider's actions and hunt group codes.
+    /// codes as the provider's actions and hunt group codes, whether calls offer the transfer.
     /// </summary>
     public static SipServiceProviderParameters ToServiceProviderParameters(SIPFunctionalParameters param)
     {
@@ -160,6 +160,7 @@ namespace Siemens.OptiClient.Communication.SipServiceProvider
       huntingGroup.AccessCodeBusy = codes.Huntgroup.BusyId;
       huntingGroup.AccessCodeLogin = codes.Huntgroup.LoginId;
       huntingGroup.AccessCodeLogoff = codes.Huntgroup.LogoffId;
+      result.Services.BlindTransferDisabled = param.Functions.Switching.BlindTransferDisabled;
       return result;
     }
 

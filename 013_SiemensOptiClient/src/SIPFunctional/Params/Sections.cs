@@ -29,5 +29,16 @@ namespace Siemens.OptiClient.SIPFunctional.Params
   /// </summary>
   public class Switching
   {
+    private bool m_bBlindTransferDisabled;
+
+    /// <summary>
+    /// Connected calls offer no transfer to another number.
+    /// </summary>
+    [Serialize(StorageRelevancy.User)]
+    public bool BlindTransferDisabled
+    {
+      get { return m_bBlindTransferDisabled; }
+      set { m_bBlindTransferDisabled = value; }
+    }
   }
 }
