@@ -11,6 +11,7 @@ using Siemens.OptiClient.PhoneControls;
 using Siemens.OptiClient.PhoneControls.Notifications;
 using Siemens.OptiClient.Plugins;
 using Siemens.OptiClient.Plugins.Controls;
+using Siemens.OptiClient.TellMeWhenService;
 using Siemens.Runtime;
 
 namespace Siemens.OptiClient
@@ -19,7 +20,8 @@ namespace Siemens.OptiClient
 	/// The "search or dial" panel of the phone controls, docked left in the main window. What the
 	/// user picks there (dial, mail, chat...) goes to the connection services; below the panel the
 	/// notification centre opens, and while a call can be transferred its transfer popup. An
-	/// incoming call that ends unanswered becomes a missed-call notification.
+	/// incoming call that ends unanswered becomes a missed-call notification, a fired tell-me-when
+	/// alert a notification with its call-back buttons.
 	/// </summary>
 	public class SearchOrDialView : BoxControl, IView
 	{
@@ -28,6 +30,7 @@ namespace Siemens.OptiClient
 		private static readonly string l_sNotifications = Lng.GetString(lng_topic, "Notifications.Text", "Notifications ({0})");
 		private static readonly string l_sTransfer = Lng.GetString(lng_topic, "Transfer.Text", "Transfer...");
 		private static readonly string l_sMissedCall = Lng.GetString(lng_topic, "MissedCall.Text", "Missed call");
+		private static readonly string l_sTellMeWhen = Lng.GetString(lng_topic, "TellMeWhen.Text", "Now available");
 
 		/// <summary>
 		/// The id of the command of a call that transfers it to the number in its first parameter.
@@ -42,6 +45,7 @@ namespace Siemens.OptiClient
 		/// Incoming calls not answered yet.
 		/// </summary>
 		private readonly System.Collections.Generic.List<AudioConnection> m_listRinging = new System.Collections.Generic.List<AudioConnection>();
+		private readonly TellMeWhenService.TellMeWhenService m_tellMeWhen = (TellMeWhenService.TellMeWhenService)PluginManager.GetService(typeof(TellMeWhenService.TellMeWhenService));
 
 		public SearchOrDialView()
 		{
@@ -75,6 +79,8 @@ namespace Siemens.OptiClient
 			ConnectionManager.ConnectionAdded += new ConnectionEventHandler(Connections_Changed);
 			ConnectionManager.ConnectionStateChanged += new ConnectionEventHandler(Connections_Changed);
 			ConnectionManager.ConnectionRemoved += new ConnectionEventHandler(ConnectionManager_ConnectionRemoved);
+			if (m_tellMeWhen != null)
+				m_tellMeWhen.TellMeWhenTriggered += new EventHandler<TellMeWhenListEventArgs>(TellMeWhen_Triggered);
 			UpdateNotifications();
 		}
 
@@ -90,6 +96,8 @@ namespace Siemens.OptiClient
 				ConnectionManager.ConnectionAdded -= new ConnectionEventHandler(Connections_Changed);
 				ConnectionManager.ConnectionStateChanged -= new ConnectionEventHandler(Connections_Changed);
 				ConnectionManager.ConnectionRemoved -= new ConnectionEventHandler(ConnectionManager_ConnectionRemoved);
+				if (m_tellMeWhen != null)
+					m_tellMeWhen.TellMeWhenTriggered -= new EventHandler<TellMeWhenListEventArgs>(TellMeWhen_Triggered);
 			}
 			base.Dispose(disposing);
 		}
@@ -189,6 +197,21 @@ namespace Siemens.OptiClient
 				null, new Point(10, 12), new Size(55, 55), contact.Name, new Point(77, 32), sNumber, new Point(77, 52),
 				DateTime.Now.ToString(), contact, "", call.Guid.ToString());
 			NotificationManager.RegisterToast(panel.NotificationKey, panel);
+		}
+
+		/// <summary>
+		/// Each fired alert is a notification of its own, about the alert's contact.
+		/// </summary>
+		private static void TellMeWhen_Triggered(object sender, TellMeWhenListEventArgs e)
+		{
+			foreach (TellMeWhenInfo alert in e.TellMeWhenList)
+			{
+				Contact contact = alert.ContactInfo;
+				TellMeWhenNotificationPanel panel = new TellMeWhenNotificationPanel(Guid.NewGuid().ToString(), l_sTellMeWhen, new Point(77, 12),
+					null, new Point(10, 12), new Size(55, 55), contact.DisplayName, new Point(77, 32), contact.Address, new Point(77, 52),
+					DateTime.Now.ToString(), alert);
+				NotificationManager.RegisterToast(panel.NotificationKey, panel);
+			}
 		}
 		#endregion
 

@@ -17,7 +17,8 @@ namespace Siemens.OptiClient.PhoneControls.Tests
 {
     /// <summary>
     /// The "search or dial" panel with the collaboration server: the presence of the contact rows
-    /// with their tell-me-when alerts, and the server's groups in the group bar.
+    /// with their tell-me-when alerts, a fired alert in the notification centre, and the server's
+    /// groups in the group bar.
     /// </summary>
     public class CollaborationTests : IDisposable
     {
@@ -94,7 +95,7 @@ namespace Siemens.OptiClient.PhoneControls.Tests
         }
 
         [Fact]
-        public void ARowShowsThePresenceOfTheStoreAndItsAlertFiresWhenTheStoreMakesHimAvailable()
+        public void ARowShowsThePresenceOfTheStoreAndItsAlertFiresAsANotificationWhenTheStoreMakesHimAvailable()
         {
             ShowView();
             Assert.Equal(PresenceState.Busy, Row("Ben").ContactInfo.PresenceState);
@@ -112,6 +113,11 @@ namespace Siemens.OptiClient.PhoneControls.Tests
             Assert.True(PhoneFixture.Pump(() => listFired.Count > 0 && Row("Ben").ContactInfo.PresenceState == PresenceState.Available));
             Assert.Equal(new[] { "ben@example.com" }, listFired.ToArray());
             Assert.Null(service.GetTellMeWhenByContact(Row("Ben").ContactInfo.Contact));
+
+            // The fired alert is a notification about him in the notification centre.
+            TellMeWhenNotificationPanel notification = NotificationManager.MissedNotificationToasters.OfType<TellMeWhenNotificationPanel>().Single();
+            NotificationManager.UnregisterToast(notification.NotificationKey);
+            Assert.Equal("Ben Cramer", notification.Text1);
         }
 
         [Fact]
