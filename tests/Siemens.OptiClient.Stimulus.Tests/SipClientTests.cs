@@ -110,5 +110,35 @@ namespace Siemens.OptiClient.Stimulus.Tests
             Assert.True(SpinWait.SpinUntil(() => ConnectionManager.Connections.Length == 0, 5000));
             Assert.True(SpinWait.SpinUntil(() => phone.DisplayLine2 == "4000", 2000));
         }
+
+        [Fact]
+        public void TheOwnNumberTypedRingsOnceAndGreenAnswersWithoutANewCall()
+        {
+            PhoneService.PhoneService phone = Start(1000);
+            SoundService.SoundService sound = (SoundService.SoundService)PluginManager.GetService(typeof(SoundService.SoundService));
+
+            Press(phone, "4000");
+            Assert.True(SpinWait.SpinUntil(() => phone.DisplayLine2.StartsWith(" Accept?"), 5000));
+            sound.GreenCommand.Invoke();
+            Assert.True(SpinWait.SpinUntil(() => ConnectionManager.Connections.All(c => c.State == ConnectionState.Connected), 5000));
+            Thread.Sleep(1500);
+            Assert.Equal(2, ConnectionManager.Connections.Length);
+        }
+
+        [Fact]
+        public void MuteIsReleasedWhenTheMutedCallEnds()
+        {
+            PhoneService.PhoneService phone = Start(0);
+            SoundService.SoundService sound = (SoundService.SoundService)PluginManager.GetService(typeof(SoundService.SoundService));
+
+            Press(phone, "1234");
+            phone.InvokeMenu(MenuFeatures.DialTasteOkFeature);
+            Assert.True(SpinWait.SpinUntil(() => ConnectionManager.Connections.Any(c => c.State == ConnectionState.Connected), 5000));
+            sound.MuteCommand.Invoke();
+            Assert.True(sound.MuteCommand.Checked);
+            sound.RedCommand.Invoke();
+            Assert.True(SpinWait.SpinUntil(() => ConnectionManager.Connections.Length == 0, 5000));
+            Assert.False(sound.MuteCommand.Checked);
+        }
     }
 }

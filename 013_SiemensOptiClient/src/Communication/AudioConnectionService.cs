@@ -165,7 +165,8 @@ namespace Siemens.OptiClient.Communication
         switch (m_call.State)
         {
           case CallState.Alerting:
-            State = ConnectionState.Alerting;
+            // A ringing call is Free: the state the Stimulus phone shows as offered.
+            State = ConnectionState.Free;
             break;
           case CallState.WaitOutgoing:
           case CallState.WaitDialtone:

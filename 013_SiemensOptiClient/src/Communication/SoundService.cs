@@ -7,8 +7,8 @@ namespace Siemens.OptiClient.Communication
 {
   /// <summary>
   /// The sound commands of a telephony provider: green answers the ringing call, red clears
-  /// the call, mute switches the microphone of the call off and on; those and the volume are the
-  /// commands it offers.
+  /// the call, mute switches the microphone of the call off and on and is checked while the
+  /// connected call is muted; those and the volume are the commands it offers.
   /// </summary>
   public class SoundService : Siemens.OptiClient.SoundService.SoundService
   {
@@ -29,7 +29,20 @@ namespace Siemens.OptiClient.Communication
     public IAudioServiceProvider AudioServiceProvider
     {
       get { return m_audioServiceProvider; }
-      set { m_audioServiceProvider = value; }
+      set
+      {
+        if (m_audioServiceProvider != null)
+        {
+          m_audioServiceProvider.CallManager.CallRemoved -= CallManager_CallChanged;
+          m_audioServiceProvider.CallManager.CallStateChanged -= CallManager_CallChanged;
+        }
+        m_audioServiceProvider = value;
+        if (m_audioServiceProvider != null)
+        {
+          m_audioServiceProvider.CallManager.CallRemoved += CallManager_CallChanged;
+          m_audioServiceProvider.CallManager.CallStateChanged += CallManager_CallChanged;
+        }
+      }
     }
 
     public LineManager LineManager
@@ -50,13 +63,30 @@ namespace Siemens.OptiClient.Communication
 
     private void MuteCommand_Invoked(object sender, InvokedEventArgs e)
     {
-      Call call = FindCall(CallState.Connected);
-      IAudioMediaHandler audio = call == null ? null : Array.Find(call.MediaHandler, delegate(IMediaHandler handler) { return handler is IAudioMediaHandler; }) as IAudioMediaHandler;
+      IAudioMediaHandler audio = ConnectedAudio();
       if (audio != null)
       {
         audio.Muted = !audio.Muted;
         MuteCommand.SetCheckedTo(audio.Muted);
       }
+    }
+
+    /// <summary>
+    /// Mute follows the calls: checked while the connected call is muted.
+    /// </summary>
+    private void CallManager_CallChanged(object sender, CallEventArgs e)
+    {
+      IAudioMediaHandler audio = ConnectedAudio();
+      MuteCommand.SetCheckedTo(audio != null && audio.Muted);
+    }
+
+    /// <summary>
+    /// The audio of the connected call, null without one.
+    /// </summary>
+    private IAudioMediaHandler ConnectedAudio()
+    {
+      Call call = FindCall(CallState.Connected);
+      return call == null ? null : Array.Find(call.MediaHandler, delegate(IMediaHandler handler) { return handler is IAudioMediaHandler; }) as IAudioMediaHandler;
     }
 
     /// <summary>
