@@ -627,6 +627,8 @@ namespace Siemens.OptiClient.NotesDirectory
             // This placeholder source is overwritten by SetExternalSource before results leave the
             // public search methods.
             con.ExternalSource = "LotusNotes";
+            // The document's note id tells two people of one search apart.
+            con.ExternalId = searchResult["NoteID"];
 
             // map all display allowed fields
             foreach (Criterions criterion in CriterionCollection.Displayable)

@@ -25,8 +25,9 @@ namespace Siemens.OptiClient.PhoneControls
     /// <summary>
     /// Searches the user's Outlook contacts in the background and reports to one of the two
     /// handlers. The Outlook contacts are the directories of the client's Outlook directory
-    /// services (the SQLite databases the Outlook sync fills, outlook.db3); they are searched by
-    /// name.
+    /// services (every SQLite directory carries their id, e.g. outlook.db3, which the Outlook sync
+    /// fills); they are searched by name, or by the digits of a number when the text is a phone
+    /// number.
     /// </summary>
     public class SearchOutlookContactsTask
     {
@@ -61,7 +62,7 @@ namespace Siemens.OptiClient.PhoneControls
                     foreach (DirectoryService.DirectoryService service in new List<DirectoryService.DirectoryService>(PluginManager.GetServices<DirectoryService.DirectoryService>()))
                     {
                         if (service.Id == OutlookDirectoryId && service.IsConnected)
-                            contacts.AddRange(service.SearchByName(_search, int.MaxValue));
+                            contacts.AddRange(Utils.getInstance().IsPhoneNumber(_search) ? service.Lookup(Utils.getInstance().getOnlyNumbers(_search)) : service.SearchByName(_search, int.MaxValue));
                     }
                 }
                 catch (Exception ex)

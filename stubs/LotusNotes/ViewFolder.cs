@@ -2,6 +2,7 @@
 // database. A view shows every document of the database, sorted by its first column; the column
 // names one item or several joined by ':' (each value an entry of its own, as Notes shows
 // multiple values). A key finds the documents with an entry that starts with it, ignoring case.
+// A document's note id is its place in the database file, in hex (the first document is "1").
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -22,9 +23,9 @@ namespace Dalvoro.LotusNotes.Directory
         }
 
         /// <summary>
-        /// The items of the documents the key finds, each document once in view order, e.g. key
-        /// "do" and fields {"FirstName", "LastName"} give [{FirstName=John, LastName=Doe}]. No
-        /// key finds nothing.
+        /// The items of the documents the key finds and each document's note id, each document
+        /// once in view order, e.g. key "do" and fields {"FirstName", "LastName"} give
+        /// [{FirstName=John, LastName=Doe, NoteID=1}]. No key finds nothing.
         /// </summary>
         public NameValueCollection[] Search(string sKey, string[] fields)
         {
@@ -50,6 +51,7 @@ namespace Dalvoro.LotusNotes.Directory
             foreach (KeyValuePair<string, XmlElement> found in listFound)
             {
                 NameValueCollection items = new NameValueCollection();
+                items["NoteID"] = (found.Value.SelectNodes("preceding-sibling::document").Count + 1).ToString("X");
                 foreach (string sField in fields)
                 {
                     string sValue = GetItem(found.Value, sField);

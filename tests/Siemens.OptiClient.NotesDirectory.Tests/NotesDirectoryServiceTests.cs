@@ -71,6 +71,8 @@ namespace Siemens.OptiClient.NotesDirectory.Tests
             IList<Contact> contacts = service.SearchByName("Doe", 10);
 
             Assert.Equal(new[] { "Jane", "John" }, contacts.Select(c => c.FirstName).OrderBy(s => s).ToArray());
+            // The panel keys its rows by ExternalId: the two Does need ids of their own.
+            Assert.Equal(2, contacts.Select(c => c.ExternalId).Where(s => !string.IsNullOrEmpty(s)).Distinct().Count());
             Contact john = contacts.Single(c => c.FirstName == "John");
             Assert.Equal("Doe", john.Name);
             Assert.Equal("Example Corp", john.Company);

@@ -110,7 +110,7 @@ namespace Siemens.OptiClient.PhoneControls.Tests
         }
 
         [Fact]
-        public void AContactOfTheOutlookDatabaseIsFoundByNameOnceTheOptionPageWasApplied()
+        public void AContactOfTheOutlookDatabaseIsFoundByNameAndNumberOnceTheOptionPageWasApplied()
         {
             // As the client at its start: the data folder, where the Outlook database is kept.
             Assert.True(Siemens.OptiClient.Runtime.Path.ReadPathes());
@@ -126,7 +126,7 @@ namespace Siemens.OptiClient.PhoneControls.Tests
                     connection.Open();
                     using (SQLiteCommand command = connection.CreateCommand())
                     {
-                        command.CommandText = "insert or replace into settings values ('IsHashed', 'false'); insert or replace into contacts (firstname, lastname, fullname, uid, xml) values ('olga', 'lind', 'olga lind', 'o-1', @xml)";
+                        command.CommandText = "insert or replace into settings values ('IsHashed', 'false'); insert or replace into contacts (firstname, lastname, fullname, uid, xml) values ('olga', 'lind', 'olga lind', 'o-1', @xml); insert or replace into numbers (number, uid) values ('+4989722199', 'o-1')";
                         command.Parameters.AddWithValue("@xml", "<contact><externalid>o-1</externalid><firstname>Olga</firstname><lastname>Lind</lastname></contact>");
                         command.ExecuteNonQuery();
                     }
@@ -137,6 +137,7 @@ namespace Siemens.OptiClient.PhoneControls.Tests
             try
             {
                 Assert.Equal(new[] { "Olga Lind" }, Search("Olga"));
+                Assert.Equal(new[] { "Olga Lind" }, Search("89 722199"));
             }
             finally
             {
