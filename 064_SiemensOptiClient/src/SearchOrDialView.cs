@@ -45,6 +45,10 @@ namespace Siemens.OptiClient
 		/// Incoming calls not answered yet.
 		/// </summary>
 		private readonly System.Collections.Generic.List<AudioConnection> m_listRinging = new System.Collections.Generic.List<AudioConnection>();
+		/// <summary>
+		/// Incoming calls answered, until they end: whatever states follow, they are no missed calls.
+		/// </summary>
+		private readonly System.Collections.Generic.List<AudioConnection> m_listAnswered = new System.Collections.Generic.List<AudioConnection>();
 		private readonly TellMeWhenService.TellMeWhenService m_tellMeWhen = (TellMeWhenService.TellMeWhenService)PluginManager.GetService(typeof(TellMeWhenService.TellMeWhenService));
 
 		public SearchOrDialView()
@@ -180,7 +184,10 @@ namespace Siemens.OptiClient
 			AudioConnection call = e.Connection as AudioConnection;
 			bool bMissed;
 			lock (m_listRinging)
+			{
 				bMissed = call != null && m_listRinging.Remove(call);
+				m_listAnswered.Remove(call);
+			}
 			if (bMissed)
 				RegisterMissedCall(call);
 			Connections_Changed(sender, e);
@@ -228,15 +235,38 @@ namespace Siemens.OptiClient
 				lock (m_listRinging)
 				{
 					if (call.AudioState != AudioConnection.AudioConnectionState.Idle)
-						m_listRinging.Remove(call);
-					else if (!m_listRinging.Contains(call) && call.State != ConnectionState.Disconnected && ConnectionManager.Connections.Contains(call))
+						Answered(call);
+					else if (!m_listRinging.Contains(call) && !m_listAnswered.Contains(call) && call.State != ConnectionState.Disconnected && ConnectionManager.Connections.Contains(call))
+					{
 						m_listRinging.Add(call);
+						call.AudioStateChanged += new EventHandler(Call_AudioStateChanged);
+					}
 				}
 			}
 			if (InvokeRequired)
 				BeginInvoke(new MethodInvoker(UpdateTransfer));
 			else
 				UpdateTransfer();
+		}
+
+		/// <summary>
+		/// A call is answered once its audio runs, also when its state changed before its audio
+		/// (as the HFA provider's calls do).
+		/// </summary>
+		private void Call_AudioStateChanged(object sender, EventArgs e)
+		{
+			AudioConnection call = (AudioConnection)sender;
+			if (call.AudioState != AudioConnection.AudioConnectionState.Idle)
+				lock (m_listRinging)
+					Answered(call);
+		}
+
+		private void Answered(AudioConnection call)
+		{
+			call.AudioStateChanged -= new EventHandler(Call_AudioStateChanged);
+			m_listRinging.Remove(call);
+			if (!m_listAnswered.Contains(call))
+				m_listAnswered.Add(call);
 		}
 
 		private static AudioConnection TransferableCall()

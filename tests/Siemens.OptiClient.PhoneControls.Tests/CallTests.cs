@@ -49,7 +49,10 @@ namespace Siemens.OptiClient.PhoneControls.Tests
 
             PhoneCall answered = new PhoneCall("I", "+49894712", "John Doe");
             ConnectionManager.Add(answered);
+            // As an HFA call: connected before its audio runs, its audio stopped before it ends.
+            answered.Set(ConnectionState.TerminalConnected, AudioConnection.AudioConnectionState.Idle);
             answered.Set(ConnectionState.TerminalConnected, AudioConnection.AudioConnectionState.Conserved);
+            answered.Set(ConnectionState.Releasing, AudioConnection.AudioConnectionState.Idle);
             answered.Clear();
 
             PhoneCall outgoing = new PhoneCall("O", "+49894713", "");
