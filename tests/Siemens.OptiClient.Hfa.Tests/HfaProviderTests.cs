@@ -14,6 +14,9 @@ using Siemens.OptiClient.Hfa.Phone;
 using Siemens.OptiClient.Plugins.Services;
 using Xunit;
 
+// The fixtures' engines take their port from one static of the provider, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Siemens.OptiClient.Hfa.Tests
 {
     /// <summary>
@@ -216,8 +219,9 @@ namespace Siemens.OptiClient.Hfa.Tests
                 EngineFixture.Wait(() => connection != null && connection.CommandManager["Accept"] != null, "the call offered");
                 connection.CommandManager["Accept"].Invoke();
 
-                // the duration ticks on the first line without pushing the partner out
-                EngineFixture.Wait(() => phone.DisplayLine1.Contains("00:00:02"), "the duration running");
+                // the duration ticks on the first line without pushing the partner out (it is
+                // redrawn every other second, on odd or even seconds)
+                EngineFixture.Wait(() => System.Text.RegularExpressions.Regex.IsMatch(phone.DisplayLine1, "00:00:0[1-9]"), "the duration running");
                 Assert.StartsWith("Ida Jung", phone.DisplayLine1);
                 connection.CommandManager["Clear"].Invoke();
                 EngineFixture.Wait(() => connection.State == ConnectionState.Disconnected, "the call cleared");
