@@ -42,13 +42,9 @@ namespace Siemens.OptiClient
 		private readonly LinkLabel m_notifications = new LinkLabel();
 		private readonly Button m_transfer = new Button();
 		/// <summary>
-		/// Incoming calls not answered yet.
+		/// Incoming calls until they end, each with whether its audio has been on (it was answered).
 		/// </summary>
-		private readonly System.Collections.Generic.List<AudioConnection> m_listRinging = new System.Collections.Generic.List<AudioConnection>();
-		/// <summary>
-		/// Incoming calls answered, until they end: whatever states follow, they are no missed calls.
-		/// </summary>
-		private readonly System.Collections.Generic.List<AudioConnection> m_listAnswered = new System.Collections.Generic.List<AudioConnection>();
+		private readonly System.Collections.Generic.Dictionary<AudioConnection, bool> m_dictIncoming = new System.Collections.Generic.Dictionary<AudioConnection, bool>();
 		private readonly TellMeWhenService.TellMeWhenService m_tellMeWhen = (TellMeWhenService.TellMeWhenService)PluginManager.GetService(typeof(TellMeWhenService.TellMeWhenService));
 
 		public SearchOrDialView()
@@ -182,11 +178,13 @@ namespace Siemens.OptiClient
 		private void ConnectionManager_ConnectionRemoved(object sender, ConnectionEventArgs e)
 		{
 			AudioConnection call = e.Connection as AudioConnection;
+			bool bAnswered;
 			bool bMissed;
-			lock (m_listRinging)
+			lock (m_dictIncoming)
 			{
-				bMissed = call != null && m_listRinging.Remove(call);
-				m_listAnswered.Remove(call);
+				bMissed = call != null && m_dictIncoming.TryGetValue(call, out bAnswered) && !bAnswered;
+				if (call != null)
+					m_dictIncoming.Remove(call);
 			}
 			if (bMissed)
 				RegisterMissedCall(call);
@@ -225,23 +223,22 @@ namespace Siemens.OptiClient
 		#region Transfer
 		/// <summary>
 		/// Follows the calls: the transfer button shows while a call offers its transfer command;
-		/// incoming calls are watched until they are answered.
+		/// incoming calls are watched until they end.
 		/// </summary>
 		private void Connections_Changed(object sender, ConnectionEventArgs e)
 		{
 			AudioConnection call = e.Connection as AudioConnection;
 			if (call != null && call.Direction == "I")
 			{
-				lock (m_listRinging)
+				lock (m_dictIncoming)
 				{
-					if (call.AudioState != AudioConnection.AudioConnectionState.Idle)
-						Answered(call);
-					else if (!m_listRinging.Contains(call) && !m_listAnswered.Contains(call) && call.State != ConnectionState.Disconnected && ConnectionManager.Connections.Contains(call))
+					if (!m_dictIncoming.ContainsKey(call) && call.State != ConnectionState.Disconnected && ConnectionManager.Connections.Contains(call))
 					{
-						m_listRinging.Add(call);
+						m_dictIncoming[call] = false;
 						call.AudioStateChanged += new EventHandler(Call_AudioStateChanged);
 					}
 				}
+				Call_AudioStateChanged(call, EventArgs.Empty);
 			}
 			if (InvokeRequired)
 				BeginInvoke(new MethodInvoker(UpdateTransfer));
@@ -256,17 +253,11 @@ namespace Siemens.OptiClient
 		private void Call_AudioStateChanged(object sender, EventArgs e)
 		{
 			AudioConnection call = (AudioConnection)sender;
-			if (call.AudioState != AudioConnection.AudioConnectionState.Idle)
-				lock (m_listRinging)
-					Answered(call);
-		}
-
-		private void Answered(AudioConnection call)
-		{
-			call.AudioStateChanged -= new EventHandler(Call_AudioStateChanged);
-			m_listRinging.Remove(call);
-			if (!m_listAnswered.Contains(call))
-				m_listAnswered.Add(call);
+			lock (m_dictIncoming)
+			{
+				if (call.AudioState != AudioConnection.AudioConnectionState.Idle && m_dictIncoming.ContainsKey(call))
+					m_dictIncoming[call] = true;
+			}
 		}
 
 		private static AudioConnection TransferableCall()
