@@ -27,8 +27,8 @@ namespace Siemens.Windows.Forms
 	/// <summary>
 	/// Shows a form as a popup of a control and hides it again on the events HideOption names:
 	/// the Escape key, a mouse press or release outside the popup and its control, the popup
-	/// losing the focus, or the application losing it. WindowHide tells when it is hidden, also
-	/// when the popup hid itself.
+	/// losing the focus to its owner window or another application, or the application losing it.
+	/// WindowHide tells when it is hidden, also when the popup hid itself.
 	/// </summary>
 	public class ShowPopupWindow : IMessageFilter
 	{
@@ -54,7 +54,7 @@ namespace Siemens.Windows.Forms
 			Forced = MouseClick,
 			/// <summary>A mouse button released outside the popup and its control.</summary>
 			ReleaseSameKey = 4,
-			/// <summary>The popup loses the focus.</summary>
+			/// <summary>The popup loses the focus to its owner window or another application.</summary>
 			Deactivate = 8,
 			OnFocusLost = Deactivate,
 			HandleActivated = Deactivate,
@@ -189,18 +189,21 @@ namespace Siemens.Windows.Forms
 			return false;
 		}
 
+		/// <summary>
+		/// The popup loses the focus to the window it belongs to or to another application; a
+		/// window of this application shown beside the popup (a list opened from a menu) leaves
+		/// it open.
+		/// </summary>
 		private void Form_Deactivate(object sender, EventArgs e)
 		{
-			if (sender == m_formPopup && (m_eHideOption & HideOptions.Deactivate) != 0)
-			{
-				Hide();
-			}
-			else if ((m_eHideOption & HideOptions.Application) != 0 && m_formPopup.IsHandleCreated)
+			bool bPopup = sender == m_formPopup && (m_eHideOption & HideOptions.Deactivate) != 0;
+			if ((bPopup || (m_eHideOption & HideOptions.Application) != 0) && m_formPopup.IsHandleCreated)
 			{
 				// The window activated instead is known only after the deactivation.
 				m_formPopup.BeginInvoke(new MethodInvoker(delegate
 				{
-					if (System.Windows.Forms.Form.ActiveForm == null)
+					System.Windows.Forms.Form formActive = System.Windows.Forms.Form.ActiveForm;
+					if (formActive == null || (bPopup && formActive == m_formOwner))
 						Hide();
 				}));
 			}

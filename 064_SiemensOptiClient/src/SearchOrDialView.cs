@@ -248,14 +248,15 @@ namespace Siemens.OptiClient
 
 		/// <summary>
 		/// A call is answered once its audio runs, also when its state changed before its audio
-		/// (as the HFA provider's calls do).
+		/// (as the HFA provider's calls do); audio that stops (as a SIP call's does when it ends)
+		/// never ran.
 		/// </summary>
 		private void Call_AudioStateChanged(object sender, EventArgs e)
 		{
 			AudioConnection call = (AudioConnection)sender;
 			lock (m_dictIncoming)
 			{
-				if (call.AudioState != AudioConnection.AudioConnectionState.Idle && m_dictIncoming.ContainsKey(call))
+				if (call.AudioState != AudioConnection.AudioConnectionState.Idle && call.AudioState != AudioConnection.AudioConnectionState.Stopped && m_dictIncoming.ContainsKey(call))
 					m_dictIncoming[call] = true;
 			}
 		}

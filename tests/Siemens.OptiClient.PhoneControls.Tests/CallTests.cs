@@ -47,6 +47,14 @@ namespace Siemens.OptiClient.PhoneControls.Tests
             missed.Set(ConnectionState.Announcing, AudioConnection.AudioConnectionState.Idle);
             missed.Clear();
 
+            // As a SIP call: ringing, disconnected, its audio stopped, then removed.
+            PhoneCall sipMissed = new PhoneCall("I", "4000", "");
+            ConnectionManager.Add(sipMissed);
+            sipMissed.Set(ConnectionState.Free, AudioConnection.AudioConnectionState.Idle);
+            sipMissed.Set(ConnectionState.Disconnected, AudioConnection.AudioConnectionState.Idle);
+            sipMissed.Set(ConnectionState.Disconnected, AudioConnection.AudioConnectionState.Stopped);
+            sipMissed.Clear();
+
             PhoneCall answered = new PhoneCall("I", "+49894712", "John Doe");
             ConnectionManager.Add(answered);
             // As an HFA call: connected before its audio runs, its audio stopped before it ends.
@@ -59,9 +67,8 @@ namespace Siemens.OptiClient.PhoneControls.Tests
             ConnectionManager.Add(outgoing);
             outgoing.Clear();
 
-            MissedCallNotificationPanel panel = MissedCalls.Single();
-            Assert.Equal("Jane Roe", panel.Text1);
-            Assert.Equal("+49894711", panel.contact.Address);
+            Assert.Equal(new[] { "+49894711", "4000" }, MissedCalls.Select(p => p.contact.Address).OrderBy(a => a).ToArray());
+            Assert.Equal("Jane Roe", MissedCalls.Single(p => p.contact.Address == "+49894711").Text1);
         }
 
         private static MissedCallNotificationPanel NewMissedCall(int i)
