@@ -112,20 +112,24 @@ namespace Siemens.OptiClient.SIPFunctional.Device
       Remove(forward);
     }
 
-    private void Feature_CheckedChanged(object sender, EventArgs e)
+    private SipForward ForwardOf(DeviceForward feature)
     {
       SipForward forward;
       lock (m_dictForwards)
-        m_dictForwards.TryGetValue((DeviceForward)sender, out forward);
+        m_dictForwards.TryGetValue(feature, out forward);
+      return forward;
+    }
+
+    private void Feature_CheckedChanged(object sender, EventArgs e)
+    {
+      SipForward forward = ForwardOf((DeviceForward)sender);
       if (forward != null)
         forward.SetCheckedTo(((DeviceForward)sender).Checked);
     }
 
     private void Feature_EnabledChanged(object sender, EventArgs e)
     {
-      SipForward forward;
-      lock (m_dictForwards)
-        m_dictForwards.TryGetValue((DeviceForward)sender, out forward);
+      SipForward forward = ForwardOf((DeviceForward)sender);
       if (forward != null)
         forward.SetEnabledTo(((DeviceForward)sender).Enabled);
     }
