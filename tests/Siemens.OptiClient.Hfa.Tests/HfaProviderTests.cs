@@ -293,5 +293,27 @@ namespace Siemens.OptiClient.Hfa.Tests
             EngineFixture.Wait(() => !forward.Checked, "the forward unchecked");
             Assert.Single(device.ForwardsManager.Items);
         }
+
+        [Fact]
+        public void ForwardSwitchedOnAtThePhoneIsListedThoughNoRuleIsSaved()
+        {
+            Siemens.OptiClient.DeviceService.DeviceService device = m_engine.Service<Siemens.OptiClient.DeviceService.DeviceService>();
+            EngineFixture.Wait(() => device.IsConnected && device.StatesManager["DoNotDisturb"] != null, "the features from TAPI");
+            foreach (Forward saved in new List<Command>(device.ForwardsManager.Items))
+                device.ForwardsManager.DeleteRequest(saved);
+
+            // the TAPI request takes the way of a forward switched on at the phone: the engine reports it
+            m_engine.Provider.MergedTapiWrapper.SetForwarding(Elmerio.OptiClient.HiPath.TapiWrapper.ForwardMode.Unconditional, true, "6789");
+            try
+            {
+                EngineFixture.Wait(() => device.ForwardsManager["Unconditional:6789"] != null && device.ForwardsManager["Unconditional:6789"].Checked, "the forward listed");
+            }
+            finally
+            {
+                m_engine.Provider.MergedTapiWrapper.SetForwarding(Elmerio.OptiClient.HiPath.TapiWrapper.ForwardMode.Unconditional, false, "");
+            }
+            EngineFixture.Wait(() => !device.ForwardsManager["Unconditional:6789"].Checked, "the forward switched off");
+            device.ForwardsManager.DeleteRequest((Forward)device.ForwardsManager["Unconditional:6789"]);
+        }
     }
 }

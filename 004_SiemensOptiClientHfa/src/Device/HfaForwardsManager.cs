@@ -610,8 +610,8 @@ namespace Siemens.OptiClient.Hfa.Device
 		/// <param name="objInfo">Forward change information.</param>
 		internal void TapiWrapper_ForwardChanged(ForwardChangedInfo objInfo)
 		{
-			// Events are held back until rules exist and a connect call has built the modes.
-			if (base.Items.Length == 0 || (m_bConnectedToHp4000==false && m_bConnectedToHp3000==false))
+			// Events are held back until a connect call has built the modes.
+			if (m_bConnectedToHp4000==false && m_bConnectedToHp3000==false)
 			{
 				T.W("Forward enqueued for future processing because the available forward rules were not added yet.");
 				m_forwardChangeQueueSync.Enqueue(objInfo);
