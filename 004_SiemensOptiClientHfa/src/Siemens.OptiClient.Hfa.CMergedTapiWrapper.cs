@@ -329,6 +329,8 @@ namespace Siemens.OptiClient.Hfa
 		{
 			if (Trace.Active)
 				TW("CallCreate - Number = '" + sNumber + "'");
+			if (!IsWrapperReady("CallCreate"))
+				return;
 			m_wrapperMain.Dial(sNumber);
 		}
 
