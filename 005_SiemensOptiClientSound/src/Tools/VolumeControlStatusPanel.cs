@@ -34,7 +34,7 @@ namespace Siemens.OptiClient.Sound.Tools {
                 return;
             
             _control.FlatStyle = false;
-            // The 150-pixel slider sits in a fixed panel 26 pixels wide.
+            // The 150-pixel slider sits in a fixed panel as wide as the slider.
             _control.Size = new Size(150, 16);
 
             this.Appearance.BackColor = Color.FromArgb(215, 215, 215);
@@ -45,7 +45,7 @@ namespace Siemens.OptiClient.Sound.Tools {
             this.Control = _control;
             this.SizingMode = PanelSizingMode.Fixed;
             this.Style = PanelStyle.ControlContainer;
-            this.Width = 26;
+            this.Width = _control.Width;
         }
     }
 }
