@@ -132,6 +132,20 @@ namespace Siemens.OptiClient.Sound
             _tooltip.Active = false; _tooltip.Active = true;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // The sound service outlives the bar, so its commands must keep no handler of it.
+            if (disposing && m_serviceSound != null)
+            {
+                foreach (SoundService.SoundCommand command in new SoundService.SoundCommand[] { m_serviceSound.GreenCommand, m_serviceSound.RedCommand, m_serviceSound.MuteCommand, m_serviceSound.FreesetCommand, m_serviceSound.HeadsetCommand, m_serviceSound.SecondsetCommand, m_serviceSound.RecordCommand })
+                {
+                    if (command != null)
+                        command.AvailableChanged -= new System.EventHandler(Command_AvailableChanged);
+                }
+            }
+            base.Dispose(disposing);
+        }
+
         private void InitializeComponent()
         {
             this.SuspendLayout();

@@ -97,6 +97,14 @@ namespace Siemens.OptiClient.Sound
 
             if (disposing)
             {
+                if (m_serviceSound != null)
+                {
+                    m_serviceSound.AudioManager.ChannelMainChanged -= new EventHandler(ChannelMainChanged);
+                }
+                if (m_channelMain != null)
+                {
+                    m_channelMain.ValueChanged -= new EventHandler(VolumeMain_ValueChanged);
+                }
                 if ( components != null )
                 {
                     components.Dispose();
