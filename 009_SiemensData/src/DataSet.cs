@@ -101,7 +101,10 @@ namespace Siemens.Data
             // Tracking is off during the load so rows read from XML are not logged as offline
             // changes, then turned back on.
             SetTrackChanges(false);
+            // The handler is detached so tables inferred while reading are not swapped mid-read.
+            Tables.CollectionChanged -= new CollectionChangeEventHandler(Tables_CollectionChanged);
             XmlReadMode xmlreadmode = base.ReadXml(reader);
+            Tables.CollectionChanged += new CollectionChangeEventHandler(Tables_CollectionChanged);
             SetTrackChanges(true);
             return xmlreadmode;
         }
@@ -129,7 +132,9 @@ namespace Siemens.Data
         public new XmlReadMode ReadXml(string fileName)
         {
             SetTrackChanges(false);
+            Tables.CollectionChanged -= new CollectionChangeEventHandler(Tables_CollectionChanged);
             XmlReadMode xmlreadmode = base.ReadXml(fileName);
+            Tables.CollectionChanged += new CollectionChangeEventHandler(Tables_CollectionChanged);
             SetTrackChanges(true);
             return xmlreadmode;
         }
@@ -140,11 +145,14 @@ namespace Siemens.Data
 
         private void SetTrackChanges(bool bTrackChanges)
         {
-            // Tables of the base type are not of this class; the loop's cast would throw on them,
-            // so this runs only when all tables are of this class or when there are none.
-            foreach(DataTable datatable in Tables)
+            // Tables of the base type, e.g. those inferred by ReadXml, are skipped.
+            foreach(System.Data.DataTable datatable in Tables)
             {
-                datatable.TrackChanges = bTrackChanges;
+                DataTable datatableTrack = datatable as DataTable;
+                if(datatableTrack != null)
+                {
+                    datatableTrack.TrackChanges = bTrackChanges;
+                }
             }
         }
 
@@ -166,9 +174,10 @@ namespace Siemens.Data
 
         private DataTable AddTable(string sName, Type type)
         {
-            // The handler has already swapped the added table, so the returned table may not be
-            // the instance placed in the collection and the cast may give null.
-            DataTable datatable = Tables.Add(sName) as DataTable;
+            // The handler swaps the added table, so the instance placed in the collection is
+            // looked up by name.
+            Tables.Add(sName);
+            DataTable datatable = Tables[sName] as DataTable;
             PropertyInfo[] aproperty = type.GetProperties();
             foreach(PropertyInfo property in aproperty)
             {
@@ -192,6 +201,15 @@ namespace Siemens.Data
                     datatable.PrimaryKey.CopyTo(adatacolumnKey, 0);
                     adatacolumnKey[adatacolumnKey.Length - 1] = datacolumn;
                     datatable.PrimaryKey = adatacolumnKey;
+                }
+            }
+
+            // A composite key is unique only as a whole, not per column.
+            if(datatable.PrimaryKey.Length > 1)
+            {
+                foreach(DataColumn datacolumnKey in datatable.PrimaryKey)
+                {
+                    datacolumnKey.Unique = false;
                 }
             }
 

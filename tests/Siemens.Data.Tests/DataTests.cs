@@ -43,6 +43,23 @@ namespace Siemens.Data.Tests
 		}
 
 		[Fact]
+		public void DataReadsWithoutSchema()
+		{
+			string sData = Path.GetTempFileName();
+			try
+			{
+				File.WriteAllText(sData, "<Phonebook><Contact><Name>Alice</Name></Contact><Contact><Name>Bob</Name></Contact></Phonebook>");
+				DataSet dataset = new DataSet();
+				dataset.ReadXml(sData);
+				Assert.Equal(2, dataset.Tables["Contact"].Rows.Count);
+			}
+			finally
+			{
+				File.Delete(sData);
+			}
+		}
+
+		[Fact]
 		public void EditsAreTrackedByRowStateWithoutSyncTable()
 		{
 			DataSet dataset = new DataSet("Phonebook");
