@@ -363,9 +363,8 @@ namespace JalveVex.Windows.Drawing {
 						} finally { if (brush1 != null) brush1.Dispose(); }
 						SolidBrush brush2 = new SolidBrush(SystemColors.HotTrack);
 						try {
-							// The strip starts 6 pixels before the right edge; any width beyond
-							// that extends past the rectangle.
-							Rectangle rColor = new Rectangle(r.Right - 6, r.Top, r.Width - 6, r.Height);
+							// The 6-pixel hot-track strip sits on the right edge.
+							Rectangle rColor = new Rectangle(r.Right - 6, r.Top, 6, r.Height);
 							g.FillRectangle(brush2, rColor);
 						} finally { if (brush2 != null) brush2.Dispose(); }
 					}
@@ -502,9 +501,9 @@ namespace JalveVex.Windows.Drawing {
 			GraphicsPath path = new GraphicsPath();
 			try {
 				int left = (r.Width - 12) / 2;
-				// top is measured from 0, not from r.Top, so the dots sit 6 pixels above the
-				// height value rather than relative to the rectangle's top.
-				int top = r.Height - 4 - 2;
+				// top is measured up from r.Bottom, so the dots sit 6 pixels above the
+				// rectangle's bottom edge.
+				int top = r.Bottom - 4 - 2;
 				Size size = new Size(2, 2);
 				path.AddRectangles(new Rectangle[] {
 						new Rectangle(new Point(r.Left + left + 2, top), size),
