@@ -305,8 +305,9 @@ namespace Siemens.OptiClient.SQLite
 		{
             serviceParameters.Name = textBoxName.Text;
             serviceParameters.DB_File = textBoxFile.Text;
-            // Each OK press gives the parameters a new ExternalSource built from a fresh Guid.
-            serviceParameters.ExternalSource = "SQLite:" + Guid.NewGuid();
+            // A newly added configuration gets an ExternalSource built from a fresh Guid; an edited one keeps its own.
+            if (_addConfig)
+                serviceParameters.ExternalSource = "SQLite:" + Guid.NewGuid();
             // Reloads icon, last sync time and sync flags from the file just chosen, so they match
             // the new DB_File.
             serviceParameters.LoadDataFromDB();
