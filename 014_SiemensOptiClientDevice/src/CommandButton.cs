@@ -93,8 +93,9 @@ namespace Siemens.OptiClient.Device
         {
             if (m_command != null)
             {
-                // AvailableChanged is not removed here, so the command keeps a reference to this
+                // All command handlers are removed here, so the command keeps no reference to this
                 // control after disposal.
+                m_command.AvailableChanged -= new EventHandler(Command_AvailableChanged);
                 m_command.EnabledChanged -= new EventHandler(Command_EnabledChanged);
                 m_command.CheckedChanged -= new EventHandler(Command_CheckedChanged);
                 m_command.TextChanged -= new EventHandler(Command_TextChanged);

@@ -56,6 +56,17 @@ namespace Siemens.OptiClient.Device.Features {
             }
         }
 
+        protected override void Dispose(bool disposing) {
+            if (Command != null) {
+                Command.CheckedChanged -= new System.EventHandler(Command_CheckedChanged);
+            }
+            if (m_timerBlink != null) {
+                m_timerBlink.Enabled = false;
+                m_timerBlink = null;
+            }
+            base.Dispose(disposing);
+        }
+
         private void TimerBlink_Tick(object sender, System.EventArgs e) {
             // Toggles between the hidden state (no image and empty text) and the saved look on
             // each tick.
