@@ -38,7 +38,7 @@ namespace Siemens.OptiClient.Device.Features {
                 return;
             }
 
-            if (Command.Checked == true) {
+            if (Command != null && Command.Checked == true) {
                 // Only one timer is created, so repeated Checked events do not stack blinks.
                 if (m_timerBlink == null) {
                     m_timerBlink = new System.Windows.Forms.Timer();
