@@ -162,7 +162,7 @@ namespace Siemens.OptiClient.Device.Features
                         m_popupwindow.WindowHide += new ShowPopupWindow.WindowHideHandler(m_popupwindow_WindowHide);
                     }
                     if (m_popupwindow != null && m_popupwindow.IsShown == false) {
-                        m_popupwindow.Show(m_controlOwner, PointToScreen(m_controlOwner.Location), this, PointToScreen(new Point(0, 0)));
+                        m_popupwindow.Show(m_controlOwner, m_controlOwner.PointToScreen(new Point(0, 0)), this, PointToScreen(new Point(0, 0)));
                     }
                 } else {
                     this.Show();
