@@ -127,6 +127,7 @@ namespace Siemens.OptiClient.Device.Lines
 				this.m_param.InVisibleLinesChanged  -= new EventHandler(param_InVisibleLinesChanged);
 				this.m_param.LineDisplayModeDockedChanged -= new EventHandler(param_LineDisplayModeDockedChanged);
 			  this.m_param.LineDisplayModeNotDockedChanged -= new EventHandler(param_LineDisplayModeNotDockedChanged);
+				this.m_serviceDevice.Connected -= new EventHandler(DeviceService_Connected);
 
 				if(this.components != null)
 				{
@@ -213,6 +214,7 @@ namespace Siemens.OptiClient.Device.Lines
 			// Hashtable.Add throws ArgumentException if two controls carry the same line id.
 			uiLines.Add(l.Id, displayedLineButton);
 		}
+		if (m_serviceDevice.LinesManager != null)
 		foreach (Siemens.OptiClient.DeviceService.Lines.Line line in m_serviceDevice.LinesManager.ItemsSorted)
 		{
 			// A hidden line that is already shown keeps its entry in uiLines, so its control is
