@@ -138,6 +138,18 @@ namespace Siemens.OptiClient.Device.Lines
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_line != null)
+            {
+                m_line.ModeChanged -= new CommandManager.CommandEventHandler(Line_ModeChanged);
+                m_line.EnabledChanged -= new EventHandler(Line_Changed);
+                m_line.TextChanged -= new EventHandler(Line_Changed);
+                m_line.TooltipTextChanged -= new EventHandler(Line_Changed);
+            }
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// The dragged payload is the line encoded as XML with source type PhoneDialButton.
         /// </summary>
