@@ -15,11 +15,11 @@ namespace Siemens.OptiClient.Device.Tools
     {
         private bool _bEnabled = true;
         /// <summary>
-        /// Starts visible; it is only set to true again on binding when the command is already
+        /// Starts hidden; it is only set to true on binding when the command is already
         /// checked, so an unchecked command leaves this default in place until CheckedChanged
         /// fires.
         /// </summary>
-        private bool _bVisible = true;
+        private bool _bVisible = false;
         private string _sText = string.Empty;
         private string _sTooltipText = string.Empty;
         private string _sTooltipTitle = string.Empty;
