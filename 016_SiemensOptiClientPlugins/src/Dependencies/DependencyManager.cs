@@ -153,6 +153,7 @@ namespace Siemens.OptiClient.Plugins.Dependencies
 					if ( (plugintypeCheck != ptCheck) && (ptCheck.Indications.Contains(s)) )
 					{
 						bFound = true;
+						if (!arrayListRequirements.Contains(ptCheck)) arrayListRequirements.Add(ptCheck);
 						break;
 					}
 				}
@@ -176,7 +177,7 @@ namespace Siemens.OptiClient.Plugins.Dependencies
 				// full pass removes nothing.
 				foreach (PluginType pt in arrayList)
 				{
-					if (! CanBeAdded(pt, false))
+					if (HasExclusionIn(pt, arrayList))
 					{
 						arrayList.Remove(pt);
 						bCheckAgain = true;
@@ -217,6 +218,24 @@ namespace Siemens.OptiClient.Plugins.Dependencies
 		private static void TW(string sMsg)
 		{
 			Trace.WriteLine(sMsg, "DPDCY");
+		}
+
+		private static bool HasExclusionIn(PluginType plugintypeCheck, ArrayList list)
+		{
+			foreach (PluginType pluginCheck in list)
+			{
+				if (plugintypeCheck != pluginCheck)
+				{
+					foreach (string s in plugintypeCheck.Exclusions)
+					{
+						if (pluginCheck.Indications.Contains(s))
+						{
+							return true;
+						}
+					}
+				}
+			}
+			return false;
 		}
 
 
