@@ -31,15 +31,15 @@ public static Image CreateThumbnailImage(Image imageLarge, Size sizeThumbnail) {
     // Thumbnail Size gets smaller than the original
     // Calculate the new size ratio for thumbnail
     int iNewWitdh, iNewHeight;
-    // The axis that overshoots the thumbnail by more is scaled to fit, and the other axis keeps
-    // the aspect ratio. For example, 200x100 into 50x50 has a width difference of 150, so the
+    // The axis with the larger size ratio to the thumbnail is scaled to fit, and the other axis keeps
+    // the aspect ratio. For example, 200x100 into 50x50 has a width ratio of 4 against 2, so the
     // result is 50 x (100*50/200) = 50x25. When neither side is larger, the image is drawn at its
     // own size and never enlarged. Integer division truncates.
-    if (iHeightDifference > 0 && iHeightDifference > iWidthDifference) {
+    if (iHeightDifference > 0 && (long)imageLarge.Height * sizeThumbnail.Width >= (long)imageLarge.Width * sizeThumbnail.Height) {
         iNewWitdh = imageLarge.Width * sizeThumbnail.Height / imageLarge.Height;
         iNewHeight = sizeThumbnail.Height;
     }
-    else if (iWidthDifference > 0 && iWidthDifference > iHeightDifference) {
+    else if (iWidthDifference > 0) {
         iNewHeight = imageLarge.Height * sizeThumbnail.Width / imageLarge.Width;
         iNewWitdh = sizeThumbnail.Width;
     }
@@ -75,7 +75,7 @@ public static Image CloneWithFilledBackground(Image image, Color colorBackground
     // The background is cleared before drawing, so transparent pixels of the source show the
     // background colour.
     graphicsTransparent.Clear(colorBackground);
-    graphicsTransparent.DrawImage(image, 0, 0);
+    graphicsTransparent.DrawImage(image, 0, 0, image.Width, image.Height);
     graphicsTransparent.Dispose();
     return imageTransparent;
 }
@@ -144,8 +144,8 @@ public static bool SaveImage(Image image, string sImagePath, string sImageName) 
 /// <returns>True if image could be saved. False otherwise.</returns>
 public static bool SaveImage(Image image, ImageFormat imageFormat, string sImagePath, string sImageName) {
     if (image != null) {
-        // The extension is ImageFormat.ToString(). For example, Png gives "name.Png".
-        string sImageFileName = Path.Combine(sImagePath, sImageName + "." +  imageFormat.ToString());
+        // The extension is ImageFormat.ToString() in lower case. For example, Png gives "name.png".
+        string sImageFileName = Path.Combine(sImagePath, sImageName + "." +  imageFormat.ToString().ToLowerInvariant());
         try {
             byte[] abyteImage = ImageToByteArray(image, imageFormat);
             // File.Create overwrites an existing file of the same name.
@@ -184,6 +184,9 @@ public static Image LoadImage(string sImagePath, string sImageName) {
         }
         else if (File.Exists(sPath + ".jpg")) {
             sPath += ".jpg";
+        }
+        else if (File.Exists(sPath + ".jpeg")) {
+            sPath += ".jpeg";
         }
         else if (File.Exists(sPath + ".bmp")) {
             sPath += ".bmp";

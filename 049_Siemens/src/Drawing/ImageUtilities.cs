@@ -70,9 +70,9 @@ namespace Siemens.Drawing
             Bitmap backGroundImage = new Bitmap(image.Width, image.Height, image.PixelFormat);
             Graphics graph = Graphics.FromImage(backGroundImage);
             graph.Clear(colorBackground);
-            // Drawing at 0,0 without a size scales by the DPI of both images. Source and target
-            // can differ here, since the new bitmap gets the default resolution.
-            graph.DrawImage(image, 0, 0);
+            // The size is given, so the copy is drawn pixel for pixel whatever the DPI of both
+            // images.
+            graph.DrawImage(image, 0, 0, image.Width, image.Height);
             graph.Dispose();
 
             return backGroundImage;
@@ -123,9 +123,8 @@ namespace Siemens.Drawing
             if (image != null)
             {
                 // ImageFormat.ToString gives names like "Png" or "Jpeg", so the file gets the
-                // extension ".Png" or ".Jpeg". LoadImage looks for ".jpg" and will not find a JPEG
-                // saved this way.
-                string sPath = Path.Combine(sImagePath, sImageName + "." + imageFormat.ToString());
+                // extension ".png" or ".jpeg", which LoadImage looks for.
+                string sPath = Path.Combine(sImagePath, sImageName + "." + imageFormat.ToString().ToLowerInvariant());
                 try
                 {
                     Byte[] rgbyteImage = ImageToByteArray(image, imageFormat);
@@ -156,11 +155,13 @@ namespace Siemens.Drawing
 
                 
                 // When several files with the same base name exist, the first match wins in this
-                // order: png, jpg, bmp, gif, wmf.
+                // order: png, jpg, jpeg, bmp, gif, wmf.
                 if (File.Exists(sFile + ".png"))
                     sFile += ".png";
                 else if (File.Exists(sFile + ".jpg"))
                     sFile += ".jpg";
+                else if (File.Exists(sFile + ".jpeg"))
+                    sFile += ".jpeg";
                 else if (File.Exists(sFile + ".bmp"))
                     sFile += ".bmp";
                 else if (File.Exists(sFile + ".gif"))
