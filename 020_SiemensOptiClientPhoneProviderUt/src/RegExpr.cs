@@ -19,7 +19,7 @@ namespace Siemens.OptiClient.PhoneProviderUtils
         {
             if (bRestrictedToE164)
             {
-                return @"(^(\+[1-9][0-9]*([\ \(]|\ \()([0-9]*([\)\ ]|(\)\ ))";
+                return @"(^(\+[1-9][0-9]*([\ \(]|\ \()([0-9]*([\)\ ]|(\)\ )))))";
             }
 
             // Accepts either a local or dialable form with an optional "+country (area)" or
