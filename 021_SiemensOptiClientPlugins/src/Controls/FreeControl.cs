@@ -84,10 +84,10 @@ namespace Siemens.OptiClient.Plugins.Controls
 			}
             else if (!this.m_userHasSetBackgroundImage)
             {
-				// Goes through the override with a schema image. That marks it as user set, so
-				// later focus changes leave it in place until null is assigned.
-				if (this.FormHasFocus) this.BackgroundImage = Siemens.OptiClient.Forms.OptiClientSchema.FreeFormImageActive;
-				else this.BackgroundImage = Siemens.OptiClient.Forms.OptiClientSchema.FreeFormImageInactive;
+				// Uses the base setter with a schema image, so it is not marked as user set and
+				// later focus or style changes replace it.
+				if (this.FormHasFocus) base.BackgroundImage = Siemens.OptiClient.Forms.OptiClientSchema.FreeFormImageActive;
+				else base.BackgroundImage = Siemens.OptiClient.Forms.OptiClientSchema.FreeFormImageInactive;
             }
 			base.Invalidate();
 		}
