@@ -314,7 +314,7 @@ namespace Siemens.OptiClient.Plugins.Controls
 			}
 			
 			// check specials
-			switch((int) m.WParam)
+			switch(m.Msg == 258 ? -1 : (int) m.WParam)
 			{
 				// hilfe-taste drücken/loslassen
 				case (int) Keys.Help:
@@ -428,7 +428,8 @@ namespace Siemens.OptiClient.Plugins.Controls
 					}
 
 					// save that we are done here
-					processed = (bool) methodinfo.Invoke(activecontrol, new object[]{m});
+					if (methodinfospecial == null)
+						processed = (bool) methodinfo.Invoke(activecontrol, new object[]{m});
 				}
 				else
 				{
