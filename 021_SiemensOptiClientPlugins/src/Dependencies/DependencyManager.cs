@@ -213,7 +213,7 @@ namespace Siemens.OptiClient.Plugins.Dependencies
 				foreach (PluginType plugintype in arrayList)
 				{
 					// can we add it?
-					if (false == CanBeAdded(plugintype, false))
+					if (IsExcludedIn(plugintype, arrayList))
 					{
 						// remove from in tracking list, cause it will disturb next
 						arrayList .Remove(plugintype);
@@ -265,6 +265,27 @@ namespace Siemens.OptiClient.Plugins.Dependencies
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// prüft die Ausschlüsse eines PluginType gegen die angegebene Liste
+		/// </summary>
+		private static bool IsExcludedIn(PluginType plugintypeCheck, ArrayList arraylist)
+		{
+			foreach(PluginType plugintype in arraylist)
+			{
+				if (!object.ReferenceEquals(plugintypeCheck, plugintype))
+				{
+					foreach(string sIdExclusion in plugintypeCheck.Exclusions)
+					{
+						if (plugintype.Indications.Contains(sIdExclusion))
+						{
+							return true;
+						}
+					}
+				}
+			}
+			return false;
 		}
 
 		/// <summary>
