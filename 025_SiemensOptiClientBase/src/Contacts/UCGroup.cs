@@ -37,14 +37,17 @@ namespace Siemens.OptiClient.Base.Contacts
 
         /// <summary>
         /// Returns a fresh array copy each call, so callers may iterate it while contacts are added
-        /// or removed. The read itself does not take the lock.
+        /// or removed. The copy is taken under the lock.
         /// </summary>
         public Contact[] Contacts
         {
             get
             {
-                var colContacts = new List<Contact>(m_dictContacts.Values);
-                return colContacts.ToArray();
+                lock (m_dictContacts)
+                {
+                    var colContacts = new List<Contact>(m_dictContacts.Values);
+                    return colContacts.ToArray();
+                }
             }
         }
 
