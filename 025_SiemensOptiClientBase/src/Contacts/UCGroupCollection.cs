@@ -12,7 +12,11 @@ namespace Siemens.OptiClient.Base.Contacts
         {
             get
             {
-                var colUcGroups = new List<UCGroup>(m_dictUcGroups.Values);
+                List<UCGroup> colUcGroups;
+                lock (m_dictUcGroups)
+                {
+                    colUcGroups = new List<UCGroup>(m_dictUcGroups.Values);
+                }
                 // Sorting happens on a copy at each read; the dictionary itself stays unordered.
                 colUcGroups.Sort(new UCGroupComparer());
                 return colUcGroups.ToArray();
