@@ -38,7 +38,10 @@ namespace Siemens.OptiClient.Base.Contacts
             {
                 // Clears the previous dictionary before it is replaced, so anyone still holding
                 // the old reference sees it empty.
-                m_dictContacts.Clear();
+                if (!ReferenceEquals(m_dictContacts, value))
+                {
+                    m_dictContacts.Clear();
+                }
                 m_dictContacts = value;
             }
         }
