@@ -291,8 +291,11 @@ namespace Siemens.OptiClient.Base
         /// </summary>
         private void OnTimerCloseElapsed(object state)
         {
-            if (_windowsOrganizeForm != null && (_windowsOrganizeForm.Disposing || _windowsOrganizeForm.IsDisposed))
+            if (Disposing || IsDisposed)
+            {
+                _closeTimer.Dispose();
                 return;
+            }
             if (_stop || _sw.ElapsedMilliseconds >= 15000)
             {
                 if (TraceActive)
