@@ -143,6 +143,25 @@ namespace Elmerio.Softphone.Tests
         }
 
         [Fact]
+        public void AMakeCallOnAnUnknownLineIsAnsweredWithAnError()
+        {
+            Caller caller = new Caller();
+            PipeManagerBiDirectionClient client = new PipeManagerBiDirectionClient("ODCSoftphoneRequestChannel", "SoftphoneTest" + Guid.NewGuid().ToString("N"), caller, caller);
+            client.Initialize();
+            try
+            {
+                WaitFor(() => caller.Connected);
+                client.Write(ToXml(new Remote.MakeCallRequest { correlationId = 3, LineId = "0815", destination = "1234", mediaTypes = new[] { Remote.MediaTypes.Audio } }));
+                WaitFor(() => caller.Find<Remote.Reply>(r => r.correlationId == 3) != null);
+                Assert.NotNull(caller.Find<Remote.MakeCallReply>(r => r.correlationId == 3).exceptionOccured);
+            }
+            finally
+            {
+                client.Stop();
+            }
+        }
+
+        [Fact]
         public void TheBridgesWriteEventsToAConnectedClientsChannelAndNotAfterItLeft()
         {
             Caller channel = new Caller();

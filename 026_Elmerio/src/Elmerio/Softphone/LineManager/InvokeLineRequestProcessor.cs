@@ -42,7 +42,8 @@ namespace Elmerio.Softphone.LineManager
                     if (!ExecuteRequest(request, ref errorMsg))
                     {
                         // ExecuteRequest returns false only for a null request, a missing
-                        // LineManager or an exception, and the reason goes back as errorMsg.
+                        // LineManager, an unknown line or an exception, and the reason goes back
+                        // as errorMsg.
                         resp.exceptionOccured =
                             SDKExceptionFactory.getSDKServiceNotFoundException(errorMsg);
                     }
@@ -87,12 +88,13 @@ namespace Elmerio.Softphone.LineManager
                 }
 
                 var line = LineManager[aRequest.LineId];
-                // An unknown line id does nothing and still counts as success, so the caller gets
-                // a reply with no error.
-                if (line != null)
+                // An unknown line id is reported as failed.
+                if (line == null)
                 {
-                    line.Invoke();
+                    errorMsg = "no line found for the given LineId during handle InvokeLineRequest";
+                    return false;
                 }
+                line.Invoke();
             }
             catch (Exception ex)
             {

@@ -436,13 +436,17 @@ namespace Elmerio.Softphone.LineManager
                     errorMsg = "LineManager object is null during handle MakeCallRequest";
                     return false;
                 }
-                // An unknown LineId gives null here. No call is placed, yet the result is still
-                // true and the reply has no exception.
+                // An unknown LineId gives null here. No call is placed and the result is false.
                 Line line = this.LineManager[aRequest.LineId];
                 if (line != null)
                 {
                     // Remote media types are converted to local ones before the call is placed.
                     line.MakeCall(aRequest.destination, Siemens.Platform.VirtualChannel.Communication.MediaTypeHelper.ToMediaTypes(aRequest.mediaTypes));
+                }
+                else
+                {
+                    errorMsg = "no line found for the given LineId during handle MakeCallRequest";
+                    return false;
                 }
             }
             catch (Exception e)
