@@ -143,6 +143,24 @@ namespace Elmerio.Softphone.Tests
         }
 
         [Fact]
+        public void ARequestThatIsNoIpcMessageIsAnsweredWithAnError()
+        {
+            Caller caller = new Caller();
+            PipeManagerBiDirectionClient client = new PipeManagerBiDirectionClient("ODCSoftphoneRequestChannel", "SoftphoneTest" + Guid.NewGuid().ToString("N"), caller, caller);
+            client.Initialize();
+            try
+            {
+                WaitFor(() => caller.Connected);
+                client.Write("<IpcMsg><Item");
+                WaitFor(() => caller.Find<Remote.ErrorReply>(r => r.correlationId == -1) != null);
+            }
+            finally
+            {
+                client.Stop();
+            }
+        }
+
+        [Fact]
         public void AMakeCallOnAnUnknownLineIsAnsweredWithAnError()
         {
             Caller caller = new Caller();

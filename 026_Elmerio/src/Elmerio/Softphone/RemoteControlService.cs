@@ -225,8 +225,8 @@ namespace Elmerio.Softphone
                     System.IO.TextReader reader = new System.IO.StringReader(rawData);
 
                     log.Debug("Try to deserialize retrieved data to an IPCMsg...");
-                    // Throws on malformed XML. The empty catch below then drops the request
-                    // silently, and no reply is sent.
+                    // Throws on malformed XML. The catch below then logs the failure and sends
+                    // an error reply to the client.
                     IpcMsg requestMsg = (IpcMsg)msgSer.Deserialize(reader);
 
                     RequestToChannelRelation relationBetweenRequestAndChannel = new RequestToChannelRelation(requestMsg, channel, clientIdentifier);
@@ -237,8 +237,11 @@ namespace Elmerio.Softphone
                     // the same time, processing inline blocks the SDK thread.
                     System.Threading.ThreadPool.QueueUserWorkItem(handleIncomingMessage, relationBetweenRequestAndChannel);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    IpcMsg errorResponseMsg = new IpcMsg();
+                    errorResponseMsg.Item = createErrorReplyRequestFailed("Unable to deserialize or hand over the incoming request.", e);
+                    WriteMessage(errorResponseMsg, channel);
                 }
             }
             else
