@@ -106,9 +106,9 @@ namespace Elmerio.Softphone.SipServiceProvider
                 }
                 //isSilent means if client change the value of AutoAcceptMediaTypes ,Siemphome will get true, otherwise,Siemphome will get false. Siemphome will decide whether to hide the incoming call window.
                 if ((uint)aRequest.AcceptedMediaTypes != (uint)MediaTypes.MASK_VOICE_COMMUNICATION)
-            		{ ((Siemens.Communication.SipServiceProvider.ServiceProvider)(_SipService)).AutoAcceptMediaTypes = (Siemens.Communication.MediaTypes.Type)0; }
+            		{ ((Siemens.Communication.SipServiceProvider.ServiceProvider)(_SipService)).AutoAcceptMediaTypes = (Siemens.Communication.MediaTypes.Type)(uint)aRequest.AcceptedMediaTypes; }
                 else
-            			((Siemens.Communication.SipServiceProvider.ServiceProvider)(_SipService)).AutoAcceptMediaTypes = (Siemens.Communication.MediaTypes.Type)0;
+            			((Siemens.Communication.SipServiceProvider.ServiceProvider)(_SipService)).AutoAcceptMediaTypes = (Siemens.Communication.MediaTypes.Type)(uint)aRequest.AcceptedMediaTypes;
 
             }
             catch (Exception ex)
