@@ -159,6 +159,15 @@ namespace Elmerio.Softphone
                         // Connection to the server was sucessful
                         _soundService.AudioServiceProvider = _sipServiceProvider;
                         _soundService.LineManager = _sipServiceProvider.LineManager;
+                        IsConnected = false;
+                        break;
+                    }
+
+                case ServiceProviderState.Disconnected:
+                case ServiceProviderState.UnInitialized:
+                case ServiceProviderState.Failed:
+                    {
+                        IsConnected = false;
                         break;
                     }
 
