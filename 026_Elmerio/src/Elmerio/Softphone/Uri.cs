@@ -17,14 +17,14 @@ namespace Elmerio.Softphone
             return new Siemens.OptiClient.RemoteControlObjects.Uri()
             {
                 Address = uri.Address,
-                Domain = uri.Address,
-                Format = uri.Address,
-                FullUri = uri.Address,
-                Local = uri.Address,
-                Name = uri.Address,
-                Password = uri.Address,
-                QualifiedAddress = uri.Address,
-                User = uri.Address,
+                Domain = uri.Domain,
+                Format = uri.Format,
+                FullUri = uri.FullUri,
+                Local = uri.Local,
+                Name = uri.Name,
+                Password = uri.Password,
+                QualifiedAddress = uri.QualifiedAddress,
+                User = uri.User,
             };
         }
     }
