@@ -82,17 +82,24 @@ namespace Siemens.Data
       {
         dataTable.TrackChanges = false;
       }
+      Tables.CollectionChanged -= new CollectionChangeEventHandler(this.Tables_CollectionChanged);
       XmlReadMode xmlReadMode = base.ReadXml(fileName);
-      foreach (DataTable dataTable in this.Tables)
+      Tables.CollectionChanged += new CollectionChangeEventHandler(this.Tables_CollectionChanged);
+      foreach (System.Data.DataTable sDataTable in this.Tables)
       {
-        dataTable.TrackChanges = true;
+        DataTable dataTable = sDataTable as DataTable;
+        if (dataTable != null)
+        {
+          dataTable.TrackChanges = true;
+        }
       }
       return xmlReadMode;
     }
     
     private DataTable AddTable(string name, Type type)
     {
-      DataTable dataTable = this.Tables.Add(name) as DataTable;
+      this.Tables.Add(name);
+      DataTable dataTable = this.Tables[name] as DataTable;
       PropertyInfo[] columnPropertyInfos = type.GetProperties();
       if (columnPropertyInfos.Length > 0)
       {
@@ -119,6 +126,14 @@ namespace Siemens.Data
               dataTable.PrimaryKey = primaryKey;
             }
           }
+        }
+      }
+      // A composite key is unique only as a whole, not per column.
+      if (dataTable.PrimaryKey.Length > 1)
+      {
+        foreach (DataColumn keyColumn in dataTable.PrimaryKey)
+        {
+          keyColumn.Unique = false;
         }
       }
       // With no marked property the table gets an auto-increment "<name>_Id" key starting at 1.
