@@ -473,10 +473,12 @@ namespace Siemens.Data
 						case "changed":
                         case "_changed":
                             datarow[DataTable.ActionColumnName] = "_changed";
-							// Assumes the local table holds a row for this key; an empty result
-							// throws and lands in the catch.
+							// A row changed and then deleted offline is no longer found here.
 							DataRow[] adatarowCheck = Select(sQuery);
-							OnRowChanged(new DataRowChangeEventArgs(adatarowCheck[0], DataRowAction.Change));
+							if(adatarowCheck.Length > 0)
+							{
+								OnRowChanged(new DataRowChangeEventArgs(adatarowCheck[0], DataRowAction.Change));
+							}
 							break;
 					}
 				}

@@ -262,11 +262,11 @@ namespace Siemens.Data
       foreach (DataColumn dataColumn in this.PrimaryKey)
       {
         // Single quotes are doubled to keep the value valid inside the filter literal. Key columns
-        // are joined with OR, unlike the AND used in FinishSynchronizing.
+        // are joined with AND, as in FinishSynchronizing.
         rowFilter += dataColumn.ColumnName + " = '" + row[dataColumn].ToString().Replace("'", "''") + "'";
         if (dataColumn != this.PrimaryKey[this.PrimaryKey.Length - 1])
         {
-          rowFilter += " OR ";
+          rowFilter += " AND ";
         }
       }
       // Records are taken in the order they were made, by ascending "_Id".
@@ -320,12 +320,18 @@ namespace Siemens.Data
           case "changed":
             sRow[DataTable.ActionColumnName] = "_changed";
             DataRow[] dRows = this.Select(rowFilter);
-            this.OnRowChanged(new DataRowChangeEventArgs(dRows[0], DataRowAction.Change));
+            if (dRows.Length > 0)
+            {
+              this.OnRowChanged(new DataRowChangeEventArgs(dRows[0], DataRowAction.Change));
+            }
             break;
           case "_changed":
             sRow[DataTable.ActionColumnName] = "_changed";
             DataRow[] cRows = this.Select(rowFilter);
-            this.OnRowChanged(new DataRowChangeEventArgs(cRows[0], DataRowAction.Change));
+            if (cRows.Length > 0)
+            {
+              this.OnRowChanged(new DataRowChangeEventArgs(cRows[0], DataRowAction.Change));
+            }
             break;
         }
       }
