@@ -85,7 +85,16 @@ namespace Siemens.OptiClient.NotesDirectory
                 ExceptionReporter.ShowException(this, string.Format(MessageCanNotGetFormNames, e.Message));
 			}
 
-			ShowForms();
+			try
+			{
+				this.Invoke(new MethodInvoker(ShowForms));
+			}
+			catch (InvalidOperationException)
+			{
+				// the dialog was closed while the forms were loading
+				if (!IsDisposed && IsHandleCreated)
+					throw;
+			}
 		}
 
 		private void ShowForms()
@@ -158,8 +167,8 @@ namespace Siemens.OptiClient.NotesDirectory
 
 			node = nodes.Add(name);
 			node.Tag = path;
-			// Preselects when the display text equals the preset form name.
-			if(path == _formName)
+			// Preselects when the display text, without " | title", equals the preset form name.
+			if(path == _formName || path.StartsWith(_formName + " | "))
 				treeview.SelectedNode = node;
 			_pathToNode.Add(path, node);
 
@@ -185,7 +194,12 @@ namespace Siemens.OptiClient.NotesDirectory
 			// select the filename under this path
 			foreach(TreeNode childNode in node.Nodes)
 			{
-				if ((string) childNode.Tag == formName)
+				string childName = (string) childNode.Tag;
+				if (childName.Contains(" | "))
+				{
+					childName = childName.Substring(0, childName.IndexOf(" | "));
+				}
+				if (childName == formName)
 				{
 					treeview.SelectedNode = childNode;
 				}
