@@ -344,11 +344,11 @@ namespace Siemens.OptiClient.NotesDirectory
                 // while the request is parsed.
                 xmldoc.XmlResolver = null;
                 xmldoc.LoadXml(xml);
-                XmlNode root = xmldoc.FirstChild;
+                XmlNode root = xmldoc.DocumentElement;
 
 
 
-                // Only the first child of the document is checked. If it has no <Type> element, an
+                // Only the root element of the document is checked. If it has no <Type> element, an
                 // ArgumentException is thrown; it is not caught here, since only XmlException is
                 // caught. Malformed XML is logged and returns false.
                 if (root["Type"] != null)
