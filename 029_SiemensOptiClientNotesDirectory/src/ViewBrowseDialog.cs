@@ -258,7 +258,16 @@ namespace Siemens.OptiClient.NotesDirectory
 			// any control is touched.
 			if (InvokeRequired)
 			{
-				Invoke(new MethodInvoker(ShowViews));
+				try
+				{
+					Invoke(new MethodInvoker(ShowViews));
+				}
+				catch (ObjectDisposedException)
+				{
+				}
+				catch (InvalidOperationException)
+				{
+				}
 				return;
 			}
 
@@ -291,10 +300,14 @@ namespace Siemens.OptiClient.NotesDirectory
 		private TreeNode AddViewNode(string key, string viewName)
 		{
 			// Each path prefix gets one node, so views in the same folder share it. Parent folders
-			// are created recursively and tagged with the key of the view that first needed them.
+			// are created recursively and carry no key unless a view has the same path.
 			TreeNode node = _pathToNode[viewName] as TreeNode;
 			if (node != null)
 			{
+				if (key != null)
+				{
+					node.Tag = key;
+				}
 				return node;
 			}
 
@@ -306,7 +319,7 @@ namespace Siemens.OptiClient.NotesDirectory
 			if (off > 0)
 			{
 				// add parent node
-				collection = AddViewNode(key, viewName.Substring(0, off)).Nodes;
+				collection = AddViewNode(null, viewName.Substring(0, off)).Nodes;
 				name = viewName.Substring(off + 1);
 			}
 			else
@@ -370,12 +383,16 @@ namespace Siemens.OptiClient.NotesDirectory
 		{
 			try
 			{
-				// The node tag is a _views key. A key that is not found leaves OK disabled.
+				// The node tag is a _views key. A key that is not found, or a folder without a key, leaves OK disabled.
 				ViewName = _views[(string)_treeView.SelectedNode.Tag].Key;
 				ViewAlias = _views[(string)_treeView.SelectedNode.Tag].Value;
 				_buttonOk.Enabled = true;
 			}
 			catch (KeyNotFoundException)
+			{
+				_buttonOk.Enabled = false;
+			}
+			catch (ArgumentNullException)
 			{
 				_buttonOk.Enabled = false;
 			}
