@@ -26,6 +26,7 @@ namespace Siemens.OptiClient.Lookup
     private EventWaitHandle m_waithandleMain;
     private List<Contact> m_listContactsAsync = new List<Contact>();
     private Uri m_UriAsync;
+    private int m_iNextRequestId = 1;
     #endregion
 
     #region Event "LookupCommAddrsCompleted"
@@ -140,9 +141,9 @@ namespace Siemens.OptiClient.Lookup
         SearchCriteria searchCriteria = new SearchCriteria(Operation.Or);
         searchCriteria.Add(Criterions.InternationalId, sInternationalId);
 
-        // Request ids start at 1 for each call, so ids repeat across calls; they only identify
-        // searches within the current queue.
-        int iRequestId = 1;
+        // Request ids continue from the previous call, so ids do not repeat across sync and
+        // async calls.
+        int iRequestId = m_iNextRequestId;
         m_SearchQueue.Clear();
 
         SearchFilter searchFilter = new SearchFilter(Operation.Or, searchCriteria);
@@ -152,6 +153,8 @@ namespace Siemens.OptiClient.Lookup
             {
               m_SearchQueue.Add(new SearchInformation(directoryService, new Directory[] { directory }, searchFilter, iRequestId++));
             }
+
+        m_iNextRequestId = iRequestId;
 
         // The handle must exist before any Search call starts, because a search may complete and
         // signal before the loop below finishes.
@@ -203,7 +206,7 @@ namespace Siemens.OptiClient.Lookup
         SearchCriteria searchCriteria = new SearchCriteria(Operation.Or);
         searchCriteria.Add(Criterions.InternationalId, sInternationalId);
 
-        int iRequestId = 1;
+        int iRequestId = m_iNextRequestId;
         m_SearchQueueAsync.Clear();
 
         SearchFilter searchFilter = new SearchFilter(Operation.Or, searchCriteria);
@@ -211,6 +214,7 @@ namespace Siemens.OptiClient.Lookup
           if (((Service)directoryService).IsConnected && directoryService.IsLicensed)
             foreach (Directory directory in directoryService.Directories)
               m_SearchQueueAsync.Add(new SearchInformation(directoryService, new Directory[] { directory }, searchFilter, iRequestId++));
+        m_iNextRequestId = iRequestId;
 
         foreach (SearchInformation searchInformation in m_SearchQueueAsync)
         {
@@ -235,6 +239,15 @@ namespace Siemens.OptiClient.Lookup
         if (sender != null)
         {
           DirectoryService.DirectoryService directoryService = sender as DirectoryService.DirectoryService;
+          // Completions whose id is not in the current queue belong to another lookup and are
+          // ignored; the handler stays subscribed for its own.
+          bool bOwnSearch = (e.SearchId == 0);
+          foreach (SearchInformation searchInformation in m_SearchQueue)
+            if (searchInformation.SearchId == e.SearchId)
+              bOwnSearch = true;
+          if (!bOwnSearch)
+            return;
+
           // Unsubscribes on the first completion from this service. If one service has several
           // directories queued, later completions from it no longer reach this handler.
           directoryService.SearchCompleted -= DirectoryService_SearchCompleted;
@@ -283,6 +296,12 @@ namespace Siemens.OptiClient.Lookup
         if (sender != null)
         {
           DirectoryService.DirectoryService directoryService = sender as DirectoryService.DirectoryService;
+          bool bOwnSearch = (e.SearchId == 0);
+          foreach (SearchInformation searchInformation in m_SearchQueueAsync)
+            if (searchInformation.SearchId == e.SearchId)
+              bOwnSearch = true;
+          if (!bOwnSearch)
+            return;
           directoryService.SearchCompleted -= DirectoryService_AsyncSearchCompleted;
 
           TW("DirectoryService_AsyncSearchCompleted - Directory Service = " + directoryService.Id + " - Results = " + e.Contacts.Length.ToString() + " - SID(" + e.SearchId.ToString() + ")");
