@@ -89,14 +89,14 @@ namespace Siemens.OptiClient.WorkgroupService
 			Trace.WriteLine(category, GetType().Name + ".Shutdown", "Triggered shutdown flag.");
 			if (myThread != null)
 			{
-				// The flag is set before the interrupt, so the loop sees it after it wakes. The
-				// interrupt is issued under the list lock, so it cannot land between the loop's
-				// empty check and its Wait.
+				// The flag is set before the pulse, so the loop sees it after it wakes. The
+				// pulse is issued under the list lock, and the loop checks the flag under the
+				// same lock before its Wait, so the pulse cannot be lost.
 				shutdown = true;
 				lock(taskList.SyncRoot)
 				{
-					// need to interrupt thread while it is waiting for events!
-					myThread.Interrupt();
+					// need to wake thread while it is waiting for events!
+					Monitor.Pulse(taskList.SyncRoot);
 				}
 			}
 		}
@@ -117,13 +117,13 @@ namespace Siemens.OptiClient.WorkgroupService
 					task = null;
 					lock(taskList.SyncRoot)
 					{
-						if (taskList.Count == 0)
+						if (taskList.Count == 0 && !shutdown)
 						{
 							try
 							{
-								// Wait releases the lock while blocked. It can return because of a
-								// Pulse or, during shutdown, because of an interrupt, so the count
-								// is checked again below.
+								// Wait releases the lock while blocked. It returns because of a
+								// Pulse, which during shutdown comes with the list empty, so the
+								// count is checked again below.
 								Monitor.Wait(taskList.SyncRoot);
 							}
 							catch (ThreadInterruptedException)
@@ -131,8 +131,8 @@ namespace Siemens.OptiClient.WorkgroupService
 								// Ignore interrupted exception for now
 							}
 						}
-						// The count is checked again because an interrupt can end the wait with
-						// the list still empty.
+						// The count is checked again because a shutdown pulse can end the wait
+						// with the list still empty.
 						if (taskList.Count > 0)
 						{
 							task = (Task)taskList[0];
