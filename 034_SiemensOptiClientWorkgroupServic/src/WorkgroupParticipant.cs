@@ -25,8 +25,8 @@ namespace Siemens.OptiClient.WorkgroupService
         public const string MEMBERSTAT_SIGNOUT = "MemberStatSignOut";
 
         /// <summary>
-        /// Fixed at construction and never recomputed by the setters below. It stays 0 for
-        /// instances made with the parameterless constructor.
+        /// Set by the constructors only; GetHashCode hashes the current fields instead, so the
+        /// setters below and the parameterless constructor need not keep it.
         /// </summary>
         private int hashCode;
         private string name;
@@ -179,11 +179,12 @@ namespace Siemens.OptiClient.WorkgroupService
         }
         
         /// <summary>
-        /// Returns the value cached by the constructor rather than hashing the current fields.
+        /// Hashes the current identity fields, using the same key as the constructors.
         /// </summary>
         public override int GetHashCode()
         {
-            return hashCode;
+            string str = memberId + memberType + name + phone + email;
+            return str.GetHashCode();
         }
 
         /// <summary>
