@@ -758,10 +758,17 @@ namespace Siemens.OptiClient.WorkgroupService
 						while (eventsQueue.Count > 0)
 						{
 							CallEventItem routingItem = (CallEventItem)eventsQueue.Peek();
-							// If a handler throws, the item stays at the head of the queue.
-							// Because the count is still non-zero, later calls only enqueue and
-							// never dispatch.
-							routingItem.handler(routingItem.sender, routingItem.args);
+							// If a handler throws, the exception is traced and the item is still
+							// removed from the head of the queue, so later events keep being
+							// dispatched.
+							try
+							{
+								routingItem.handler(routingItem.sender, routingItem.args);
+							}
+							catch (Exception e)
+							{
+								Trace.WriteLine(TraceCategory.WRKGP, "WorkgroupManager.CallEventDelegate", "Event handler threw exception: ", e.Message);
+							}
 							eventsQueue.Dequeue();
 						}
 					}
