@@ -178,6 +178,8 @@ namespace Siemens.OptiClient.Ldap
                     return new Contact[0];
                 }
 
+                try
+                {
                 // Reaching this point means the search succeeded, so a component left Down by an
                 // earlier error is set back to Active.
                 m_InfoItem.ChangeTo(ComponentStates.Active);
@@ -438,6 +440,11 @@ namespace Siemens.OptiClient.Ldap
                     }
 
                     contactsFound.Add(newContact);
+                }
+                }
+                finally
+                {
+                    aSearchResults.Dispose();
                 }
 
                 if (IsSizeLimitExceeded)
