@@ -164,6 +164,7 @@ namespace Siemens.OptiClient.Ldap.Options
 				ReadColumns();
 				// The rebuilt list has no selection, so the old name is cleared.
 				textboxColumnName.Text = "";
+				buttonAccept.Enabled = false;
 			}
 		}
 	}
