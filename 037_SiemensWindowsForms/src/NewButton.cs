@@ -33,16 +33,20 @@ namespace Siemens.Windows.Forms
         }
 
         /// <summary>
-        /// The base handler is not called, so GotFocus is never raised for this button.
+        /// Shows the focus frame and raises GotFocus.
         /// </summary>
         protected override void OnGotFocus(EventArgs e)
         {
             ShowBorder = true;
+            base.OnGotFocus(e);
+            Invalidate();
         }
 
         protected override void OnLostFocus(EventArgs e)
         {
             ShowBorder = false;
+            base.OnLostFocus(e);
+            Invalidate();
         }
 
         /// <summary>
