@@ -31,17 +31,21 @@ namespace Siemens.Windows.Forms
         }
 
         /// <summary>
-        /// The base focus handlers are not called, so the GotFocus and LostFocus events are never
+        /// The base focus handlers are called, so the GotFocus and LostFocus events are
         /// raised for this button.
         /// </summary>
         protected override void OnGotFocus(EventArgs e)
         {
             ShowBorder = true;
+            Invalidate();
+            base.OnGotFocus(e);
         }
 
         protected override void OnLostFocus(EventArgs e)
         {
             ShowBorder = false;
+            Invalidate();
+            base.OnLostFocus(e);
         }
 
         protected override void OnPaint(PaintEventArgs e)
