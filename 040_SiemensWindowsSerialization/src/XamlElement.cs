@@ -85,9 +85,9 @@ namespace Siemens.Windows.Serialization
 			}
 			set
 			{
-				if ( m_xmlElementNode[ propertyName ] != null )
+				if ( m_xmlElementNode.Attributes[ propertyName ] != null )
 				{
-					m_xmlElementNode[ propertyName ].Value = value;
+					m_xmlElementNode.Attributes[ propertyName ].Value = value;
 				}
 				// --- update within style
 				else if ( m_xamlStyle != null && m_xamlStyle[ propertyName ] != null )
@@ -280,6 +280,10 @@ namespace Siemens.Windows.Serialization
 			set
 			{
 				m_xamlParent = value;
+				if ( m_xamlParent != null && m_aReferences != null )
+				{
+					m_xamlParent.References.AddRange( m_aReferences );
+				}
 				m_aReferences = null;
 				
 			}
