@@ -48,7 +48,7 @@ namespace Siemens.Windows.Serialization
 				if ( stream != null )
 				{
 					string currentDirectory = System.Environment.CurrentDirectory;
-					System.Environment.CurrentDirectory = Path.GetDirectoryName(xamlFileName);
+					System.Environment.CurrentDirectory = Path.GetDirectoryName(Path.GetFullPath(xamlFileName));
 
 					// --- deserialize stream
 					Control ret = XamlSerializer.Deserialze( stream );
