@@ -60,9 +60,9 @@ namespace Siemens.Windows.Serialization
 			}
 			set
 			{
-				if ( m_xamlStyleNode[ propertyName ] != null )
+				if ( m_xamlStyleNode.Attributes[ propertyName ] != null )
 				{
-					m_xamlStyleNode[ propertyName ].Value = value;
+					m_xamlStyleNode.Attributes[ propertyName ].Value = value;
 				}
 			}
 		}
