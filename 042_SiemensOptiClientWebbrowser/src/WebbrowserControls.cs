@@ -155,11 +155,14 @@ namespace Siemens.OptiClient.Webbrowser
         }
 
         /// <summary>
-        /// The link event handlers stay attached here, and the rebuild handler uses
-        /// m_menucontrolBrowser, which is set to null below.
+        /// The link event handlers are detached here, before m_menucontrolBrowser, which the
+        /// rebuild handler uses, is set to null below.
         /// </summary>
         public override void Stopp()
         {
+            WebbrowserControls.m_param.LinkAdded -= new LinkHandler(this.m_param_LinkAdded);
+            WebbrowserControls.m_param.LinkChanged -= new LinkHandler(this.m_param_LinkChanged);
+            WebbrowserControls.m_param.LinkDeleted -= new LinkHandler(this.m_param_LinkChanged);
             base.MenuControls.Remove(this.m_menucontrolBrowser);
             this.m_menucontrolBrowser = null;
             base.Stopp();
