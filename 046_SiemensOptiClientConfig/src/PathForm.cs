@@ -55,13 +55,15 @@ public class PathForm : System.Windows.Forms.Form
 		// Load Config File
 		m_domConfig.XmlResolver = null;
 		// With XmlResolver cleared, no external entities or DTDs are fetched. If the load fails,
-		// the document stays empty and the steps below build the required elements.
+		// the document stays empty and the steps below build the required elements; OK is then
+		// disabled for an existing file, so it is not overwritten.
 		try
 		{
 			m_domConfig.Load(m_sFile);
 		}
 		catch (Exception ex)
 		{
+			buttonOk.Enabled = !File.Exists(m_sFile);
 		}
 
 		// Find AppSettings Section, Create If Needed

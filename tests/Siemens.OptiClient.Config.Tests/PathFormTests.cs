@@ -85,5 +85,13 @@ namespace Siemens.OptiClient.Config.Tests
 			Assert.Null(Value("ScriptPath"));
 			Assert.Equal("de", Value("Language"));
 		}
+
+		[Fact]
+		public void OkLeavesAConfigThatCannotBeReadAsItIs()
+		{
+			File.WriteAllText(m_sExe + ".config", "<configuration><appSettings>");
+			ClickOk(new PathForm(m_sExe));
+			Assert.Equal("<configuration><appSettings>", File.ReadAllText(m_sExe + ".config"));
+		}
 	}
 }
