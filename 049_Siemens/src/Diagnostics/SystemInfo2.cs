@@ -361,14 +361,24 @@ namespace Siemens.Diagnostics
             ProgressText = "Processes";
             xmlWriter.WriteStartElement("Processes");
             // Reading MainWindowTitle or Responding on a process that has already exited throws,
-            // and there is no handler for that on this path.
+            // so those values are left empty for such a process.
             foreach (Process process in SystemInfo.Processes)
             {
                 xmlWriter.WriteStartElement("Process");
                 xmlWriter.WriteElementString("Name", process.ProcessName);
                 xmlWriter.WriteElementString("Id", process.Id.ToString());
-                xmlWriter.WriteElementString("MainWindowTitle", process.MainWindowTitle);
-                xmlWriter.WriteElementString("Responding", process.Responding.ToString());
+                string sMainWindowTitle = "";
+                string sResponding = "";
+                try
+                {
+                    sMainWindowTitle = process.MainWindowTitle;
+                    sResponding = process.Responding.ToString();
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                xmlWriter.WriteElementString("MainWindowTitle", sMainWindowTitle);
+                xmlWriter.WriteElementString("Responding", sResponding);
                 xmlWriter.WriteEndElement();
             }
             xmlWriter.WriteEndElement();
