@@ -26,9 +26,9 @@ namespace Siemens.Drawing
             int diffWexp = imageLarge.Width - sizeThumbnail.Width;
             int destX;
             int destY;
-            // The side that overshoots more decides the scale. For 800x400 into 100x100, diffW 700
-            // is greater than diffH 300, so the size becomes 100x50, drawn at y=25.
-            if (diffHexp > 0 && diffHexp >= diffWexp) // height in original is larger the expected thumbnail
+            // The side with the larger ratio to the thumbnail decides the scale. For 800x400 into
+            // 100x100, width ratio 8 is greater than height ratio 4, so the size becomes 100x50, drawn at y=25.
+            if (diffHexp > 0 && (long)imageLarge.Height * sizeThumbnail.Width >= (long)imageLarge.Width * sizeThumbnail.Height) // height in original is larger the expected thumbnail
             {
                 // Multiply before dividing so the integer result keeps its precision. For example,
                 // 400*100/800 gives 50.
@@ -36,7 +36,7 @@ namespace Siemens.Drawing
                 destY = sizeThumbnail.Height;
             }
             else
-                if (diffWexp > 0 && diffWexp > diffHexp)
+                if (diffWexp > 0)
                 {
                     destY = imageLarge.Height * sizeThumbnail.Width / imageLarge.Width;
                     destX = sizeThumbnail.Width;
