@@ -64,7 +64,7 @@ namespace Siemens.OptiClient
                     m_domConfig = new XmlDocument();
                 }
                 //set the XML-Root name
-                XmlNode root = m_domConfig.FirstChild;
+                XmlNode root = m_domConfig.DocumentElement;
                 if (root == null)
                 {
                     m_sRoot = m_domConfig.AppendChild(m_domConfig.CreateElement("configuration")).Name;
