@@ -393,8 +393,8 @@ namespace Siemens.OptiClient.Forms
             get { return base.BackgroundImage; }
             set
             {
-                // Each new value is cloned and the old image is disposed. This means the clone
-                // passed by ChangeButtonImage is owned here, and setting the same instance again
+                // Each new value is cloned and the old image is disposed. This means the bitmap
+                // passed by ChangeButtonImage is copied here, and setting the same instance again
                 // is a no-op so it is not disposed.
                 if (value == this.BackgroundImage)
                     return;
@@ -726,6 +726,11 @@ namespace Siemens.OptiClient.Forms
 
         private void AnimatedImageFrameChanged(Object o, EventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler(this.AnimatedImageFrameChanged), o, e);
+                return;
+            }
 
             // Frame callbacks are ignored once the image was cleared or animation stopped.
             if (m_bmpBackImage != null && m_bBackImageAnimated == true)
@@ -853,9 +858,7 @@ namespace Siemens.OptiClient.Forms
                     if (iTimeExpired > 100)
                     {
                         Point loc = new Point(0, Height);
-                        // The Popup event is raised here by hand before Show, and the menu's own
-                        // Popup event raises it again.
-                        m_contextmenuDownBar_Popup(this, new EventArgs());
+                        // The Popup event is raised by the menu's own Popup event on Show.
 
                         this.ContextMenu.Show(this, loc);
                     }
@@ -1208,7 +1211,7 @@ namespace Siemens.OptiClient.Forms
                 // keeps the last image.
                 if (DrawButtonBitmap(ref m_bmpToDraw, this.Size, ButtonGraphStates.Disabled))
                 {
-                    BackgroundImage = (Bitmap)m_bmpToDraw.Clone();
+                    BackgroundImage = m_bmpToDraw;
                 }
             }
             else
@@ -1217,7 +1220,7 @@ namespace Siemens.OptiClient.Forms
             {
                 if (DrawButtonBitmap(ref m_bmpToDraw, this.Size, ButtonGraphStates.TempPressed))
                 {
-                    BackgroundImage = (Bitmap)m_bmpToDraw.Clone();
+                    BackgroundImage = m_bmpToDraw;
                 }
             }
             else
@@ -1227,7 +1230,7 @@ namespace Siemens.OptiClient.Forms
                 {
                     if (DrawButtonBitmap(ref m_bmpToDraw, this.Size, ButtonGraphStates.PermPressedMouseOver))
                     {
-                        BackgroundImage = (Bitmap)m_bmpToDraw.Clone();
+                        BackgroundImage = m_bmpToDraw;
                     }
                 }
                 else
@@ -1235,7 +1238,7 @@ namespace Siemens.OptiClient.Forms
                     // mouse cursor is over button
                     if (DrawButtonBitmap(ref m_bmpToDraw, this.Size, ButtonGraphStates.MouseOver))
                     {
-                        BackgroundImage = (Bitmap)m_bmpToDraw.Clone();
+                        BackgroundImage = m_bmpToDraw;
                     }
                 }
             }
@@ -1244,7 +1247,7 @@ namespace Siemens.OptiClient.Forms
             {
                 if (DrawButtonBitmap(ref m_bmpToDraw, this.Size, ButtonGraphStates.PermPressed))
                 {
-                    BackgroundImage = (Bitmap)m_bmpToDraw.Clone();
+                    BackgroundImage = m_bmpToDraw;
                 }
             }
             else
@@ -1253,14 +1256,14 @@ namespace Siemens.OptiClient.Forms
             {
                 if (DrawButtonBitmap(ref m_bmpToDraw, this.Size, ButtonGraphStates.Selected))
                 {
-                    BackgroundImage = (Bitmap)m_bmpToDraw.Clone();
+                    BackgroundImage = m_bmpToDraw;
                 }
             }
             else
             {
                 if (DrawButtonBitmap(ref m_bmpToDraw, this.Size, ButtonGraphStates.Active))
                 {
-                    BackgroundImage = (Bitmap)m_bmpToDraw.Clone();
+                    BackgroundImage = m_bmpToDraw;
                 }
             }
         }
