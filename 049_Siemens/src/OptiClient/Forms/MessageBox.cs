@@ -146,7 +146,7 @@ namespace Siemens.OptiClient.Forms
 		{
 			// Reroute this method to the system MessageBox if the desired window style is set to Windows.
 			if (Siemens.Windows.Forms.WindowManager.WindowStyle == Siemens.Windows.Forms.WindowManager.WindowStyles.Windows)
-				return System.Windows.Forms.MessageBox.Show(owner, sText, ((sCaption == null) ? Siemens.OptiClient.Forms.MessageBox.GetApplicationName() : sCaption), eButtons, eIcon, eDefaultButton, eOptions);
+				return System.Windows.Forms.MessageBox.Show(owner, sText, ((sCaption == null) ? Siemens.OptiClient.Forms.MessageBox.GetApplicationName() : sCaption), eButtons, eIcon, eDefaultButton, ((owner == null) ? eOptions : (eOptions & ~MessageBoxOptions.DefaultDesktopOnly)));
 
 			MessageBoxForm messageBoxForm = CreateBox(sText, eButtons, eIcon, eDefaultButton, eOptions, sCaption, bTopMost);
 			DialogResult dlgResult;
