@@ -105,7 +105,7 @@ namespace Siemens.OptiClient.Forms
 		/// <summary>
 		/// To set the alignment within the control  
 		/// </summary>
-		[DefaultValue(ContentAlignment.TopLeft)]
+		[DefaultValue(ContentAlignment.MiddleCenter)]
 		public ContentAlignment SymbolAlignment
 		{
 			get
@@ -550,10 +550,10 @@ namespace Siemens.OptiClient.Forms
 					case SymbolButtonImage.HideToInfoRegion:
 						using (Pen myMarginPen = new Pen(brushColor, 1F))
 						{
-							// The filled quadrant's size is computed from the rectangle's width
-							// and height minus absolute coordinates. It therefore fits only when
-							// the symbol rectangle starts at (0,0).
-							e.Graphics.FillRectangle(brushColor, MiddleMiddle_a.X, MiddleMiddle_a.Y, rcSymbol.Width - MiddleMiddle_a.X, rcSymbol.Height - MiddleMiddle_a.Y);
+							// The filled quadrant's size is computed from the rectangle's right
+							// and bottom edges minus the centre point, so it fits wherever the
+							// symbol rectangle is placed.
+							e.Graphics.FillRectangle(brushColor, MiddleMiddle_a.X, MiddleMiddle_a.Y, rcSymbol.Right - MiddleMiddle_a.X, rcSymbol.Bottom - MiddleMiddle_a.Y);
 							e.Graphics.DrawRectangle(myMarginPen, rcSymbol.Left, rcSymbol.Top, (float)(rcSymbol.Width-1), (float)(rcSymbol.Height-1));
 						}
 						break;
