@@ -26,7 +26,7 @@ namespace Siemens.Runtime
 		private static extern int GetPrivateProfileString(string lpApplicationName,
 			string lpsKeyName, string lpDefault, StringBuilder lpReturnedString, int nSize, string lpFileName);
 		[DllImport("KERNEL32.DLL", EntryPoint="GetPrivateProfileSectionNames", CharSet=CharSet.Auto)]
-		private static extern int GetPrivateProfileTopicNames(string lpReturnBuffer, 
+		private static extern int GetPrivateProfileTopicNames([Out] char[] lpReturnBuffer, 
 			int nSize, string lpFileName);
 		[DllImport("KERNEL32.DLL", EntryPoint="WritePrivateProfileSectionW", CharSet=CharSet.Auto)]
 		private static extern int WritePrivateProfileTopic(string lpAppName, string lpString, string lpFileName);
@@ -82,17 +82,15 @@ namespace Siemens.Runtime
 		{
 			try
 			{
-				string sReturnBuffer = "";
-				// The buffer is a managed string padded to MAX_ENTRY characters so the call has
-				// room to fill it.
-				sReturnBuffer = sReturnBuffer.PadRight(MAX_ENTRY, ' ');
+				// The buffer is a char array of MAX_ENTRY characters for the call to fill.
+				char[] acReturnBuffer = new char[MAX_ENTRY];
 				// The section list is returned as names separated by null characters, and the
 				// count excludes the final terminator.
-				int iReadNoOfChars = GetPrivateProfileTopicNames(sReturnBuffer, MAX_ENTRY, sFilename);
+				int iReadNoOfChars = GetPrivateProfileTopicNames(acReturnBuffer, MAX_ENTRY, sFilename);
 				// Dropping the last character removes the trailing separator before splitting on
-				// the null character. With zero characters read the length becomes -1, Substring
-				// throws and the catch returns an empty array.
-				return sReturnBuffer.Substring(0, iReadNoOfChars - 1).Split(new char[1]);
+				// the null character. With zero characters read the length becomes -1, the string
+				// constructor throws and the catch returns an empty array.
+				return new string(acReturnBuffer, 0, iReadNoOfChars - 1).Split(new char[1]);
 			}
 			catch
 			{

@@ -20,7 +20,7 @@ namespace Siemens.Runtime
         [DllImport("KERNEL32.DLL", EntryPoint = "GetPrivateProfileStringW", CharSet = CharSet.Auto)]
             private static extern int GetPrivateProfileString(string lpApplicationName, string lpsKeyName, string lpDefault, StringBuilder lpReturnedString, int nSize, string lpFileName);
         [DllImport("KERNEL32.DLL", EntryPoint = "GetPrivateProfileSectionNames", CharSet = CharSet.Auto)]
-            private static extern int GetPrivateProfileTopicNames(string lpReturnBuffer, int nSize, string lpFileName);
+            private static extern int GetPrivateProfileTopicNames([Out] char[] lpReturnBuffer, int nSize, string lpFileName);
         [DllImport("KERNEL32.DLL", EntryPoint = "WritePrivateProfileSectionW", CharSet = CharSet.Auto)]
             private static extern int WritePrivateProfileTopic(string lpAppName, string lpString, string lpFileName);
 
@@ -50,14 +50,13 @@ namespace Siemens.Runtime
         {
             try
             {
-                string sRetVal = "";
-                sRetVal = sRetVal.PadRight(MAX_ENTRY, ' ');
-                int iLen = GetPrivateProfileTopicNames(sRetVal, MAX_ENTRY, sFilename);
+                char[] acRetVal = new char[MAX_ENTRY];
+                int iLen = GetPrivateProfileTopicNames(acRetVal, MAX_ENTRY, sFilename);
                 // The API returns the names separated by '\0' with a final terminator, and the
                 // last one is dropped here. A zero length makes Substring throw, so the catch
-                // turns an empty or missing file into an empty array. The string is handed over as
+                // turns an empty or missing file into an empty array. A char array is handed over as
                 // a buffer for the API to write into.
-                return sRetVal.Substring(0, iLen - 1).Split(new char[] { '\0' });
+                return new string(acRetVal, 0, iLen - 1).Split(new char[] { '\0' });
             }
             catch { }
             return new string[] { };
