@@ -121,6 +121,7 @@ namespace Siemens.Windows.Forms
 						// then shrinks it until the text fits.
 						base.Text = CompressText(g,value.Length);
 						m_bLock = false;
+						g.Dispose();
 
 						break;
 				}
@@ -170,6 +171,7 @@ namespace Siemens.Windows.Forms
 						m_bLock = true;
 						base.Text = CompressText(g,sOriginalText.Length);
 						m_bLock = false;
+						g.Dispose();
 
 						break;
 				}
