@@ -80,7 +80,7 @@ namespace HTTP
             sb.Append("POST / HTTP/1.1\r\n");
             sb.Append("Host: " + m_sHost + ":" + m_iPort.ToString() + "\r\n");
             sb.Append("Content-Type: " + m_sContentType + "\r\n");
-            sb.Append("Content-Length: " + Encoding.Default.GetByteCount(sContent).ToString() + "\r\n");
+            sb.Append("Content-Length: " + Encoding.UTF8.GetByteCount(sContent).ToString() + "\r\n");
             sb.Append("\r\n");
             sb.Append(sContent);
             return sb.ToString();

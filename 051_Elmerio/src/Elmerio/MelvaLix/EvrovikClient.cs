@@ -4590,9 +4590,8 @@ namespace Elmerio.MelvaLix
 
             try
             {
-                // Encoding.Default is the system ANSI code page, while the request header declares
-                // UTF-8. Characters outside that code page may be changed on the wire.
-                byteBuffer = System.Text.Encoding.Default.GetBytes(sData);
+                // The request is encoded as UTF-8, matching the charset the request header declares.
+                byteBuffer = System.Text.Encoding.UTF8.GetBytes(sData);
                 iRetVal = SendData(byteBuffer);
             }
             catch (Exception ex)
