@@ -23,8 +23,10 @@ namespace Siemens.Communication.VirtualSipServiceProvider.CallManager
             Siemens.Communication.VirtualSipServiceProvider.CallManager.ICallManagerCallbackListener listener = (Siemens.Communication.VirtualSipServiceProvider.CallManager.ICallManagerCallbackListener)this.listener;
             if (reply is Siemens.OptiClient.RemoteControlObjects.AcceptCallReply) {
                 listener.onAcceptCall(result, context);
-            } else if (reply is Siemens.OptiClient.RemoteControlObjects.AcceptCallReply) {
-                listener.onAcceptCall(result, context);
+            } else if (reply is Siemens.OptiClient.RemoteControlObjects.MakeCallReply) {
+                listener.onMakeCall(result, context);
+            } else if (reply is Siemens.OptiClient.RemoteControlObjects.InvokeCallCommandReply) {
+                listener.onInvokeCallCommand(result, context);
             } else {
                 log.Warn("Received unknown Reply: " + reply.ToString());
             }
