@@ -574,31 +574,31 @@ namespace Siemens.Communication.VirtualSipServiceProvider.CallManager
         {
             int r;
 
-            if ((r = uri.Address.CompareTo(remoteuri.Address)) != 0)
+            if ((r = string.Compare(uri.Address, remoteuri.Address)) != 0)
                 return r;
 
-            if ((r = uri.Domain.CompareTo(remoteuri.Domain)) != 0)
+            if ((r = string.Compare(uri.Domain, remoteuri.Domain)) != 0)
                 return r;
 
-            if ((r = uri.Format.CompareTo(remoteuri.Format)) != 0)
+            if ((r = string.Compare(uri.Format, remoteuri.Format)) != 0)
                 return r;
 
-            if ((r = uri.FullUri.CompareTo(remoteuri.FullUri)) != 0)
+            if ((r = string.Compare(uri.FullUri, remoteuri.FullUri)) != 0)
                 return r;
 
-            if ((r = uri.Local.CompareTo(remoteuri.Local)) != 0)
+            if ((r = string.Compare(uri.Local, remoteuri.Local)) != 0)
                 return r;
 
-            if ((r = uri.Name.CompareTo(remoteuri.Name)) != 0)
+            if ((r = string.Compare(uri.Name, remoteuri.Name)) != 0)
                 return r;
 
-            if ((r = uri.Password.CompareTo(remoteuri.Password)) != 0)
+            if ((r = string.Compare(uri.Password, remoteuri.Password)) != 0)
                 return r;
 
-            if ((r = uri.QualifiedAddress.CompareTo(remoteuri.QualifiedAddress)) != 0)
+            if ((r = string.Compare(uri.QualifiedAddress, remoteuri.QualifiedAddress)) != 0)
                 return r;
 
-            r = uri.User.CompareTo(remoteuri.User);
+            r = string.Compare(uri.User, remoteuri.User);
             return r;
         }
     }

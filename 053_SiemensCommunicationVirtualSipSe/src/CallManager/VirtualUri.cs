@@ -214,53 +214,53 @@ namespace Siemens.Communication.VirtualSipServiceProvider.CallManager
         }
 
         /// <summary>
-        /// Uses instance CompareTo, so a null field on this side throws NullReferenceException; a
-        /// null field only on the other side compares as unequal.
+        /// Uses string.Compare, so null fields on both sides compare as equal; a null field on
+        /// only one side compares as unequal.
         /// </summary>
         private bool CompareTo(OptiClient.RemoteControlObjects.Uri uri)
         {
 
-            if (this.Address.CompareTo(uri.Address) != 0)
+            if (string.Compare(this.Address, uri.Address) != 0)
             {
                 return false;
             }
 
-            if (this.Domain.CompareTo(uri.Domain) != 0)
+            if (string.Compare(this.Domain, uri.Domain) != 0)
             {
                 return false;
             }
 
-            if (this.Format.CompareTo(uri.Format) != 0)
+            if (string.Compare(this.Format, uri.Format) != 0)
             {
                 return false;
             }
 
-            if (this.FullUri.CompareTo(uri.FullUri) != 0)
+            if (string.Compare(this.FullUri, uri.FullUri) != 0)
             {
                 return false;
             }
 
-            if (this.Local.CompareTo(uri.Local) != 0)
+            if (string.Compare(this.Local, uri.Local) != 0)
             {
                 return false;
             }
 
-            if (this.Name.CompareTo(uri.Name) != 0)
+            if (string.Compare(this.Name, uri.Name) != 0)
             {
                 return false;
             }
 
-            if (this.Password.CompareTo(uri.Password) != 0)
+            if (string.Compare(this.Password, uri.Password) != 0)
             {
                 return false;
             }
 
-            if (this.QualifiedAddress.CompareTo(uri.QualifiedAddress) != 0)
+            if (string.Compare(this.QualifiedAddress, uri.QualifiedAddress) != 0)
             {
                 return false;
             }
 
-            if (this.User.CompareTo(uri.User) != 0)
+            if (string.Compare(this.User, uri.User) != 0)
             {
                 return false;
             }
