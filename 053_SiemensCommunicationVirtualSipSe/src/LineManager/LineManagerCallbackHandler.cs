@@ -24,11 +24,11 @@ namespace Siemens.Communication.VirtualSipServiceProvider.LineManager
             ILineManagerCallbackListener lineManagerListener = (ILineManagerCallbackListener)this.listener;
 
             if (reply is MakeCallReply) {
-                // The context is always passed as null, not the one given to onResult.
-                lineManagerListener.onMakeCall(result, null);     
+                // The context given to onResult is passed on to the listener.
+                lineManagerListener.onMakeCall(result, context);     
             }
             else if (reply is InvokeLineReply) {
-                lineManagerListener.onInvokeLine(result, null);
+                lineManagerListener.onInvokeLine(result, context);
             }
             else {
                 // The reply must not be null here, or ToString throws.
