@@ -140,8 +140,9 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
 
         public override void onFault(Exception exception, object context)
         {
-            // A fault is only logged; the task is never marked failed or succeeded from here.
+            // A fault is logged and becomes the task failure.
             log.Error("onFault, context=" + context, exception);
+            parentTask.handleFailure(exception);
         }
 
     }
