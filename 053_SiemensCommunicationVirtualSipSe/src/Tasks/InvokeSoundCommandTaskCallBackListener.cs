@@ -56,11 +56,12 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
         /// </summary>
         private static readonly ILogger log = LoggerFactory.GetCurrentClassLogger();
         /// <summary>
-        /// Faults are only logged and never reach the parent task or its listener.
+        /// Faults are logged and reported to the parent task as a failure.
         /// </summary>
         public override void onFault(System.Exception exception, object context)
         {
             log.Error("onFault, context=" + context, exception);
+            parentTask.handleFailure(exception);
         }
 
 

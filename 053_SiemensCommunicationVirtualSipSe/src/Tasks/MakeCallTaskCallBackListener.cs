@@ -55,12 +55,12 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
         /// </summary>
         private static readonly ILogger log = LoggerFactory.GetCurrentClassLogger();
         /// <summary>
-        /// A fault is only logged and is not passed to the parent task, so the result listener
-        /// never hears of it.
+        /// Faults are logged and reported to the parent task as a failure.
         /// </summary>
         public override void onFault(System.Exception exception, object context)
         {
             log.Error("onFault, context=" + context, exception);
+            parentTask.handleFailure(exception);
         }
 
 

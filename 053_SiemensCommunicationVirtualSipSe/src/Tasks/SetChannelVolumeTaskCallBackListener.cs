@@ -55,11 +55,12 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
         /// </summary>
         private static readonly ILogger log = LoggerFactory.GetCurrentClassLogger();
         /// <summary>
-        /// Faults are only logged and never reach the parent task.
+        /// Faults are logged and reported to the parent task as a failure.
         /// </summary>
         public override void onFault(System.Exception exception, object context)
         {
             log.Error("onFault, context=" + context, exception);
+            parentTask.handleFailure(exception);
         }
 
 
