@@ -85,7 +85,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
 
         /// <summary>
         /// Example: the first failure sets the count to 1 and reruns; the fourth failure sets it to
-        /// 4 and stops. After the last failure nothing is reported to the result listener.
+        /// 4 and stops. After the last failure the result listener is notified.
         /// </summary>
         public void onExecutionFailed(System.Exception e)
         {
@@ -97,6 +97,10 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
             {
                 log.Info("Run");
                 run();
+            }
+            else
+            {
+                executionListener.onExecutionFailed(e);
             }
         }
 

@@ -66,6 +66,10 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
                 log.Info("Run");
                 run();
             }
+            else
+            {
+                executionListener.onExecutionFailed(e);
+            }
         }
     }
 }

@@ -94,8 +94,7 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
         }
 
         /// <summary>
-        /// Example: failure 4 raises the count above 3, so it is only logged. The last failure is
-        /// not forwarded to the result listener.
+        /// Example: failure 4 raises the count above 3 and is forwarded to the result listener.
         /// </summary>
         public void onExecutionFailed(System.Exception e)
         {
@@ -107,6 +106,10 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
             {
                 log.Info("Run");
                 run();
+            }
+            else
+            {
+                executionListener.onExecutionFailed(e);
             }
         }
 
