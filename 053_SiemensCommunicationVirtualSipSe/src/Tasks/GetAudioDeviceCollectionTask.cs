@@ -82,8 +82,8 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
         }
 
         /// <summary>
-        /// Example: failures 1 to 3 each rerun the task; failure 4 only logs. The final failure is
-        /// never forwarded to the result listener.
+        /// Example: failures 1 to 3 each rerun the task; failure 4 logs. The final failure is
+        /// forwarded to the result listener.
         /// </summary>
         public void onExecutionFailed(System.Exception e)
         {
@@ -95,6 +95,10 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
             {
                 log.Info("Run");
                 run();
+            }
+            else if (executionListener != null)
+            {
+                executionListener.onExecutionFailed(e);
             }
         }
 
