@@ -64,12 +64,16 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
             log.Error("", e);
             _iAttempts++;
             // Allows up to three reruns after the first try; once four failures are counted,
-            // nothing else happens and the result listener is never told.
+            // the result listener is told of the failure.
             if (_iAttempts <= MAX_ATTEMPTS)
             {
                 log.Info("Run");
                 // Runs the task again synchronously from within the failure path.
                 base.run();
+            }
+            else
+            {
+                this.executionListener.onExecutionFailed(e);
             }
         }
     }
