@@ -140,8 +140,9 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
 
         public override void onFault(Exception exception, object context)
         {
-            // A fault is only logged and leaves the task without a reported outcome.
+            // A fault is logged and reported as the task failure.
             log.Error("onFault, context=" + context, exception);
+            parentTask.handleFailure(exception);
         }
     }
 }
