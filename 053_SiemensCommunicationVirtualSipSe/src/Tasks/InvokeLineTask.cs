@@ -114,8 +114,9 @@ namespace Siemens.Communication.VirtualSipServiceProvider.Tasks
         override
         public void onFault(System.Exception exception, object context)
         {
-            // Faults are only logged here and never reach the task listener.
+            // Faults are logged here and then reported as the task failure.
             log.Error("onFault, context=" + (context != null ? context.ToString() : null), exception);
+            parentTask.handleFailure(exception);
         }
 
     }
