@@ -45,6 +45,10 @@ namespace Siemens.OptiClient.PresenceService
 
         private void InitializeMapControl()
         {
+            if (m_arrStatusInternal == null)
+            {
+                return;
+            }
             //Create map for each internal status
             foreach (Siemens.OptiClient.Base.PresenceStatus statusInternal in m_arrStatusInternal)
             {
