@@ -16,7 +16,7 @@ namespace Siemens.OptiClient.PresenceService
 	public class StatusMapControl : UserControl
   {
     Combobox comboBoxServer;
-    Label labelInternal;
+    Siemens.OptiClient.Forms.Label labelInternal;
     private System.ComponentModel.Container components = null;
 
     PresenceStatus m_statusInternal;
