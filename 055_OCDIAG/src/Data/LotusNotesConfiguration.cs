@@ -117,10 +117,10 @@ namespace OCDIAG.Data
 					{
 						FileInfo[] finfo = dirInfo.GetFiles("*.txt");
 						string[] list = Directory.GetFiles(logConfigPath, "*.txt*");
-						DateTime[] samples = new DateTime[list.Length];
-						for( int index=0; index < list.Length; ++index)
+						DateTime[] samples = new DateTime[finfo.Length];
+						for( int index=0; index < finfo.Length; ++index)
 						{
-							samples[index] = new FileInfo(list[index]).CreationTime;
+							samples[index] = finfo[index].CreationTime;
 						}
 						// Sorts finfo using the creation times as keys, so the last entry is the
 						// newest.
