@@ -238,6 +238,7 @@ namespace OCDIAG.Data
                     ret = false;
                 }
                 Console.Write("Exception...");
+                ret = false;
             }
             // Copy with overwrite and then delete, because File.Move throws when the target
             // already exists.
@@ -364,6 +365,7 @@ namespace OCDIAG.Data
                     ret = false;
                 }
                 Console.Write("Exception...");
+                ret = false;
             }
             if (ret == true)
             {

@@ -236,6 +236,7 @@ namespace OCDIAG.Data
                     ret = false;
                 }
                 Console.Write("Exception...");
+                ret = false;
             }
             // Copy and delete are not guarded here, so an IO error reaches the caller.
             if (ret == true)
@@ -349,6 +350,7 @@ namespace OCDIAG.Data
                     ret = false;
                 }
                 Console.Write("Exception...");
+                ret = false;
             }
             if (ret == true)
             {

@@ -178,6 +178,7 @@ namespace OCDIAG.Data
 					result = false;
 				}
 				Console.Write("Exception...");
+				result = false;
 			}
 			if ( result) {  // copy log4j.xml.new to log4j.xml
 				Boolean _overwrite = true;
@@ -258,6 +259,7 @@ namespace OCDIAG.Data
 					result = false;
 				}
 				Console.Write("Exception...");
+				result = false;
 			}
 			// Copy failures are swallowed, and init still re-reads log4j.xml.
 			if ( result) {  // copy log4j.xml.new to log4j.xml

@@ -321,6 +321,7 @@ namespace OCDIAG.Data
 			catch (System.Exception e)
 			{
 				System.Console.Write("Exception...");
+				returnedValue = false;
 			}
 			// chk if everything is ok now delete the original file and rename the new file to the origin
 			if (returnedValue)
@@ -453,6 +454,7 @@ namespace OCDIAG.Data
 			catch (System.Exception e)
 			{
 				System.Console.Write("Exception...");
+				returnedValue = false;
 			}
 			// chk if everything is ok now delete the original file and rename the new file to the origin
 			if (returnedValue)

@@ -174,6 +174,7 @@ namespace OCDIAG.Data {
 				output.Close();
 			} catch (Exception){
 				System.Console.Write("Exception...");
+				result = false;
 			}
 			if (result){
 				bool overwriteAllowed = true;
@@ -257,6 +258,7 @@ namespace OCDIAG.Data {
 				output.Close();
 			} catch (Exception){
 				System.Console.Write("Exception...");
+				result = false;
 			}
 			if (result){
 				try {
