@@ -369,8 +369,8 @@ namespace OCDIAG.Data
             }
             if (ret == true)
             {
-                // Copy and delete errors are ignored here. ret stays true, and init then reports
-                // what is actually on disk.
+                // Copy and delete errors make ret false, and init then reports what is actually
+                // on disk.
                 try
                 {
                     bool overwrite = true;
@@ -379,6 +379,7 @@ namespace OCDIAG.Data
                 }
                 catch (Exception e2)
                 {
+                    ret = false;
                 }
                 init();
             }

@@ -354,7 +354,8 @@ namespace OCDIAG.Data
             }
             if (ret == true)
             {
-                // Copy and delete errors are ignored. init then shows what is actually on disk.
+                // Copy and delete errors make the method return false. init then shows what is
+                // actually on disk.
                 try
                 {
                     bool overwrite = true;
@@ -363,6 +364,7 @@ namespace OCDIAG.Data
                 }
                 catch (Exception e2)
                 {
+                    ret = false;
                 }
                 init();
             }

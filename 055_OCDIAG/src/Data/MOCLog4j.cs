@@ -261,7 +261,7 @@ namespace OCDIAG.Data
 				Console.Write("Exception...");
 				result = false;
 			}
-			// Copy failures are swallowed, and init still re-reads log4j.xml.
+			// Copy failures make the method return false, and init still re-reads log4j.xml.
 			if ( result) {  // copy log4j.xml.new to log4j.xml
 				try {
 					Boolean _overwrite = true;
@@ -269,6 +269,7 @@ namespace OCDIAG.Data
 					File.Delete(_confPath + MOCLog4j.LOG4J+".new");
 				}
 				catch ( Exception exx) {
+					result = false;
 				}
 				init();
 			}

@@ -278,7 +278,7 @@ namespace OCDIAG.Data
 				Console.Write("Exception...");
 				result = false;
 			}
-			// Copy failures are swallowed, and init still re-reads log4j.xml.
+			// Copy failures make the method return false, and init still re-reads log4j.xml.
 			if ( result) {  // copy log4j.xml.new to log4j.xml
 				try {
 					Boolean _overwrite = true;
@@ -286,6 +286,8 @@ namespace OCDIAG.Data
 					File.Delete(confPath + LOG4J+".new");
 				}
 				catch ( Exception exx) {
+					Console.WriteLine(exx);
+					result = false;
 				}
 				init();
 			}

@@ -462,12 +462,13 @@ namespace OCDIAG.Data
 				try
 				{
 					bool overwrite = true;
-					// Errors during the copy are swallowed, yet the method still returns true.
+					// Errors during the copy make the method return false.
 					System.IO.File.Copy(confPath + "log4j.xml.new", confPath + LOG4J, overwrite);
 					System.IO.File.Delete(confPath + "log4j.xml.new");
 				}
 				catch (System.Exception e)
 				{
+					returnedValue = false;
 				}
 				init();
 			}
