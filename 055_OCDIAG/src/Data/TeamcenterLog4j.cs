@@ -247,6 +247,9 @@ namespace OCDIAG.Data {
 							string firstValue = "\t\t<param name=\"File\" value=\"";
 							string secondValue = "\" />";
 							string path = normalizePath(logPath);
+							if (!path.EndsWith("/")){
+								path = path + "/";
+							}
 							line = firstValue + path + LOGFILE + secondValue;
 							result = true;
 						}
@@ -265,7 +268,10 @@ namespace OCDIAG.Data {
 					bool overwriteAllowed = true;
 					File.Copy(confPath + "log4j.xml.new", confPath + LOG4J, overwriteAllowed);
 					File.Delete(confPath + "log4j.xml.new");
-				} catch (Exception){}
+				} catch (Exception e){
+					System.Console.WriteLine(e);
+					result = false;
+				}
 				init();
 			}
 			return result;
