@@ -19,11 +19,11 @@ namespace OCDIAG.Data
         private TraceMonitor _monitor = null;
         private string _file = null;
         /// <summary>
-        /// stopped gates following new lines; threadStopped ends the thread. Both are plain fields
+        /// stopped gates following new lines; threadStopped ends the thread. Both are volatile fields
         /// shared across threads without locking.
         /// </summary>
-        private bool stopped = true;
-        private bool threadStopped = false;
+        private volatile bool stopped = true;
+        private volatile bool threadStopped = false;
         private ITraceMonitorDataHandlerListener _listener = null;
 
         public TraceMonitorDataHandler(TraceMonitor form, string file, ITraceMonitorDataHandlerListener l)
@@ -63,7 +63,7 @@ namespace OCDIAG.Data
                 String line = "";
                 // FileShare.ReadWrite lets the file be read while another process keeps writing to
                 // it.
-                using (FileStream fs = new FileStream(_file, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                using (FileStream fs = new FileStream(_file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     int lineCounter = 1;
                     StreamReader sr = new StreamReader(fs);
