@@ -510,7 +510,12 @@ namespace OCDIAG.Forms
                     RegistryUtils local_machine_regUtils = new RegistryUtils("LocalMachine");
                     reg_path = local_machine_regUtils.Read(useWhichRegistryPath, "PathFile");
                     if (reg_path == null || reg_path.Length == 0)
+                    {
                         setDefaultTraceSettings();
+                        lockChanges = false;
+                        checkBox_MSITrace.Checked = true;
+                        lockChanges = true;
+                    }
                 }
                 // This must come after setDefaultTraceSettings, because that call switches MSI
                 // trace off. In the other order, MSI trace would stay off after the user turned it
