@@ -98,7 +98,7 @@ namespace OCDIAG.Forms
         string defTracepath = setFilePaths.getNotesTracePath();
         defTracepath = LotusNotesLog4j.normalizePath(defTracepath);
 
-        LNTextBoxLogConfPath.Text = tracepath;
+        LNTextBoxLogConfPath.Text = configPath;
         bool validPath = lnLog4j.checkFilePath();
         if (!validPath)
         {
