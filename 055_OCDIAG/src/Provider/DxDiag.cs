@@ -62,7 +62,7 @@ namespace OCDIAG.Provider
             // started here but not waited for, which is why provideInfoToZip polls for the file.
             string command = "dxdiag /t ";
 
-            command += nfo;
+            command += "\"" + nfo + "\"";
 
             log.Debug("command=" + command);
             dosCommandHandler.startDosCommand(command);
