@@ -16,7 +16,7 @@ namespace OCDIAG.Utils
     /// <summary>
     /// Zips trace files from every provider whose target matches, then deletes the files those
     /// providers mark for deletion. The work runs on a worker thread, and UI updates go through
-    /// form.Invoke.
+    /// form.BeginInvoke.
     /// </summary>
     public class LogCollector
     {
@@ -118,10 +118,10 @@ namespace OCDIAG.Utils
             ShowTextInStatusLineCallback d = new ShowTextInStatusLineCallback(showTextInStatusLine);
             try
             {
-                // Invoke runs the update on the form's thread and blocks the worker until it is
-                // done. Failures, such as a form already closed, are ignored so collection
+                // BeginInvoke queues the update on the form's thread without blocking the worker.
+                // Failures, such as a form already closed, are ignored so collection
                 // continues.
-                form.Invoke(d, new object[] { text });
+                form.BeginInvoke(d, new object[] { text });
             }
             catch (Exception)
             {
@@ -134,7 +134,7 @@ namespace OCDIAG.Utils
             SetCursorDefaultCallback d = new SetCursorDefaultCallback(setCursorDefault);
             try
             {
-                form.Invoke(d);
+                form.BeginInvoke(d);
             }
             catch (Exception)
             {
@@ -512,7 +512,7 @@ namespace OCDIAG.Utils
         #region delegate methods
 
         /// <summary>
-        /// Signatures used with form.Invoke so that status and cursor updates run on the form's
+        /// Signatures used with form.BeginInvoke so that status and cursor updates run on the form's
         /// thread.
         /// </summary>
         private delegate void ShowTextInStatusLineCallback(string text);
