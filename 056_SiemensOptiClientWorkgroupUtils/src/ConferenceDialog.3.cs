@@ -549,6 +549,12 @@ namespace Siemens.OptiClient.WorkgroupUtils
         if (result.Successful)
         {
           ExternalMembersManager.ExternalMemberResultArgs externalMemberResult = m_conference.ExternalMembersManager.AddExternalMemberRequest(menuItem.ExternalMember.Text, menuItem.ExternalMember.Tel, menuItem.ExternalMember.Email);
+          if (!externalMemberResult.Successful || externalMemberResult.ExternalMember == null)
+          {
+            SetMadeChanges(true);
+            MessageBox.Show(this, GetResultArgsOutput(externalMemberResult), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return;
+          }
 
           ((MemberNew)externalMemberResult.ExternalMember).ChangeDialInRequest(moderated);
 

@@ -208,6 +208,12 @@ namespace Siemens.OptiClient.WorkgroupUtils
 																																			externalmember.Text,
 																																			externalmember.Tel,
 																																			externalmember.Email);
+						if (!externalmemberresultargs.Successful || externalmemberresultargs.ExternalMember == null)
+						{
+							SetMadeChanges(true);
+							Siemens.OptiClient.Forms.MessageBox.Show(this, GetResultArgsOutput(externalmemberresultargs), MessageBoxButtons.OK, MessageBoxIcon.Information);
+							return;
+						}
 						externalmemberresultargs.ExternalMember.ChangeDialInRequest(bDialIn);
 						SetMadeChanges(true);
 
