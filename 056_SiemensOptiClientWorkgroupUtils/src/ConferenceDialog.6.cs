@@ -750,7 +750,9 @@ namespace Siemens.OptiClient.WorkgroupUtils
             // display the one address above the users text box.
             if (phoneAddresses.Count == 1)
             {
-                m_datatableMembers.Rows[m_iEditingRow][c_sMembersTableColumnIdCallOutAddress] = phoneAddresses[0].Descr + ": " + phoneAddresses[0].InternationalValue;
+                DataRowView rowView = row.DataBoundItem as DataRowView;
+                if (rowView != null)
+                    rowView.Row[c_sMembersTableColumnIdCallOutAddress] = phoneAddresses[0].Descr + ": " + phoneAddresses[0].InternationalValue;
             }
             else if (phoneAddresses.Count > 1)
             {
