@@ -69,7 +69,7 @@ namespace Siemens.OptiClient.WorkgroupUtils
 			{
 				pictureboxAttention.Visible = false;
 			}
-			if (m_conference.Adhoc)
+			if (m_conference.Adhoc && comboboxWebConferenceProvider.SelectedItem != null)
 			{
 				// Only ad hoc conferences derive voice-only mode, and only from the provider
 				// selection matching WEB_CONF_NONE.
