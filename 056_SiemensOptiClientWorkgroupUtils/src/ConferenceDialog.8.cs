@@ -383,13 +383,15 @@ namespace Siemens.OptiClient.WorkgroupUtils {
         //DataGridViewEx is needed for we need to handle OnCellPainting to display the proper Icon
         internal class DataGridViewEx : DataGridView {
             protected override void OnCellPainting(System.Windows.Forms.DataGridViewCellPaintingEventArgs e) {
-                // Base painting runs first, so the icon is drawn on top of the already-painted
-                // header and fills the whole cell bounds.
+                // The header cell is painted first, so the icon is drawn on top of the
+                // already-painted header and fills the whole cell bounds.
                 base.OnCellPainting(e);
                 // Paint the header icon only for the header row (RowIndex -1) of column 7, and
                 // only when the static conference is set, not active and changeable. In any other
                 // state the header keeps just the base painting, so there is no switch-all icon.
                 if ((e.RowIndex == -1) && (e.ColumnIndex == 7) && ((object)m_static_conference != null) && (!m_static_conference.Active) && m_static_conference.Changable) {
+                    e.Paint(e.CellBounds, System.Windows.Forms.DataGridViewPaintParts.All);
+                    e.Handled = true;
                     // The icon shows the direction a click would switch to. When the toggle flag
                     // is true the all-out image is drawn, otherwise the all-in image. Flipping the
                     // flag without a repaint leaves the old icon on screen.
