@@ -381,6 +381,11 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
                 {
                     _contactListComparer.SortCriteriaCollection.ItemAdded -= new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemAdded);
                     _contactListComparer.SortCriteriaCollection.ItemRemoved -= new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemRemoved);
+
+                    foreach (SortCriteria sortCriteria in _contactListComparer.SortCriteriaCollection.SortCriteriaList)
+                    {
+                        sortCriteria.SortFieldChanged -= new EventHandler(SortCriteria_SortFieldChanged);
+                    }
                 }
             }
 
@@ -436,7 +441,9 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
                 
             if (_contactListComparer.SortCriteriaCollection != null)
             {
+                _contactListComparer.SortCriteriaCollection.ItemAdded -= new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemAdded);
                 _contactListComparer.SortCriteriaCollection.ItemAdded += new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemAdded);
+                _contactListComparer.SortCriteriaCollection.ItemRemoved -= new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemRemoved);
                 _contactListComparer.SortCriteriaCollection.ItemRemoved += new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemRemoved);
 
                 foreach (SortCriteria sortCriteria in _contactListComparer.SortCriteriaCollection.SortCriteriaList)
@@ -805,6 +812,7 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
 
                         // Watches this top-level criteria so a later change of its sort field
                         // updates the name cell. ItemRemoved detaches it again.
+                        e.Value.SortFieldChanged -= new EventHandler(SortCriteria_SortFieldChanged);
                         e.Value.SortFieldChanged += new EventHandler(SortCriteria_SortFieldChanged);
                     }
 

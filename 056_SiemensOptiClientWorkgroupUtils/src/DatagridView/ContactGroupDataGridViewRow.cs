@@ -1044,6 +1044,7 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
                 // Subscribes to every criteria, not only this row's group.
                 // SortCriteria_SortFieldChanged then skips the criteria that belong to other
                 // groups.
+                e.Value.SortFieldChanged -= new EventHandler(SortCriteria_SortFieldChanged);
                 e.Value.SortFieldChanged += new EventHandler(SortCriteria_SortFieldChanged);
 
                 if (TraceActive)
@@ -1121,9 +1122,9 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
 
             if (_contactListComparer.SortCriteriaCollection != null)
             {
-                // Each call adds these handlers again without removing earlier ones first, so
-                // repeated calls for the same collection stack subscriptions.
+                _contactListComparer.SortCriteriaCollection.ItemAdded -= new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemAdded);
                 _contactListComparer.SortCriteriaCollection.ItemAdded += new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemAdded);
+                _contactListComparer.SortCriteriaCollection.ItemRemoved -= new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemRemoved);
                 _contactListComparer.SortCriteriaCollection.ItemRemoved += new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemRemoved);
 
                 foreach (SortCriteria sortcriteria in _contactListComparer.SortCriteriaCollection.SortCriteriaList)
