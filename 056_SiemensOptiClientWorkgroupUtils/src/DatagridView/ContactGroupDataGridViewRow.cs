@@ -439,6 +439,11 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
             {
                 _contactListComparer.SortCriteriaCollection.ItemAdded -= new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemAdded);
                 _contactListComparer.SortCriteriaCollection.ItemRemoved -= new EventHandler<SortCriteriaEventArgs>(SortCriteriaCollection_ItemRemoved);
+
+                foreach (SortCriteria sortcriteria in _contactListComparer.SortCriteriaCollection.SortCriteriaList)
+                {
+                    sortcriteria.SortFieldChanged -= new EventHandler(SortCriteria_SortFieldChanged);
+                }
             }
         }
 
@@ -990,12 +995,13 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
                     TWE("SortCriteriaCollection_ItemRemoved");
                 }
 
-                // The SortFieldChanged subscription is removed only when the criteria belong to
-                // this row's group, while ItemAdded subscribes to every criteria.
+                // The SortFieldChanged subscription is removed for every criteria, matching
+                // ItemAdded, which subscribes to every criteria.
+                e.Value.SortFieldChanged -= new EventHandler(SortCriteria_SortFieldChanged);
+
                 if (this.Item.Group == e.Value.Group)
                 {
                     SetColumnNameName(this.Item.Group, this.Item.Contact);
-                    e.Value.SortFieldChanged -= new EventHandler(SortCriteria_SortFieldChanged);
                 }
 
                 if (TraceActive)
