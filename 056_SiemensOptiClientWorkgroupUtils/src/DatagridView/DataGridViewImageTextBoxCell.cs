@@ -85,7 +85,7 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
             if (_image != null)
                 ptText.Offset(_iImageWidth, 0); // We have encountered an image so move the text.
             // --- ---
-            int ixStart = ptText.X;
+            int ixStart = ptText.X - cellBounds.X;
             // Text is drawn only when the start position lies inside the cell width; otherwise
             // only the bounds are updated.
             if (cellBounds.Width > ixStart)
