@@ -487,12 +487,12 @@ namespace Siemens.OptiClient.WorkgroupUtils.DatagridView
             // separated by hash code.
             if (a == b)
                 return 0;
-            else if((a == null) || (String.IsNullOrEmpty(a.Title)))
+            else if(a == null)
                 return -1;
-            else if ((b == null) || (String.IsNullOrEmpty(b.Title)))
+            else if (b == null)
                 return 1;
             
-            int res = a.Title.CompareTo(b.Title);
+            int res = String.Compare(a.Title, b.Title);
 
             if (res == 0)
             {

@@ -54,9 +54,9 @@ public class DataGridViewRowComparer : IComparer
 			return 0;
 
 		// Nulls go first in the list.
-		if (null == a || string.IsNullOrEmpty(a.Title))
+		if (null == a)
 			return -1;
-		if (null == b || string.IsNullOrEmpty(b.Title))
+		if (null == b)
 			return 1;
 
 		int result;
