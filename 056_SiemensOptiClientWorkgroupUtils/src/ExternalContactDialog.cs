@@ -312,7 +312,7 @@ namespace Siemens.OptiClient.WorkgroupUtils
 			// Check if email is valid.	
 			if (!String.IsNullOrEmpty(textboxEmail.Text))
 			{
-				string pattern = @"^([A-Za-z0-9]([\.\-A-Za-z0-9_]*[A-Za-z0-9])?)@([A-Za-z0-9]([\.\-A-Za-z0-9_]*[A-Za-z0-9])*\.[A-Za-z0-9]([\.\-A-Za-z0-9_]*[A-Za-z0-9])?)$";
+				string pattern = @"^([A-Za-z0-9]([\.\-A-Za-z0-9_]*[A-Za-z0-9])?)@([A-Za-z0-9]([\.\-A-Za-z0-9_]*[A-Za-z0-9])?\.[A-Za-z0-9]([\.\-A-Za-z0-9_]*[A-Za-z0-9])?)$";
 				Regex regexpattern = new Regex(pattern);
 				
 				if (!regexpattern.IsMatch (textboxEmail.Text) )
