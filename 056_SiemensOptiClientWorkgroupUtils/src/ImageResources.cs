@@ -257,9 +257,13 @@ namespace Siemens.OptiClient.WorkgroupUtils
                     Image image = null;
                     bCommAddrFound = true;
                     image = GetImage(sFormat + ".unknown+");
-                    // With several addresses the unknown+ image is loaded but not returned; only
-                    // for presence without that image is the first address status used, otherwise
-                    // the empty status image.
+                    // With several addresses the unknown+ image is returned; only for presence
+                    // without that image is the first address status used, otherwise the empty
+                    // status image.
+                    if (image != null)
+                    {
+                        return image;
+                    }
                     if (image == null && sFormat.Equals("presence"))
                     {
                         return lstCommAddrs[0].Status.Image;
