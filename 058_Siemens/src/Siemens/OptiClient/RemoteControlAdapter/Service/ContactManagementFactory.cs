@@ -24,10 +24,11 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
             {
                 if (INSTANCE == null)
                 {
-                    INSTANCE = new ContactManagement();
-                    // Start runs inside the lock and is not retried. If it fails, the instance is
-                    // still kept and handed out.
-                    INSTANCE.Start();
+                    ContactManagement instance = new ContactManagement();
+                    // Start runs inside the lock. If it throws, the instance is not kept,
+                    // so the next call tries again.
+                    instance.Start();
+                    INSTANCE = instance;
                 }
             }
 
