@@ -196,7 +196,7 @@ namespace UCCollaborationLib {
         /// <summary>
         /// Personal contacts from the Exchange service.
         /// </summary>
-        ucSearchProviderPersonalContacts = 5,
+        ucSearchProviderPersonalContacts = 16,
         
         /// <summary>
         /// An expert-controlled search provider.
