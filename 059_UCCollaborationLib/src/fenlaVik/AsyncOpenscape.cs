@@ -89,6 +89,8 @@ namespace fenlaVik
                 try
                 {
                     _IContactsAndGroupsCallback callMethod = _callback as _IContactsAndGroupsCallback;
+                    _isCompleted = true;
+                    _isSucceeded = true;
                     callMethod.OnLookup(_contactManager, _result, this);
                     log.Debug("OnLookup: Execution done");
                 }
