@@ -201,8 +201,8 @@ namespace fenlaVik
                 list = "searching for the number";
                 int num = -1;
                 bool found = false;
-                // The loop runs to the end, so num ends as the index of the last context type, not
-                // of the matching one; destination is then read from that same index of
+                // The loop stops at the first remote endpoint URI, so num is the index of the
+                // matching context type; destination is then read from that same index of
                 // _contextDatas.
                 foreach (UCCollaborationLib.AutomationModalitySettings o in _contextTypes)
                 {
@@ -210,6 +210,7 @@ namespace fenlaVik
                     if (UCCollaborationLib.AutomationModalitySettings.uiaConversationContextRemoteEndpointUri == o)
                     {
                         found = true;
+                        break;
                     }
                 }
                 if (found)
