@@ -1,3 +1,4 @@
+using System;
 using fenlaVik;
 using Xunit;
 
@@ -34,6 +35,18 @@ namespace UCCollaborationLib.Tests
         {
             object result = typeof(ContactManagerOpenScape).GetMethod("ConvertPresenceStatus").Invoke(null, new object[] { presence });
             Assert.Equal(availability, result.ToString());
+        }
+
+        /// <summary>
+        /// A contact card asks the contact for its availability: the one its presence text gives.
+        /// </summary>
+        [Fact]
+        public void ContactReportsTheAvailabilityOfItsPresence()
+        {
+            ContactOpenScape contact = new ContactOpenScape(null, "Berger", "anna@example.com", "1", "anna@example.com", "busy", "");
+            System.Reflection.MethodInfo method = typeof(ContactOpenScape).GetMethod("GetContactInformation");
+            object type = Enum.Parse(method.GetParameters()[0].ParameterType, "ucPresenceAvailability");
+            Assert.Equal("ucAvailabilityBusy", method.Invoke(contact, new object[] { type }).ToString());
         }
     }
 }

@@ -288,9 +288,9 @@ namespace fenlaVik
             log.Debug("GetContactInformation " + _contactInformationType.ToString() + " of the contact: " + Name);
             switch (_contactInformationType)
             {
-                // The availability reported here is fixed, and PresenceStatus is not consulted.
+                // The availability reported here is the stored PresenceStatus.
                 case ContactInformationType.ucPresenceAvailability:
-                    return ContactAvailability.ucAvailabilityFree;
+                    return _presenceStatus;
 
                 case ContactInformationType.ucPresenceEmailAddresses:
                     // The name is lowercased before "sip:" is removed, so an upper-case "SIP:"
