@@ -499,8 +499,7 @@ namespace fenlaVik
                         _contactsCollection.Add(import_contact);
 
                         // The contact is searched for again by the original query. If the query
-                        // does not appear in the email, this misses and the method reports not
-                        // found even though the contact was added.
+                        // does not appear in the email, the newly added contact is returned.
                         foreach (var x in _contactsCollection)
                         {
                             if (x.Name.ToLower().Contains(_uri.ToLower()))
@@ -510,6 +509,8 @@ namespace fenlaVik
                                 return true;
                             }
                         }
+                        _value = import_contact;
+                        return true;
                     }
 
                 }
