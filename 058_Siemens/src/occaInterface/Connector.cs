@@ -314,6 +314,8 @@ namespace occaInterface
                         Hashtable properties = new Hashtable();
                         properties["port"] = 0;
                         properties["name"] = "contactcard.client.remote";
+                        // The provider calls back on this machine; no other may connect.
+                        properties["rejectRemoteRequests"] = true;
                         BinaryServerFormatterSinkProvider provider = new BinaryServerFormatterSinkProvider();
                         provider.TypeFilterLevel = TypeFilterLevel.Full;
                         _channel = new TcpChannel(properties, new BinaryClientFormatterSinkProvider(), provider);

@@ -58,6 +58,9 @@ namespace fenlaVik
                 System.Collections.Hashtable properties = new System.Collections.Hashtable();
                 properties["port"] = settings.port;
                 properties["name"] = serverURI;
+                // Only local clients may connect: the full filter level that the client's event
+                // subscription needs lets a payload from the network run code.
+                properties["rejectRemoteRequests"] = true;
 
                 System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider provider = new System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider();
                 provider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
