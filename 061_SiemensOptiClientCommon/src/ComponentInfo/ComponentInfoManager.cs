@@ -304,6 +304,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                 return m_hashtableComponentItems[sTypeName];
             }
             ComponentItem componentitem = null;
+            bool bAdded = false;
             try
             {
                 componentitem = new ComponentItem(sTypeName, sComponentName);
@@ -319,7 +320,12 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                         componentitem.InfoItemCountChanged += new EventHandler(ComponentItem_InfoItemCountChanged);
                         componentitem.StateChanged += new EventHandler(ComponentItem_StateChanged);
                         m_hashtableComponentItems.Add(sTypeName, componentitem);
+                        bAdded = true;
                     }
+                }
+                if (bAdded)
+                {
+                    OnComponentItemCountChanged();
                 }
             }
             catch (Exception exception)
@@ -339,6 +345,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
         {
             // Unknown type names are ignored. The handlers are detached before removal so the
             // removed item no longer drives the manager events.
+            bool bRemoved = false;
             lock (m_hashtableComponentItems)
             {
                 if (m_hashtableComponentItems.ContainsKey(sTypeName))
@@ -354,8 +361,13 @@ namespace Siemens.OptiClient.Common.ComponentInfo
                         componentitem.InfoItemCountChanged -= new EventHandler(ComponentItem_InfoItemCountChanged);
                         componentitem.StateChanged -= new EventHandler(ComponentItem_StateChanged);
                         m_hashtableComponentItems.Remove(sTypeName);
+                        bRemoved = true;
                     }
                 }
+            }
+            if (bRemoved)
+            {
+                OnComponentItemCountChanged();
             }
         }
 
