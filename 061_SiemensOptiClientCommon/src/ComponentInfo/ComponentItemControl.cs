@@ -62,6 +62,8 @@ namespace Siemens.OptiClient.Common.ComponentInfo
 		{
 			if(disposing)
 			{
+				m_componentitem.InfoItemCountChanged -= new EventHandler(ComponentItem_InfoItemChanged);
+				m_componentitem.InfoItemChanged -= new EventHandler(ComponentItem_InfoItemChanged);
 				this.panelInfoItems.Controls.Clear();
 
 				if(components != null)
