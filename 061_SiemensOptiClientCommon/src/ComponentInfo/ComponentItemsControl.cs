@@ -46,6 +46,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
 		{
 			if(disposing)
 			{
+				ComponentInfoManager.ComponentItemStateChanged -= new EventHandler(ComponentInfoManager_ComponentItemStateChanged);
 				this.controllistComponentItems.Clear();
 				if(components != null)
 				{
