@@ -60,8 +60,11 @@ namespace Siemens.OptiClient.Common.ComponentInfo {
         /// </summary>
         protected override void Dispose(bool disposing) {
             if (disposing) {
-                // The item still holds this control's handlers; dropping the reference does not
-                // detach them.
+                // Detach this control's handlers from the item before dropping the reference.
+                if (this.m_infoitem != null) {
+                    this.m_infoitem.Changed -= new EventHandler(this.InfoItem_Changed);
+                    this.m_infoitem.StateChanged -= new EventHandler(this.InfoItem_Changed);
+                }
                 this.m_infoitem = null;
                 if (components != null) {
                     components.Dispose();
@@ -251,6 +254,9 @@ namespace Siemens.OptiClient.Common.ComponentInfo {
         /// Callback from InfoItem_Changed.
         /// </summary>        
         private void InfoItem_ChangedCallBack(Object args ) {
+            if (this.m_infoitem == null) {
+                return;
+            }
             // Update icon.
             switch ( m_infoitem.State ) {
                 case ComponentStates.Ok: {
