@@ -216,12 +216,19 @@ namespace Siemens.OptiClient.Common.ComponentInfo
 			{
 				return;
 			}
+			try
+			{
 			if (infoItem.Id == null || infoItem.Id == "")
 			{
 				// A generated id is "InfoItem" plus the current count, for example "InfoItem3"
-				// when three items are held. After removals, that id can match an existing entry,
-				// and the new item is then merged into it.
-				string sNewId = "InfoItem" + m_hashtableItems.Count.ToString();
+				// when three items are held. If that id is already taken, the number is raised
+				// until an unused id is found.
+				int iNewId = m_hashtableItems.Count;
+				while (m_hashtableItems.ContainsKey("InfoItem" + iNewId.ToString()))
+				{
+					iNewId++;
+				}
+				string sNewId = "InfoItem" + iNewId.ToString();
 				infoItem.SetId(sNewId);
 			}
 			// The indexer re-enters m_lock on the thread that already holds it. Monitor is
@@ -238,9 +245,13 @@ namespace Siemens.OptiClient.Common.ComponentInfo
 				m_hashtableItems.Add(infoItem.Id, infoItem);
 				bAddedNew = true;
 			}
+			}
+			finally
+			{
 			// The lock is released before InfoItemAdded is raised. Handlers can therefore call
 			// back into the table without holding the lock.
 			MonitorExit(m_lock);
+			}
 			if (bAddedNew)
 			{
 				OnInfoItemAdded(infoItem);
@@ -281,7 +292,12 @@ namespace Siemens.OptiClient.Common.ComponentInfo
 			InfoItem backupInfoItem = null;
 			if (sId == null || sId == "")
 			{
-				sId = "InfoItem" + m_hashtableItems.Count.ToString();
+				int iNewId = m_hashtableItems.Count;
+				while (m_hashtableItems.ContainsKey("InfoItem" + iNewId.ToString()))
+				{
+					iNewId++;
+				}
+				sId = "InfoItem" + iNewId.ToString();
 			}
 			if (this[sId] == null)
 			{
