@@ -89,7 +89,9 @@ namespace Siemens.OptiClient.Common.ComponentInfo {
         protected override void Dispose(bool disposing) {
             if (disposing) {
                 // Clearing the item panel drops the child controls from it; the handlers on the
-                // service info stay attached.
+                // service info are detached.
+                _serviceInfo.Added -= new EventHandler<ServiceInfoItemEventArgs>(this.ServiceInfo_Added);
+                _serviceInfo.Removed -= new EventHandler<ServiceInfoItemEventArgs>(this.ServiceInfo_Removed);
                 panelInfoItems.Controls.Clear();
                 if (components != null) {
                     components.Dispose();
