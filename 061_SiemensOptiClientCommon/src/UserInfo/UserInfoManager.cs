@@ -40,7 +40,10 @@ namespace Siemens.OptiClient.Common.UserInfo
             }
             // The item is appended before the event is signalled, so the woken worker finds it in
             // the list.
-            m_listUserInfo.Add(userinfoitemAdd);
+            lock (m_listUserInfo)
+            {
+                m_listUserInfo.Add(userinfoitemAdd);
+            }
             userinfoitemAdd.Removed += new EventHandler(UserInfoItem_Removed);
             // m_bStarted is only ever set to true, so after Stopp a later Add queues the item
             // without starting a new worker.
@@ -134,9 +137,17 @@ namespace Siemens.OptiClient.Common.UserInfo
                     // Drains the queue front to back. ShowMessage does not wait for the user
                     // because the box is modeless, so each item leaves the queue right after its
                     // box is requested.
-                    while (m_listUserInfo.Count > 0)
+                    while (true)
                     {
-                        UserInfoItem userInfoItem = m_listUserInfo[0];
+                        UserInfoItem userInfoItem;
+                        lock (m_listUserInfo)
+                        {
+                            if (m_listUserInfo.Count == 0)
+                            {
+                                break;
+                            }
+                            userInfoItem = m_listUserInfo[0];
+                        }
                         MessageBoxIcon mbi = MessageBoxIcon.None;
                         switch (userInfoItem.State)
                         {
@@ -168,7 +179,10 @@ namespace Siemens.OptiClient.Common.UserInfo
                         {
                             ShowMessage(null, userInfoItem, mbi);
                         }
-                        m_listUserInfo.Remove(userInfoItem);
+                        lock (m_listUserInfo)
+                        {
+                            m_listUserInfo.Remove(userInfoItem);
+                        }
                     }
                     formOwner = null;
                     // Blocks without a timeout until Add or Stopp signals.
@@ -263,10 +277,13 @@ namespace Siemens.OptiClient.Common.UserInfo
                     }
                 }
             }
-            if (m_listUserInfo.Contains(userInfoItem))
+            lock (m_listUserInfo)
             {
-                m_listUserInfo.Remove(userInfoItem);
-                userInfoItem.Removed -= new EventHandler(UserInfoItem_Removed);
+                if (m_listUserInfo.Contains(userInfoItem))
+                {
+                    m_listUserInfo.Remove(userInfoItem);
+                    userInfoItem.Removed -= new EventHandler(UserInfoItem_Removed);
+                }
             }
         }
 
