@@ -109,9 +109,9 @@ namespace Siemens.OptiClient.Options
 			// the chosen method does not use.
 			enableAllControls(checkboxEnableExchIntegration.Checked);
 			updateControlsbyAuthentication(this.comboboxAuthentication.SelectedIndex);
-			// The handler is attached to a static event, so the event source keeps this control
-			// referenced and each instance shows its own message box when the connection status
-			// changes.
+			// The handler is attached to a static event, so Dispose detaches it again; else the
+			// event source keeps this control referenced and each instance shows its own message
+			// box when the connection status changes.
 			ExchangeConnection.ConnectionChanged += ExchangeConnection_ConnectionStatus;
 		}
 
@@ -141,6 +141,7 @@ namespace Siemens.OptiClient.Options
 		{
 			if( disposing )
 			{
+				ExchangeConnection.ConnectionChanged -= ExchangeConnection_ConnectionStatus;
 				if(components != null)
 				{
 					components.Dispose();
