@@ -63,17 +63,16 @@ namespace Siemens.OptiClient.PhoneControls
                     while(strLine != null)
                     {
                         // Get rid of blank spaces
-                        strLine = strLine.Trim().ToUpper();
+                        strLine = strLine.Trim();
 
-                        // The line was uppercased before this test, so sections, keys and values
-                        // are all stored uppercase, and a value written as "Blue" reads back as
-                        // "BLUE". Only the whole line is trimmed, so "Key = v" gives key "KEY "
-                        // and value " V".
+                        // Sections and keys are stored uppercase, while values keep their case,
+                        // so a value written as "Blue" reads back as "Blue". Only the whole line
+                        // is trimmed, so "Key = v" gives key "KEY " and value " v".
                         if(strLine != "")
                         {
                             // See if we've reached a section heading [HEADING].
                             if(strLine.StartsWith("[") && strLine.EndsWith("]"))
-                                currentRoot = strLine.Substring(1, strLine.Length-2);
+                                currentRoot = strLine.Substring(1, strLine.Length-2).ToUpper();
                             else
                             {
                                 // If we are not in a section heading, add the line to our hashtable
@@ -92,7 +91,7 @@ namespace Siemens.OptiClient.PhoneControls
                                 sectionPair.Section = currentRoot;
                                 // Split stops at the first '=', so "A=B=C" gives key "A" and value
                                 // "B=C". A line with no '=' stores a null value.
-                                sectionPair.Key = keyPair[0];
+                                sectionPair.Key = keyPair[0].ToUpper();
 
                                 if(keyPair.Length > 1)
                                     value = keyPair[1];
@@ -122,8 +121,9 @@ namespace Siemens.OptiClient.PhoneControls
             // The INI file doesn't exist, so create it
             else
             {
-                // With no settings loaded this writes an empty file. StreamWriter throws
-                // DirectoryNotFoundException if the OpenScape folder does not exist.
+                // With no settings loaded this writes an empty file. The OpenScape folder is
+                // created first if it does not exist.
+                Directory.CreateDirectory(Path.GetDirectoryName(_iniFilePath));
                 SaveSettings();
             }
         }
@@ -180,8 +180,8 @@ namespace Siemens.OptiClient.PhoneControls
 
             // Initializing of the struct is necessary, because part of it lives on the stack and part on the heap.
             SectionPair sectionPair;
-            // The value is kept as given, not uppercased, so its case survives only until the file
-            // is reloaded. Changes stay in memory until SaveSettings is called.
+            // The value is kept as given, not uppercased, and its case survives a reload of the
+            // file. Changes stay in memory until SaveSettings is called.
             sectionPair.Section = sectionName.ToUpper();
             sectionPair.Key = settingName.ToUpper();
 
