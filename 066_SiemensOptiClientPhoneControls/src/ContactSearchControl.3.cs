@@ -769,6 +769,8 @@ namespace Siemens.OptiClient.PhoneControls
         {
             try
             {
+                lock (_dictDisplayUserContactEx)
+                {
                 if (!_dictDisplayUserContactEx.ContainsKey(contact.ExternalId))
                 {
                     // register to the event for changes in presence state
@@ -798,6 +800,7 @@ namespace Siemens.OptiClient.PhoneControls
                 {
                     Participant _participant = new Participant(contact);
                     Trace.WriteLine("ContactSearchControl, AddDictDisplayUserContactEx An element with this key already exist '" + _participant.DisplayName + "', business:" + _participant.Business + ", mobile:" + _participant.Mobile + ", home:" + _participant.Home + ", chat:" + _participant.Chat + ", presence:" + _participant.PresenceState.ToString() + ", ContactID:" + _participant.Contact.ExternalId);
+                }
                 }
             }
             catch (ArgumentNullException)
