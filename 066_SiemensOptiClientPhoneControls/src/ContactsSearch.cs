@@ -213,6 +213,16 @@ namespace Siemens.OptiClient.PhoneControls
             {
                 Trace.WriteLine("threadUpdatePublicContact aborted by user");
             }
+            catch (ObjectDisposedException)
+            {
+                Trace.WriteLine("threadUpdatePublicContact ended, form closed");
+                _isStopThread = false;
+            }
+            catch (InvalidOperationException)
+            {
+                Trace.WriteLine("threadUpdatePublicContact ended, form not available");
+                _isStopThread = false;
+            }
         }
         /// <summary>
         /// Assigns the same ContactInfo back so the control's setter runs again. Invoke marshals
@@ -269,6 +279,13 @@ namespace Siemens.OptiClient.PhoneControls
             }
 
             //  Remove old search results
+            foreach (Control oldControl in SearchResult.Controls.Cast<Control>().ToList())
+            {
+                if (oldControl != _directorySearch)
+                {
+                    oldControl.Dispose();
+                }
+            }
             SearchResult.Controls.Clear();
 
             if (privateContactArray != null)
@@ -293,9 +310,8 @@ namespace Siemens.OptiClient.PhoneControls
                     String sourceString = participant.DisplayName + " " + participant.Business;
                     try
                     {
-                        // The search text is put into the pattern without escaping, so characters
-                        // such as '(' or '+' can make it invalid. Any exception ends the whole
-                        // loop, and only the rows added before it stay.
+                        // The search text is escaped before it is put into the pattern. Any
+                        // exception ends the whole loop, and only the rows added before it stay.
                         Boolean phoneticSearch = Utils.getInstance().IsPhoneNumber(searchString.Trim());
                         Regex regex_whole_str = null;
                         Regex regex_whole_str_NoU = null;
@@ -306,7 +322,7 @@ namespace Siemens.OptiClient.PhoneControls
                             // The leading "\b" makes each match start at a word, so "ar" finds
                             // "Arno" but not "Karl". Matching any word of the name or the business
                             // text is allowed.
-                            regex_whole_str = new System.Text.RegularExpressions.Regex(@"\b" + searchString, RegexOptions.IgnoreCase);
+                            regex_whole_str = new System.Text.RegularExpressions.Regex(@"\b" + Regex.Escape(searchString), RegexOptions.IgnoreCase);
                         }
                         else
                         {
@@ -318,12 +334,12 @@ namespace Siemens.OptiClient.PhoneControls
                                 // This pattern is matched against the original-case text and
                                 // relies on IgnoreCase, while the other one is matched against
                                 // lowercased text.
-                                regex_whole_str_NoU = new Regex(@"\b" + removedString, RegexOptions.IgnoreCase);
-                                regex_whole_str = new System.Text.RegularExpressions.Regex(@"\b" + searchString, RegexOptions.IgnoreCase);
+                                regex_whole_str_NoU = new Regex(@"\b" + Regex.Escape(removedString), RegexOptions.IgnoreCase);
+                                regex_whole_str = new System.Text.RegularExpressions.Regex(@"\b" + Regex.Escape(searchString), RegexOptions.IgnoreCase);
                             }
                             else
                             {
-                                regex_whole_str = new System.Text.RegularExpressions.Regex(@"\b" + searchString, RegexOptions.IgnoreCase);
+                                regex_whole_str = new System.Text.RegularExpressions.Regex(@"\b" + Regex.Escape(searchString), RegexOptions.IgnoreCase);
                             }                            
                         }
 

@@ -246,6 +246,12 @@ namespace Siemens.OptiClient.PhoneControls
             {
                 Trace.WriteLine("threadUpdatePublicContact aborted by user");
             }
+            catch (InvalidOperationException)
+            {
+                // The form was closed, or its rows were replaced, while the thread ran.
+                Trace.WriteLine("threadUpdatePublicContact ended, form closed");
+                _isStopThread = false;
+            }
         }
 
         private void safeChangeContactImage(UserContact userbuton)

@@ -326,6 +326,12 @@ namespace Siemens.OptiClient.PhoneControls
             {
                 Trace.WriteLine("TransferFusion, threadUpdatePublicContact aborted by user");
             }
+            catch (InvalidOperationException)
+            {
+                // The form was closed while the thread ran.
+                Trace.WriteLine("TransferFusion, threadUpdatePublicContact ended, form closed");
+                _isStopThread = false;
+            }
         }
 
         /// <summary>
