@@ -137,6 +137,21 @@ namespace Siemens.OptiClient.PhoneControls
             SearchCleanResult();
         }
 
+        private void clearSearchResult()
+        {
+            List<Control> removed = SearchResult.Controls.Cast<Control>().ToList();
+            SearchResult.Controls.Clear();
+            lock (_lockObj)
+            {
+                foreach (Control control in removed)
+                {
+                    UserContact row = control as UserContact;
+                    if (row != null && control != (Control)_directorySearch && !_dictPrivateContacts.ContainsValue(row))
+                        row.Dispose();
+                }
+            }
+        }
+
         public string getSearchText()
         {
             if (!string.IsNullOrEmpty(SearchText.Text))
@@ -148,7 +163,7 @@ namespace Siemens.OptiClient.PhoneControls
 
         /// <summary>
         /// Registers presence listeners and builds one reusable button per contact, keyed by
-        /// ExternalId. Buttons are created on the UI thread, and _lockObj stays held while that
+        /// ExternalId. Buttons are created on the UI thread, and _lockObj is not held while that
         /// Invoke runs. A duplicate ExternalId keeps the first entry and only logs. A null key only
         /// logs. Any other exception is logged and rethrown.
         /// </summary>
@@ -165,6 +180,7 @@ namespace Siemens.OptiClient.PhoneControls
                             commAddr.UserValueChanged += new EventHandler<CommAddrEventArgs>(commaddr_UserValueChanged);
                         }
                     }
+                }
                     if (this.InvokeRequired)
                     {
                         // Control.Invoke passes exceptions thrown in the delegate back to this
@@ -176,7 +192,7 @@ namespace Siemens.OptiClient.PhoneControls
                             UserContact newContactButton = new UserContact(newParticipant);
                             newContactButton.ClickEvent += OnAddClickEvent;
                             newContactButton.TabStop = false;
-                            _dictPrivateContacts.Add(newParticipant.Contact.ExternalId, newContactButton);
+                            lock (_lockObj) { _dictPrivateContacts.Add(newParticipant.Contact.ExternalId, newContactButton); }
                             Trace.WriteLine("addDictPrivateContact - Add contact: " + newParticipant.DisplayName + ":" + newParticipant.Business + ":" + newParticipant.Mobile + ":" + newParticipant.Home + ":" + newParticipant.Chat + ":" + newParticipant.PresenceState.ToString() + ":" + newParticipant.Contact.ExternalId);
                         }));
                     }
@@ -186,10 +202,9 @@ namespace Siemens.OptiClient.PhoneControls
                         UserContact newContactButton = new UserContact(newParticipant);
                         newContactButton.ClickEvent += OnAddClickEvent;
                         newContactButton.TabStop = false;
-                        _dictPrivateContacts.Add(newParticipant.Contact.ExternalId, newContactButton);
+                        lock (_lockObj) { _dictPrivateContacts.Add(newParticipant.Contact.ExternalId, newContactButton); }
                         Trace.WriteLine("addDictPrivateContact - Add contact: " + newParticipant.DisplayName + ":" + newParticipant.Business + ":" + newParticipant.Mobile + ":" + newParticipant.Home + ":" + newParticipant.Chat + ":" + newParticipant.PresenceState.ToString() + ":" + newParticipant.Contact.ExternalId);
                     }
-                }
             }
             catch (ArgumentNullException)
             {
@@ -320,7 +335,7 @@ namespace Siemens.OptiClient.PhoneControls
                 this.Cursor = Cursors.WaitCursor;
                 // Clear detaches the private contact buttons without disposing them. They stay
                 // owned by _dictPrivateContacts and are added again on each search.
-                SearchResult.Controls.Clear();
+                clearSearchResult();
 
                 if (this.privateContactArray != null)
                 {
@@ -434,7 +449,7 @@ namespace Siemens.OptiClient.PhoneControls
                 }
 
                 // Directory rows are created fresh on each search and are not kept anywhere else.
-                SearchResult.Controls.Clear();
+                clearSearchResult();
                 if (contactInfoList != null)
                 {
                     SearchResult.Hide();
@@ -535,7 +550,7 @@ namespace Siemens.OptiClient.PhoneControls
             // searches. The label is therefore shown again only after this line, and the list is
             // rebuilt afterwards.
             SearchText.Text = "";
-            SearchResult.Controls.Clear();
+            clearSearchResult();
 
             SearchLabel.Show();
             SearchLabel.Cursor = Cursors.IBeam;
