@@ -158,6 +158,8 @@ namespace Siemens.OptiClient.PhoneControls
 		private void DockUndockSubMenu_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (this != null) FormClosing -= DockUndockSubMenu_FormClosing;
+            _mouseClickTimerToClose.Stop();
+            _mouseClickTimerToClose.Dispose();
         }
 		
 		private void MouseClickTimerToClose_Elapsed(object sender, ElapsedEventArgs e)
