@@ -300,12 +300,14 @@ namespace Siemens.OptiClient.PhoneControls
                 }
                 foreach (UCGroup group in dicGroups.Values)
                 {
+                    if (GroupTeamHideList.Contains(group.GroupId)) continue;
                     Trace.WriteLine("GroupTeamSelection, HandleGroupsTeams - Add Group '" + group.DisplayName + "' to order");
                     AddGroupTeamTab(group.DisplayName, SelectionType.Group, group.GroupId, group.Contacts.Length);
                 }
                 dicGroups.Clear();
                 foreach (UCGroup team in dicTeams.Values)
                 {
+                    if (GroupTeamHideList.Contains(team.GroupId)) continue;
                     Trace.WriteLine("GroupTeamSelection, HandleGroupsTeams - Add Team '" + team.DisplayName + "' to order");
                     AddGroupTeamTab(team.DisplayName, SelectionType.Team, team.GroupId, team.Contacts.Length);
                 }
