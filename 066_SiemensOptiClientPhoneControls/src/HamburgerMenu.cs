@@ -218,6 +218,7 @@ namespace Siemens.OptiClient.PhoneControls
                 // Lets the alert row refresh when the service reports a new alert, which may
                 // arrive off the UI thread; showTmwAction marshals that call.
                 tellMeWhenService.TellMeWhenAdded += new EventHandler< TellMeWhenListEventArgs>(tellMeWhenService_TellMeWhenAdded);
+                FormClosed += delegate { tellMeWhenService.TellMeWhenAdded -= new EventHandler<TellMeWhenListEventArgs>(tellMeWhenService_TellMeWhenAdded); };
                 addTmwAction();
             }
 
