@@ -392,6 +392,8 @@ namespace Siemens.OptiClient.PhoneControls
                 _favoritesLinesSubMenu.FormClosed -= _favoritesLinesSubMenu_FormClosed;
             }
 
+            _mouseClickTimerToClose.Stop();
+
             if (this != null)
             {
                 // Detach event handler
@@ -467,6 +469,11 @@ namespace Siemens.OptiClient.PhoneControls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _mouseClickTimerToClose.Stop();
+                _mouseClickTimerToClose.Dispose();
             }
             base.Dispose(disposing);
         }
