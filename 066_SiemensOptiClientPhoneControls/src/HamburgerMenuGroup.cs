@@ -258,6 +258,7 @@ namespace Siemens.OptiClient.PhoneControls
         {
             // Closes as soon as the form loses activation, regardless of pointer position.
             Trace.WriteLine("receive HamburgerMenuGroup_Deactivate");
+            timerCheckMousePos.Stop();
             
             Close();
         }
@@ -275,7 +276,10 @@ namespace Siemens.OptiClient.PhoneControls
                 if (this.Visible)
                 {
                     if (!this.RectangleToScreen(this.DisplayRectangle).Contains(System.Windows.Forms.Cursor.Position))
+                    {
+                        timerCheckMousePos.Stop();
                         Close();
+                    }
                 }
 	        }
         }
