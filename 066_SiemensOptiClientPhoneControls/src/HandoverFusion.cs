@@ -351,6 +351,7 @@ namespace Siemens.OptiClient.PhoneControls
 
             // The directory search entry is appended below any rows already present, at Y = 26 *
             // row count.
+            SearchResult.Controls.Remove(_directorySearch);
             _directorySearch.Location = new Point(Border, HMaxUserContacts * SearchResult.Controls.Count);
             _directorySearch.SearchDirectoryFor = SearchText.Text.Trim();
             _directorySearch.TabStop = false;
@@ -374,8 +375,13 @@ namespace Siemens.OptiClient.PhoneControls
 
         private void SearchPublicContacts()
         {
-            // Does nothing unless the directory service is connected, and contactDirectoryService
-            // must not be null here.
+            // Does nothing unless the directory service is connected. Without a directory
+            // service, an error message is shown.
+            if (this.contactDirectoryService == null)
+            {
+                System.Windows.Forms.MessageBox.Show(this, ErrorFindingDirectoryService, DirectorySearchDialogText, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             if (this.contactDirectoryService.IsConnected)
             {
                 //Lookup from directory service
