@@ -136,11 +136,11 @@ namespace Siemens.OptiClient.PhoneControls
 		
 		protected override void WndProc(ref Message m)
         {
-            // On WM_NCACTIVATE with LParam zero, the menu closes only when the cursor is outside
-            // it.
+            // On WM_NCACTIVATE with WParam zero (deactivation), the menu closes only when the
+            // cursor is outside it.
             if (m.Msg == 134 /*WM_NCACTIVATE*/)
             {
-                if (m.LParam.ToString() == "0")
+                if (m.WParam.ToString() == "0")
                 {
                     if (Visible)
                     {

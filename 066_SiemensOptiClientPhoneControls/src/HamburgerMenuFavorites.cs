@@ -346,14 +346,14 @@ namespace Siemens.OptiClient.PhoneControls
 
 
         /// <summary>
-        /// On a 0x0086 message with LParam zero, the menu closes only while it is visible and the
-        /// cursor is outside it, so a click inside the menu does not dismiss it.
+        /// On a 0x0086 message with WParam zero (deactivation), the menu closes only while it is
+        /// visible and the cursor is outside it, so a click inside the menu does not dismiss it.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
             if (m.Msg == 0x0086)
             {
-                if (m.LParam.ToString() == "0")
+                if (m.WParam.ToString() == "0")
                 {
                     if (this.Visible)
                     {

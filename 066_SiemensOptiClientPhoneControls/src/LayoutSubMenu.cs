@@ -122,11 +122,11 @@ namespace Siemens.OptiClient.PhoneControls
 
 
 
-            // Message 0x86 with a zero LParam closes the menu only while it is visible and the
+            // Message 0x86 with a zero WParam closes the menu only while it is visible and the
             // cursor is outside it. The message is always passed on to the base handler.
             if (m.Msg == 0x86)
             {
-                if (m.LParam.ToString() == "0")
+                if (m.WParam == IntPtr.Zero)
                 {
                     if (Visible)
                     {
@@ -202,6 +202,11 @@ namespace Siemens.OptiClient.PhoneControls
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing && _mouseClickTimerToClose != null)
+            {
+                _mouseClickTimerToClose.Stop();
+                _mouseClickTimerToClose.Dispose();
             }
             base.Dispose(disposing);
         }
