@@ -38,8 +38,8 @@ namespace Siemens.OptiClient.PhoneControls.MSGraphContact
       public string location { get; set; }
       [JsonProperty("companyName")]
       public string CompanyName { get; set; }
-      [JsonProperty("mobilePhone")]
-      public string MobileNumber { get; set; }
+      [JsonIgnore]
+      public string MobileNumber { get { return mobilePhone; } set { mobilePhone = value; } }
       [JsonProperty("addresses")]
       public Address[] Addresses { get; set; }
       [JsonProperty("removed")]
