@@ -171,6 +171,7 @@ namespace Siemens.OptiClient.PhoneControls
                 // Leaving through the button's own MouseLeave also starts the close delay, as
                 // leaving through its ButtonMouseLeaveEvent does.
                 b.MouseLeave += Menu_MouseLeave;
+                b.MouseEnter += Menu_MouseEnter;
                 b.TabStop = false;
                 b.IsMakeCallButton = true;
                 b.SetBackColorButton();
@@ -184,6 +185,10 @@ namespace Siemens.OptiClient.PhoneControls
         private void Menu_MouseLeave(object sender, EventArgs e)
         {
             Menu_ButtonMouseLeaveEvent(sender, e);
+        }
+        private void Menu_MouseEnter(object sender, EventArgs e)
+        {
+            _mouseLeaveTimerToClose.Stop();
         }
         private void Menu_ButtonMouseLeaveEvent(object sender, EventArgs e)
         {
