@@ -259,7 +259,7 @@ namespace Siemens.OptiClient.PhoneControls
             {
                 // Deactivation with the cursor outside uses the same delayed close as a mouse
                 // leave, not an immediate close.
-                if (m.LParam.ToString() == "0")
+                if (m.WParam.ToString() == "0")
                 {
                     if (Visible)
                     {
