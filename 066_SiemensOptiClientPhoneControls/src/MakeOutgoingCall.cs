@@ -84,7 +84,7 @@ namespace Siemens.OptiClient.PhoneControls
         {
             // Closing only hides the shared instance so that it can be reused. After disposal the
             // close goes ahead.
-            if (_MakeOutgoingCall != null && !_MakeOutgoingCall.IsDisposed)
+            if (_MakeOutgoingCall == this && e.CloseReason == CloseReason.UserClosing && !_MakeOutgoingCall.IsDisposed)
             {
                 e.Cancel = true;
                 _MakeOutgoingCall.Hide();
@@ -196,7 +196,8 @@ namespace Siemens.OptiClient.PhoneControls
             labelCallFrom.Text = l_sCallFromText;
 
             DeviceInfo preferreddevice = null;
-            preferreddevice = this.UserDeviceService.GetPreferredDeviceForOutgoingCall() as DeviceInfo;
+            if (this.UserDeviceService != null)
+                preferreddevice = this.UserDeviceService.GetPreferredDeviceForOutgoingCall() as DeviceInfo;
             // With no preferred device, the label keeps its earlier text.
             if (preferreddevice != null)
             {
