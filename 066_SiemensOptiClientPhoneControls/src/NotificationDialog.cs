@@ -358,7 +358,7 @@ namespace Siemens.OptiClient.PhoneControls
             // Sent when the non-client area changes activation, e.g. on losing focus; the dialog
             // closes only if the cursor is outside its client area, so clicks inside do not
             // dismiss it.
-            if (m.Msg == 0x86) // WM_NCACTIVATE
+            if (m.Msg == 0x86 && m.WParam == IntPtr.Zero) // WM_NCACTIVATE
             {
                 Point point = Cursor.Position;
                 if (!RectangleToScreen(this.DisplayRectangle).Contains(point))
