@@ -305,7 +305,12 @@ namespace Siemens.OptiClient.PhoneControls
             {
                 Trace.WriteLine("TransferFusion, threadUpdatePublicContact starts");
                 //Set image for all controls in current search results
-                foreach (Control ctl in SearchResult.Controls)
+                Control[] controls = null;
+                Invoke((MethodInvoker)delegate
+                {
+                    controls = SearchResult.Controls.Cast<Control>().ToArray();
+                });
+                foreach (Control ctl in controls)
                 {
                     // _isStopThread is the only stop signal and is checked once per control. The
                     // flag is reset to false after the loop, whether it finished or broke, so the
@@ -745,7 +750,7 @@ namespace Siemens.OptiClient.PhoneControls
                 ClearDictDisplayUserContactEx();
                 string searchText = null;
 
-                if (contactDirectoryService.IsConnected)
+                if (contactDirectoryService != null && contactDirectoryService.IsConnected)
                 {
                     if (this.Cursor != Cursors.WaitCursor) this.Cursor = Cursors.WaitCursor;
                     if (!string.IsNullOrEmpty(SearchText.Text))
@@ -1743,7 +1748,7 @@ namespace Siemens.OptiClient.PhoneControls
                 // contact number instead of to the text.
                 if (IsPhoneDescription(callDisplayText))
                 {
-                    MakeTransfer(m_sLastSelectedContactNumber);
+                    MakeTransfer(GetString(m_sLastSelectedContactNumber));
                 }
                 else
                 {
