@@ -136,7 +136,7 @@ namespace Siemens.OptiClient.PhoneControls
 
         private void remove_Click(object sender, EventArgs e)
         {
-            Trace.WriteLine("remove_Click " + _contactInfo.DisplayName);
+            Trace.WriteLine("remove_Click " + (_contactInfo != null ? _contactInfo.DisplayName : null));
             MouseEventArgs me = (MouseEventArgs)e;
             // Only a left click reports a removal.
             if (me.Button == MouseButtons.Left)
