@@ -520,7 +520,7 @@ namespace Siemens.OptiClient.PhoneControls
                     hamburger.Show();
                     if (!_isParticipantConference)
                     {
-                        makeCall.Show();
+                        if (!string.IsNullOrEmpty(_dialnumber)) makeCall.Show();
                         // add2Board is shown only when IsUCV11OrHigher returns false.
                         if (!Utils.getInstance().IsUCV11OrHigher())
                         {
