@@ -48,13 +48,20 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor.Conference
                 }
                 if (callControlService != null)
                 {
-                    // This call and the conversion lie outside the try block, so an exception here
-                    // leaves the method before a reply is assigned.
-                    net.openscape.clientapi.ServletConnector.proto.ConferenceData conferenceData = callControlService.SnapshotConference(request.conferenceId, true);
-                    reply.conferenceData = ConvertServeletConferenceDataToIPC(conferenceData);
+                    // An exception from this call or the conversion is logged, and a reply is still
+                    // assigned below.
+                    try
+                    {
+                        net.openscape.clientapi.ServletConnector.proto.ConferenceData conferenceData = callControlService.SnapshotConference(request.conferenceId, true);
+                        reply.conferenceData = ConvertServeletConferenceDataToIPC(conferenceData);
+                    }
+                    catch (Exception E)
+                    {
+                        log.Error("Caught an unexpected exception while trying to get the conference snapshot", E);
+                    }
                 }
-                // Set after the snapshot, so it is reached only if the snapshot and conversion did
-                // not throw.
+                // Set after the snapshot, which is reached even if the snapshot or conversion
+                // threw.
                 reply.correlationId = request.correlationId;
                 try
                 {
