@@ -154,6 +154,20 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 		}
 
 		[Fact]
+		public void AParticipantGivenByNumberAloneIsInTheCreatedConference()
+		{
+			WithServer((ask, caller) =>
+			{
+				CreateConferenceServletRequest create = new CreateConferenceServletRequest();
+				create.conferenceData = new ConferenceData { title = "Call-in", creator = new UserInfo { userId = "me@example.com" }, participantCount = 1 };
+				create.conferenceData.participants = new[] { new Participant { address = "0897221005", dialIn = true } };
+				ConferenceData created = Assert.IsType<CreateConferenceServletReply>(ask(create)).conferenceData;
+				Assert.Contains(created.participants, p => p.address == "+49897221005" && p.dialIn);
+				Assert.True(Assert.IsType<DeleteConferenceServletReply>(ask(new DeleteConferenceServletRequest { conferenceId = created.conferenceId })).result);
+			});
+		}
+
+		[Fact]
 		public void AddContactPutsAUserOfTheServersDirectoryInTheContactListAndAnUnknownUserIsAnError()
 		{
 			WithServer((ask, caller) =>

@@ -240,7 +240,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor
                 for (int iIndex = 0; iIndex < participantCount; iIndex++)
                 {
                     rtnData.participants[iIndex] = new net.openscape.clientapi.ServletConnector.proto.Participant();
-                    rtnData.participants[iIndex].user = new net.openscape.clientapi.ServletConnector.proto.UserInfo { display = rcoData.participants[iIndex].user.display };
+                    rtnData.participants[iIndex].user = new net.openscape.clientapi.ServletConnector.proto.UserInfo { display = rcoData.participants[iIndex].user != null ? rcoData.participants[iIndex].user.display : null };
                     rtnData.participants[iIndex].address = rcoData.participants[iIndex].address;
                     rtnData.participants[iIndex].dialIn = rcoData.participants[iIndex].dialIn;
                     rtnData.participants[iIndex].displayNumber = rcoData.participants[iIndex].displayNumber;
@@ -373,6 +373,7 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor
                     rtnData.duration = svlData.duration;
                     rtnData.fastviewerParticipantLink = svlData.fastviewerParticipantLink;
                     rtnData.fastviewerSessionId = svlData.fastviewerSessionId;
+                    rtnData.fastviewerWebLink = svlData.fastviewerWebLink;
                     rtnData.isDeletable = svlData.isDeletable;
                     rtnData.isModerated = svlData.isModerated;
                     rtnData.moderatorPin = svlData.moderatorPin;
@@ -466,6 +467,8 @@ namespace Siemens.OptiClient.RemoteControlAdapter.RequestProcessor
                         rtnData.recurrenceInformation.isSeries = svlData.recurrenceInformation.isSeries;
                         rtnData.recurrenceInformation.scheduleTime = svlData.recurrenceInformation.scheduleTime;
                     }
+                    rtnData.sourceId = svlData.sourceId;
+                    rtnData.startTime = svlData.startTime;
                     // Each state value is cast by number into ConferenceStateServlet, including
                     // webState, which comes from a different servlet enum. Null source values
                     // leave the RCO defaults untouched.
