@@ -303,10 +303,15 @@ namespace Siemens.OptiClient.SoundService.Audio.Tones
                 }
             }
             
-            // Every child, including the "volume" element itself, becomes a Tone entry, so Count
-            // and Names include it.
+            // Every child except comments, including the "volume" element itself, becomes a Tone
+            // entry, so Count and Names include it.
             foreach (XmlNode node in nodeLocalTone.ChildNodes)
             {
+                if (node.NodeType == XmlNodeType.Comment)
+                {
+                    continue;
+                }
+
                 Tone tone = new Tone();
 
                 tone.LoadParameters(node, toneTemplates, m_sngVolume);
