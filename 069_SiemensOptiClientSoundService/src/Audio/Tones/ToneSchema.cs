@@ -196,6 +196,9 @@ namespace Siemens.OptiClient.SoundService.Audio.Tones
                 {
                     XmlNode nodeToneSchema = null;
                     PhysicalTones toneTemplates = null;
+                    m_sText = "";
+                    m_ringer = null;
+                    m_localTone = null;
 
                     foreach(XmlNode schema in xmlDoc.ChildNodes)
                     {
