@@ -87,6 +87,8 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
         protected override void OnSizeChanged(System.EventArgs e)
         {
             base.OnSizeChanged(e);
+            if (this.roundedBarControl != null)
+                this.CentralizeRoundedPanel();
         }
     }
 }
