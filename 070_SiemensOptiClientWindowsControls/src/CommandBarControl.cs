@@ -102,6 +102,10 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
             // buttons by command id.
             InitializeBarControlButtons();
             InitializeConnectionManager();
+            foreach (AudioConnection connection in AudioConnectionManager.AudioConnections)
+            {
+                RegisterConnection(connection);
+            }
             // A focused connection is only looked up when at least one audio connection exists;
             // otherwise every button stays without a command.
             if (AudioConnectionManager.AudioConnections.Length > 0)
@@ -147,6 +151,12 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
             ConnectionManager.ConnectionAdded   += new ConnectionEventHandler(ConnectionManager_ConnectionAdded);
             ConnectionManager.ConnectionRemoved += new ConnectionEventHandler(ConnectionManager_ConnectionRemoved);
             ConnectionManager.ConnectionStateChanged += new ConnectionEventHandler(ConnectionManager_ConnectionStateChanged);
+            this.Disposed += (s, args) =>
+            {
+                ConnectionManager.ConnectionAdded   -= new ConnectionEventHandler(ConnectionManager_ConnectionAdded);
+                ConnectionManager.ConnectionRemoved -= new ConnectionEventHandler(ConnectionManager_ConnectionRemoved);
+                ConnectionManager.ConnectionStateChanged -= new ConnectionEventHandler(ConnectionManager_ConnectionStateChanged);
+            };
         }
 
         private void ConnectionManager_ConnectionAdded(object sender, ConnectionEventArgs e)
@@ -235,7 +245,8 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
             }
 
             // Only commands present on the connection are written to buttons. A button whose
-            // command is missing keeps the command it had before.
+            // command is missing is left without a command.
+            ClearCommands();
             foreach (Command command in FocusedConnection.CommandManager.Items)
             {
                 OnCommandAdded(command);
@@ -247,7 +258,7 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
             if (connection == null)
                 return;
 
-            // These handlers are not marshalled to the UI thread and update buttons directly.
+            // These handlers are marshalled to the UI thread before they update buttons.
             connection.CommandManager.ItemAdded += new DictionaryManager<string, Command>.ItemEventHandler(CommandManager_ItemAdded);
             connection.CommandManager.ItemRemoved += new DictionaryManager<string, Command>.ItemEventHandler(CommandManager_ItemRemoved);
             connection.AudioStateChanged += new EventHandler(AudioConnection_AudioStateChanged);
@@ -278,16 +289,28 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
 
         private void CommandManager_ItemAdded(object sender, DictionaryManager<string, Command>.ItemEventArgs e)
         {
-            OnCommandAdded(e.Value);
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new DictionaryManager<string, Command>.ItemEventHandler(CommandManager_ItemAdded), new object[] { sender, e });
+                return;
+            }
+
+            FocusedConnection = AudioConnectionManager.GetFocusedConnection();
         }
 
         private void CommandManager_ItemRemoved(object sender, DictionaryManager<string, Command>.ItemEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new DictionaryManager<string, Command>.ItemEventHandler(CommandManager_ItemRemoved), new object[] { sender, e });
+                return;
+            }
+
             OnCommandRemoved(e.Value);
         }
 
         /// <summary>
-        /// Updates a button no matter which connection raised the event, not only the focused one.
+        /// Puts a command of the focused connection on its button.
         /// </summary>
         private void OnCommandAdded(Command command)
         {

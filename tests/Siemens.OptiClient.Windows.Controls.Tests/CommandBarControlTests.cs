@@ -77,5 +77,31 @@ namespace Siemens.OptiClient.Windows.Controls.Tests
                 }
             }
         }
+
+        [Fact]
+        public void ACallThatExistsWhenTheBarLoadsKeepsItsButtonsUpToDate()
+        {
+            DtmfCall call = new DtmfCall();
+            ConnectionManager.Add(call);
+            try
+            {
+                CommandBarControl bar = new CommandBarControl(new Dictionary<string, string> { { "dtmf", "DTMF" } });
+                using (Form form = new Form())
+                {
+                    form.Controls.Add(bar);
+                    form.Show();
+                    BarControlCommandButton button = bar.Controls.OfType<BarControlCommandButton>().Single();
+                    ConnectionCommand dtmf = (ConnectionCommand)call.CommandManager.GetCommand("Dtmf");
+                    Assert.Same(dtmf, button.Command);
+
+                    call.RemoveCommand(dtmf);
+                    Assert.Null(button.Command);
+                }
+            }
+            finally
+            {
+                ConnectionManager.Remove(call);
+            }
+        }
     }
 }
