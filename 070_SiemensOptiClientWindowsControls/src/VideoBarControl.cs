@@ -606,6 +606,11 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ConnectionManager.ConnectionAdded -= ConnectionManager_ConnectionAdded;
+                ConnectionManager.ConnectionRemoved -= ConnectionManager_ConnectionRemoved;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
