@@ -100,7 +100,7 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
                         // in this case.
                         return;
                     }
-                    cp.Value = "*7";
+                    cp.Value = m_ActionCode;
                     command.Invoke();
                 }
             }
