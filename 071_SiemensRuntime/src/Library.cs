@@ -72,9 +72,12 @@ namespace Siemens.Runtime
 				// version lookup then fails on the shortened path.
 				StringBuilder strApplication = new StringBuilder(256);
 				// Loading the module is done only to get a handle for the path lookup. If the load
-				// fails the handle is zero, and GetModuleFileName then returns the path of the
-				// current executable.
+				// fails the handle is zero and the lookup is reported as failed.
 				IntPtr status = Library.LoadLibrary(sDllName);
+				if (status == IntPtr.Zero)
+				{
+					throw new DllNotFoundException("Library could not be loaded: " + sDllName);
+				}
 				Library.GetModuleFileName(status, strApplication, strApplication.Capacity);
 				// The handle is released right after the path is read; only the file on disk is
 				// inspected afterwards.
@@ -176,6 +179,10 @@ namespace Siemens.Runtime
 				// This handle is never freed, so each call leaves the library's reference count
 				// one higher.
 				IntPtr status = Library.LoadLibrary(sDllName);
+				if (status == IntPtr.Zero)
+				{
+					throw new DllNotFoundException("Library could not be loaded: " + sDllName);
+				}
 				Library.GetModuleFileName(status, strApplication, strApplication.Capacity);
 				return FileVersionInfo.GetVersionInfo(strApplication.ToString());
 			}
