@@ -23,6 +23,8 @@ namespace Siemens.Runtime
             // string.
             if (ver.Major == 2 && ver.Minor == 0 && ver.Build == 50727)
             {
+                if (ver.Revision < 1433)
+                    return "< 2.0 SP1";
                 if (ver.Revision == 1433)
                     return "2.0 SP1";
                 if (ver.Revision == 1434)
