@@ -221,10 +221,9 @@ namespace Elmerio.Sip.Extensions.Dialog {
                     while ( node != null ) {
 
                         if ( node.Name == "state" ) {
-                            // Reads the state element's first child, which is normally its text
-                            // node. A text node has null Attributes, which State handles by
-                            // leaving event unknown and code null.
-                            _state = new State(node.FirstChild);
+                            // Passes the state element itself, so its event and code attributes
+                            // are read and InnerText gives the state value.
+                            _state = new State(node);
                         }
                         else if ( node.Name == "duration" ) {
                             // Duration stays 0 when the element is absent. Int32.Parse throws on
