@@ -114,7 +114,7 @@ namespace Elmerio.Sip
 
         unsafe internal static uint fqa(m5t.CVectorBase* pThis)
         {
-            return pThis->uLengthReserved;
+            return pThis->uLength;
         }
 
         unsafe internal static void* fqb(m5t.CVectorBase* pThis, uint uIndex)
