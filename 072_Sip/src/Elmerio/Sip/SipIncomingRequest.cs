@@ -36,18 +36,18 @@ namespace Elmerio.Sip
 				// Check response code.
 				if (code>=200) throw new Exception("provisional responses must be less 200");    
             
-				// Without a server event control nothing is sent, but the state still moves on as
-				// if it had been answered.
+				// Without a server event control nothing is sent, and the request stays
+				// proceeding.
 				if (_serverEventControl!=null) {
 					Trace("responding request with code '{0}'", code);
 					// The send runs through the stack's own thread while this lock is held; code
 					// is a uint, as the delegate takes.
 					_threadInvocation.Invoke(
 						new SipIncomingRequest_InternalSendResponseDelegate(InternalSendResponse),
-						new object[] {code});
+						new object[] {code, null, null});
 				}            
-				// Set new state.
-				_proceeding= false;
+				// A provisional response keeps the request proceeding.
+				_proceeding= true;
 			}
 			finally {
 				// Unlock this instance.
