@@ -187,12 +187,18 @@ namespace Siemens.UCSolutions.Sdk.Osc.Common
                 //Dispatch events registering for specific event types.
                 if (eventTypeHandlerMap.ContainsKey(eventToDispatch.GetType()))
                 {
-                    subscriptionList = eventTypeHandlerMap[eventToDispatch.GetType()];
+                    lock (subscriptionLock)
+                    {
+                        subscriptionList = eventTypeHandlerMap[eventToDispatch.GetType()];
+                        if (subscriptionList != null)
+                        {
+                            subscriptionList = new List<Subscription>(subscriptionList);
+                        }
+                    }
                     if (subscriptionList != null)
                     {
-                        // Lists are walked without subscriptionLock, so subscribing or
-                        // unsubscribing during a dispatch can make the enumeration throw. A
-                        // throwing handler stops the remaining handlers.
+                        // A copy of the list taken under subscriptionLock is walked, so handlers
+                        // run outside the lock. A throwing handler stops the remaining handlers.
                         foreach (Subscription subscription in subscriptionList)
                         {
                             eventHandler = subscription.getEventHandler();
@@ -215,7 +221,14 @@ namespace Siemens.UCSolutions.Sdk.Osc.Common
                 {
                     if (eventTypeHandlerMap.ContainsKey(eventGroupType))
                     {
-                        subscriptionList = eventTypeHandlerMap[eventGroupType];
+                        lock (subscriptionLock)
+                        {
+                            subscriptionList = eventTypeHandlerMap[eventGroupType];
+                            if (subscriptionList != null)
+                            {
+                                subscriptionList = new List<Subscription>(subscriptionList);
+                            }
+                        }
                         if (subscriptionList != null)
                         {
                             foreach (Subscription subscription in subscriptionList)
