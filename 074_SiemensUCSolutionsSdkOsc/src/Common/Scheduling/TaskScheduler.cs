@@ -84,7 +84,10 @@ namespace Siemens.UCSolutions.Sdk.Osc.Common.Scheduling
                 // Name thread for better identification
                 DateTime currTime = DateTime.Now;
                 Thread currentThread = Thread.CurrentThread;
-                currentThread.Name = "TaskScheduler-" + currTime.ToLongTimeString();
+                if (currentThread.Name == null)
+                {
+                    currentThread.Name = "TaskScheduler-" + currTime.ToLongTimeString();
+                }
 
                 // Create a copy of the task list 
                 List<Task> tasks = null;
@@ -139,7 +142,10 @@ namespace Siemens.UCSolutions.Sdk.Osc.Common.Scheduling
                 }
 
                 // If no more task no need to set off the timer
-                timer.Enabled = scheduledTasks.Count != 0;
+                lock (scheduledTasks)
+                {
+                    timer.Enabled = scheduledTasks.Count != 0;
+                }
                 tasks.Clear();
             }
             catch (Exception ex)
