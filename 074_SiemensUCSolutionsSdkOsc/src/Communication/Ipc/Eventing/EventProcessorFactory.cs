@@ -54,12 +54,15 @@ namespace Siemens.UCSolutions.Sdk.Osc.Communication.Ipc.Eventing
         public static EventProcessor getProcessor(Object evt)
         {
             EventProcessor eventProcessor = null;
-            foreach (KeyValuePair<Type, EventProcessor> entry in processors)
+            lock (registerLock)
             {
-                if (entry.Key.IsInstanceOfType(evt))
+                foreach (KeyValuePair<Type, EventProcessor> entry in processors)
                 {
-                    eventProcessor = entry.Value;
-                    break;
+                    if (entry.Key.IsInstanceOfType(evt))
+                    {
+                        eventProcessor = entry.Value;
+                        break;
+                    }
                 }
             }
             return eventProcessor;
@@ -124,14 +127,17 @@ namespace Siemens.UCSolutions.Sdk.Osc.Communication.Ipc.Eventing
         }
 
         /// <summary>
-        /// Not taken under registerLock, unlike registration; removing an unknown or already
+        /// Taken under registerLock, like registration; removing an unknown or already
         /// removed type does nothing.
         /// </summary>
         public static void unregisterProcessor(Type eventGroupType)
         {
             if (eventGroupType != null)
             {
-                processors.Remove(eventGroupType);
+                lock (registerLock)
+                {
+                    processors.Remove(eventGroupType);
+                }
             }
         }
     }
