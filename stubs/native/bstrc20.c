@@ -1,5 +1,5 @@
 /*
- * Stand-in for bstrc20.dll, the native trace library (PLAN 2, 6). It writes each trace
+ * Stand-in for bstrc20.dll, the native trace library. It writes each trace
  * message as one line "time thread category message" to the file named by the environment
  * variable BSTRC20_FILE; without it the trace monitor counts as not attached and messages
  * are dropped, as with the real library when no monitor runs.

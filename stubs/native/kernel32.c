@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Windows kernel32.dll calls the program makes (PLAN 2, 6): the private
+ * Stand-in for the Windows kernel32.dll calls the program makes: the private
  * profile (INI file) functions, debug output, beep, drive type, long path names and the
  * module loading calls. Mono maps kernel32.dll to this library through the calling
  * assembly's .dll.config. Strings arrive as UTF-8; INI files are read and written back in

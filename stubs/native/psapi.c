@@ -1,5 +1,5 @@
 /*
- * Stand-in for the psapi.dll call the VDI softphone makes (PLAN 2, 6). EmptyWorkingSet trims the
+ * Stand-in for the psapi.dll call the VDI softphone makes. EmptyWorkingSet trims the
  * memory of the process: here the C heap gives its free pages back to the system.
  */
 #include <malloc.h>

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the shlwapi.dll call the program makes (PLAN 2, 6): IsOS, exported by ordinal
+ * Stand-in for the shlwapi.dll call the program makes: IsOS, exported by ordinal
  * 437 only. This is no Windows server, so every test answers false.
  */
 int IsOS(int os) __asm__("\"#437\"");

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the user32.dll calls the program makes (PLAN 2, 6). Mono's WinForms keeps its
+ * Stand-in for the user32.dll calls the program makes. Mono's WinForms keeps its
  * own windows, so native window handles do not exist here: lookups find no window and
  * messages to a handle go nowhere, which the calling code already handles as "no such
  * window".

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the winmm.dll mixer and wave device calls the program makes (PLAN 2, 6). It
+ * Stand-in for the winmm.dll mixer and wave device calls the program makes. It
  * offers the sound cards named in the environment variable WINMM_DEVICES (comma separated;
  * default "Onboard Audio,USB Headset"), each with a mixer of two destination lines, Speakers
  * (sources Wave and Microphone) and Recording (source Microphone), every line with a volume
