@@ -271,7 +271,7 @@ static int copy_list(char **items, int n, char *buf, int size)
     }
     if (size > 0)
         buf[pos < size ? pos : size - 1] = 0;
-    return pos > 0 ? pos - 1 : 0;
+    return pos;
 }
 
 int GetPrivateProfileStringW(const char *section, const char *key, const char *def, char *buf, int size, const char *file)
