@@ -241,11 +241,7 @@ namespace Siemens.OptiClient.Lookup
           DirectoryService.DirectoryService directoryService = sender as DirectoryService.DirectoryService;
           // Completions whose id is not in the current queue belong to another lookup and are
           // ignored; the handler stays subscribed for its own.
-          bool bOwnSearch = (e.SearchId == 0);
-          foreach (SearchInformation searchInformation in m_SearchQueue)
-            if (searchInformation.SearchId == e.SearchId)
-              bOwnSearch = true;
-          if (!bOwnSearch)
+          if (!IsOwnSearch(m_SearchQueue, e.SearchId))
             return;
 
           // Unsubscribes on the first completion from this service. If one service has several
@@ -296,11 +292,7 @@ namespace Siemens.OptiClient.Lookup
         if (sender != null)
         {
           DirectoryService.DirectoryService directoryService = sender as DirectoryService.DirectoryService;
-          bool bOwnSearch = (e.SearchId == 0);
-          foreach (SearchInformation searchInformation in m_SearchQueueAsync)
-            if (searchInformation.SearchId == e.SearchId)
-              bOwnSearch = true;
-          if (!bOwnSearch)
+          if (!IsOwnSearch(m_SearchQueueAsync, e.SearchId))
             return;
           directoryService.SearchCompleted -= DirectoryService_AsyncSearchCompleted;
 
@@ -336,6 +328,20 @@ namespace Siemens.OptiClient.Lookup
       {
         TW("DirectoryService_AsyncSearchCompleted - Exception" + ex.Message);
       }
+    }
+
+    /// <summary>
+    /// A completion belongs to a lookup when its id is queued there, or when it is 0, which
+    /// stands for every queued search.
+    /// </summary>
+    private static bool IsOwnSearch(List<SearchInformation> listSearchQueue, int iSearchId)
+    {
+      if (iSearchId == 0)
+        return true;
+      foreach (SearchInformation searchInformation in listSearchQueue)
+        if (searchInformation.SearchId == iSearchId)
+          return true;
+      return false;
     }
 
     private void OnLookupCommAddrsCompleted(List<Contact> listContacts)
