@@ -24,11 +24,6 @@ namespace Siemens.OptiClient.WorkgroupService
         public const string MEMBERSTAT_SIGNIN = "MemberStatSignIn";
         public const string MEMBERSTAT_SIGNOUT = "MemberStatSignOut";
 
-        /// <summary>
-        /// Set by the constructors only; GetHashCode hashes the current fields instead, so the
-        /// setters below and the parameterless constructor need not keep it.
-        /// </summary>
-        private int hashCode;
         private string name;
         private string phone;
         private string email;
@@ -59,12 +54,6 @@ namespace Siemens.OptiClient.WorkgroupService
             this.callInOut = callInOut;
             this.signInOut = signInOut;
             this.contactInfo = contact;
-
-            // The parts are joined with no separator, so different splits can give the same key.
-            // For example "a"+"bc" and "ab"+"c" both give "abc". A null part adds nothing to the
-            // key.
-            string str = memberID + memberType + name + phone + email;
-            hashCode = str.GetHashCode();
         }
 
         public WorkgroupParticipant(string memberID, string memberType, string name, string phone, string email, string role,
@@ -79,11 +68,6 @@ namespace Siemens.OptiClient.WorkgroupService
             this.callInOut = callInOut;
             this.signInOut = signInOut;
             this.contactInfo = null;
-
-            // Same key as the overload that takes a contact, so both constructors give equal
-            // hashes for equal identity fields.
-            string str = memberID + memberType + name + phone + email;
-            hashCode = str.GetHashCode();
         }
 
         /// <summary>
@@ -179,7 +163,9 @@ namespace Siemens.OptiClient.WorkgroupService
         }
         
         /// <summary>
-        /// Hashes the current identity fields, using the same key as the constructors.
+        /// Hashes the current identity fields. The parts are joined with no separator, so
+        /// different splits can give the same key. For example "a"+"bc" and "ab"+"c" both give
+        /// "abc". A null part adds nothing to the key.
         /// </summary>
         public override int GetHashCode()
         {
