@@ -166,6 +166,19 @@ namespace Siemens.UCSolutions.Sdk.Osc.Common
         }
 
         /// <summary>
+        /// A copy of the subscriptions of an event type, taken under subscriptionLock, so it can
+        /// be walked while others subscribe or unsubscribe.
+        /// </summary>
+        private List<Subscription> CopySubscriptions(Type eventType)
+        {
+            lock (subscriptionLock)
+            {
+                List<Subscription> subscriptionList = eventTypeHandlerMap[eventType];
+                return subscriptionList != null ? new List<Subscription>(subscriptionList) : null;
+            }
+        }
+
+        /// <summary>
         /// 
         /// </summary>
         /// <param name="eventToDispatch"></param>
@@ -187,14 +200,7 @@ namespace Siemens.UCSolutions.Sdk.Osc.Common
                 //Dispatch events registering for specific event types.
                 if (eventTypeHandlerMap.ContainsKey(eventToDispatch.GetType()))
                 {
-                    lock (subscriptionLock)
-                    {
-                        subscriptionList = eventTypeHandlerMap[eventToDispatch.GetType()];
-                        if (subscriptionList != null)
-                        {
-                            subscriptionList = new List<Subscription>(subscriptionList);
-                        }
-                    }
+                    subscriptionList = CopySubscriptions(eventToDispatch.GetType());
                     if (subscriptionList != null)
                     {
                         // A copy of the list taken under subscriptionLock is walked, so handlers
@@ -221,14 +227,7 @@ namespace Siemens.UCSolutions.Sdk.Osc.Common
                 {
                     if (eventTypeHandlerMap.ContainsKey(eventGroupType))
                     {
-                        lock (subscriptionLock)
-                        {
-                            subscriptionList = eventTypeHandlerMap[eventGroupType];
-                            if (subscriptionList != null)
-                            {
-                                subscriptionList = new List<Subscription>(subscriptionList);
-                            }
-                        }
+                        subscriptionList = CopySubscriptions(eventGroupType);
                         if (subscriptionList != null)
                         {
                             foreach (Subscription subscription in subscriptionList)
