@@ -213,14 +213,10 @@ namespace Siemens.OptiClient.PhoneControls
             {
                 Trace.WriteLine("threadUpdatePublicContact aborted by user");
             }
-            catch (ObjectDisposedException)
-            {
-                Trace.WriteLine("threadUpdatePublicContact ended, form closed");
-                _isStopThread = false;
-            }
             catch (InvalidOperationException)
             {
-                Trace.WriteLine("threadUpdatePublicContact ended, form not available");
+                // The form was closed, or its rows were replaced, while the thread ran.
+                Trace.WriteLine("threadUpdatePublicContact ended, form closed");
                 _isStopThread = false;
             }
         }
