@@ -314,16 +314,17 @@ namespace Siemens.OptiClient.SQLite
                     case Criterions.ZipCode:
                         sSelect += sOper + "zipcode like '%" + sSearchValue + "%' escape '\\'";
                         break;
-                    // These criteria add no condition, but sOper still switches to " and ", so a
-                    // following criterion is joined correctly.
+                    // These criteria add no condition, so sOper stays as it is and a following
+                    // criterion is joined correctly.
                     case Criterions.SIP:
                     case Criterions.Email2:
                     case Criterions.OfficeBuilding:
                         break;
                 }
-                // Set after the first criterion so the first condition follows "where" with a
-                // space and all later ones with " and ".
-                sOper = " and ";
+                // Set after the first condition so it follows "where" with a space and all later
+                // ones with " and ".
+                if (!sSelect.EndsWith("where"))
+                    sOper = " and ";
             }
 
             // No criterion produced a condition; running the bare "where" would be invalid SQL.

@@ -124,6 +124,22 @@ namespace Siemens.OptiClient.SQLite.Tests
         }
 
         [Fact]
+        public void SearchJoinsTheConditionsAfterACriterionThatAddsNone()
+        {
+            SQLiteDirectoryService service = StartService(CreateDatabase(false,
+                new[] { "id-1", "John", "Doe", "+498912345" },
+                new[] { "id-2", "Jane", "Doe", "+497112345" },
+                new[] { "id-3", "John", "Mustermann", "+49301234567" }));
+
+            SearchCriterionCollection criteria = new SearchCriterionCollection();
+            criteria.Add(Criterions.SIP, "john.doe@example.com");
+            criteria.Add(Criterions.LastName, "doe");
+            criteria.Add(Criterions.FirstName, "john");
+
+            Assert.Equal("id-1", service.Search(criteria).Single().ExternalId);
+        }
+
+        [Fact]
         public void DefaultOutlookDatabaseTheProviderCreatesHoldsTheColumnsTheSearchReads()
         {
             StartService(CreateDatabase(false));
