@@ -111,5 +111,31 @@ namespace OCDIAG.Tests
 				Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Siemens\OpenScape\Trace", false);
 			}
 		}
+
+		[Fact]
+		public void DlcTracePathsKeepTheirTraceFlagsOn()
+		{
+			string key = @"SOFTWARE\Siemens\OCDIAG.Tests\Trace";
+			RegistryConfiguration configuration = new RegistryConfiguration(key, null, null, key, null);
+			try
+			{
+				configuration.setTraceXmlContentOn();
+				configuration.setDLCTraceXMLContentPath(Traces);
+				configuration.setTraceTransformVerboseOn();
+				configuration.setDLCTransformTraceVerbosePath(Traces);
+
+				Assert.True(configuration.isXmlContentTraceOn());
+				Assert.True(configuration.isTransformVerboseTraceOn());
+				using (RegistryKey trace = Registry.CurrentUser.OpenSubKey(key))
+				{
+					Assert.Equal(Traces, trace.GetValue("DLCTraceXMLContentPath"));
+					Assert.Equal(Traces, trace.GetValue("DLCTransformTraceVerbosePath"));
+				}
+			}
+			finally
+			{
+				Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Siemens\OCDIAG.Tests", false);
+			}
+		}
 	}
 }

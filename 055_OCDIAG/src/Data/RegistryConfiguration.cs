@@ -499,9 +499,7 @@ namespace OCDIAG.Data
 		{
 			try
 			{
-				// This writes the path into the same value name that setTraceXmlContentOn and Off
-				// set to 1 or 0, so setting a path replaces the on/off flag.
-				_registryHandlerDLC.Write(_regRootKey, "DLCTraceXMLContent", path,true);
+				_registryHandlerDLC.Write(_regRootKey, "DLCTraceXMLContentPath", path,true);
 				update();
 			}
 			catch(Exception ex)
@@ -514,9 +512,7 @@ namespace OCDIAG.Data
 		{
 			try
 			{
-				// Like the XML content path, this shares its value name with the verbose transform
-				// flag.
-				_registryHandlerDLC.Write(_regRootKey, "DLCTransformTraceVerbose", path,true);
+				_registryHandlerDLC.Write(_regRootKey, "DLCTransformTraceVerbosePath", path,true);
 				update();
 			}
 			catch(Exception ex)
