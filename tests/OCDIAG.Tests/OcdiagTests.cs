@@ -137,5 +137,15 @@ namespace OCDIAG.Tests
 				Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Siemens\OCDIAG.Tests", false);
 			}
 		}
+
+		[Fact]
+		public void ApplicationChooserReturnsTheCheckedApplicationsWithLync()
+		{
+			ApplicationChoose choose = new ApplicationChoose(true, true);
+			using (ApplicationChooser chooser = new ApplicationChooser(null, null, null, null, choose, choose, choose, null, null, "hint"))
+			{
+				Assert.Equal(new List<Defaults.APLICATION> { Defaults.APLICATION.MOC, Defaults.APLICATION.LYNC, Defaults.APLICATION.EXECUTOR }, chooser.getSelectedApplications());
+			}
+		}
 	}
 }

@@ -206,8 +206,8 @@ namespace OCDIAG.Forms {
         /// Returns the list of the selected applications.
         /// </summary>
         internal List<Defaults.APLICATION> getSelectedApplications() {
-            // The order is fixed: ODC, OLK, NOTES, VSTO, MOC, EXECUTOR, PROXY, EXTENSIONS. The
-            // list is empty when nothing is selected.
+            // The order is fixed: ODC, OLK, NOTES, VSTO, MOC, LYNC, EXECUTOR, PROXY, EXTENSIONS.
+            // The list is empty when nothing is selected.
             List<Defaults.APLICATION> selected = new List<Defaults.APLICATION>();
             if (_odc) {
                 selected.Add(Defaults.APLICATION.ODC);
@@ -223,6 +223,9 @@ namespace OCDIAG.Forms {
             }
             if (_moc) {
                 selected.Add(Defaults.APLICATION.MOC);
+            }
+            if (_lync) {
+                selected.Add(Defaults.APLICATION.LYNC);
             }
             if (_exe) {
                 selected.Add(Defaults.APLICATION.EXECUTOR);
