@@ -326,5 +326,21 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Tests
 				Assert.Null(Assert.IsType<GetODCConfigurationReply>(ask(new GetODCConfigurationRequest { pluginName = "OutlookCalendarPlugin" })).pluginName);
 			});
 		}
+
+		/// <summary>
+		/// A contact lookup while the server has no contact service for the user: the lookup ends
+		/// without a reply instead of asking for the service again for ever.
+		/// </summary>
+		[Fact]
+		public void AContactLookupWithoutTheContactServiceEndsWithoutAReply()
+		{
+			Service.ContactManagement contacts = new Service.ContactManagement();
+			Siemens.Symphonia.Services.ContactWebService.FindContactByEMailAddressReply reply = new Siemens.Symphonia.Services.ContactWebService.FindContactByEMailAddressReply();
+			Thread lookup = new Thread(() => reply = contacts.findContactByEmail("anna@example.com", 10, null));
+			lookup.IsBackground = true;
+			lookup.Start();
+			Assert.True(lookup.Join(TimeSpan.FromSeconds(30)), "the lookup still runs after 30 s");
+			Assert.Null(reply);
+		}
 	}
 }

@@ -91,15 +91,15 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
             FindContactByEMailAddressReply reply = null;
             bool isDone = false;
 
-            // Retry loop: if PrepareServiceParameter returns false without throwing, isDone stays
-            // false and the loop repeats after its wait for the reconnect, until a service becomes
-            // available.
+            // Retry loop: if PrepareServiceParameter returns false without throwing, the loop
+            // repeats after its wait for the reconnect until a service becomes available or the
+            // base class reports Done.
             do
             {
                 try
                 {
-                    // Reset on each pass so that a pass where no service was found keeps the loop
-                    // going.
+                    // Reset on each pass, so only a successful call or a Done from the base class
+                    // ends the loop.
                     isDone = false;
 
                     if (PrepareServiceParameter())
@@ -122,6 +122,12 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
 
                         reply = contactWebService.findContactByEMailAddress(request);
                         isDone = true;
+                    }
+                    else
+                    {
+                        // No service instance: as after an exception, the base class decides
+                        // whether another attempt is made.
+                        isDone = base.GetServiceInfo(new ServiceResultArgs(true)).Done;
                     }
                 }
                 catch (Exception exc)
@@ -181,6 +187,10 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
 
                         reply = contactWebService.findContactBySymUser(request);
                         isDone = true;
+                    }
+                    else
+                    {
+                        isDone = base.GetServiceInfo(new ServiceResultArgs(true)).Done;
                     }
                 }
                 catch (Exception exc)
@@ -248,6 +258,10 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
                         reply = contactWebService.findContactByNumber(request);
                         isDone = true;
                     }
+                    else
+                    {
+                        isDone = base.GetServiceInfo(new ServiceResultArgs(true)).Done;
+                    }
                 }
                 catch (Exception exc)
                 {
@@ -308,6 +322,10 @@ namespace Siemens.OptiClient.RemoteControlAdapter.Service
 
                         reply = contactWebService.findContactByName(request);
                         isDone = true;
+                    }
+                    else
+                    {
+                        isDone = base.GetServiceInfo(new ServiceResultArgs(true)).Done;
                     }
                 }
                 catch (Exception exc)
