@@ -48,5 +48,17 @@ namespace UCCollaborationLib.Tests
             object type = Enum.Parse(method.GetParameters()[0].ParameterType, "ucPresenceAvailability");
             Assert.Equal("ucAvailabilityBusy", method.Invoke(contact, new object[] { type }).ToString());
         }
+
+        /// <summary>
+        /// A contact's settings answer the Exchange entry id under the key the library asks with:
+        /// category 2 in the high bits, as the other keys carry theirs, over the entry's number 2.
+        /// </summary>
+        [Fact]
+        public void ContactSettingsAnswerTheExchangeEntryIdKey()
+        {
+            System.Reflection.MethodInfo method = typeof(ContactSettingDictionaryOpenscape).GetMethod("TryGetValue");
+            object[] args = { Enum.ToObject(method.GetParameters()[0].ParameterType, 0x20000002), null };
+            Assert.True((bool)method.Invoke(new ContactSettingDictionaryOpenscape(), args));
+        }
     }
 }

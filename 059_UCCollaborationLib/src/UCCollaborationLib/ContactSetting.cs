@@ -8,7 +8,7 @@ namespace UCCollaborationLib
         /// </summary>
         ucContactTagged = 268435456,
         ucContactAccessLevel = 805306369,
-        ucContactExchangeServiceEntryId = 2,
+        ucContactExchangeServiceEntryId = 536870914,
         ucContactSource = 805306371,
         ucContactDefaultContactEndpoint = 1073741828,
     }
