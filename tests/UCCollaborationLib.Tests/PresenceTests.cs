@@ -60,5 +60,39 @@ namespace UCCollaborationLib.Tests
             object[] args = { Enum.ToObject(method.GetParameters()[0].ParameterType, 0x20000002), null };
             Assert.True((bool)method.Invoke(new ContactSettingDictionaryOpenscape(), args));
         }
+
+        /// <summary>
+        /// When the per-user folder cannot be made, the contact manager writes its starting contact
+        /// list under the bare file name, where it reads the list from, instead of failing.
+        /// </summary>
+        [Fact]
+        public void ContactManagerStartsWithItsListWhenTheUserFolderCannotBeMade()
+        {
+            System.Reflection.FieldInfo list = typeof(ContactManagerOpenScape).GetField("current_ContactList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            object oldList = list.GetValue(null);
+            string sOldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string sOldDirectory = Environment.CurrentDirectory;
+            // A file where the folder's parent should be, so the folder cannot be made.
+            string sFile = System.IO.Path.GetTempFileName();
+            string sDirectory = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(sDirectory);
+            try
+            {
+                list.SetValue(null, null);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sFile);
+                Environment.CurrentDirectory = sDirectory;
+                ContactManagerOpenScape manager = new ContactManagerOpenScape();
+                Assert.Equal(new[] { "Contoso 1", "Contoso 2" }, Array.ConvertAll(manager.GetContactList().Contact, c => c.Name));
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(sDirectory, "contactList.xml")));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = sOldDirectory;
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sOldConfig);
+                list.SetValue(null, oldList);
+                System.IO.Directory.Delete(sDirectory, true);
+                System.IO.File.Delete(sFile);
+            }
+        }
     }
 }

@@ -81,8 +81,9 @@ namespace fenlaVik
                     // create a new xml file
                     // Programming a COM object, pitfall #9: forgetting Path.Combine
                     string appdataPath = null;
-                    // Stays null when the per-user folder cannot be created.
-                    string configDocumentFile = null;
+                    // The bare file name when the per-user folder cannot be created, as in
+                    // readContactList.
+                    string configDocumentFile = CONTACT_FILE_NAME;
                     if (ContactManagerOpenScape.GetAppdataPath(ref appdataPath))
                         configDocumentFile = Path.Combine(appdataPath, CONTACT_FILE_NAME);
                     
