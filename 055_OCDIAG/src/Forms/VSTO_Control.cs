@@ -77,7 +77,7 @@ namespace OCDIAG.Forms
         {
             try
             {
-                lockChanges = false;
+                lockChanges = true;
                 setCheckBoxViaEnvironment(checkBox_VSTO_SUPPRESSDISPLAYALERTS, "VSTO_SUPPRESSDISPLAYALERTS");
                 setCheckBoxViaEnvironment(checkBox_VSTO_LOGALERTS, "VSTO_LOGALERTS");
             }
@@ -87,9 +87,9 @@ namespace OCDIAG.Forms
             }
             finally
             {
-                // The lock is restored even if reading the environment throws, so user clicks are
-                // ignored again afterwards.
-                lockChanges = true;
+                // The lock is released even if reading the environment throws, so user clicks are
+                // taken again afterwards.
+                lockChanges = false;
             }
         }
 
