@@ -520,9 +520,9 @@ namespace Siemens.OptiClient.Common.ComponentInfo
 			{
 				return backupEnumerator;
 			}
-			// The Hashtable enumerator yields DictionaryEntry values, not InfoItem. It is returned
-			// after the lock is released, so it is not protected against concurrent changes.
-			backupEnumerator = m_hashtableItems.GetEnumerator();
+			// The enumerator over the values yields the InfoItems. It is returned after the lock
+			// is released, so it is not protected against concurrent changes.
+			backupEnumerator = m_hashtableItems.Values.GetEnumerator();
 			MonitorExit(m_lock);
 			return backupEnumerator;
 		}
