@@ -21,9 +21,7 @@ namespace Siemens.Data{
 
     #region CONSTRUCTOR(S)
     public DataManager(string sId,string sText){
-      // This check reads the field, which still holds "Unknown", not the sId argument, so a null
-      // or empty sId passes it.
-      if(m_sId == null||m_sId == "") {
+      if(sId == null||sId == "") {
         throw new ArgumentException("Id must be set.","sId");
       }
       this.m_sId = sId;
