@@ -243,5 +243,29 @@ namespace Siemens.OptiClient.Device.Tests
                 m_device.Provider.Service = full;
             }
         }
+
+        [Fact]
+        public void FeaturesPopupOfADeviceWithStatesButNoActionsListsTheStates()
+        {
+            TestDeviceService full = m_device.Provider.Service;
+            m_device.Provider.Service = new TestDeviceService(m_device.Provider, m_device.Provider.States, null, null, null);
+            DeviceControls plugin = new DeviceControls(new DeviceParameters());
+            try
+            {
+                plugin.Start();
+                FeaturesBarControl bar = plugin.BarControls.OfType<FeaturesBarControl>().Single();
+                m_device.Show(bar);
+                bar.ClickButtonSelector();
+                Form popup = PopupWith("S1 text");
+                Assert.NotNull(popup);
+                popup.Hide();
+                bar.Dispose();
+            }
+            finally
+            {
+                plugin.Stopp();
+                m_device.Provider.Service = full;
+            }
+        }
     }
 }

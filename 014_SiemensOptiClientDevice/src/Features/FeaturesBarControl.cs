@@ -222,10 +222,6 @@ namespace Siemens.OptiClient.Device.Features
             // capture all changes in the device manager and insert this features
             _bInitialized = true;
 
-            // When there is no actions manager, the unpark entry and the states are not added
-            // either.
-            if (null == m_serviceDevice.ActionsManager) return;
-
             if (m_serviceDevice.ActionsManager != null)
             {
                 m_serviceDevice.ActionsManager.ItemAdded += new DictionaryManager<string, Command>.ItemEventHandler(Manager_ItemAdded);
