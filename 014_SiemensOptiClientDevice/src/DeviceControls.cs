@@ -158,14 +158,17 @@ namespace Siemens.OptiClient.Device
                     m_boxcontrolLines = new LinesBoxControl(m_param.LinesBoxcontrol, m_serviceDevice);
                 }
 
-                // The menu entry is created and added only once, so after it was removed for
-                // unavailable lines it is not added back here.
+                // The menu entry is created and started once; it is added back each time the
+                // lines become available again.
                 if (m_menucontrolLinesBoxControl == null)
                 {
                     m_menucontrolLinesBoxControl = new PluginMenuControl();
                     m_menucontrolLinesBoxControl.Text = Siemens.Runtime.Lng.GetString("DeviceControls", "menucontrolLinesBoxControl.Text", "Leitungen");
                     m_menucontrolLinesBoxControl.Image = Resources.GetImage("lines_MainIcon22x22_02.png");
                     m_menucontrolLinesBoxControl.Start(m_boxcontrolLines, BoxControls, m_param.LinesBoxcontrol.LineBoxControlVisible);
+                }
+                if (!MenuControls.Contains(m_menucontrolLinesBoxControl))
+                {
                     MenuControls.Add(m_menucontrolLinesBoxControl);
                 }
             }

@@ -215,6 +215,19 @@ namespace Siemens.OptiClient.Device.Tests
         }
 
         [Fact]
+        public void LinesMenuEntryComesBackWhenTheLinesAreAvailableAgain()
+        {
+            PluginMenuControl menu = m_device.Plugin.MenuControls.OfType<PluginMenuControl>().Single();
+            m_device.Provider.Lines.SetAvailable(false);
+            Application.DoEvents();
+            Assert.DoesNotContain(menu, m_device.Plugin.MenuControls.Cast<object>());
+
+            m_device.Provider.Lines.SetAvailable(true);
+            Application.DoEvents();
+            Assert.Contains(menu, m_device.Plugin.MenuControls.Cast<object>());
+        }
+
+        [Fact]
         public void LineControlShowsTheCallOfALineWithAnAudioAndAnotherDialingConnection()
         {
             TestLine line = new TestLine("30", 3);

@@ -86,6 +86,11 @@ namespace Siemens.OptiClient.Device.Tests
     public class TestLines : DeviceService.Lines.Manager
     {
         public TestLines() : base("Lines") { }
+
+        public void SetAvailable(bool bAvailable)
+        {
+            Available = bAvailable;
+        }
     }
 
     /// <summary>
