@@ -431,6 +431,14 @@ namespace Siemens.OptiClient.PhoneControls
                     {
                         sortedContacts = ContactServiceList.OrderBy(x => x.LastName).ToArray();
                     }
+                    foreach (Contact contact in sortedContacts)
+                    {
+                        UserContact userbuton = new UserContact(new Participant(contact), this, false);
+                        userbuton.Location = new Point(Border, HMaxUserContacts * SearchResult.Controls.Count);
+                        userbuton.ClickEvent += new SearchEventHandler(OnAddClickEvent);
+                        userbuton.TabStop = false;
+                        SearchResult.Controls.Add(userbuton);
+                    }
                 }
 
                 // With no result controls, the height keeps its previous value.

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Siemens.OptiClient.Audio;
 using Siemens.OptiClient.Base;
@@ -12,7 +13,7 @@ namespace Siemens.OptiClient.PhoneControls.Tests
 {
     /// <summary>
     /// Calls in the client: unanswered incoming calls in the notification centre, and the
-    /// transfer popup of a call.
+    /// transfer and handover popups of a call.
     /// </summary>
     public class CallTests : IDisposable
     {
@@ -121,6 +122,22 @@ namespace Siemens.OptiClient.PhoneControls.Tests
             finally
             {
                 call.Clear();
+            }
+        }
+
+        [Fact]
+        public void TheHandoverPopupListsTheDirectorysContactsForTheSearchedName()
+        {
+            PhoneCall call = new PhoneCall("I", "+49894711", "Jane Roe");
+            m_fixture.Phone.Directory.Found.Add(new Contact { FirstName = "Olga", LastName = "Lind" });
+            m_fixture.Phone.Directory.Found.Add(new Contact { FirstName = "Ben", LastName = "Cramer" });
+            using (HandoverFusion handover = new HandoverFusion(call, call.TransferTo))
+            {
+                // The form does not hold its search bar, so the bar is taken from its field.
+                Control searchTop = (Control)typeof(HandoverFusion).GetField("SearchTop", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(handover);
+                PhoneFixture.Type(searchTop, "SearchText", "lind", Keys.Enter);
+
+                Assert.Equal(new[] { "Ben Cramer", "Olga Lind" }, PhoneFixture.Find<UserContact>(handover).Select(c => c.ContactInfo.FirstName + " " + c.ContactInfo.LastName).ToArray());
             }
         }
     }

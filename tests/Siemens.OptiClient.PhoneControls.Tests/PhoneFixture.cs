@@ -41,11 +41,19 @@ namespace Siemens.OptiClient.PhoneControls.Tests
     }
 
     /// <summary>
-    /// A directory that is connected and finds nobody.
+    /// A directory that is connected and finds nobody, unless a test puts contacts into Found for
+    /// a search by name.
     /// </summary>
     public class EmptyDirectoryService : Siemens.OptiClient.DirectoryService.DirectoryService
     {
+        public readonly List<Contact> Found = new List<Contact>();
+
         public EmptyDirectoryService(Plugin plugin) : base(plugin, "EmptyDirectory", "Empty", true) { }
+
+        public override IList<Contact> SearchByName(string sName, int iMaxResults, bool bOnlyFirstDirectory)
+        {
+            return new List<Contact>(Found);
+        }
 
         public override Contact[] Search(Contact contactFilter)
         {
