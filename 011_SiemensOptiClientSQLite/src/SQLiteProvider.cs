@@ -190,9 +190,9 @@ namespace Siemens.OptiClient.SQLite
                     }
 
                     List<KeyValuePair<string, string>> updates = new List<KeyValuePair<string, string>>();
-                    // AND binds tighter than OR in SQL, so rows with a null numberNormalized are
-                    // selected even when number is null.
-                    DataTable numbers = connector.getDataTable("select uid, number, numberNormalized from numbers where numberNormalized is null or numberNormalized ='' and number is not null");
+                    // Rows with a null or empty numberNormalized are selected only when number is
+                    // not null.
+                    DataTable numbers = connector.getDataTable("select uid, number, numberNormalized from numbers where (numberNormalized is null or numberNormalized ='') and number is not null");
                     if (numbers.Rows.Count > 0)
                     {
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Siemens.OptiClient.Base.Contacts;
 using Siemens.OptiClient.DirectoryService;
 using Siemens.OptiClient.Plugins;
@@ -137,6 +138,34 @@ namespace Siemens.OptiClient.SQLite.Tests
             criteria.Add(Criterions.FirstName, "john");
 
             Assert.Equal("id-1", service.Search(criteria).Single().ExternalId);
+        }
+
+        [Fact]
+        public void NormalizingFillsTheNumbersBesideARowWithoutNumber()
+        {
+            string sFile = CreateDatabase(false, new[] { "id-1", "John", "Doe", "+498912345" });
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + sFile, true))
+            {
+                connection.Open();
+                using (SQLiteCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = "alter table numbers add column numberNormalized; insert into numbers values (null, 'id-0', null)";
+                    command.ExecuteNonQuery();
+                }
+            }
+            StartService(sFile);
+            // The normalize timer is not started by any public path; its tick is run directly.
+            typeof(SQLiteProvider).GetField("dbPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(m_provider, sFile);
+            typeof(SQLiteProvider).GetMethod("normalizeContacts", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_provider, new object[] { null });
+
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + sFile, true))
+            {
+                connection.Open();
+                using (SQLiteCommand command = new SQLiteCommand("select numberNormalized from numbers where uid = 'id-1'", connection))
+                {
+                    Assert.Equal(Rot47("+498912345"), command.ExecuteScalar());
+                }
+            }
         }
 
         [Fact]
