@@ -94,5 +94,35 @@ namespace UCCollaborationLib.Tests
                 System.IO.File.Delete(sFile);
             }
         }
+
+        /// <summary>
+        /// An existing contact file that cannot be read keeps its bytes; the manager starts with
+        /// its sample list.
+        /// </summary>
+        [Fact]
+        public void ContactManagerKeepsAContactFileItCannotRead()
+        {
+            System.Reflection.FieldInfo list = typeof(ContactManagerOpenScape).GetField("current_ContactList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            object oldList = list.GetValue(null);
+            string sOldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string sDirectory = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string sFile = System.IO.Path.Combine(sDirectory, "Fabrikam", "contactcardapplication", "contactList.xml");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(sFile));
+            System.IO.File.WriteAllText(sFile, "<ContactCardList><Contact>");
+            try
+            {
+                list.SetValue(null, null);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sDirectory);
+                ContactManagerOpenScape manager = new ContactManagerOpenScape();
+                Assert.Equal(2, manager.GetContactList().Contact.Length);
+                Assert.Equal("<ContactCardList><Contact>", System.IO.File.ReadAllText(sFile));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sOldConfig);
+                list.SetValue(null, oldList);
+                System.IO.Directory.Delete(sDirectory, true);
+            }
+        }
     }
 }

@@ -72,7 +72,7 @@ namespace fenlaVik
             if (ContactManagerOpenScape.current_ContactList == null)
             {
                 // A null result means the file is missing or could not be read or deserialized.
-                // That case falls through to writing the sample list.
+                // That case falls through to the sample list, written only when no file exists.
                 ContactManagerOpenScape.current_ContactList = readContactList(CONTACT_FILE_NAME);
                 if (ContactManagerOpenScape.current_ContactList == null)
                 {
@@ -109,14 +109,18 @@ namespace fenlaVik
                     contactList.Contact[1].userID = "contoso2@system";
                     contactList.Contact[1].presencestatus = "available";
 
-                    // Overwrites any existing file at this path. That includes a file that exists
-                    // but failed to deserialize above.
-                    writer = new StreamWriter(configDocumentFile);
-                    sdkSerializer.Serialize(writer, contactList);
-                    writer.Close();
+                    // Written only when no file exists at this path, so a file that exists but
+                    // failed to deserialize above is kept.
+                    if (!File.Exists(configDocumentFile))
+                    {
+                        writer = new StreamWriter(configDocumentFile);
+                        sdkSerializer.Serialize(writer, contactList);
+                        writer.Close();
+                    }
 
-                    // reselect a new copy ( with a new file name) 
-                    ContactManagerOpenScape.current_ContactList = readContactList(CONTACT_FILE_NAME);
+                    // reselect a new copy ( with a new file name), keeping the sample list when the
+                    // file still cannot be read
+                    ContactManagerOpenScape.current_ContactList = readContactList(CONTACT_FILE_NAME) ?? contactList;
                 }
             }
 
