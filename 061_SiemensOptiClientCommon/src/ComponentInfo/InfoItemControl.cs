@@ -280,6 +280,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo {
                         }
                         break;
             }
+            this.panelImage.Visible = true;
             // Set text on labels.
             this.labelText.Text = this.m_infoitem.Text;
             this.labelSolution.Text = this.m_infoitem.AdditionalText;
