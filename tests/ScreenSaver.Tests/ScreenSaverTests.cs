@@ -72,6 +72,19 @@ namespace ScreenSaver.Tests
 			}
 		}
 
+		[Fact]
+		public void ConfDatasetReadItemHandsBackTheNodeValue()
+		{
+			string sFile = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(sFile, "<configuration><startup><server>pbx</server></startup></configuration>");
+			Siemens.OptiClient.ConfDataset ds = new Siemens.OptiClient.ConfDataset("Test");
+			Assert.True(ds.Load(sFile));
+			System.IO.File.Delete(sFile);
+			string sValue = "";
+			Assert.True(ds.ReadItem("Startup/Server", ref sValue));
+			Assert.Equal("pbx", sValue);
+		}
+
 		private static void Send(NetworkStream stream, string sMessage)
 		{
 			byte[] data = Encoding.ASCII.GetBytes("\x0B" + sMessage + "\x0A");

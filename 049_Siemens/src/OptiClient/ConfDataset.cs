@@ -117,7 +117,7 @@ namespace Siemens.OptiClient
             return m_domConfig.InnerXml;
         }
 
-        public bool ReadItem(string sPath, string StringReference)
+        public bool ReadItem(string sPath, ref string StringReference)
         {
             try
             {
