@@ -73,6 +73,43 @@ namespace ScreenSaver.Tests
 		}
 
 		[Fact]
+		public void ScreenSaverStopsReceivingWhenTheClientClosesTheConnection()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 4001);
+			listener.Start();
+			Siemens.OptiClient.ScreenSaver.ScreenSaver saver = null;
+			Thread ui = new Thread(() =>
+			{
+				saver = new Siemens.OptiClient.ScreenSaver.ScreenSaver();
+				System.Windows.Forms.Application.Run(saver);
+			});
+			ui.IsBackground = true;
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			try
+			{
+				Task<TcpClient> accept = listener.AcceptTcpClientAsync();
+				Assert.True(accept.Wait(20000));
+				using (TcpClient peer = accept.Result)
+				{
+					peer.ReceiveTimeout = 20000;
+					Assert.Equal("OCSS:CONNACK", ReadFrame(peer.GetStream()));
+					Send(peer.GetStream(), "OCPI;CONNOK");
+					for (int i = 0; i < 400 && !saver.m_bConnected; i++)
+						Thread.Sleep(50);
+				}
+				Thread receive = (Thread)typeof(Siemens.OptiClient.ScreenSaver.ScreenSaver).GetField("thSocketReceive", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(saver);
+				Assert.True(receive.Join(5000));
+				saver.Invoke((MethodInvoker)saver.Close);
+				Assert.True(ui.Join(20000));
+			}
+			finally
+			{
+				listener.Stop();
+			}
+		}
+
+		[Fact]
 		public void ConfDatasetReadItemHandsBackTheNodeValue()
 		{
 			string sFile = System.IO.Path.GetTempFileName();

@@ -1041,7 +1041,7 @@ namespace Siemens.OptiClient.ScreenSaver
             {
                 // Every failure ends the loop, whether or not the socket still reports itself
                 // connected, so a socket that is closed or set to null elsewhere stops this
-                // thread.
+                // thread. A receive of 0 bytes, the peer closing the connection, ends it too.
                 try
                 {
                     int iResult = sckOptiClient.Receive(byRead, 1, SocketFlags.None);
@@ -1065,6 +1065,8 @@ namespace Siemens.OptiClient.ScreenSaver
                                 break;
                         } // Switch.
                     } // if (iResult > 0)
+                    else
+                        break;
                 }
                 catch
                 {
