@@ -40,12 +40,13 @@ namespace Siemens.Tests
 		public void OptiClientSchemaLoadsAnXmlColourScheme()
 		{
 			File.WriteAllText("Siemens.OptiClient.Forms.ColorScheme.TestScheme.xml",
-				"<root><data name=\"MenuBG\"><value>10; 20; 30</value></data></root>");
+				"<root><data name=\"MenuBG\"><value>10; 20; 30</value></data><data name=\"TitleBarBackLinesEven\"><value>1; 2; 3</value></data></root>");
 			Assert.True(OptiClientSchema.LoadXml("TestScheme"));
 			Assert.Equal("TestScheme", OptiClientSchema.ColorSchemeName);
 			Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), OptiClientSchema.MenuItemBackColor.ToArgb());
 			OptiClientSchema.Reset();
 			Assert.NotEqual(Color.FromArgb(10, 20, 30).ToArgb(), OptiClientSchema.MenuItemBackColor.ToArgb());
+			Assert.NotEqual(Color.FromArgb(1, 2, 3).ToArgb(), ((Bitmap)OptiClientSchema.MainBarImageActive).GetPixel(10, 1).ToArgb());
 		}
 
 		[Fact]

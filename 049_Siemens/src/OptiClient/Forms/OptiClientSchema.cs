@@ -140,8 +140,8 @@ namespace Siemens.OptiClient.Forms
 
         /// <summary>
         /// Loads the default images from Siemens.OptiClient.Forms.dll in the application folder. It
-        /// is called only from the static constructor, so it must not throw; every exception is
-        /// caught and traced.
+        /// is called from the static constructor and Reset, so it must not throw; every exception
+        /// is caught and traced.
         /// </summary>
         private static void InitializeImages()
         {
@@ -1426,7 +1426,7 @@ namespace Siemens.OptiClient.Forms
 		#region ResetColors
 
         /// <summary> 
-        /// Reset Colors for the singleton OptiClientSchema to Default
+        /// Reset Colors and images for the singleton OptiClientSchema to Default
         /// </summary> 
         public static void Reset()
         {
@@ -1441,6 +1441,8 @@ namespace Siemens.OptiClient.Forms
 				LoadButtonColors(ref rm, ref xml);
 				LoadBackImageColors(ref rm, ref xml);
 				EasyComColor.LoadColors(ref rm, ref xml, ref rmBlueOcean);
+				InitializeImages();
+				DrawBackgroundImages(rmBlueOcean.GetString("CommandBarStyle"));
 			}
 			catch (Exception ex)
 			{
