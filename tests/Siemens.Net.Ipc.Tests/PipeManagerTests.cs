@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO.Pipes;
+using System.Reflection;
 using System.Threading;
 using Siemens.Net.Ipc;
 using Siemens.Net.Ipc.NamedPipeServer;
@@ -74,6 +75,17 @@ namespace Siemens.Net.Ipc.Tests
 				clientManager.Stop();
 				serverManager.Stop();
 			}
+		}
+
+		[Fact]
+		public void HeartBeatTimerTicksForTheLatestClientManager()
+		{
+			new PipeManagerBiDirectionClient("IpcTestOld", "IpcTestOldReply", null, null);
+			PipeManagerBiDirectionClient latest = new PipeManagerBiDirectionClient("IpcTestNew", "IpcTestNewReply", null, null);
+			// The heart beat comes after minutes; the shared timer is made to tick at once.
+			((System.Timers.Timer)typeof(PipeManagerBiDirectionClient).GetField("timer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Interval = 50;
+			FieldInfo firstTime = typeof(PipeManagerBiDirectionClient).GetField("heartBeatFirstTime", BindingFlags.NonPublic | BindingFlags.Instance);
+			WaitFor(() => !(bool)firstTime.GetValue(latest), 5);
 		}
 
 		[Fact]

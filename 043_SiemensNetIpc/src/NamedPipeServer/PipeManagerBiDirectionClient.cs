@@ -19,10 +19,11 @@ namespace Siemens.Net.Ipc.NamedPipeServer
         private static readonly Siemens.Diagnostics.Logging.ILogger log = Siemens.Diagnostics.Logging.LoggerFactory.GetCurrentClassLogger("UCIPC");
 
         /// <summary>
-        /// Static, so every instance shares one heartbeat timer. A later instance only resets its
-        /// interval, and the Elapsed handler stays bound to the first instance that created it.
+        /// Static, so every instance shares one heartbeat timer. A later instance resets its
+        /// interval and moves the Elapsed handler from timerOwner to itself.
         /// </summary>
         private static System.Timers.Timer timer = null;
+        private static PipeManagerBiDirectionClient timerOwner = null;
 
         private const int INITIAL_PIPE_SYNC_DELAY = 500;
 
@@ -81,7 +82,10 @@ namespace Siemens.Net.Ipc.NamedPipeServer
                     // With the flag set again, the next tick switches the timer back to the
                     // shorter period.
                     heartBeatFirstTime = true;
+                    timer.Elapsed -= timerOwner.onPipeHeartBeatTimerElapsed;
+                    timer.Elapsed += this.onPipeHeartBeatTimerElapsed;
                 }
+                timerOwner = this;
                 timer.Start();
                 log.Debug("Add-in heart beat pipe timer started");
             }
