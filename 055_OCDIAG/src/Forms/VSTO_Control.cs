@@ -106,9 +106,8 @@ namespace OCDIAG.Forms
 
             if (null != envValue)
             {
-                // After this method the checkbox is always disabled, whether or not the variable
-                // exists.
-                checkBox.Enabled = false;
+                // The checkbox can be changed only when the variable exists.
+                checkBox.Enabled = true;
                 // Only the exact string "1" checks the box. Any other value, such as "0", "true"
                 // or "", unchecks it.
                 if (envValue.Equals("1"))
