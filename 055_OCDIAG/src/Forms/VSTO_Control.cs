@@ -250,11 +250,11 @@ namespace OCDIAG.Forms
 
                 if (checkBox.Checked)
                 {
-                    enviromentHandler.setEnvironment(environmentVarialbe, "0");
+                    enviromentHandler.setEnvironment(environmentVarialbe, "1");
                 }
                 else
                 {
-                    enviromentHandler.setEnvironment(environmentVarialbe, "1");
+                    enviromentHandler.setEnvironment(environmentVarialbe, "0");
                 }
 
                 this.Cursor = ok;
