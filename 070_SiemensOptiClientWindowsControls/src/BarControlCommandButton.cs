@@ -188,9 +188,9 @@ namespace Siemens.OptiClient.Windows.Controls.BarControl
         {
             if (_trace.IsActive) _trace.Enter("ProcessInputBox", command);
             bool bProcessed = false;
-            String sInputText = "";
             foreach (CommandParam p in command.Params)
             {
+                String sInputText = "";
                 DialogResult dResult = Inputbox.Show(this, _command.Text, p.Text, ref sInputText,
                             p.MinLength, p.MaxLength, p.CharacterCasing, p.CharacterRestriction,
                             p.CharacterRestrictionsAlsoAllowed, p.CharacterRestrictionsAlsoRestricted);

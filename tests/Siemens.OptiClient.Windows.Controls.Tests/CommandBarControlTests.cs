@@ -43,6 +43,14 @@ namespace Siemens.OptiClient.Windows.Controls.Tests
         }
     }
 
+    /// <summary>
+    /// An enabled command with two parameters.
+    /// </summary>
+    public class ParkCommand : ConnectionCommand
+    {
+        public ParkCommand() : base("Park", 0, "Park", "Park", new[] { new CommandParam("A", "A"), new CommandParam("B", "B") }) { Enabled = true; }
+    }
+
     public class CommandBarControlTests
     {
         [Fact]
@@ -102,6 +110,42 @@ namespace Siemens.OptiClient.Windows.Controls.Tests
             {
                 ConnectionManager.Remove(call);
             }
+        }
+
+        [Fact]
+        public void EachParameterOfACommandIsAskedForInAnEmptyInputBox()
+        {
+            DtmfCall call = new DtmfCall();
+            call.AddCommand(new ParkCommand());
+            List<string> shown = new List<string>();
+            ConnectionManager.Add(call);
+            try
+            {
+                CommandBarControl bar = new CommandBarControl(new Dictionary<string, string> { { "park", "Park" } });
+                using (Form form = new Form())
+                using (Timer timer = new Timer { Interval = 50 })
+                {
+                    form.Controls.Add(bar);
+                    form.Show();
+                    timer.Tick += delegate
+                    {
+                        foreach (Form box in Application.OpenForms.OfType<Forms.Inputbox>().Where(b => b.DialogResult == DialogResult.None).ToList())
+                        {
+                            TextBox text = box.Controls.OfType<TextBox>().Single();
+                            shown.Add(text.Text);
+                            text.Text = "x";
+                            box.DialogResult = DialogResult.OK;
+                        }
+                    };
+                    timer.Start();
+                    ((Forms.Button)bar.Controls.OfType<BarControlCommandButton>().Single().Controls[0]).PerformClick();
+                }
+            }
+            finally
+            {
+                ConnectionManager.Remove(call);
+            }
+            Assert.Equal(new[] { "", "" }, shown);
         }
     }
 }
