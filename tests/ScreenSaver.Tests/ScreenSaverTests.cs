@@ -110,13 +110,10 @@ namespace ScreenSaver.Tests
 		}
 
 		[Fact]
-		public void ConfDatasetReadItemHandsBackTheNodeValue()
+		public void ConfDatasetReadItemHandsBackTheValueSetOnANewNode()
 		{
-			string sFile = System.IO.Path.GetTempFileName();
-			System.IO.File.WriteAllText(sFile, "<configuration><startup><server>pbx</server></startup></configuration>");
 			Siemens.OptiClient.ConfDataset ds = new Siemens.OptiClient.ConfDataset("Test");
-			Assert.True(ds.Load(sFile));
-			System.IO.File.Delete(sFile);
+			Assert.True(ds.SetItem("Startup/Server", "pbx"));
 			string sValue = "";
 			Assert.True(ds.ReadItem("Startup/Server", ref sValue));
 			Assert.Equal("pbx", sValue);

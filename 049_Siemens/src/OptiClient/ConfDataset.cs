@@ -248,9 +248,9 @@ namespace Siemens.OptiClient
                     XN0 = XN;
                 }
                 // This skips the slash and the segment's first character, so IndexOf finds the
-                // next slash even for one-character names.
+                // next slash even for one-character names. Past the closing slash there is none.
                 iPos0 = i_pos1 + 2;
-                i_pos1 = XPath.IndexOf("/", iPos0);
+                i_pos1 = iPos0 > XPath.Length ? -1 : XPath.IndexOf("/", iPos0);
             }
             return XN0;
         }
