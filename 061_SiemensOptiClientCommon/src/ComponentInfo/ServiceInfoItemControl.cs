@@ -341,6 +341,7 @@ namespace Siemens.OptiClient.Common.ComponentInfo
 					Failure.DoDevelopmentRequest("Unknown ComponentState: " + m_infoitem.State.ToString(), "");
 					break;
 			}
+			panelImage.Visible = true;
 			labelText.Text = m_infoitem.Text;
 			labelSolution.Text = m_infoitem.AdditionalText;
 			
