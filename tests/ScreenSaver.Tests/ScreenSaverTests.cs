@@ -17,29 +17,14 @@ namespace ScreenSaver.Tests
 			// The screen saver connects to the client's screen-saver manager on this machine.
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 4001);
 			listener.Start();
-			Siemens.OptiClient.ScreenSaver.ScreenSaver saver = null;
-			Thread ui = new Thread(() =>
-			{
-				saver = new Siemens.OptiClient.ScreenSaver.ScreenSaver();
-				System.Windows.Forms.Application.Run(saver);
-			});
-			ui.IsBackground = true;
-			ui.SetApartmentState(ApartmentState.STA);
-			ui.Start();
 			try
 			{
-				Task<TcpClient> accept = listener.AcceptTcpClientAsync();
-				Assert.True(accept.Wait(20000));
-				using (TcpClient peer = accept.Result)
+				Thread ui;
+				TcpClient peer;
+				Siemens.OptiClient.ScreenSaver.ScreenSaver saver = ConnectSaver(listener, out ui, out peer, "OCPI;EMERGENCYNUMBER;112");
+				using (peer)
 				{
-					peer.ReceiveTimeout = 20000;
 					NetworkStream stream = peer.GetStream();
-					Assert.Equal("OCSS:CONNACK", ReadFrame(stream));
-					Send(stream, "OCPI;EMERGENCYNUMBER;112");
-					Send(stream, "OCPI;CONNOK");
-					for (int i = 0; i < 400 && !saver.m_bConnected; i++)
-						Thread.Sleep(50);
-					Assert.True(saver.m_bConnected);
 
 					// Enter asks whether to dial the number; the answer is Yes.
 					saver.BeginInvoke((MethodInvoker)delegate
@@ -77,27 +62,12 @@ namespace ScreenSaver.Tests
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 4001);
 			listener.Start();
-			Siemens.OptiClient.ScreenSaver.ScreenSaver saver = null;
-			Thread ui = new Thread(() =>
-			{
-				saver = new Siemens.OptiClient.ScreenSaver.ScreenSaver();
-				System.Windows.Forms.Application.Run(saver);
-			});
-			ui.IsBackground = true;
-			ui.SetApartmentState(ApartmentState.STA);
-			ui.Start();
 			try
 			{
-				Task<TcpClient> accept = listener.AcceptTcpClientAsync();
-				Assert.True(accept.Wait(20000));
-				using (TcpClient peer = accept.Result)
-				{
-					peer.ReceiveTimeout = 20000;
-					Assert.Equal("OCSS:CONNACK", ReadFrame(peer.GetStream()));
-					Send(peer.GetStream(), "OCPI;CONNOK");
-					for (int i = 0; i < 400 && !saver.m_bConnected; i++)
-						Thread.Sleep(50);
-				}
+				Thread ui;
+				TcpClient peer;
+				Siemens.OptiClient.ScreenSaver.ScreenSaver saver = ConnectSaver(listener, out ui, out peer);
+				peer.Close();
 				Thread receive = (Thread)typeof(Siemens.OptiClient.ScreenSaver.ScreenSaver).GetField("thSocketReceive", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(saver);
 				Assert.True(receive.Join(5000));
 				saver.Invoke((MethodInvoker)saver.Close);
@@ -117,6 +87,36 @@ namespace ScreenSaver.Tests
 			string sValue = "";
 			Assert.True(ds.ReadItem("Startup/Server", ref sValue));
 			Assert.Equal("pbx", sValue);
+		}
+
+		/// <summary>
+		/// Runs the screen saver on its own UI thread, accepts its connection, sends the messages
+		/// and then CONNOK, and waits until the saver counts itself connected.
+		/// </summary>
+		private static Siemens.OptiClient.ScreenSaver.ScreenSaver ConnectSaver(TcpListener listener, out Thread ui, out TcpClient peer, params string[] messages)
+		{
+			Siemens.OptiClient.ScreenSaver.ScreenSaver saver = null;
+			ui = new Thread(() =>
+			{
+				saver = new Siemens.OptiClient.ScreenSaver.ScreenSaver();
+				System.Windows.Forms.Application.Run(saver);
+			});
+			ui.IsBackground = true;
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			Task<TcpClient> accept = listener.AcceptTcpClientAsync();
+			Assert.True(accept.Wait(20000));
+			peer = accept.Result;
+			peer.ReceiveTimeout = 20000;
+			NetworkStream stream = peer.GetStream();
+			Assert.Equal("OCSS:CONNACK", ReadFrame(stream));
+			foreach (string sMessage in messages)
+				Send(stream, sMessage);
+			Send(stream, "OCPI;CONNOK");
+			for (int i = 0; i < 400 && (saver == null || !saver.m_bConnected); i++)
+				Thread.Sleep(50);
+			Assert.True(saver.m_bConnected);
+			return saver;
 		}
 
 		private static void Send(NetworkStream stream, string sMessage)
