@@ -58,6 +58,9 @@ namespace Siemens.Data
         /// <param name="dataTable">Instance of a <see cref="System.Data.DataTable"></see> to decend from.</param>
         public DataTable(System.Data.DataTable dataTable) : base(dataTable.TableName)
         {
+            // Moving a column drops its values, so the rows are copied first and merged back below.
+            System.Data.DataTable datatableRows = dataTable.Copy();
+
             // Loose constraints from main table; clearing them drops its primary key too
             DataColumn[] adatacolumnKey = dataTable.PrimaryKey;
             Constraint[] aconstraint = new Constraint[dataTable.Constraints.Count];
@@ -78,6 +81,7 @@ namespace Siemens.Data
                 Constraints.Add(constraint);
             }
             PrimaryKey = adatacolumnKey;
+            Merge(datatableRows);
 
             // Now initialize
             Initialize();

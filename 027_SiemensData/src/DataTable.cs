@@ -30,11 +30,13 @@ namespace Siemens.Data
     }
 
     /// <summary>
-    /// Moves the source's columns and constraints into this table; the source is left with no
-    /// columns or constraints.
+    /// Moves the source's columns and constraints into this table and copies its rows; the source
+    /// is left with no columns or constraints.
     /// </summary>
     public DataTable(System.Data.DataTable dataTable):base(dataTable.TableName)
     {
+      // Moving a column drops its values, so the rows are copied first and merged back below.
+      System.Data.DataTable rows = dataTable.Copy();
       Constraint[] allConstraints = new Constraint[dataTable.Constraints.Count];
       dataTable.Constraints.CopyTo(allConstraints,0);
       // Constraints are cleared first because a column bound by a constraint cannot be removed
@@ -50,6 +52,7 @@ namespace Siemens.Data
       {
         this.Constraints.Add(constraint);
       }
+      this.Merge(rows);
       this.Initialize();
     }
 

@@ -337,6 +337,7 @@ namespace Siemens.OptiClient.VideoViewer
             {
                 _videoService.CloseEnabledChanged -= new System.EventHandler(this.VideoService_CloseEnabledChanged);
                 _videoService.PresentationLayoutChanged -= new EventHandler(this.VideoService_PresentationLayoutChanged);
+                _videoService.VideoCallDescriptionChanged -= new EventHandler(this.VideoService_VideoCallDescriptionChanged);
                 _videoService.CommandManager.ItemAdded -= new Siemens.Collections.Generic.DictionaryManager<string, Command>.ItemEventHandler(this.CommandManager_ItemAdded);
                 _videoService.CommandManager.ItemRemoved -= new Siemens.Collections.Generic.DictionaryManager<string, Command>.ItemEventHandler(this.CommandManager_ItemRemoved);
                 // During shutdown the removal replay is skipped, and only the event links are

@@ -733,8 +733,8 @@ namespace Siemens.OptiClient.Stimulus
 
             try
             {
-                // Handlers are removed only on an explicit dispose. Errors are logged so that
-                // base.Dispose still runs.
+                // Handlers, timers and the task queue are released only on an explicit dispose.
+                // Errors are logged so that base.Dispose still runs.
                 if (calledFromCode)
                 {
                     // unregister event handler
@@ -742,6 +742,15 @@ namespace Siemens.OptiClient.Stimulus
                     ConnectionManager.ConnectionRemoved -= new ConnectionEventHandler(ConnectionManager_ConnectionRemoved);
                     ConnectionManager.ConnectionStateChanged -= new ConnectionEventHandler(ConnectionManager_ConnectionStateChanged);
                     Messenger.Message -= new Messenger.OnMessage(Messenger_Message);
+
+                    // The timers and the task queue's thread end with the service.
+                    timerSecond.Dispose();
+                    if (timerDialing != null)
+                        timerDialing.Dispose();
+                    timerDtmf.Dispose();
+                    timerReset.Dispose();
+                    timerVanity.Dispose();
+                    m_TaskQueue.Stop();
 
                     if (Trace.IsActive)
                         Trace.WriteLine("StimulusPhoneProviderService.Dispose: event handler unregistered");

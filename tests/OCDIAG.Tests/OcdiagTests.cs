@@ -39,6 +39,8 @@ namespace OCDIAG.Tests
 				new OCDIAG.Data.Provider("DirectoryProvider", new WinFile(Root.Folder.IGNORE, Traces), "traces", "traces", false, null),
 				new OCDIAG.Data.Provider("FileProvider", new WinFile(Root.Folder.IGNORE, Path.Combine(Installs, "Setup*.log")), "install", "install logs", false, null),
 				new OCDIAG.Data.Provider("EnviromentDataProvider", new WinFile(Root.Folder.TEMP, "Environment.txt"), "system", "environment", true, null),
+				new OCDIAG.Data.Provider("FileProvider", new WinFile(Root.Folder.IGNORE, Path.Combine(Work, "twice", "first", "Report.log")), "twice", "first report", false, "twice", null),
+				new OCDIAG.Data.Provider("FileProvider", new WinFile(Root.Folder.IGNORE, Path.Combine(Work, "twice", "second", "Report.log")), "twice", "second report", true, "twice", null),
 			};
 			using (FileStream stream = File.Create(Path.Combine(Work, "appdata", "Siemens", "config.xml")))
 			{
@@ -74,6 +76,28 @@ namespace OCDIAG.Tests
 			Assert.Contains("system/Environment.txt", entries);
 			Assert.Equal(4, entries.Length);
 			Assert.False(File.Exists(Path.Combine(Temp, "Environment.txt")), "generated file is deleted after zipping");
+		}
+
+		[Fact]
+		public void CollectKeepsAFileToDeleteThatCouldNotBeZipped()
+		{
+			string first = Path.Combine(Work, "twice", "first", "Report.log");
+			string second = Path.Combine(Work, "twice", "second", "Report.log");
+			Directory.CreateDirectory(Path.GetDirectoryName(first));
+			Directory.CreateDirectory(Path.GetDirectoryName(second));
+			File.WriteAllText(first, "first");
+			File.WriteAllText(second, "second");
+			string zip = Path.Combine(Work, "twice.zip");
+
+			using (new MainForm(new[] { "/collect", zip, "/target", "twice" }))
+			{
+			}
+
+			using (ZipArchive archive = ZipFile.OpenRead(zip))
+			{
+				Assert.Equal("twice/Report.log", Assert.Single(archive.Entries).FullName);
+			}
+			Assert.True(File.Exists(second), "a file left out of the zip is kept");
 		}
 
 		[Fact]

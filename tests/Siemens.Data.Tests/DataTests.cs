@@ -60,6 +60,24 @@ namespace Siemens.Data.Tests
 		}
 
 		[Fact]
+		public void PlainTableKeepsItsRowsWhenAddedToTheDataSet()
+		{
+			System.Data.DataTable plain = new System.Data.DataTable("Contact");
+			plain.Columns.Add("Name", typeof(string));
+			plain.PrimaryKey = new DataColumn[] { plain.Columns["Name"] };
+			plain.Rows.Add("Alice");
+			plain.AcceptChanges();
+			plain.Rows.Add("Bob");
+
+			DataSet dataset = new DataSet("Phonebook");
+			dataset.Tables.Add(plain);
+
+			DataTable table = Assert.IsType<DataTable>(dataset.Tables["Contact"]);
+			Assert.Equal(DataRowState.Unchanged, table.Rows.Find("Alice").RowState);
+			Assert.Equal(DataRowState.Added, table.Rows.Find("Bob").RowState);
+		}
+
+		[Fact]
 		public void EditsAreTrackedByRowStateWithoutSyncTable()
 		{
 			DataSet dataset = new DataSet("Phonebook");

@@ -181,6 +181,18 @@ namespace Siemens.OptiClient.Stimulus.Tests
         }
 
         [Fact]
+        public void AStoppedProviderNoLongerRedrawsThePhonesDisplay()
+        {
+            PhoneService.PhoneService phone = Start(0);
+            Assert.True(SpinWait.SpinUntil(() => phone.DisplayLine2 == "4000", 2000));
+
+            m_listStimulus.Single().Stopp();
+            Thread.Sleep(300);
+            string sLine1 = phone.DisplayLine1;
+            Assert.False(SpinWait.SpinUntil(() => phone.DisplayLine1 != sLine1, 2500));
+        }
+
+        [Fact]
         public void DigitsShowWhileDialingAndKeyboardLettersBecomeTheirDigits()
         {
             PhoneService.PhoneService phone = Start(0);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Siemens.Communication;
 using Siemens.Communication.SipServiceProvider;
@@ -99,6 +100,11 @@ namespace Siemens.OptiClient.VideoViewer.Tests
             call.DefaultCommand.Invoke();
             WaitFor(() => Free<Remote1FreeControl>() == null ? remote : null);
             Assert.Equal(IntPtr.Zero, video.VideoWindow.Handle);
+
+            // A disposed window no longer listens for the call's description.
+            confirmation.Dispose();
+            Delegate handlers = (Delegate)typeof(Siemens.OptiClient.VideoService.VideoService).GetField("VideoCallDescriptionChanged", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
+            Assert.DoesNotContain(confirmation, (handlers == null ? new Delegate[0] : handlers.GetInvocationList()).Select(d => d.Target));
         }
     }
 }

@@ -256,13 +256,13 @@ namespace OCDIAG.Utils
                                     {
                                         // The entry folder is the provider's inner directory plus
                                         // the per-file path. If AddFile fails, for example on a
-                                        // duplicate entry name, the file is left out but is still
-                                        // queued for deletion when the provider asks for that.
+                                        // duplicate entry name, the file is left out and kept.
                                         zip.AddFile(file, p.getInnerZipDir() + p.getInnerZipDirPath(file));
                                     }
-                                    catch (Exception)
+                                    catch (Exception exc)
                                     {
-                                        //nothing todo
+                                        log.Error("could not add " + file + " to the zip file", exc);
+                                        continue;
                                     }
 
                                     // check if a garbage collection
@@ -282,7 +282,7 @@ namespace OCDIAG.Utils
                     try
                     {
                         // File contents are read while saving, so unreadable files surface here. A
-                        // save failure is reported, and the queued deletions still run afterwards.
+                        // save failure is reported, and no file is deleted then.
                         zip.Save(zipFileName);
                     }
                     catch (Exception exc)
@@ -292,6 +292,7 @@ namespace OCDIAG.Utils
                         message += "\n\nlast action:\n";
                         message += lastAction;
                         log.Error(message, exc);
+                        garbageCollection.Clear();
                         System.Windows.Forms.MessageBox.Show(message, config.Common.Title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                     }
 

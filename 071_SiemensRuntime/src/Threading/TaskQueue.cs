@@ -28,6 +28,7 @@ namespace Siemens.Runtime.Threading
 		private readonly string m_sName;
 		private readonly Queue<KeyValuePair<Delegate, object[]>> m_queueTasks = new Queue<KeyValuePair<Delegate, object[]>>();
 		private Thread m_thread;
+		private bool m_bStopped;
 
 		public TaskQueue(string sName)
 		{
@@ -53,6 +54,18 @@ namespace Siemens.Runtime.Threading
 		}
 
 		/// <summary>
+		/// Ends the queue's thread after the task it runs now; queued tasks are dropped.
+		/// </summary>
+		public void Stop()
+		{
+			lock (m_queueTasks)
+			{
+				m_bStopped = true;
+				Monitor.Pulse(m_queueTasks);
+			}
+		}
+
+		/// <summary>
 		/// Queues the method with its arguments; it runs on the queue's thread after the tasks
 		/// before it.
 		/// </summary>
@@ -72,9 +85,13 @@ namespace Siemens.Runtime.Threading
 				KeyValuePair<Delegate, object[]> task;
 				lock (m_queueTasks)
 				{
-					while (m_queueTasks.Count == 0)
+					while (m_queueTasks.Count == 0 && !m_bStopped)
 					{
 						Monitor.Wait(m_queueTasks);
+					}
+					if (m_bStopped)
+					{
+						return;
 					}
 					task = m_queueTasks.Dequeue();
 				}
